@@ -1,0 +1,10 @@
+namespace Protocol.Code
+{
+	/// <summary>
+	/// 场景操作码
+	/// </summary>
+	public class 场景操作
+	{
+
+	}
+}

@@ -1,0 +1,19 @@
+/*
+ * Implements the handler interface with empty methods, so every message and disconnect it receives
+ * is ignored.
+ */
+using BelveVik;
+
+namespace GameServer.游戏
+{
+    public class 其他操作 : IHandler
+    {
+        public void OnDisconnect(ClientPeer client)
+        {
+        }
+
+        public void OnReceive(ClientPeer client, int subCode, object value)
+        {
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+using UnityEngine.AI;
+
+public class 碰撞判定后_减速 : 子弹属性
+{
+
+    [SerializeField]
+    float 减速时间 = 1;
+
+    [Range(0,1)]
+    [SerializeField]
+    float 减速幅度 = 0.3f;
+
+    void OnTriggerEnter(Collider other)
+    {
+        Transform a = this.判断攻击(other.transform);
+        if (a != null)
+        {
+            处理(a);
+        }
+    }
+
+    void 处理(Transform item)
+    {
+        switch (item.tag)
+        {
+            case "Player":
+
+                break;
+
+            case "敌人":
+
+                if (item.GetComponent<敌人AI_基础>())
+                {
+                    item.GetComponent<敌人AI_基础>().被减速(减速幅度, 减速时间);
+
+                }
+
+                break;
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.AI;
+
+public class 碰撞判定后_控制 : 子弹属性
+{
+
+    [SerializeField]
+    float 控制时间 = 1;
+
+    void Start()
+    {
+        
+
+    }
+
+
+
+    void OnTriggerEnter(Collider other)
+    {
+        Transform a = this.判断攻击(other.transform);
+        if (a != null)
+        {
+            处理(a);
+        }
+    }
+
+    void 处理(Transform item)
+    {
+        switch (item.tag)
+        {
+            case "Player":
+
+                break;
+
+            case "敌人":
+
+                if (item.GetComponent<敌人AI_基础>())
+                {
+                    item.GetComponent<敌人AI_基础>().被控制(控制时间);
+
+                }
+
+                break;
+        }
+    }
+}

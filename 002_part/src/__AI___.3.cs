@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// Shared enemy base: finds a target, falls back to the player and despawns when far from the
+/// player.
+/// </summary>
+public class 敌人AI_基础 : MonoBehaviour
+{
+    public float 寻敌半径 = 7;
+    public float 寻敌频率 = 0.5f;
+    public float 过远自动销毁 = 50;
+    protected bool 是否自由移动 = true;
+    protected 敌人属性 属性;
+    protected Transform 目标;
+    protected 自动寻敌 寻敌;
+    public 寻敌标签[] 标签 = new 寻敌标签[] { 寻敌标签.Player, 寻敌标签.友方 };
+    float 减速幅度;
+    /// <summary>
+    /// Subclasses call this from Start; it schedules the despawn check after 5 s and then every 3
+    /// s, plus periodic target searches.
+    /// </summary>
+    protected void 初始化()
+    {
+        属性 = transform.GetComponent<敌人属性>();
+        目标 = 玩家状态.Player;
+        寻敌 = new 自动寻敌(寻敌半径, 标签, transform);
+        InvokeRepeating("自动销毁", 5, 3);
+        // Invoked by name, so this string has to match the method below.
+        InvokeRepeating("自动寻敌", 0, 寻敌频率);
+    }
+    void 自动寻敌()
+    {
+        目标 = 寻敌.寻找目标();
+        if (!目标)
+        {
+            目标 = 玩家状态.Player;
+        }
+    }
+    void 自动销毁()
+    {
+        int boss距离 = 0;
+        // In defence mode the despawn distance grows by 999, so enemies there are in practice
+        // kept.
+        if (游戏设置.游戏模式 == 游戏模式.防御模式)
+        {
+            boss距离 = 999;
+        }
+        // A distance of 0 or less turns the despawn check off.
+        if (过远自动销毁 > 0 && Vector3.Distance(transform.position, 玩家状态.Player.position) > 过远自动销毁 + boss距离)
+        {
+            Destroy(gameObject);
+        }
+    }
+}

@@ -1,0 +1,163 @@
+using UnityEngine;
+
+/// <summary>
+/// Gives a projectile or creature its side's tag from damage data, and decides whether a touched
+/// object may be hit, then damages and pushes it.
+/// </summary>
+public class 子弹属性 : MonoBehaviour
+{
+	public enum 物体类型
+	{
+		子弹,
+		生物
+	}
+
+	public 物体类型 _物体类型;
+
+	[HideInInspector]
+	public 伤害参数类 伤害参数;
+
+	/// <summary>
+	/// The tag depends on both the side and the object kind. A side other than these two leaves the
+	/// tag unchanged.
+	/// </summary>
+	public void 设置子弹伤害(伤害参数类 伤害参数)
+	{
+		this.伤害参数 = 伤害参数;
+		switch (伤害参数.阵营)
+		{
+		case 阵营.主角:
+			if (_物体类型 == 物体类型.子弹)
+			{
+				base.transform.tag = "友方子弹";
+			}
+			if (_物体类型 == 物体类型.生物)
+			{
+				base.transform.tag = "友方";
+			}
+			break;
+		case 阵营.敌人:
+			if (_物体类型 == 物体类型.子弹)
+			{
+				base.transform.tag = "敌人子弹";
+			}
+			if (_物体类型 == 物体类型.生物)
+			{
+				base.transform.tag = "敌人";
+			}
+			break;
+		}
+	}
+
+	/// <summary>
+	/// Returns the target if it may be hit, otherwise null. Buildings are hittable by both sides.
+	/// </summary>
+	public Transform 判断攻击(Transform 目标)
+	{
+		if (伤害参数 == null)
+		{
+			return null;
+		}
+		if (目标.tag == "建筑")
+		{
+			return 目标;
+		}
+		if (伤害参数.阵营 == 阵营.主角)
+		{
+			if (目标.tag == "敌人")
+			{
+				return 目标;
+			}
+			if (目标.tag == "敌人护盾")
+			{
+				return 目标;
+			}
+		}
+		if (伤害参数.阵营 == 阵营.敌人)
+		{
+			if (目标.tag == "Player")
+			{
+				return 目标;
+			}
+			if (目标.tag == "友方")
+			{
+				return 目标;
+			}
+			if (目标.tag == "友方护盾")
+			{
+				return 目标;
+			}
+		}
+		return null;
+	}
+
+	public bool 判断攻击(Transform 目标, Vector3 判断点, float 推力 = 0f)
+	{
+		// Each hit gets its own copy, so setting 判断点 leaves the stored data untouched.
+		伤害参数类 伤害参数类 = new 伤害参数类(this.伤害参数);
+		伤害参数类.判断点 = 判断点;
+		if (伤害参数类 == null)
+		{
+			return false;
+		}
+		if (目标.tag == "建筑")
+		{
+			目标.SendMessage("生命变化", 伤害参数类, SendMessageOptions.DontRequireReceiver);
+			return true;
+		}
+		if (伤害参数类.阵营 == 阵营.主角)
+		{
+			if (目标.tag == "敌人")
+			{
+				目标.SendMessage("生命变化", 伤害参数类, SendMessageOptions.DontRequireReceiver);
+				推力计算(目标, 推力);
+				return true;
+			}
+			if (目标.tag == "敌人护盾")
+			{
+				目标.SendMessage("生命变化", 伤害参数类, SendMessageOptions.DontRequireReceiver);
+				return true;
+			}
+		}
+		if (伤害参数类.阵营 == 阵营.敌人)
+		{
+			if (目标.tag == "Player")
+			{
+				// Player damage goes straight to 玩家状态 instead of a message.
+				玩家状态.生命变化(伤害参数类);
+				推力计算(目标, 推力);
+				return true;
+			}
+			if (目标.tag == "友方")
+			{
+				目标.SendMessage("生命变化", 伤害参数类, SendMessageOptions.DontRequireReceiver);
+				推力计算(目标, 推力);
+				return true;
+			}
+			if (目标.tag == "友方护盾")
+			{
+				目标.SendMessage("生命变化", 伤害参数类, SendMessageOptions.DontRequireReceiver);
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Zero push does nothing. The target is driven away from this object, and only if it has a
+	/// Rigidbody.
+	/// </summary>
+	private void 推力计算(Transform item, float 推力)
+	{
+		if (推力 == 0f)
+		{
+			return;
+		}
+		Vector3 normalized = (base.transform.position - item.position).normalized;
+		Rigidbody component = item.GetComponent<Rigidbody>();
+		if (component != null)
+		{
+			component.velocity += -normalized * 推力;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Creature kinds; summoned creatures are the only member.
+/// </summary>
+public enum 生物类型
+{
+    召唤物
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// Forwards the trigger-zone message to the zone object on both enter and exit.
+/// </summary>
+public class 进出区块判定 : MonoBehaviour
+{
+    void OnTriggerEnter(Collider other)
+    {
+        if(other.tag == "触发区")
+        {
+            other.transform.SendMessage("进入触发区", SendMessageOptions.DontRequireReceiver);
+        }
+        
+    }
+    void OnTriggerExit(Collider other)
+    {
+        if (other.tag == "触发区")
+        {
+            other.transform.SendMessage("进入触发区", SendMessageOptions.DontRequireReceiver);
+        }
+    }
+}

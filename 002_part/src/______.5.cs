@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class 系统消息
+{
+    public string str;
+    public float time;
+
+
+    public 系统消息(string str,float time)
+    {
+        this.str = str;
+        this.time = time;
+    }
+}
+
+
+/// <summary>
+/// Shows queued messages one per frame, and each is destroyed after its own time.
+/// </summary>
+public class 系统消息面板 : MonoBehaviour
+{
+    public static 系统消息面板 脚本;
+
+    [SerializeField]
+    private Transform 样板;
+    [SerializeField]
+    private Transform 列表;
+
+    List<系统消息> 消息 = new List<系统消息>();
+
+    public void 添加消息(string str,float time = 5)
+    {
+        消息.Add(new 系统消息(str,time));
+    }
+
+    void 处理消息()
+    {
+       if(消息.Count > 0)
+        {
+            string str = 消息[0].str;
+
+            // Messages are created as clones of 样板 and may overlap within 列表.
+            Transform extra = Instantiate(样板);
+            extra.gameObject.SetActive(true);
+            extra.SetParent(列表);
+            extra.position = Vector3.zero;
+            extra.localScale = Vector3.one;
+            extra.Find("Text").GetComponent<Text>().text = str;
+            Destroy(extra.gameObject, 消息[0].time);
+            消息.RemoveAt(0);
+
+        }
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Set in Start, so calls to 添加消息 made during another Awake find it null.
+        脚本 = this;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        处理消息();
+    }
+}

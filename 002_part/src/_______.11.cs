@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class 道具_能量护盾 : 被动道具
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        InvokeRepeating("提升玩家属性", 0, 游戏设置.属性刷新频率);
+    }
+
+    void 提升玩家属性()
+    {
+        // Adds a flat 5 shield per item on each refresh tick.
+        玩家状态.玩家属性加成.护盾_加成_固定 += 5 * (int)道具数量;
+    }
+
+    public void 刷新描述()
+    {
+        描述 = "  护盾提升 <color=#FF0000>" + (int)道具数量 * 5 + "</color>(5*数量) \n ";
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class 敌人_伤害转移 : 敌人属性
+{
+    /// <summary>
+    /// 生命属性的转移目标
+    /// </summary>
+    [SerializeField]
+    敌人属性 转移目标;
+
+    /// <summary>
+    /// 生命的改变
+    /// </summary>
+    /// <param name="val">伤害参数</param>
+    public void 生命变化(伤害参数类 val)
+    {
+        if (转移目标)
+        {
+            转移目标.生命变化(val);
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using UnityEngine;
+
+public class 道具_绝对抗性 : 被动道具//免疫击退
+{
+    Transform player;
+    bool b;
+
+    public enum 抗性类型 { 免疫击退, 免疫碰撞 }
+    [SerializeField]
+    抗性类型 类型;
+
+    /// <summary>
+    /// Saves the player's original flag in b before overriding it, so 销毁 can put it back.
+    /// </summary>
+    private void Start()
+    {
+        player = 玩家状态.Player;
+        switch (类型)
+        {
+            case 抗性类型.免疫击退:
+                b = player.GetComponent<Rigidbody>().isKinematic;
+                // A kinematic Rigidbody is not moved by physics forces, which blocks knockback.
+                player.GetComponent<Rigidbody>().isKinematic = true;
+                break;
+            case 抗性类型.免疫碰撞:
+                b = player.GetComponent<Collider>().isTrigger;
+                // A trigger collider produces no physical collision response.
+                player.GetComponent<Collider>().isTrigger = true;
+                break;
+            default:
+                break;
+        }
+    }
+
+    public void 刷新描述()
+    {
+        string s = "";
+        switch (类型)
+        {
+            case 抗性类型.免疫击退:
+                s = "<color=#FF0000>免疫击退</color> \n ";
+                break;
+            case 抗性类型.免疫碰撞:
+                s = "<color=#FF0000>免疫碰撞</color>\n ";
+                break;
+            default:
+                break;
+        }
+        描述 = s;
+    }
+
+    /// <summary>
+    /// Restores the flag saved in Start for the chosen type.
+    /// </summary>
+    public void 销毁()
+    {
+        switch (类型)
+        {
+            case 抗性类型.免疫击退:
+                player.GetComponent<Rigidbody>().isKinematic = b;
+                break;
+            case 抗性类型.免疫碰撞:
+                player.GetComponent<Collider>().isTrigger = b;
+                break;
+            default:
+                break;
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using UnityEngine;
+
+public class 子弹阵营颜色修正 : MonoBehaviour
+{
+	[SerializeField]
+	private Material[] 材质组;
+
+	[SerializeField]
+	private SpriteRenderer[] 图片组;
+
+	[SerializeField]
+	private Color32 敌人颜色;
+
+	[SerializeField]
+	private Color32 友方颜色;
+
+	[SerializeField]
+	private Color32 玩家颜色;
+
+	private void Start()
+	{
+		// Runs 0.1 s after Start, so a tag set just after spawning is used.
+		Invoke("颜色修正", 0.1f);
+	}
+
+	private void 颜色修正()
+	{
+		Color32 c = 玩家颜色;
+		if (base.tag == "友方" || base.tag == "友方子弹")
+		{
+			c = 友方颜色;
+		}
+		if (base.tag == "敌人" || base.tag == "敌方子弹")
+		{
+			c = 敌人颜色;
+		}
+		// Later checks win; untagged objects keep the player colour.
+		if (base.tag == "Player" || base.tag == "玩家子弹")
+		{
+			c = 玩家颜色;
+		}
+		Material[] array = 材质组;
+		foreach (Material material in array)
+		{
+			material.color = c;
+		}
+		SpriteRenderer[] array2 = 图片组;
+		foreach (SpriteRenderer spriteRenderer in array2)
+		{
+			spriteRenderer.color = c;
+		}
+	}
+
+	private void Update()
+	{
+	}
+}
