@@ -12,7 +12,7 @@ namespace UnityEngine
         internal static readonly object NoArgument = new object();
 
         const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-        static readonly Dictionary<string, MethodInfo> s_Cache = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<Tuple<Type, string, Type>, MethodInfo> s_Cache = new Dictionary<Tuple<Type, string, Type>, MethodInfo>();
 
         // The method of that name, looked for from the most-derived class up, private ones included. With an argument:
         // the one-parameter overload whose parameter takes the argument's runtime type, the most specific first; else
@@ -20,7 +20,7 @@ namespace UnityEngine
         internal static MethodInfo Find(Type type, string name, object arg)
         {
             Type argType = arg == NoArgument ? null : (arg == null ? typeof(void) : arg.GetType());
-            string key = type.AssemblyQualifiedName + "|" + name + "|" + (argType == null ? "-" : argType.AssemblyQualifiedName);
+            Tuple<Type, string, Type> key = Tuple.Create(type, name, argType);
             MethodInfo found;
             lock (s_Cache)
             {

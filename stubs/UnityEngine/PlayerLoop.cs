@@ -42,6 +42,8 @@ namespace UnityEngine
         static readonly List<PendingDestroy> s_Destroys = new List<PendingDestroy>();
         static readonly List<MonoBehaviour> s_Deferred = new List<MonoBehaviour>();
         static int s_DeferDepth;
+        // Time sums frame steps in floats; a timer due at 0.14 s is due when the sum shows 0.1399999.
+        const float TimeEpsilon = 1e-4f;
         static float s_FixedAccumulator;
         static bool s_QuitSent;
 
@@ -84,7 +86,8 @@ namespace UnityEngine
             Time.s_FrameCount++;
             Time.s_UnscaledDeltaTime = dt;
             Time.s_UnscaledTime += dt;
-            Time.s_DeltaTime = dt * Time.s_TimeScale;
+            // As in the engine, one frame counts at most a third of a second of game time.
+            Time.s_DeltaTime = Math.Min(dt, 1f / 3f) * Time.s_TimeScale;
             Time.s_Time += Time.s_DeltaTime;
 
             s_FixedAccumulator += Time.s_DeltaTime;
@@ -295,7 +298,7 @@ namespace UnityEngine
         {
             foreach (PendingDestroy p in s_Destroys.ToArray())
             {
-                if (p.Due > Time.s_Time) continue;
+                if (p.Due > Time.s_Time + TimeEpsilon) continue;
                 s_Destroys.Remove(p);
                 DestroyNow(p.Target);
             }
@@ -369,7 +372,7 @@ namespace UnityEngine
                     e.Dead = true;
                     continue;
                 }
-                if (e.Due > Time.s_Time) continue;
+                if (e.Due > Time.s_Time + TimeEpsilon) continue;
                 if (e.Rate > 0f) e.Due += e.Rate;
                 else e.Dead = true;
                 if (!Messages.Call(e.Target, e.Method, Messages.NoArgument))
@@ -481,7 +484,7 @@ namespace UnityEngine
                 bool resume;
                 if (fixedStep) resume = co.m_WaitKind == 2;
                 else if (co.m_WaitKind == 0) resume = Time.s_FrameCount > co.m_YieldFrame;
-                else if (co.m_WaitKind == 1) resume = Time.s_FrameCount > co.m_YieldFrame && Time.s_Time >= co.m_ResumeAt;
+                else if (co.m_WaitKind == 1) resume = Time.s_FrameCount > co.m_YieldFrame && Time.s_Time + TimeEpsilon >= co.m_ResumeAt;
                 else resume = false;
                 if (resume) Advance(co);
             }

@@ -32,6 +32,17 @@ namespace UnityEngine
                    && t.Assembly != typeof(object).Assembly && !t.IsGenericType && t.GetConstructor(Type.EmptyTypes) != null;
         }
 
+        // A type the engine's serializer stores: numbers, enums, strings, engine structs and objects,
+        // one-dimensional arrays and List<T> of those, [Serializable] classes and structs.
+        static bool IsSerializableType(Type t)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsArray) return t.GetArrayRank() == 1 && IsSerializableType(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializableType(t.GetGenericArguments()[0]);
+            if (t.IsValueType) return t.Assembly == typeof(Object).Assembly || t.IsSerializable && !t.IsGenericType && t.Assembly != typeof(object).Assembly;
+            return IsSerializableClass(t);
+        }
+
         // As the engine does for a new component: serialized strings, arrays, lists and [Serializable] classes are never null.
         internal static void FillDefaults(object obj) { FillDefaults(obj, 0); }
 
@@ -80,8 +91,7 @@ namespace UnityEngine
                 if (f.IsLiteral) continue;
                 // A collection the clone's own initializer made (a Dictionary, say) is not one the engine would copy.
                 object own = f.GetValue(to);
-                if (own != null && !IsSerialized(f) && !f.FieldType.IsValueType && !(own is Object) && !(own is Array)
-                    && !(own is string) && !IsSerializableClass(own.GetType())) continue;
+                if (own != null && !own.GetType().IsValueType && !(IsSerialized(f) && IsSerializableType(f.FieldType))) continue;
                 f.SetValue(to, CopyValue(f.GetValue(from), map, seen, 0));
             }
         }
