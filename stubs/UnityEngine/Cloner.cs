@@ -24,11 +24,7 @@ namespace UnityEngine
             {
                 GameObject root = CloneTree(source.m_Transform, null, map, sources);
                 root.name = source.name + "(Clone)";
-                foreach (Component c in sources)
-                {
-                    if (c is Transform) continue;
-                    Serializer.CopyFields(c, map[c], map);
-                }
+                foreach (Component c in sources) Serializer.CopyFields(c, map[c], map);
                 Transform rt = root.m_Transform;
                 if (hasParent && parent != null) rt.SetParent(parent, false);
                 if (setPose)
@@ -67,6 +63,7 @@ namespace UnityEngine
             }
             map[from] = go;
             map[src] = t;
+            if (t.GetType() != typeof(Transform)) sources.Add(src);
             foreach (Component c in from.m_Components.ToArray())
             {
                 if (c.m_Destroyed || c is Transform) continue;

@@ -9,9 +9,14 @@
 //   PlayerLoop.AllGameObjects()     every scene GameObject not destroyed, active or not, in creation order.
 //   PlayerLoop.AllLiveComponents()  every component (not destroyed) of an active scene GameObject; check enabled yourself.
 // Prefabs and other assets (GameObject.m_IsAsset) are in neither.
+// Messages:
+//   PlayerLoop.SendToObject(go, "OnTriggerEnter", collider)  every script of the object, enabled or not (as the
+//                                   engine sends collision messages); an exception is logged, the caller goes on.
+//   Messages.Call(script, name, arg) one script; Messages.NoArgument for a message without argument.
 //
 // One frame (Step): pending scene loads; time; fixed steps (Start, FixedUpdate, StepPhysics, WaitForFixedUpdate
-// coroutines); Start; Update; Invoke timers; coroutines; Start; LateUpdate; Destroy due; EndOfFrame.
+// coroutines); Start; Update; Invoke timers; coroutines; Start; LateUpdate; Destroy due; OnApplicationQuit once
+// after Application.Quit; EndOfFrame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -117,6 +122,7 @@ namespace UnityEngine
             Each("LateUpdate");
             RunDestroys();
             Sweep();
+            if (Application.s_QuitRequested) SendQuit();
             try { EndOfFrame(); }
             catch (Exception e) { Debug.LogException(e); }
         }
@@ -147,6 +153,16 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
             {
                 if (mb.m_Live && !mb.m_Destroyed) Messages.Call(mb, message, arg);
+            }
+        }
+
+        internal static void SendToObject(GameObject go, string message, object arg)
+        {
+            if (!Object.IsAlive(go)) return;
+            foreach (Component c in go.m_Components.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb != null && !mb.m_Destroyed) Messages.Call(mb, message, arg);
             }
         }
 
@@ -348,8 +364,14 @@ namespace UnityEngine
 
         // ---- Invoke ----
 
+        // A script made with `new` has no object for the engine to call back, so nothing is scheduled.
         internal static void AddInvoke(MonoBehaviour target, string method, float delay, float rate)
         {
+            if (target.m_GameObject == null || target.m_Destroyed)
+            {
+                Debug.LogError("Invoke of " + method + " on a " + target.GetType().Name + " that has no GameObject (made with new) is ignored.");
+                return;
+            }
             s_Invokes.Add(new InvokeEntry { Target = target, Method = method, Due = Time.s_Time + Math.Max(0f, delay), Rate = rate });
         }
 
@@ -385,6 +407,7 @@ namespace UnityEngine
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
+            // A script made with `new` (no GameObject) cannot run one either.
             if (owner.m_GameObject == null || owner.m_Destroyed || !owner.m_GameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");

@@ -10,11 +10,11 @@ namespace UnityEngine
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        // Instance fields of the type and its bases below the engine's own base classes.
+        // Instance fields of the type and its bases below the engine's own base classes (Transform's are its pose).
         internal static IEnumerable<FieldInfo> AllFields(Type type)
         {
-            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component)
-                 && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Transform)
+                 && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(Fields)) yield return f;
             }
