@@ -36,8 +36,6 @@ namespace UnityEngine
 
         public Transform transform { get { return m_Transform; } }
 
-        public GameObject gameObject { get { return this; } }
-
         public string tag
         {
             get { return m_Tag; }
@@ -105,12 +103,12 @@ namespace UnityEngine
             t.m_GameObject = this;
             t.CopyPoseFrom(old);
             t.m_Parent = old.m_Parent;
-            if (t.m_Parent != null) t.m_Parent.m_Children[t.m_Parent.m_Children.IndexOf(old)] = t;
+            if (t.m_Parent != null) t.m_Parent.m_Children[IndexOfRef(t.m_Parent.m_Children, old)] = t;
             t.m_Children.AddRange(old.m_Children);
             foreach (Transform child in t.m_Children) child.m_Parent = t;
             old.m_Children.Clear();
             old.m_Destroyed = true;
-            m_Components[m_Components.IndexOf(old)] = t;
+            m_Components[IndexOfRef(m_Components, old)] = t;
             m_Transform = t;
             return t;
         }

@@ -14,6 +14,20 @@ namespace UnityEngine
             set { SetName(value); }
         }
 
+        // Lists of engine objects are searched by reference: Equals counts every destroyed object as equal.
+        internal static int IndexOfRef<T>(System.Collections.Generic.List<T> list, T item) where T : Object
+        {
+            for (int i = 0; i < list.Count; i++)
+                if (ReferenceEquals(list[i], item)) return i;
+            return -1;
+        }
+
+        internal static void RemoveRef<T>(System.Collections.Generic.List<T> list, T item) where T : Object
+        {
+            int i = IndexOfRef(list, item);
+            if (i >= 0) list.RemoveAt(i);
+        }
+
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 
         internal virtual string GetName() { return m_Name; }
@@ -36,7 +50,7 @@ namespace UnityEngine
         public override bool Equals(object other)
         {
             Object o = other as Object;
-            if (other != null && o == null) return false;
+            if (other != null && (object)o == null) return false;
             return this == o;
         }
 

@@ -346,7 +346,7 @@ namespace UnityEngine
                 foreach (Component c in g.m_Components) c.m_Destroyed = true;
             }
             Transform parent = go.m_Transform.m_Parent;
-            if (parent != null) parent.m_Children.Remove(go.m_Transform);
+            if (parent != null) Object.RemoveRef(parent.m_Children, go.m_Transform);
         }
 
         static void DestroyComponent(Component c)
@@ -359,7 +359,7 @@ namespace UnityEngine
                 if (mb.m_Awoken && !mb.m_Destroyed) Messages.Call(mb, "OnDestroy", Messages.NoArgument);
             }
             c.m_Destroyed = true;
-            c.m_GameObject.m_Components.Remove(c);
+            Object.RemoveRef(c.m_GameObject.m_Components, c);
         }
 
         // ---- Invoke ----

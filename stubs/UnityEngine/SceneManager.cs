@@ -20,14 +20,14 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
+    internal struct Scene
     {
         internal int m_Index;
         internal string m_Name;
 
-        public string name { get { return m_Name; } }
+        internal string name { get { return m_Name; } }
 
-        public int buildIndex { get { return m_Index; } }
+        internal int buildIndex { get { return m_Index; } }
     }
 
     public static class SceneManager
@@ -68,10 +68,17 @@ namespace UnityEngine.SceneManagement
         {
             foreach (Entry e in s_Scenes)
             {
-                if (name == null ? e.Index == index : (e.Name == name || e.Name.EndsWith("/" + name))) return e;
+                if (name == null ? e.Index == index : (e.Name == name || ShortName(e.Name) == name)) return e;
             }
             Debug.LogError("Scene '" + (name ?? index.ToString()) + "' couldn't be loaded because it has not been added to the build settings.");
             return null;
+        }
+
+        // "Assets/Scenes/Menu.unity" is the scene "Menu".
+        static string ShortName(string path)
+        {
+            string n = path.Substring(path.LastIndexOf('/') + 1);
+            return n.EndsWith(".unity") ? n.Substring(0, n.Length - 6) : n;
         }
 
         // The load happens at the start of the next frame, as in the engine.
@@ -119,7 +126,7 @@ namespace UnityEngine.SceneManagement
                 if (go.m_Destroyed || go.m_DontDestroyOnLoad || go.transform.parent != null) continue;
                 PlayerLoop.DestroyNow(go);
             }
-            s_Active = new Scene { m_Index = index, m_Name = name };
+            s_Active = new Scene { m_Index = index, m_Name = ShortName(name ?? "") };
             PlayerLoop.BeginDefer();
             try
             {

@@ -103,16 +103,6 @@ namespace UnityEngine
 
         public Transform parent { get { return m_Parent; } }
 
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while (t.m_Parent != null) t = t.m_Parent;
-                return t;
-            }
-        }
-
         public int childCount { get { return m_Children.Count; } }
 
         public Transform GetChild(int index) { return m_Children[index]; }
@@ -128,7 +118,7 @@ namespace UnityEngine
             Vector3 pos = position, scale = lossyScale;
             Quaternion rot = rotation;
             bool wasActive = m_GameObject.activeInHierarchy;
-            if (m_Parent != null) m_Parent.m_Children.Remove(this);
+            if (m_Parent != null) RemoveRef(m_Parent.m_Children, this);
             m_Parent = parent;
             if (parent != null) parent.m_Children.Add(this);
             if (worldPositionStays)
