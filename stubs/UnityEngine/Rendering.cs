@@ -1,0 +1,112 @@
+// Stand-in for the engine: art and renderers (Sprite, Material, SpriteRenderer, LineRenderer, Light, ParticleSystem,
+// QualitySettings) as plain data; nothing is drawn.
+using System;
+
+namespace UnityEngine
+{
+    public sealed class Sprite : Object { }
+
+    public class Material : Object
+    {
+        Color m_Color = new Color(1f, 1f, 1f, 1f);
+
+        public Color color
+        {
+            get { return m_Color; }
+            set { m_Color = value; }
+        }
+    }
+
+    public class Renderer : Component
+    {
+        bool m_Enabled = true;
+        Material m_Material;
+
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set { m_Enabled = value; }
+        }
+
+        public Material material
+        {
+            get { return m_Material; }
+            set { m_Material = value; }
+        }
+    }
+
+    public sealed class SpriteRenderer : Renderer
+    {
+        Sprite m_Sprite;
+        Color m_Color = new Color(1f, 1f, 1f, 1f);
+
+        public Sprite sprite
+        {
+            get { return m_Sprite; }
+            set { m_Sprite = value; }
+        }
+
+        public Color color
+        {
+            get { return m_Color; }
+            set { m_Color = value; }
+        }
+    }
+
+    public sealed class LineRenderer : Renderer
+    {
+        // A new line has two points, as in the engine.
+        Vector3[] m_Positions = { Vector3.zero, Vector3.forward };
+
+        public void SetPosition(int index, Vector3 position)
+        {
+            if (index < 0 || index >= m_Positions.Length)
+            {
+                Debug.LogError("LineRenderer.SetPosition index out of bounds!");
+                return;
+            }
+            m_Positions[index] = position;
+        }
+
+        public Vector3 GetPosition(int index) { return m_Positions[index]; }
+    }
+
+    public sealed class Light : Behaviour
+    {
+        float m_Intensity = 1f;
+
+        public float intensity
+        {
+            get { return m_Intensity; }
+            set { m_Intensity = value; }
+        }
+    }
+
+    public sealed class ParticleSystem : Component
+    {
+        bool m_Playing;
+
+        public bool isPlaying { get { return m_Playing; } }
+
+        // Plays (or stops) this system and the systems on its children, as the engine does by default.
+        public void Play() { SetPlaying(true); }
+
+        public void Stop() { SetPlaying(false); }
+
+        void SetPlaying(bool playing)
+        {
+            foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>(true)) ps.m_Playing = playing;
+        }
+    }
+
+    public static class QualitySettings
+    {
+        // The engine's default levels; a player starts at the highest.
+        static readonly string[] s_Names = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
+        static int s_Level = s_Names.Length - 1;
+
+        public static int GetQualityLevel() { return s_Level; }
+
+        public static void SetQualityLevel(int index) { s_Level = Math.Max(0, Math.Min(index, s_Names.Length - 1)); }
+    }
+}
