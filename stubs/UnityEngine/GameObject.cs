@@ -36,6 +36,8 @@ namespace UnityEngine
 
         public Transform transform { get { return m_Transform; } }
 
+        public GameObject gameObject { get { return this; } }
+
         public string tag
         {
             get { return m_Tag; }
