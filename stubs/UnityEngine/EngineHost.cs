@@ -1,11 +1,12 @@
 // Stand-in for the engine: the host's side of the engine (examples/Host and tests call it; the scripts never do).
+// Partial: the input and display parts add their setters in their own files.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    public static class EngineHost
+    public static partial class EngineHost
     {
         // The engine's build list: scene `buildIndex` called `name` is made by `build` (new GameObjects, AddComponent,
         // fields set). Awake and OnEnable of what it makes run after it returns, then OnLevelWasLoaded.
