@@ -24,7 +24,11 @@ namespace UnityEngine
             {
                 GameObject root = CloneTree(source.m_Transform, null, map, sources);
                 root.name = source.name + "(Clone)";
-                foreach (Component c in sources) Serializer.CopyFields(c, map[c], map);
+                foreach (Component c in sources)
+                {
+                    Serializer.CopyFields(c, map[c], map);
+                    Serializer.FillDefaults(map[c]);
+                }
                 Transform rt = root.m_Transform;
                 if (hasParent && parent != null) rt.SetParent(parent, false);
                 if (setPose)
@@ -67,7 +71,7 @@ namespace UnityEngine
             foreach (Component c in from.m_Components.ToArray())
             {
                 if (c.m_Destroyed || c is Transform) continue;
-                Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
+                Component copy = (Component)Serializer.New(c.GetType());
                 Behaviour b = c as Behaviour;
                 if (b != null) ((Behaviour)copy).m_Enabled = b.m_Enabled;
                 map[c] = copy;

@@ -84,7 +84,7 @@ namespace UnityEngine
                 if (req.m_Type0 != null && !req.m_Type0.IsAbstract && GetComponent(req.m_Type0) == null)
                     AddComponent(req.m_Type0);
             }
-            Component c = (Component)Activator.CreateInstance(componentType, true);
+            Component c = (Component)Serializer.New(componentType);
             Serializer.FillDefaults(c);
             Attach(c);
             return c;

@@ -29,7 +29,7 @@ namespace UnityEngine
         static bool IsSerializableClass(Type t)
         {
             return t.IsClass && !t.IsAbstract && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
-                   && t.Assembly != typeof(object).Assembly && !t.IsGenericType && t.GetConstructor(Type.EmptyTypes) != null;
+                   && t.Assembly != typeof(object).Assembly && !t.IsGenericType;
         }
 
         // A type the engine's serializer stores: numbers, enums, strings, engine structs and objects,
@@ -41,6 +41,14 @@ namespace UnityEngine
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializableType(t.GetGenericArguments()[0]);
             if (t.IsValueType) return t.Assembly == typeof(Object).Assembly || t.IsSerializable && !t.IsGenericType && t.Assembly != typeof(object).Assembly;
             return IsSerializableClass(t);
+        }
+
+        // Through the parameterless constructor if there is one (field initializers run), else bare.
+        internal static object New(Type t)
+        {
+            if (t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                return Activator.CreateInstance(t, true);
+            return System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
         }
 
         // As the engine does for a new component: serialized strings, arrays, lists and [Serializable] classes are never null.
@@ -59,7 +67,7 @@ namespace UnityEngine
                 else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(t);
                 else if (IsSerializableClass(t))
                 {
-                    value = Activator.CreateInstance(t);
+                    value = New(t);
                     FillDefaults(value, depth + 1);
                 }
                 if (value != null) f.SetValue(obj, value);
@@ -126,7 +134,7 @@ namespace UnityEngine
             }
             if (IsSerializableClass(t))
             {
-                object copy = Activator.CreateInstance(t);
+                object copy = New(t);
                 seen[value] = copy;
                 for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
                 {
