@@ -101,7 +101,7 @@ namespace UnityEngine
 
     public static class QualitySettings
     {
-        // The engine's default levels; a player starts at the highest.
+        // The engine's six default levels; the player starts at the highest.
         static readonly string[] s_Names = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
         static int s_Level = s_Names.Length - 1;
 
