@@ -84,7 +84,7 @@ namespace UnityEngine
                 if (req.m_Type0 != null && !req.m_Type0.IsAbstract && GetComponent(req.m_Type0) == null)
                     AddComponent(req.m_Type0);
             }
-            Component c = (Component)Activator.CreateInstance(componentType, true);
+            Component c = (Component)Serializer.New(componentType);
             Serializer.FillDefaults(c);
             Attach(c);
             return c;
@@ -105,12 +105,12 @@ namespace UnityEngine
             t.m_GameObject = this;
             t.CopyPoseFrom(old);
             t.m_Parent = old.m_Parent;
-            if (t.m_Parent != null) t.m_Parent.m_Children[t.m_Parent.m_Children.IndexOf(old)] = t;
+            if (t.m_Parent != null) t.m_Parent.m_Children[IndexOfRef(t.m_Parent.m_Children, old)] = t;
             t.m_Children.AddRange(old.m_Children);
             foreach (Transform child in t.m_Children) child.m_Parent = t;
             old.m_Children.Clear();
             old.m_Destroyed = true;
-            m_Components[m_Components.IndexOf(old)] = t;
+            m_Components[IndexOfRef(m_Components, old)] = t;
             m_Transform = t;
             return t;
         }
