@@ -43,12 +43,21 @@ namespace UnityEngine
             return IsSerializableClass(t);
         }
 
-        // Through the parameterless constructor if there is one (field initializers run), else bare.
+        // Through the parameterless constructor if there is one (field initializers run), else bare with the nearest
+        // base class's parameterless constructor run on it (so the engine's own fields are set up).
         internal static object New(Type t)
         {
-            if (t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
-                return Activator.CreateInstance(t, true);
-            return System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
+            const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            if (t.GetConstructor(any, null, Type.EmptyTypes, null) != null) return Activator.CreateInstance(t, true);
+            object obj = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
+            for (Type b = t.BaseType; b != null; b = b.BaseType)
+            {
+                ConstructorInfo ctor = b.GetConstructor(any, null, Type.EmptyTypes, null);
+                if (ctor == null) continue;
+                ctor.Invoke(obj, null);
+                break;
+            }
+            return obj;
         }
 
         // As the engine does for a new component: serialized strings, arrays, lists and [Serializable] classes are never null.
