@@ -1,11 +1,10 @@
-using GameClient;
+using 客户端;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using Protocol.Dto;
 using GameServer;
 
-using 客户端 = GameClient;
 
 /// <summary>
 /// Mode-select screen: picks the game mode, and hosts or joins LAN and server rooms. Each button

@@ -1,0 +1,11 @@
+namespace 客户端
+{
+    /// <summary>
+    /// 客户端事件码 (ManagerBase.Add / Execute 的 eventCode)
+    /// </summary>
+    public enum Event_Code
+    {
+        SEND_MESSAGE = 0,   //发送网络消息: 各处以 Execute(0, SocketMsg) 调用
+        GAMEONE = 1,
+    }
+}
