@@ -10,11 +10,11 @@ namespace UnityEngine
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        // Instance fields of the type and its bases below the engine's own base classes.
+        // Instance fields of the type and its bases below the engine's own base classes (Transform's are its pose).
         internal static IEnumerable<FieldInfo> AllFields(Type type)
         {
-            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component)
-                 && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Transform)
+                 && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(Fields)) yield return f;
             }
@@ -29,7 +29,26 @@ namespace UnityEngine
         static bool IsSerializableClass(Type t)
         {
             return t.IsClass && !t.IsAbstract && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
-                   && t.Assembly != typeof(object).Assembly && !t.IsGenericType && t.GetConstructor(Type.EmptyTypes) != null;
+                   && t.Assembly != typeof(object).Assembly && !t.IsGenericType;
+        }
+
+        // A type the engine's serializer stores: numbers, enums, strings, engine structs and objects,
+        // one-dimensional arrays and List<T> of those, [Serializable] classes and structs.
+        static bool IsSerializableType(Type t)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsArray) return t.GetArrayRank() == 1 && IsSerializableType(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializableType(t.GetGenericArguments()[0]);
+            if (t.IsValueType) return t.Assembly == typeof(Object).Assembly || t.IsSerializable && !t.IsGenericType && t.Assembly != typeof(object).Assembly;
+            return IsSerializableClass(t);
+        }
+
+        // Through the parameterless constructor if there is one (field initializers run), else bare.
+        internal static object New(Type t)
+        {
+            if (t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                return Activator.CreateInstance(t, true);
+            return System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
         }
 
         // As the engine does for a new component: serialized strings, arrays, lists and [Serializable] classes are never null.
@@ -48,7 +67,7 @@ namespace UnityEngine
                 else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(t);
                 else if (IsSerializableClass(t))
                 {
-                    value = Activator.CreateInstance(t);
+                    value = New(t);
                     FillDefaults(value, depth + 1);
                 }
                 if (value != null) f.SetValue(obj, value);
@@ -80,8 +99,7 @@ namespace UnityEngine
                 if (f.IsLiteral) continue;
                 // A collection the clone's own initializer made (a Dictionary, say) is not one the engine would copy.
                 object own = f.GetValue(to);
-                if (own != null && !IsSerialized(f) && !f.FieldType.IsValueType && !(own is Object) && !(own is Array)
-                    && !(own is string) && !IsSerializableClass(own.GetType())) continue;
+                if (own != null && !own.GetType().IsValueType && !(IsSerialized(f) && IsSerializableType(f.FieldType))) continue;
                 f.SetValue(to, CopyValue(f.GetValue(from), map, seen, 0));
             }
         }
@@ -116,7 +134,7 @@ namespace UnityEngine
             }
             if (IsSerializableClass(t))
             {
-                object copy = Activator.CreateInstance(t);
+                object copy = New(t);
                 seen[value] = copy;
                 for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
                 {
