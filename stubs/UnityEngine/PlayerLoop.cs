@@ -147,12 +147,13 @@ namespace UnityEngine
             }
         }
 
-        // The engine's own message to every live script (OnLevelWasLoaded, OnApplicationQuit).
+        // The engine's own message to every script that has woken (OnLevelWasLoaded, OnApplicationQuit), disabled or
+        // on an inactive object too: 加载机型 hides its object before a load and shows it again from OnLevelWasLoaded.
         internal static void SendToAll(string message, object arg)
         {
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
             {
-                if (mb.m_Live && !mb.m_Destroyed) Messages.Call(mb, message, arg);
+                if (mb.m_Awoken && !mb.m_Destroyed) Messages.Call(mb, message, arg);
             }
         }
 

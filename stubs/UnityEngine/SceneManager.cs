@@ -118,7 +118,7 @@ namespace UnityEngine.SceneManagement
         }
 
         // Destroys every root object not kept by DontDestroyOnLoad, runs the builder (Awake and OnEnable after it),
-        // then sends OnLevelWasLoaded(index) to every live script.
+        // then sends OnLevelWasLoaded(index) to every script that has woken (see PlayerLoop.SendToAll).
         static void Load(int index, string name, Action build)
         {
             foreach (GameObject go in new List<GameObject>(PlayerLoop.AllGameObjects()))
