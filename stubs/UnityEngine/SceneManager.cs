@@ -121,10 +121,17 @@ namespace UnityEngine.SceneManagement
         // then sends OnLevelWasLoaded(index) to every script that has woken (see PlayerLoop.SendToAll).
         static void Load(int index, string name, Action build)
         {
-            foreach (GameObject go in new List<GameObject>(PlayerLoop.AllGameObjects()))
+            // Objects an OnDestroy makes while the old scene goes belong to it and go too.
+            for (int pass = 0; pass < 8; pass++)
             {
-                if (go.m_Destroyed || go.m_DontDestroyOnLoad || go.transform.parent != null) continue;
-                PlayerLoop.DestroyNow(go);
+                bool any = false;
+                foreach (GameObject go in new List<GameObject>(PlayerLoop.AllGameObjects()))
+                {
+                    if (go.m_Destroyed || go.m_DontDestroyOnLoad || go.transform.parent != null) continue;
+                    PlayerLoop.DestroyNow(go);
+                    any = true;
+                }
+                if (!any) break;
             }
             s_Active = new Scene { m_Index = index, m_Name = ShortName(name ?? "") };
             PlayerLoop.BeginDefer();
