@@ -87,7 +87,7 @@ public class 道具箱 : MonoBehaviour
             {
                 跟随 = false;
                 武器升级(ID);
-                触发事件.执行事件(new 事件_拾取道具类(这个ID: ID));
+                触发事件.执行事件(new 事件_拾取道具类(道具ID: ID));
                 Destroy(this.gameObject);
             }
         }
@@ -156,7 +156,7 @@ public class 道具箱 : MonoBehaviour
                 玩家状态.Player.GetComponent<玩家属性>().获得道具(new 炮台属性类(ID, 等级));
                 break;
         }
-        触发事件.执行事件(new 事件_拾取道具类(这个ID: ID));
+        触发事件.执行事件(new 事件_拾取道具类(道具ID: ID));
         Destroy(this.gameObject);
 
     }

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using 子弹;
 
 public class 技能_维修站 : 技能基础
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Game_Command;
 
 public class 物品池 : MonoBehaviour
 {

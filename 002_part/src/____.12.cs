@@ -10,8 +10,12 @@ using UnityEngine.UI;
 
 public class 提交战绩 : MonoBehaviour
 {
+    /// <summary>
+    /// The submit window in use, for the game server's replies.
+    /// </summary>
+    public static 提交战绩 脚本;
     [SerializeField]
-    private BmobUnity 脚本;
+    private BmobUnity Bmob脚本;
     [SerializeField]
     private Transform 刷新记录窗口;
     [SerializeField]
@@ -26,10 +30,14 @@ public class 提交战绩 : MonoBehaviour
     private BmobUnity Bmob;
     private float gameTime = 0;
     private static string name = "";
+    private void Awake()
+    {
+        脚本 = this;
+    }
     private void Start()
     {
         BmobDebug.Register(print);
-        Bmob = 脚本;
+        Bmob = Bmob脚本;
     }
     private void Update()
     {
@@ -51,6 +59,15 @@ public class 提交战绩 : MonoBehaviour
             提交按钮.Find("Text").GetComponent<Text>().text = "提交";
             刷新记录窗口.gameObject.SetActive(true);
         }
+    }
+
+    /// <summary>
+    /// The game server has the uploaded score: the submit button shows it is done.
+    /// </summary>
+    public void 响应服务器_上传战绩(object value)
+    {
+        提交按钮.GetComponent<Button>().interactable = false;
+        提交按钮.Find("Text").GetComponent<Text>().text = "成功";
     }
 
     public void 检测新记录()

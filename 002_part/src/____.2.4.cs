@@ -1,4 +1,3 @@
-using Protocol.Game并肩梦幻.Map;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

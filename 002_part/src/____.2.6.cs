@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using UI治疗;
 
 public class 近战伤害 : 子弹属性
 {

@@ -43,19 +43,27 @@ public class 道具基础 : MonoBehaviour , IPointerEnterHandler , IPointerExitH
         transform.SendMessage("刷新道具数量", SendMessageOptions.DontRequireReceiver);
     }
 
+    /// <summary>
+    /// Gives up 数量 of this item, as the swap machine does.
+    /// </summary>
+    public void 删除(int 数量)
+    {
+        玩家状态.道具数量变化(ID, -数量);
+    }
+
     public void 删除道具()
     {
         transform.SendMessage("销毁", SendMessageOptions.DontRequireReceiver);
     }
 
-    public void 销毁()
+    public virtual void 销毁()
     {
         // The tooltip is hidden by moving it to 2000 on each axis rather than deactivating it.
         道具说明.position = Vector3.one * 2000;
         Destroy(gameObject);
     }
 
-    public void 刷新道具数量()
+    public virtual void 刷新道具数量()
     {
         if (!玩家状态.玩家道具.ContainsKey(ID))
         {
@@ -84,7 +92,7 @@ public class 道具基础 : MonoBehaviour , IPointerEnterHandler , IPointerExitH
         transform.Find("数量").GetComponent<Text>().text = 道具数量.ToString();
     }
 
-    public void 刷新描述()
+    public virtual void 刷新描述()
     {
 
     }

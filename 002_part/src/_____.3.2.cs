@@ -1,5 +1,4 @@
 using UnityEngine;
-using 子弹;
 
 public class 技能_召唤无人机 : 技能基础
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using 技能脚本;
-using 子弹;
 
 public class 技能_导弹发射器 : 技能基础
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Game_Command;
 
 public class 物体相关处理 : MonoBehaviour
 {

@@ -20,7 +20,7 @@ namespace 客户端
                     if (__游戏信息 == null) return;
                     游戏设置.最新版本 = __游戏信息.游戏版本;
                     // The connection flags are set before the scene load begins.
-                    游戏设置.连接中 = false;
+                    连接服务器初始化.连接中 = false;
                     游戏设置.连接状态 = true;
                     主菜单.载入场景(1);
                     break;
