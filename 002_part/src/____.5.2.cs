@@ -77,6 +77,9 @@ public class 成就系统 : MonoBehaviour
             case 成就类.成就名称类型.冠军:
                 val.完成事件 = new 成就_冠军().成就效果;
                 break;
+            case 成就类.成就名称类型.成就_奔跑吧风暴雨燕:
+                val.完成事件 = new 成就_奔跑吧风暴雨燕().成就效果;
+                break;
         }
     }
 

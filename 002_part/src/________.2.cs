@@ -21,6 +21,7 @@ public class 连接服务器初始化 : MonoBehaviour
     /// Unity creates MonoBehaviours itself; in a scene Bmob comes from the serialized field.
     /// </summary>
     public 连接服务器初始化(BmobUnity val) => this.Bmob = val;
+    public 连接服务器初始化() { }
 
     void Start()
     {
@@ -58,6 +59,7 @@ public class 连接服务器初始化 : MonoBehaviour
             if (黑名单组.Count > 0)
             {
                 //该IP在黑名单
+                游戏设置.黑名单 = true;
                 游戏设置.连接状态 = false;
                 连接中 = false;
                 return;

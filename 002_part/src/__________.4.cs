@@ -7,8 +7,7 @@ public class 成就_奔跑吧风暴雨燕 : 成就基础
 {
     public 成就_奔跑吧风暴雨燕()
     {
-        // Uses the same enum name as 成就_老白也触及不到的高度, so both report the same entry.
-        成就名 = 成就类.成就名称类型.老白也无法触及的高度;
+        成就名 = 成就类.成就名称类型.成就_奔跑吧风暴雨燕;
         适用游戏模式 = new 游戏模式[] { 游戏模式.无尽梦魇 };
     }
     /// <summary>
