@@ -1,5 +1,6 @@
 // Stand-in for the ad SDK (Wind.Advertisements): rewarded video where no ad is ever available.
-// A load request fails, Ready answers false, and playing answers a play failure; each outcome goes to the listener set for it.
+// A load request fails, Ready answers false, and playing answers a play failure; each outcome goes to the listener
+// set for it, on the next frame (WindCallbacks).
 namespace Wind.Advertisements
 {
     public class WindRewardVideoAdvertisement
@@ -42,10 +43,13 @@ namespace Wind.Advertisements
         /// <summary>No ad network here: every load fails.</summary>
         public void LoadRequest(string placementId)
         {
-            if (loadFailed != null)
+            WindCallbacks.Later(() =>
             {
-                loadFailed(placementId, new Error(Error.NoAdAvailable, "no ad available"));
-            }
+                if (loadFailed != null)
+                {
+                    loadFailed(placementId, new Error(Error.NoAdAvailable, "no ad available"));
+                }
+            });
         }
 
         public bool Ready(string placementId)
@@ -56,10 +60,13 @@ namespace Wind.Advertisements
         /// <summary>Nothing is ever loaded, so playing fails.</summary>
         public void PlayAd(string placementId)
         {
-            if (playFailed != null)
+            WindCallbacks.Later(() =>
             {
-                playFailed(placementId, new Error(Error.NotReady, "ad not ready"));
-            }
+                if (playFailed != null)
+                {
+                    playFailed(placementId, new Error(Error.NotReady, "ad not ready"));
+                }
+            });
         }
     }
 }
