@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredFloat : IEquatable<ObscuredFloat>, IComparable<ObscuredFloat>
+    public struct ObscuredFloat : IEquatable<ObscuredFloat>
     {
         private int key;
         private int hiddenBits;
@@ -45,11 +45,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override int GetHashCode()
         {
             return Value.GetHashCode();
-        }
-
-        public int CompareTo(ObscuredFloat other)
-        {
-            return Value.CompareTo(other.Value);
         }
 
         public override string ToString()

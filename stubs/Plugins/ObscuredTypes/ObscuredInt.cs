@@ -5,7 +5,7 @@ using System;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredInt : IEquatable<ObscuredInt>, IComparable<ObscuredInt>
+    public struct ObscuredInt : IEquatable<ObscuredInt>
     {
         private int key;
         private int hiddenValue;
@@ -54,11 +54,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override int GetHashCode()
         {
             return Value.GetHashCode();
-        }
-
-        public int CompareTo(ObscuredInt other)
-        {
-            return Value.CompareTo(other.Value);
         }
 
         public override string ToString()
