@@ -31,5 +31,5 @@ public enum 敌人种类_结构
 /// </summary>
 public enum 配件部位
 {
-    通用, 攻击A, 支援, 功能, 医疗
+    通用, 攻击A, 支援, 功能, 医疗, 自动
 }

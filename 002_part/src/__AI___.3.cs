@@ -51,4 +51,42 @@ public class 敌人AI_基础 : MonoBehaviour
             Destroy(gameObject);
         }
     }
+    /// <summary>
+    /// Hit by a slowing bullet: 移速 drops by 幅度 (0-1) of itself for 时间 s; a new slow replaces the old.
+    /// </summary>
+    public void 被减速(float 幅度, float 时间)
+    {
+        CancelInvoke("解除减速");
+        解除减速();
+        减速幅度 = 属性.移速 * 幅度;
+        属性.移速 -= 减速幅度;
+        Invoke("解除减速", 时间);
+    }
+    void 解除减速()
+    {
+        属性.移速 += 减速幅度;
+        减速幅度 = 0;
+    }
+    bool 控制中;
+    /// <summary>
+    /// Hit by a stunning bullet: free movement stops for 时间 s. A stop the AI made itself is left alone.
+    /// </summary>
+    public void 被控制(float 时间)
+    {
+        if (是否自由移动)
+        {
+            是否自由移动 = false;
+            控制中 = true;
+        }
+        if (控制中)
+        {
+            CancelInvoke("解除控制");
+            Invoke("解除控制", 时间);
+        }
+    }
+    void 解除控制()
+    {
+        控制中 = false;
+        是否自由移动 = true;
+    }
 }

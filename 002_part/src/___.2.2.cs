@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using 装载武器界面切换;
+using static 装载武器界面切换;
 
 /// <summary>
 /// Weapon slot on a vehicle. It holds one turret plus chips, and chips feed stat changes that take

@@ -26,7 +26,8 @@ public class 子弹属性 : MonoBehaviour
 		this.伤害参数 = 伤害参数;
 		switch (伤害参数.阵营)
 		{
-		case 阵营.主角:
+		case 阵营.Player:
+		case 阵营.友方:
 			if (_物体类型 == 物体类型.子弹)
 			{
 				base.transform.tag = "友方子弹";
@@ -62,7 +63,7 @@ public class 子弹属性 : MonoBehaviour
 		{
 			return 目标;
 		}
-		if (伤害参数.阵营 == 阵营.主角)
+		if (伤害参数.阵营 == 阵营.Player || 伤害参数.阵营 == 阵营.友方)
 		{
 			if (目标.tag == "敌人")
 			{
@@ -105,7 +106,7 @@ public class 子弹属性 : MonoBehaviour
 			目标.SendMessage("生命变化", 伤害参数类, SendMessageOptions.DontRequireReceiver);
 			return true;
 		}
-		if (伤害参数类.阵营 == 阵营.主角)
+		if (伤害参数类.阵营 == 阵营.Player || 伤害参数类.阵营 == 阵营.友方)
 		{
 			if (目标.tag == "敌人")
 			{

@@ -43,7 +43,7 @@ public class 炮台基础 : MonoBehaviour {
     void 设置属性() {
         if (槽 == null) { return; }
         // Player-owned slots charge the global player bonus; any other slot charges its own 属性.加成.
-        if (槽.类型 == 类型组.Player固有) {
+        if (槽.类型 == 武器槽类型.主武器) {
             var 原值 = 玩家状态.玩家属性加成.能量生成_固定值;
             玩家状态.玩家属性加成.能量生成_固定值 = 原值 - 能量消耗;
             攻击速度 = 玩家状态.攻击速度;

@@ -2,11 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
-public enum 武器列表用途
-{
-	选中 , 丢弃 , 安装武器
-}
-
 public class 武器列表 : MonoBehaviour {
 	public static 武器列表 脚本;
 	//定义为static ，只能指向一种脚本

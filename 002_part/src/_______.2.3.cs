@@ -17,8 +17,8 @@ public class 攻击方式_近战 : 攻击方式
 
     public void 攻击(Transform val)
     {
-        // Any faction other than 友方 or 敌人 never deals damage.
-        if (阵营 == 阵营.友方)
+        // The player and allies (Player, 友方) hit enemies; 敌人 hits the player.
+        if (阵营 == 阵营.友方 || 阵营 == 阵营.Player)
         {
             if (val.tag == "敌人")
             {

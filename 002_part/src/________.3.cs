@@ -30,7 +30,7 @@ public class 子弹阵营颜色修正 : MonoBehaviour
 		{
 			c = 友方颜色;
 		}
-		if (base.tag == "敌人" || base.tag == "敌方子弹")
+		if (base.tag == "敌人" || base.tag == "敌人子弹")
 		{
 			c = 敌人颜色;
 		}
