@@ -81,6 +81,15 @@ public class 物品掉落 : MonoBehaviour
         掉落处理();
     }
 
+    // 敌人属性死亡时发出
+    private void 敌人死亡()
+    {
+        if (掉落方式 == 掉落方式类型.怪物死亡)
+        {
+            掉落处理();
+        }
+    }
+
     // 常规掉落处理
     private void 掉落处理()
     {

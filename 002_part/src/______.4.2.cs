@@ -1,12 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum 图标显示类型
-{
-    Boss图标,
-    友方图标
-}
-
 /// <summary>
 /// Creates a canvas marker for this creature. The marker sits on the creature on screen and is
 /// clamped to the screen edge when the creature is off-screen.

@@ -12,7 +12,7 @@ public class 敌人_伤害转移 : 敌人属性
     /// 生命的改变
     /// </summary>
     /// <param name="val">伤害参数</param>
-    public void 生命变化(伤害参数类 val)
+    public override void 生命变化(伤害参数类 val)
     {
         if (转移目标)
         {

@@ -14,6 +14,8 @@ namespace Protocol.Dto
             平移,
             //插值平移
             插值,
+            //沿自身朝向平移
+            朝向移动,
         }
 
         public 移动类型 类型;
