@@ -10,11 +10,11 @@ namespace UnityEngine
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        // Instance fields of the type and its bases below the engine's own base classes.
+        // Instance fields of the type and its bases below the engine's own base classes (Transform's are its pose).
         internal static IEnumerable<FieldInfo> AllFields(Type type)
         {
-            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component)
-                 && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Transform)
+                 && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(Fields)) yield return f;
             }
@@ -30,6 +30,17 @@ namespace UnityEngine
         {
             return t.IsClass && !t.IsAbstract && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
                    && t.Assembly != typeof(object).Assembly && !t.IsGenericType && t.GetConstructor(Type.EmptyTypes) != null;
+        }
+
+        // A type the engine's serializer stores: numbers, enums, strings, engine structs and objects,
+        // one-dimensional arrays and List<T> of those, [Serializable] classes and structs.
+        static bool IsSerializableType(Type t)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsArray) return t.GetArrayRank() == 1 && IsSerializableType(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializableType(t.GetGenericArguments()[0]);
+            if (t.IsValueType) return t.Assembly == typeof(Object).Assembly || t.IsSerializable && !t.IsGenericType && t.Assembly != typeof(object).Assembly;
+            return IsSerializableClass(t);
         }
 
         // As the engine does for a new component: serialized strings, arrays, lists and [Serializable] classes are never null.
@@ -80,8 +91,7 @@ namespace UnityEngine
                 if (f.IsLiteral) continue;
                 // A collection the clone's own initializer made (a Dictionary, say) is not one the engine would copy.
                 object own = f.GetValue(to);
-                if (own != null && !IsSerialized(f) && !f.FieldType.IsValueType && !(own is Object) && !(own is Array)
-                    && !(own is string) && !IsSerializableClass(own.GetType())) continue;
+                if (own != null && !own.GetType().IsValueType && !(IsSerialized(f) && IsSerializableType(f.FieldType))) continue;
                 f.SetValue(to, CopyValue(f.GetValue(from), map, seen, 0));
             }
         }
