@@ -27,10 +27,14 @@ public class 敌人属性 : MonoBehaviour
         登记();
     }
 
-    // 由 AddComponent 添加的物体在 Awake 之后才设置标签，这里再登记一次
+    // 由 AddComponent 添加的物体在 Awake 之后才设置标签和图标，这里再登记一次并开启已设的图标
     protected virtual void Start()
     {
         登记();
+        if (图标 && !GetComponent<生物图标显示>())
+        {
+            开启图标(图标, 图标类型);
+        }
     }
 
     /// <summary>
