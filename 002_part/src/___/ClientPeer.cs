@@ -69,6 +69,7 @@ namespace 客户端
             }
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
+            catch (ThreadAbortException) { }
             catch (Exception e)
             {
                 Debug.LogError("接收数据出错: " + e);
