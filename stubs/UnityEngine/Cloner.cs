@@ -26,8 +26,8 @@ namespace UnityEngine
                 root.name = source.name + "(Clone)";
                 foreach (Component c in sources)
                 {
-                    if (c is Transform) continue;
                     Serializer.CopyFields(c, map[c], map);
+                    Serializer.FillDefaults(map[c]);
                 }
                 Transform rt = root.m_Transform;
                 if (hasParent && parent != null) rt.SetParent(parent, false);
@@ -67,10 +67,11 @@ namespace UnityEngine
             }
             map[from] = go;
             map[src] = t;
+            if (t.GetType() != typeof(Transform)) sources.Add(src);
             foreach (Component c in from.m_Components.ToArray())
             {
                 if (c.m_Destroyed || c is Transform) continue;
-                Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
+                Component copy = (Component)Serializer.New(c.GetType());
                 Behaviour b = c as Behaviour;
                 if (b != null) ((Behaviour)copy).m_Enabled = b.m_Enabled;
                 map[c] = copy;

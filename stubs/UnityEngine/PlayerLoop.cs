@@ -9,9 +9,14 @@
 //   PlayerLoop.AllGameObjects()     every scene GameObject not destroyed, active or not, in creation order.
 //   PlayerLoop.AllLiveComponents()  every component (not destroyed) of an active scene GameObject; check enabled yourself.
 // Prefabs and other assets (GameObject.m_IsAsset) are in neither.
+// Messages:
+//   PlayerLoop.SendToObject(go, "OnTriggerEnter", collider)  every script of the object, enabled or not (as the
+//                                   engine sends collision messages); an exception is logged, the caller goes on.
+//   Messages.Call(script, name, arg) one script; Messages.NoArgument for a message without argument.
 //
 // One frame (Step): pending scene loads; time; fixed steps (Start, FixedUpdate, StepPhysics, WaitForFixedUpdate
-// coroutines); Start; Update; Invoke timers; coroutines; Start; LateUpdate; Destroy due; EndOfFrame.
+// coroutines); Start; Update; Invoke timers; coroutines; Start; LateUpdate; Destroy due; OnApplicationQuit once
+// after Application.Quit; EndOfFrame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -117,6 +122,7 @@ namespace UnityEngine
             Each("LateUpdate");
             RunDestroys();
             Sweep();
+            if (Application.s_QuitRequested) SendQuit();
             try { EndOfFrame(); }
             catch (Exception e) { Debug.LogException(e); }
         }
@@ -141,12 +147,23 @@ namespace UnityEngine
             }
         }
 
-        // The engine's own message to every live script (OnLevelWasLoaded, OnApplicationQuit).
+        // The engine's own message to every script that has woken (OnLevelWasLoaded, OnApplicationQuit), disabled or
+        // on an inactive object too: 加载机型 hides its object before a load and shows it again from OnLevelWasLoaded.
         internal static void SendToAll(string message, object arg)
         {
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
             {
-                if (mb.m_Live && !mb.m_Destroyed) Messages.Call(mb, message, arg);
+                if (mb.m_Awoken && !mb.m_Destroyed) Messages.Call(mb, message, arg);
+            }
+        }
+
+        internal static void SendToObject(GameObject go, string message, object arg)
+        {
+            if (!Object.IsAlive(go)) return;
+            foreach (Component c in go.m_Components.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb != null && !mb.m_Destroyed) Messages.Call(mb, message, arg);
             }
         }
 
@@ -330,7 +347,7 @@ namespace UnityEngine
                 foreach (Component c in g.m_Components) c.m_Destroyed = true;
             }
             Transform parent = go.m_Transform.m_Parent;
-            if (parent != null) parent.m_Children.Remove(go.m_Transform);
+            if (parent != null) Object.RemoveRef(parent.m_Children, go.m_Transform);
         }
 
         static void DestroyComponent(Component c)
@@ -343,13 +360,19 @@ namespace UnityEngine
                 if (mb.m_Awoken && !mb.m_Destroyed) Messages.Call(mb, "OnDestroy", Messages.NoArgument);
             }
             c.m_Destroyed = true;
-            c.m_GameObject.m_Components.Remove(c);
+            Object.RemoveRef(c.m_GameObject.m_Components, c);
         }
 
         // ---- Invoke ----
 
+        // A script made with `new` has no object for the engine to call back, so nothing is scheduled.
         internal static void AddInvoke(MonoBehaviour target, string method, float delay, float rate)
         {
+            if (target.m_GameObject == null || target.m_Destroyed)
+            {
+                Debug.LogError("Invoke of " + method + " on a " + target.GetType().Name + " that has no GameObject (made with new) is ignored.");
+                return;
+            }
             s_Invokes.Add(new InvokeEntry { Target = target, Method = method, Due = Time.s_Time + Math.Max(0f, delay), Rate = rate });
         }
 
@@ -385,6 +408,7 @@ namespace UnityEngine
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
+            // A script made with `new` (no GameObject) cannot run one either.
             if (owner.m_GameObject == null || owner.m_Destroyed || !owner.m_GameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
