@@ -4,7 +4,7 @@ namespace cn.bmob.io
 {
     public class BmobTable
     {
-        public const string ObjectIdColumn = "objectId";
+        internal const string ObjectIdColumn = "objectId";
 
         /// <summary>The row's id, given by the store when the row is created.</summary>
         public string objectId;
