@@ -1,0 +1,28 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+// The engine stand-in is one static world: tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+// Base of the tests that run scripts: a fresh world and a fresh persistent data folder for each test.
+public abstract class EngineTest : IDisposable
+{
+    protected readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+
+    protected EngineTest()
+    {
+        EngineHost.Reset();
+        Directory.CreateDirectory(DataDir);
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", DataDir);
+    }
+
+    // Runs frames of 1/60 s.
+    protected static void Frames(int count) { EngineHost.RunFrames(count, 1f / 60f); }
+
+    public void Dispose()
+    {
+        EngineHost.Reset();
+        try { Directory.Delete(DataDir, true); } catch (IOException) { }
+    }
+}
