@@ -1,4 +1,4 @@
-// Stand-in for the engine: input, a state the host sets through HostInput; the per-frame flags clear after each frame.
+// Stand-in for the engine: input, a state the host sets through EngineHost (PressKey ...); per-frame flags clear after each frame.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -122,9 +122,9 @@ namespace UnityEngine
         }
     }
 
-    // The host's side of input (examples/Host and tests call it; the scripts never do). What is set before a frame
-    // is what the scripts read during it. The screen's size is set with Screen.SetResolution.
-    public static class HostInput
+    // The host's side of input. What is set before a frame is what the scripts read during it. (The screen's size
+    // is set with Screen.SetResolution.)
+    public static partial class EngineHost
     {
         // The key goes down: GetKeyDown for the next frame, GetKey until ReleaseKey.
         public static void PressKey(KeyCode key)
