@@ -14,7 +14,16 @@ namespace UnityEngine
 
         protected Collider() { s_All.Add(this); }
 
-        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+        // Switched off, the collider leaves every pair at once: switched on again, it enters them anew.
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set
+            {
+                if (m_Enabled && !value) PhysicsWorld.Forget(this);
+                m_Enabled = value;
+            }
+        }
 
         public bool isTrigger { get { return m_IsTrigger; } set { m_IsTrigger = value; } }
 

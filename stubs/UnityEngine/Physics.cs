@@ -5,8 +5,9 @@
 // object or a parent) gets OnTriggerEnter on the first step, OnTriggerStay on the next ones and OnTriggerExit when
 // they part. The message goes to each collider's object, and to its Rigidbody's object when that is another one,
 // with the other collider as argument. Colliders of one object or one Rigidbody never pair. A pair whose collider
-// is destroyed, disabled or on an inactive object is dropped without OnTriggerExit; a new Enter follows when it
-// comes back. Shapes: spheres exact, boxes and capsules as the axis-aligned box around them.
+// is destroyed, disabled (even for a moment between two steps) or on an inactive object is dropped without
+// OnTriggerExit; a new Enter follows when it comes back. Shapes: spheres exact, boxes and capsules as the
+// axis-aligned box around them.
 using System;
 using System.Collections.Generic;
 
@@ -242,8 +243,10 @@ namespace UnityEngine
             {
                 if (!now.Contains(p) && p.A.IsLive && p.B.IsLive) Send(p, "OnTriggerExit");
             }
-            foreach (Pair p in touching) Send(p, before.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter");
+            foreach (Pair p in touching.ToArray()) Send(p, before.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter");
         }
+
+        internal static void Forget(Collider c) { s_Touching.RemoveAll(p => ReferenceEquals(p.A, c) || ReferenceEquals(p.B, c)); }
 
         static void Send(Pair p, string message)
         {
