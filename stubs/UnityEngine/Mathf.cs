@@ -12,6 +12,8 @@ namespace UnityEngine
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int value) { return Math.Abs(value); }
 
+        public static float Min(float a, float b) { return a < b ? a : b; }
+
         public static float Clamp01(float value) { return value < 0f ? 0f : (value > 1f ? 1f : value); }
 
         public static float Clamp(float value, float min, float max) { return value < min ? min : (value > max ? max : value); }
