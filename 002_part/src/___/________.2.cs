@@ -194,7 +194,7 @@ namespace 客户端
 
                 case 502://炮台攻击
                     {
-                        Transform 物体 = 物体网络同步组件.工具_寻找网络物体(value as 物体信息);
+                        Transform 物体 = 物体网络同步组件.工具_寻找网络物体((value as 激光类攻击数据).炮台);
                         if (物体 != null)
                         {
                             // The target is called by method name as a string, so renaming that
