@@ -107,7 +107,12 @@ namespace 客户端
             {
                 玩家物体.Add(类型, new Dictionary<int, Transform>());
             }
-            玩家物体[类型][物体ID] = transform;
+            // 已登记的不再写入，多人游戏控制模块遍历网络物体组时也会调用到这里
+            Transform 已登记;
+            if (!玩家物体[类型].TryGetValue(物体ID, out 已登记) || !ReferenceEquals(已登记, transform))
+            {
+                玩家物体[类型][物体ID] = transform;
+            }
             登记表 = 表;
             登记物体 = transform;
             已通知创建 = false;
