@@ -32,6 +32,7 @@ namespace 客户端
         bool 自动分配;
         bool 已通知创建;
         static int 物体ID计数 = 0;
+        static object 计数表;
 
         void Start()
         {
@@ -93,6 +94,12 @@ namespace 客户端
                 }
                 else
                 {
+                    // 每局游戏（新的网络物体组）从 1 开始编号
+                    if (计数表 != 表)
+                    {
+                        计数表 = 表;
+                        物体ID计数 = 0;
+                    }
                     玩家ID = 本方;
                     物体ID = ++物体ID计数;
                 }
@@ -256,7 +263,6 @@ namespace 客户端
                 return;
             }
             Transform 物体 = Instantiate(预制体);
-            物体.name = 预制体.name;
             物体网络同步组件 组件 = 物体.GetComponent<物体网络同步组件>();
             if (组件 == null)
             {
