@@ -13,7 +13,7 @@ public class 子弹飞行 : 子弹飞行基础
     {
         if (速度 < 最大速度)
         {
-            速度 = Mathf.Min(速度 + 加速度 * Time.deltaTime, 最大速度);
+            速度 += 加速度 * Time.deltaTime;
         }
         transform.position += transform.up * 速度 * Time.deltaTime;
     }
