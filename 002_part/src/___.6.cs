@@ -90,7 +90,6 @@ public class 无人机 : 炮台基础 {
     void 寻找目标() {
         if (this.阵营 == 阵营.敌人) {
             目标 = player;
-            return;
         } else {
             var 寻找集合 = Physics.OverlapSphere(transform.position, 寻敌距离);
             for (int i = 0; i < 寻找集合.Length; i++) {
