@@ -21,7 +21,6 @@ public class 连接服务器初始化 : MonoBehaviour
     /// Unity creates MonoBehaviours itself; in a scene Bmob comes from the serialized field.
     /// </summary>
     public 连接服务器初始化(BmobUnity val) => this.Bmob = val;
-    public 连接服务器初始化() { }
 
     void Start()
     {
