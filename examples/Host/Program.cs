@@ -10,19 +10,12 @@ static class Program
     {
         int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
         EngineHost.RegisterScene(0, "LoginStart", () => new GameObject("LoginStart").AddComponent<客户端.LoginStart>());
-        EngineHost.RegisterScene(1, "主菜单", MainMenu);
+        EngineHost.RegisterScene(1, "主菜单", MainMenuScene.Build);
         EngineHost.LoadScene(0);
         int run = EngineHost.RunFrames(frames, 1f / 60f);
         EngineHost.Quit();
         Console.WriteLine("frames run: " + run + ", scene: " + EngineHost.ActiveSceneIndex + " " + EngineHost.ActiveSceneName
             + (EngineHost.QuitRequested ? ", quit by the game" : ""));
         return EngineHost.ErrorCount == 0 ? 0 : 1;
-    }
-
-    // Scene 1, the main menu: the objects a scene file would hold, with the scripts the game expects there.
-    static void MainMenu()
-    {
-        var camera = new GameObject("Main Camera");
-        camera.tag = "MainCamera";
     }
 }
