@@ -20,8 +20,10 @@ public abstract class EngineTest : IDisposable
     // Runs frames of 1/60 s.
     protected static void Frames(int count) { EngineHost.RunFrames(count, 1f / 60f); }
 
+    // The player stops: OnApplicationQuit to every live script (sockets and threads close), then a fresh world.
     public void Dispose()
     {
+        EngineHost.Quit();
         EngineHost.Reset();
         try { Directory.Delete(DataDir, true); } catch (IOException) { }
     }
