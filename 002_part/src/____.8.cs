@@ -198,9 +198,6 @@ public class 设置菜单 : MonoBehaviour
 
     public void 自杀()
     {
-        // The damage of 999999 is meant to exceed any health so the player dies before the
-        // game-over screen runs.
-        玩家状态.生命变化_最终(new 伤害参数类(999999, 伤害参数类型.反伤, null, null, null, 阵营.Player));
         关闭UI();
         玩家状态.脚本.游戏结束();
     }

@@ -15,12 +15,20 @@ public static class MainMenuScene
     public static 选择机型皮肤 机型菜单;
     public static Button[] 模式按钮;
     public static Button 开始按钮;
+    public static 游戏设置 设置;
+
+    // The build list: scene 0 holds LoginStart, the game's first scene, which loads scene 1.
+    public static void Register()
+    {
+        EngineHost.RegisterScene(0, "LoginStart", () => new GameObject("LoginStart").AddComponent<客户端.LoginStart>());
+        EngineHost.RegisterScene(1, "主菜单", Build);
+    }
 
     public static void Build()
     {
         // The game's systems, kept across loads by 加载系统不销毁物体 (Awake order: settings, dictionary, achievements).
         var 系统 = new GameObject("游戏系统");
-        系统.AddComponent<游戏设置>();
+        设置 = 系统.AddComponent<游戏设置>();
         系统.AddComponent<字典>();
         系统.AddComponent<生物列表>();
         var 成就 = 系统.AddComponent<成就系统>();
@@ -49,8 +57,8 @@ public static class MainMenuScene
         EngineHost.SetField(提醒, "重连窗口", Row(提醒.transform, "重连窗口", false).transform);
         EngineHost.SetField(提醒, "更新窗口", Row(提醒.transform, "更新窗口", false).transform);
 
-        // Dialogs and system messages.
-        Dialog<确认面板>("确认面板");
+        // Dialogs and system messages (in the menu and in a run).
+        var 确认 = Dialog<确认面板>("确认面板");
         var 输入 = Dialog<输入消息面板>("输入消息面板");
         输入.inputField = Ui<InputField>(输入.transform, "InputField");
         var 消息 = new GameObject("系统消息面板").AddComponent<系统消息面板>();
@@ -79,7 +87,7 @@ public static class MainMenuScene
         var 列表 = Row(机型, "列表", true).transform;
         var 行 = Row(列表, "1", true, "Image", "锁定", "选中显示");
         Row(Row(行.transform, "名称", true).transform, "Text", true).AddComponent<Text>();
-        行.AddComponent<Button>().onClick.AddListener(() => 机型菜单.选择机型(行.transform));
+        行.AddComponent<Button>();
         EngineHost.SetField(机型菜单, "列表", 列表);
         foreach (string 名 in new[] { "生命", "能量", "能量生成", "移速", "攻击" })
             EngineHost.SetField(机型菜单, 名, Row(机型, 名, true, "进度", "Text").transform);
@@ -90,6 +98,9 @@ public static class MainMenuScene
         EngineHost.SetField(机型菜单, "名称", Ui<Text>(机型, "名称"));
         EngineHost.SetField(机型菜单, "描述", Ui<Text>(机型, "描述"));
         EngineHost.SetField(机型菜单, "图标", Ui<Image>(机型, "图标"));
+        // The vehicle groups: a tab per hundred (the picker lists the IDs from the tab's on).
+        foreach (int 组 in new[] { 1, 101, 201, 301, 401, 501, 601 })
+            Ui<Button>(机型, "机型组" + 组).onClick.AddListener(() => 机型菜单.打开UI(组));
         开始按钮 = Ui<Button>(机型, "开始游戏");
         开始按钮.onClick.AddListener(机型菜单.开始游戏);
         模式按钮 = new Button[7];
@@ -115,7 +126,7 @@ public static class MainMenuScene
         EngineHost.SetField(摄像机, "camera_cam", 镜头.AddComponent<Camera>());
 
         new GameObject("加载系统不销毁物体").AddComponent<加载系统不销毁物体>().不销毁物体 =
-            new[] { 系统, 玩家, 摄像机.gameObject };
+            new[] { 系统, 确认.gameObject, 输入.gameObject, 消息.gameObject, 玩家, 摄像机.gameObject };
     }
 
     // An object named `name` under `parent`, with a child per name in `children`.

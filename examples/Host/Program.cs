@@ -9,8 +9,7 @@ static class Program
     static int Main(string[] args)
     {
         int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
-        EngineHost.RegisterScene(0, "LoginStart", () => new GameObject("LoginStart").AddComponent<客户端.LoginStart>());
-        EngineHost.RegisterScene(1, "主菜单", MainMenuScene.Build);
+        MainMenuScene.Register();
         EngineHost.LoadScene(0);
         int run = EngineHost.RunFrames(frames, 1f / 60f);
         EngineHost.Quit();
