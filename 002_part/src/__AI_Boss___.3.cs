@@ -92,7 +92,7 @@ public class 敌人AI_Boss_航母 : 敌人AI_基础
         float 发射间隔 = 0.5f;
         // One instance is shared by every missile, and its 发射器 is overwritten for each launcher
         // just before the message is sent.
-        伤害参数类 伤害参数 = new 伤害参数类(100, 伤害参数类型.火伤害, null, transform, 玩家状态.Player, 阵营.友方);
+        伤害参数类 伤害参数 = new 伤害参数类(100, 伤害参数类型.火伤害, null, transform, 玩家状态.Player, 阵营.敌人);
         // With 4 launchers this fires 12 missiles and spends 1.5 s before the 10 s pause.
         for (int i = 0; i < 发射波次; i++)
         {
