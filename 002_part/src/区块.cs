@@ -96,7 +96,7 @@ public static class 区块
     {
         unchecked
         {
-            uint h = (uint)(x * 374761393 + y * 668265263);
+            uint h = (uint)(x * 374761393 + y * 668265263 + 1013904223);
             h = (h ^ (h >> 13)) * 1274126177;
             h ^= h >> 16;
             return (h & 0xFFFFFF) / (float)0xFFFFFF;
