@@ -27,7 +27,6 @@ public class MenusTests : EngineTest
     {
         EngineHost.Quit();
         EngineHost.Reset();
-        游戏设置.音乐音量 = 1f;
         MenusScenes.MainMenu(window);
     }
 
@@ -304,5 +303,187 @@ public class MenusTests : EngineTest
         玩家状态.城市威胁度变化(100);
         Assert.False(字典.机型[102].解锁);
         Assert.False(File.Exists(Path.Combine(DataDir, "Save", "成就")));
+    }
+
+    [Fact]
+    public void M7_TheManualListsItsGroupsAndShowsAGroupsPictures()
+    {
+        游戏说明书 说明书 = null;
+        Transform 组列表 = null, 图鉴列表 = null;
+        Sprite a = Resources.Load<Sprite>("图/a"), b = Resources.Load<Sprite>("图/b"), c = Resources.Load<Sprite>("图/c");
+        EngineHost.Build(() =>
+        {
+            说明书 = new GameObject("游戏说明书").AddComponent<游戏说明书>();
+            组列表 = MainMenuScene.Row(说明书.transform, "组列表", true).transform;
+            MainMenuScene.Row(组列表, "模板", false, "Text").AddComponent<Button>();
+            图鉴列表 = MainMenuScene.Row(说明书.transform, "图鉴列表", true).transform;
+            EngineHost.SetField(说明书, "组列表", 组列表);
+            EngineHost.SetField(说明书, "图鉴列表", 图鉴列表);
+            EngineHost.SetField(说明书, "图鉴样式", MainMenuScene.Ui<Image>(说明书.transform, "图鉴样式").transform);
+            EngineHost.SetField(说明书, "说明书组", new[]
+            {
+                new 说明书图鉴组 { 组名称 = "武器", 图鉴组 = new[] { a, b } },
+                new 说明书图鉴组 { 组名称 = "空", 图鉴组 = new Sprite[0] },
+                new 说明书图鉴组 { 组名称 = "敌人", 图鉴组 = new[] { c } },
+            });
+        });
+        Frames(1);
+        Assert.Equal(3, 组列表.childCount);
+        Assert.Equal("敌人", 组列表.Find("2/Text").GetComponent<Text>().text);
+        Assert.Null(组列表.Find("1"));
+
+        // A group button's click: its pictures, the button off, the others on.
+        说明书.选择组(组列表.Find("0"));
+        说明书.选择组(组列表.Find("2"));
+        Assert.Same(c, 图鉴列表.GetChild(0).GetComponent<Image>().overrideSprite);
+        Assert.False(图鉴列表.GetChild(1).gameObject.activeSelf);
+        Assert.False(组列表.Find("2").GetComponent<Button>().interactable);
+        Assert.True(组列表.Find("0").GetComponent<Button>().interactable);
+        说明书.关闭();
+        Assert.False(说明书.gameObject.activeSelf);
+        Assert.Equal(0, EngineHost.ErrorCount);
+    }
+
+    [Fact]
+    public void M8_DebugModeKeysAndPanel()
+    {
+        MenusScenes.MainMenu(window: true, debug: true, run: true);
+        Assert.True(字典.道具.ContainsKey(100001));
+        Assert.False(MenusScenes.调试.gameObject.activeSelf);
+        StartRun(2);
+        Assert.Equal(3, EngineHost.ActiveSceneIndex);
+        Assert.True(MenusScenes.调试.gameObject.activeSelf);
+
+        Key(KeyCode.B);
+        Assert.Equal(2, (int)玩家状态.困难等级);
+        Key(KeyCode.L);
+        Assert.Equal(new Vector3(776, 0, 0), MenusScenes.UI.作弊菜单.localPosition);
+        Key(KeyCode.L);
+        Assert.Equal(new Vector3(2000, 0, 0), MenusScenes.UI.作弊菜单.localPosition);
+
+        // The panel's buttons: money, a dummy target above the player, a monster from its row.
+        MenusScenes.调试.按钮_加钱();
+        Assert.Equal(100001, (int)玩家状态.材料);
+        MenusScenes.调试.按钮_靶子();
+        Transform 靶子 = 生物列表.脚本.敌人列表[0];
+        Assert.Equal(玩家状态.Player.position + Vector3.up * 5, 靶子.position);
+        Transform 行 = MenusScenes.调试.transform.Find("怪物列表/0");
+        Assert.Equal("怪物", 行.Find("名称").GetComponent<Text>().text);
+        MenusScenes.调试.按钮_生成怪物(行);
+        Assert.Equal("怪物(Clone)", GameObject.Find("敌人组").transform.GetChild(0).name);
+        Assert.Equal(0, EngineHost.ErrorCount);
+    }
+
+    [Fact]
+    public void M9_ScreenHelpersFollowTheResolutionAndTheGameWindowHidesInTheMenu()
+    {
+        MenusScenes.MainMenu(window: true, run: true);
+        Assert.Equal(0f, MenusScenes.窗口.alpha);
+        Assert.False(MenusScenes.窗口.blocksRaycasts);
+        RectTransform 面板 = null, 全屏 = null;
+        EngineHost.Build(() =>
+        {
+            面板 = new GameObject("面板").AddComponent<RectTransform>();
+            面板.sizeDelta = new Vector2(1920, 100);
+            面板.gameObject.AddComponent<自适应分辨率>();
+            全屏 = new GameObject("全屏").AddComponent<RectTransform>();
+            var 调整 = new GameObject("屏幕比例调整").AddComponent<屏幕比例调整>();
+            EngineHost.SetField(调整, "调整宽", new Transform[] { 全屏 });
+            EngineHost.SetField(调整, "调整宽高", new Transform[0]);
+        });
+        Screen.SetResolution(2560, 1080, true);
+        Frames(1);
+        Assert.Equal(new Vector2(2560, 100), 面板.sizeDelta);
+        Assert.Equal(new Vector2(2560, 1080), 全屏.sizeDelta);
+        float size = Camera.main.orthographicSize;
+        Assert.Equal(new Vector2(2560 / (1080 / size), size), 自适应分辨率.摄像机比例);
+
+        StartRun(2);
+        Assert.Equal(1f, MenusScenes.窗口.alpha);
+        Assert.True(MenusScenes.窗口.interactable);
+    }
+
+    [Fact]
+    public void M9_SoundAndEffectHelpers()
+    {
+        MenusScenes.MainMenu();
+        游戏设置.主音量 = 0.5f;
+        游戏设置.音效音量 = 0.8f;
+        AudioSource 一次 = null, 循环 = null, 音高 = null;
+        Light 灯 = null;
+        Transform 转 = null, 跟随 = null;
+        GameObject 销毁 = null;
+        AudioClip clip = Resources.Load<AudioClip>("音效/a");
+        EngineHost.Build(() =>
+        {
+            var s = new GameObject("一次").AddComponent<播放音效>();
+            s.音效组 = new[] { clip };
+            EngineHost.SetField(s, "是否启用时播放", true);
+            一次 = s.gameObject.AddComponent<AudioSource>();
+            s = new GameObject("循环").AddComponent<播放音效>();
+            s.音效组 = new[] { clip };
+            EngineHost.SetField(s, "是否循环播放", true);
+            EngineHost.SetField(s, "音量", 0.5f);
+            循环 = s.gameObject.AddComponent<AudioSource>();
+            灯 = new GameObject("灯").AddComponent<Light>();
+            灯.intensity = 2;
+            灯.gameObject.AddComponent<EpicToonFX.ETFXLightFade>();
+            音高 = new GameObject("音高").AddComponent<AudioSource>();
+            音高.gameObject.AddComponent<EpicToonFX.ETFXPitchRandomizer>();
+            var r = new GameObject("转").AddComponent<EpicToonFX.ETFXRotation>();
+            r.rotateVector = new Vector3(0, 0, 90);
+            转 = r.transform;
+            销毁 = new GameObject("销毁");
+            销毁.AddComponent<自动销毁>().生命周期 = 0.5f;
+            跟随 = new GameObject("跟随").AddComponent<物体跟随玩家>().transform;
+        });
+        玩家状态.Player.position = new Vector3(3, 4, 0);
+        Assert.Equal(0.4f, 一次.volume, 3);
+        Assert.Same(clip, 一次.clip);
+        Assert.Equal(0.2f, 循环.volume, 3);
+        Frames(2);
+        Assert.True(一次 == null);
+        Assert.True(音高.pitch >= 0.9f && 音高.pitch <= 1.1f && 音高.pitch != 1f);
+        Assert.Equal(new Vector3(3, 4, 0), 跟随.position);
+        游戏设置.音效音量 = 0.4f;
+        Frames(34);
+        Assert.Equal(0.1f, 循环.volume, 3);
+        Assert.True(循环.isPlaying);
+        Assert.True(灯 == null);
+        Assert.True(销毁 == null);
+        Assert.Equal(54f, 转.eulerAngles.z, 0);
+        Assert.Equal(0, EngineHost.ErrorCount);
+    }
+
+    [Fact]
+    public void M9_TheEffectPreviewBrowsesWithItsKeys()
+    {
+        特效包预览 预览 = null;
+        GameObject[] 特效 = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            string name = "特效" + i;
+            特效[i] = EngineHost.RegisterPrefab(null, () => new GameObject(name));
+        }
+        EngineHost.Build(() =>
+        {
+            预览 = new GameObject("特效包预览").AddComponent<特效包预览>();
+            EngineHost.SetField(预览, "名称显示", MainMenuScene.Ui<Text>(预览.transform, "名称"));
+            EngineHost.SetField(预览, "进度", MainMenuScene.Ui<Text>(预览.transform, "进度"));
+            EngineHost.SetField(预览, "特效组", 特效);
+        });
+        Frames(1);
+        Assert.NotNull(预览.transform.Find("特效0"));
+        Key(KeyCode.A);
+        Frames(1);
+        Assert.Equal("3/3", 预览.transform.Find("进度").GetComponent<Text>().text);
+        Assert.Null(预览.transform.Find("特效0"));
+        Assert.NotNull(预览.transform.Find("特效2"));
+        Key(KeyCode.D);
+        Assert.Equal("特效0", 预览.transform.Find("名称").GetComponent<Text>().text);
+        Key(KeyCode.Space);
+        Assert.False(预览.transform.Find("特效0").gameObject.activeSelf);
+        Frames(8);
+        Assert.True(预览.transform.Find("特效0").gameObject.activeSelf);
     }
 }
