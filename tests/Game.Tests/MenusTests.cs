@@ -220,6 +220,8 @@ public class MenusTests : EngineTest
         Frames(2);
         Assert.Equal(1, EngineHost.ActiveSceneIndex);
         Assert.False(UI管理.是否打开UI);
+        Frames(30);
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
