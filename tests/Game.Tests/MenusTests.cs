@@ -189,6 +189,8 @@ public class MenusTests : EngineTest
         MenusScenes.MainMenu(window: true, run: true);
         StartRun(2);
         Key(KeyCode.Escape);
+        游戏设置.伤害显示 = true;
+        MenusScenes.Click("伤害显示");
         MenusScenes.Click("自杀");
         Assert.Equal("确认返回菜单", 确认面板.脚本.标题.text);
         确认面板.脚本.确认按钮.onClick.Invoke();
