@@ -56,15 +56,17 @@ public class 敌人AI_基础 : MonoBehaviour
     /// </summary>
     public void 被减速(float 幅度, float 时间)
     {
+        // Read here rather than through 属性, which subclasses only set in their Start.
+        敌人属性 自身属性 = GetComponent<敌人属性>();
         CancelInvoke("解除减速");
-        解除减速();
-        减速幅度 = 属性.移速 * 幅度;
-        属性.移速 -= 减速幅度;
+        自身属性.移速 += 减速幅度;
+        减速幅度 = 自身属性.移速 * 幅度;
+        自身属性.移速 -= 减速幅度;
         Invoke("解除减速", 时间);
     }
     void 解除减速()
     {
-        属性.移速 += 减速幅度;
+        GetComponent<敌人属性>().移速 += 减速幅度;
         减速幅度 = 0;
     }
     bool 控制中;
