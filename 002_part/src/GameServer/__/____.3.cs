@@ -14,16 +14,16 @@ namespace GameServer.游戏
             {
                 Protocol.Dto.玩家数据 D = 玩家列表[client];
                 玩家列表.Remove(client);
-                if (D.玩家ID == 1)
-                {
-                    Program.关闭服务端();
-                }
                 Protocol.Dto.物体基础数据 BackData = new Protocol.Dto.物体基础数据();
                 BackData.玩家ID = D.玩家ID;
                 BackData.物体类型 = 1;
                 foreach (KeyValuePair<ClientPeer, Protocol.Dto.玩家数据> i in 玩家列表)
                 {
                     i.Key.Send(11, 106, BackData);
+                }
+                if (D.玩家ID == 1)
+                {
+                    Program.关闭服务端();
                 }
                 系统消息面板.脚本.添加消息("一位玩家断开连接", 5f);
             }
@@ -124,7 +124,7 @@ namespace GameServer.游戏
                     int PlayID = 0;
                     foreach (KeyValuePair<ClientPeer, Protocol.Dto.玩家数据> i in 玩家列表)
                     {
-                        PlayID = i.Value.玩家ID;
+                        PlayID = Math.Max(PlayID, i.Value.玩家ID);
                         backData.Add(i.Value);
                     }
                     PlayID++;
