@@ -39,6 +39,11 @@ public class 子弹飞行_推力 : 子弹飞行基础
             return;
         }
         物体基础数据 基础数据 = 网络.工具_获取物体基础数据();
+        // 玩家ID 0: not online (single player).
+        if (基础数据.玩家ID <= 0 || 客户端.NetManager.Instance == null)
+        {
+            return;
+        }
         子弹推力数据 数据 = new 子弹推力数据();
         数据.玩家ID = 基础数据.玩家ID;
         数据.物体ID = 基础数据.物体ID;
