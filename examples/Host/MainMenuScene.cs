@@ -14,7 +14,7 @@ public static class MainMenuScene
     public static 游戏模式选择菜单 模式菜单;
     public static 选择机型皮肤 机型菜单;
     public static Button[] 模式按钮;
-    public static Button 开始按钮;
+    public static Button 开始按钮, 退出按钮;
     public static 游戏设置 设置;
 
     // The build list: scene 0 holds LoginStart, the game's first scene, which loads scene 1.
@@ -64,6 +64,9 @@ public static class MainMenuScene
         var 消息 = new GameObject("系统消息面板").AddComponent<系统消息面板>();
         EngineHost.SetField(消息, "样板", Row(消息.transform, "消息样板", false, "Text").transform);
         EngineHost.SetField(消息, "列表", Row(消息.transform, "列表", true).transform);
+
+        退出按钮 = Ui<Button>(null, "退出游戏");
+        退出按钮.onClick.AddListener(游戏设置.退出游戏);
 
         // The mode menu: a button per mode (1..6), LAN host / join and the dedicated server's room buttons.
         模式菜单 = new GameObject("游戏模式选择菜单").AddComponent<游戏模式选择菜单>();

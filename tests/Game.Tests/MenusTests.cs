@@ -51,6 +51,10 @@ public class MenusTests : EngineTest
         Assert.NotNull(系统消息面板.脚本);
         Assert.Same(GameObject.Find("加载机型").transform, 玩家状态.Player);
         Assert.Contains("\"0.4.0.4\"", Saved("Config", "config"));
+
+        MainMenuScene.退出按钮.onClick.Invoke();
+        Assert.Equal(0, EngineHost.RunFrames(600, 1f / 60f));
+        Assert.True(EngineHost.QuitRequested);
     }
 
     [Fact]
