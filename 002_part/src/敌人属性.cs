@@ -76,11 +76,11 @@ public class 敌人属性 : MonoBehaviour
         }
         Vector3 判断点 = 参数.判断点;
         if (判断点 == Vector3.zero) { 判断点 = transform.position; }
-        伤害显示_生成.生成(伤害, 参数.类型, 判断点);
         if (生命 <= 0)
         {
             死亡(参数);
         }
+        伤害显示_生成.生成(伤害, 参数.类型, 判断点);
     }
 
     /// <summary>
