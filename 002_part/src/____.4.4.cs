@@ -21,14 +21,12 @@ public class 生物登记 : MonoBehaviour{
     // 敌人死亡
     public void 敌人死亡()
     {
-        // Unregisters transform rather than 物体, so when 物体 was set to another object the
-        // registered entry stays in the table.
-        生物登记表.注销(类型, transform);
+        生物登记表.注销(类型, 物体);
     }
     // 友方死亡
     public void 友方死亡()
     {
-        生物登记表.注销(类型, transform);
+        生物登记表.注销(类型, 物体);
     }
 
     void Update()
