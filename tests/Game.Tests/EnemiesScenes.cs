@@ -91,4 +91,17 @@ static class EnemiesScenes
         商店系统.道具等级划分 = new 道具等级划分[0];
         物品池.池 = new Dictionary<物品池类型, List<int>> { { 物品池类型.最低级, new List<int> { id } } };
     }
+
+    // A prefab `name` with a trigger sphere and a rigidbody, and `add`'s scripts.
+    public static Transform Prefab(string name, System.Action<GameObject> add = null)
+    {
+        return EngineHost.RegisterPrefab(null, () =>
+        {
+            var go = new GameObject(name);
+            go.AddComponent<SphereCollider>().isTrigger = true;
+            go.AddComponent<Rigidbody>();
+            if (add != null) add(go);
+            return go;
+        }).transform;
+    }
 }

@@ -61,4 +61,56 @@ public class EnemiesTests : EngineTest
         Assert.All(生物列表.脚本.敌人列表, t => Assert.True(t == null));
         Assert.Equal(0, EngineHost.ErrorCount);
     }
+
+    // E2: a tank closes in on the player and, once in range, fires enemy-side bursts at it.
+    [Fact]
+    public void E2_TheTankClosesInAndFires()
+    {
+        // Off the origin: the tank reads a zero point as no point to go to.
+        EnemiesScenes.Level(new Vector3(3, 2, 0));
+        // Not a trigger: the player's own side of a hit is not built here.
+        var 弹 = EnemiesScenes.Prefab("敌弹", b => { b.GetComponent<Collider>().isTrigger = false; b.AddComponent<子弹飞行>(); });
+        var tank = EnemiesScenes.Enemy("坦克", new Vector3(0, -10, 0), 50, e =>
+        {
+            var ai = e.AddComponent<敌人AI_坦克>();
+            EngineHost.SetField(ai, "子弹", 弹);
+            EngineHost.SetField(ai, "攻击距离", 6f);
+            EngineHost.SetField(ai, "攻击间隔", 1f);
+            EngineHost.SetField(ai, "移动速度", 10f);
+        });
+        Frames(60);
+        Assert.Null(GameObject.Find("敌弹(Clone)"));
+        float d = 99;
+        for (int i = 0; i < 600; i++)
+        {
+            Frames(1);
+            d = Mathf.Min(d, Vector3.Distance(tank.transform.position, EnemiesScenes.Player.position));
+        }
+        Assert.True(d < 6, "distance " + d);
+        var shot = GameObject.Find("敌弹(Clone)");
+        Assert.NotNull(shot);
+        Assert.Equal("敌人子弹", shot.tag);
+        Assert.Equal(阵营.敌人, shot.GetComponent<子弹飞行>().伤害参数.阵营);
+        Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
+    }
+
+    // E2: an ice ball charges about the player, grows, and at last swells and bursts into balls of its own name under
+    // 敌人组.
+    [Fact]
+    public void E2_TheIceBallGrowsAndBursts()
+    {
+        EnemiesScenes.Level();
+        var 小球 = EnemiesScenes.Prefab("小冰球", b => { b.tag = "敌人"; b.AddComponent<敌人属性>(); });
+        var ball = EnemiesScenes.Enemy("冰球", new Vector3(0, 8, 0), 100000, e =>
+            EngineHost.SetField(e.AddComponent<敌人AI_冰球>(), "召唤物", 小球));
+        var start = ball.transform.position;
+        Frames(60 * 4);
+        Assert.NotEqual(start, ball.transform.position);
+        for (int i = 0; i < 60 * 120 && ball != null; i++) Frames(1);
+        Assert.True(ball == null);
+        var 组 = GameObject.Find("敌人组").transform;
+        Assert.True(组.childCount >= 2);
+        Assert.Equal("冰球", 组.GetChild(0).name);
+        Assert.Equal(0, EngineHost.ErrorCount);
+    }
 }
