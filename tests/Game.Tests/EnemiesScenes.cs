@@ -39,6 +39,7 @@ static class EnemiesScenes
             p.transform.position = at;
             p.AddComponent<SphereCollider>().radius = 1;
             p.AddComponent<Rigidbody>();
+            p.AddComponent(typeof(玩家状态).Assembly.GetType("客户端.多人游戏控制模块"));
             玩家状态.Player = Player = p.transform;
         });
     }
@@ -103,5 +104,11 @@ static class EnemiesScenes
             if (add != null) add(go);
             return go;
         }).transform;
+    }
+
+    // A straight enemy shot prefab; not a trigger, as the player's side of a hit is not built here.
+    public static Transform Shot(string name)
+    {
+        return Prefab(name, b => { b.GetComponent<Collider>().isTrigger = false; b.AddComponent<子弹飞行>(); });
     }
 }

@@ -68,8 +68,7 @@ public class EnemiesTests : EngineTest
     {
         // Off the origin: the tank reads a zero point as no point to go to.
         EnemiesScenes.Level(new Vector3(3, 2, 0));
-        // Not a trigger: the player's own side of a hit is not built here.
-        var 弹 = EnemiesScenes.Prefab("敌弹", b => { b.GetComponent<Collider>().isTrigger = false; b.AddComponent<子弹飞行>(); });
+        var 弹 = EnemiesScenes.Shot("敌弹");
         var tank = EnemiesScenes.Enemy("坦克", new Vector3(0, -10, 0), 50, e =>
         {
             var ai = e.AddComponent<敌人AI_坦克>();
@@ -112,5 +111,50 @@ public class EnemiesTests : EngineTest
         Assert.True(组.childCount >= 2);
         Assert.Equal("冰球", 组.GetChild(0).name);
         Assert.Equal(0, EngineHost.ErrorCount);
+    }
+
+    // E3: the boss tank drives up to its range, then turns to fire its cannon (攻击_火炮) and its missiles (攻击_导弹)
+    // through its launchers, in turn.
+    [Fact]
+    public void E3_TheBossTankClosesInAndAlternatesCannonAndMissiles()
+    {
+        EnemiesScenes.Level(new Vector3(3, 2, 0));
+        var 炮弹 = EnemiesScenes.Shot("炮弹");
+        var 导弹 = EnemiesScenes.Shot("导弹");
+        var boss = EnemiesScenes.Enemy("Boss坦克", new Vector3(3, -12, 0), 1000, e =>
+        {
+            e.AddComponent<Animator>();
+            var ai = e.AddComponent<敌人AI_Boss_坦克>();
+            EngineHost.SetField(ai, "火炮发射器", Launcher(e.transform, "火炮", 炮弹));
+            EngineHost.SetField(ai, "导弹发射器", Launcher(e.transform, "导弹", 导弹));
+        });
+        var anim = boss.GetComponent<Animator>();
+        bool 火炮 = false, 导弹动画 = false, 炮弹出 = false, 导弹出 = false;
+        float d = 99;
+        for (int i = 0; i < 60 * 20; i++)
+        {
+            Frames(1);
+            火炮 |= anim.GetBool("攻击_火炮");
+            导弹动画 |= anim.GetBool("攻击_导弹");
+            炮弹出 |= GameObject.Find("炮弹(Clone)") != null && GameObject.Find("炮弹(Clone)").tag == "敌人子弹";
+            导弹出 |= GameObject.Find("导弹(Clone)") != null && GameObject.Find("导弹(Clone)").tag == "敌人子弹";
+            d = Mathf.Min(d, Vector3.Distance(boss.transform.position, EnemiesScenes.Player.position));
+        }
+        Assert.True(d < 5, "distance " + d);
+        Assert.True(火炮 && 导弹动画);
+        Assert.True(炮弹出 && 导弹出);
+        Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
+    }
+
+    // A launcher child: one enemy-side shot of `弹` on "攻击".
+    static Transform Launcher(Transform boss, string name, Transform 弹)
+    {
+        var l = new GameObject(name).AddComponent<攻击方式_连射>();
+        l.transform.SetParent(boss, false);
+        l.子弹 = 弹;
+        l.弹幕数 = 1;
+        l.射击间隔 = 0.1f;
+        l.阵营 = 阵营.敌人;
+        return l.transform;
     }
 }
