@@ -107,14 +107,19 @@ public class 离线提醒窗口 : MonoBehaviour
         {
             Bmob.Find<服务器黑名单表>("Ban_04", query, (resp1, exception1) =>
             {
-                // A blacklist lookup succeeds whether or not it finds this IP. Only failure of the
-                // lookup itself stops the chain.
+                // A failed lookup stops the chain; a ban found blocks as the start-up check does.
                 if (exception1 != null)
                 {
                     连接状态.text = "连接失败,点击关闭";
                     错误代码.text = "错误:001";
                     游戏设置.连接状态 = false;
                     状态.interactable = true;
+                    return;
+                }
+                if (resp1.results.Count > 0)
+                {
+                    游戏设置.黑名单 = true;
+                    连接服务器();
                     return;
                 }
 
