@@ -128,3 +128,135 @@ public class OnlineCheckTests : OnlineTest
         Assert.Equal("错误:029", notice.Error.text);
     }
 }
+
+// O3 submit a score to the board of the mode.
+public class OnlineScoreTests : OnlineTest
+{
+    static string Row(string id, int score, string version = "0.4.0.4")
+    {
+        return "{\"objectId\":\"" + id + "\",\"分数\":" + score + ",\"versions\":\"" + version + "\",\"playerName\":\"p" + id + "\"}";
+    }
+
+    static string[] Board(int lowest)
+    {
+        string[] rows = new string[50];
+        for (int i = 0; i < 50; i++) rows[i] = Row("r" + i, lowest + (i * 7) % 50);
+        return rows;
+    }
+
+    ScoreWindow window;
+    玩家状态 player;
+
+    void Run(游戏模式 mode, bool withPlayer = true)
+    {
+        游戏设置.游戏模式 = mode;
+        BmobUnity bmob = NewBmob();
+        EngineHost.Build(() => { window = new ScoreWindow(bmob); if (withPlayer) player = window.Player(); });
+        Frames(1);
+        玩家状态.困难等级 = 3;
+        玩家状态.城市威胁度 = 45.7f;
+        玩家状态.材料 = 20000;
+    }
+
+    [Fact]
+    public void DeathInEndlessMode_ShowsTheScore_SubmitAddsTheRow_AndBeatingTheTopCompletesChampion()
+    {
+        游戏设置.连接状态 = true;
+        Table("zhanche_04", Row("a", 300), Row("b", 900, "0.3.0.0"));
+        Run(游戏模式.无尽模式);
+
+        player.玩家死亡();
+        Assert.Equal("当前分数:347", window.Score.text);
+        Assert.True(window.Window.gameObject.activeSelf);
+        Assert.True(window.Submit.interactable);
+        Assert.Equal("提交", Label(window.Submit));
+
+        window.Name.text = "玩家A";
+        window.Submit.onClick.Invoke();
+        Assert.Equal("提交中", Label(window.Submit));
+        Frames(4);
+        Assert.Equal("成功", Label(window.Submit));
+        Assert.False(window.Submit.interactable);
+        var rows = Rows("zhanche_04");
+        Assert.Equal(3, rows.Count);
+        Assert.Equal(347, (int)rows[2]["分数"]);
+        Assert.Equal("玩家A", (string)rows[2]["playerName"]);
+        Assert.Equal("0.4.0.4", (string)rows[2]["versions"]);
+        Assert.Equal(本机IP.GetIP(), (string)rows[2]["IP"]);
+        Assert.Equal(7, (int)rows[2]["载具"]);
+        Assert.Equal(3, (int)rows[2]["困难"]);
+        Assert.Equal(45, (int)rows[2]["威胁"]);
+        Assert.True(window.Champion); // the row of another version doesn't count
+        Assert.Equal(0, EngineHost.ErrorCount);
+    }
+
+    [Fact]
+    public void Submit_GoesToTheBoardOfTheMode_AnonymousWithoutName_AndRetriesWhereTheModeHasNone()
+    {
+        游戏设置.连接状态 = true;
+        foreach (var mode in new[] { 游戏模式.无尽梦魇, 游戏模式.防御模式, 游戏模式.冒险模式 })
+        {
+            EngineHost.Reset();
+            Table("zhanche_04");
+            Table("wujin_mengyan");
+            Table("fangyu");
+            Run(mode, false);
+            window.Submit.onClick.Invoke();
+            Frames(4);
+            string board = mode == 游戏模式.无尽梦魇 ? "wujin_mengyan" : mode == 游戏模式.防御模式 ? "fangyu" : null;
+            Assert.Equal(board == null ? "重试" : "成功", Label(window.Submit));
+            Assert.Equal(board == null, window.Submit.interactable);
+            foreach (string table in new[] { "zhanche_04", "wujin_mengyan", "fangyu" })
+            {
+                Assert.Equal(table == board ? 1 : 0, Rows(table).Count);
+            }
+            if (board != null) Assert.Equal("匿名", (string)Rows(board)[0]["playerName"]);
+        }
+    }
+
+    [Fact]
+    public void FullBoard_ReplacesTheLowestRowWhenBeaten_ElseKeepsIt()
+    {
+        游戏设置.连接状态 = true;
+        Table("zhanche_04", Board(350));
+        Run(游戏模式.无尽模式, false);
+        string before = Rows("zhanche_04").ToJson();
+        window.Submit.onClick.Invoke();
+        Frames(4);
+        Assert.Equal(before, Rows("zhanche_04").ToJson());
+        Assert.Equal("成功", Label(window.Submit));
+        Assert.False(window.Champion);
+
+        EngineHost.Reset();
+        Table("zhanche_04", Board(100));
+        Run(游戏模式.无尽模式, false);
+        window.Submit.onClick.Invoke();
+        Frames(4);
+        var rows = Rows("zhanche_04");
+        Assert.Equal(50, rows.Count);
+        Assert.Equal(347, (int)rows[0]["分数"]); // r0 held the lowest, 100
+        Assert.Equal("r0", (string)rows[0]["objectId"]);
+        Assert.Equal("成功", Label(window.Submit));
+        Assert.True(window.Champion);
+
+        EngineHost.Reset(); // the next launch reads the completed achievement back (M6)
+        Run(游戏模式.无尽模式, false);
+        Assert.True(window.Champion);
+    }
+
+    [Fact]
+    public void ScoreWindow_StaysClosedOfflineOrBanned_AndClosesInCustomMode()
+    {
+        foreach (int i in new[] { 0, 1, 2 })
+        {
+            EngineHost.Reset();
+            游戏设置.连接状态 = i != 0;
+            游戏设置.黑名单 = i == 1;
+            Run(i == 2 ? 游戏模式.自定义模式 : 游戏模式.无尽梦魇);
+            window.Window.gameObject.SetActive(i == 2);
+            if (i == 2) player.游戏结束(); else player.玩家死亡();
+            Assert.False(window.Window.gameObject.activeSelf);
+            Assert.Equal("", window.Score.text);
+        }
+    }
+}
