@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using CodeStage.AntiCheat.ObscuredTypes;
 using cn.bmob.api;
 using UnityEngine;
 using Xunit;
@@ -257,6 +259,102 @@ public class OnlineScoreTests : OnlineTest
             if (i == 2) player.游戏结束(); else player.玩家死亡();
             Assert.False(window.Window.gameObject.activeSelf);
             Assert.Equal("", window.Score.text);
+        }
+    }
+}
+
+// O4 anti-cheat: 验证系统 mirrors what 玩家状态 reports; a change past 玩家状态 is reported and / or quits the game.
+public class OnlineAntiCheatTests : OnlineTest
+{
+    static void Guard(bool quit, bool report)
+    {
+        玩家状态.材料 = 500;
+        玩家状态.困难等级 = 2;
+        玩家状态.城市威胁度 = 30f;
+        玩家状态.玩家道具 = new Dictionary<int, ObscuredInt>();
+        玩家状态.玩家武器 = new Dictionary<int, ObscuredInt> { { 21, 1 } };
+        武器槽.主武器槽 = new List<武器槽>();
+        武器槽.僚机武器槽 = new List<武器槽>();
+        字典.道具 = new Dictionary<int, 配件类> { { 21, new 配件类(21, "炮", "", "", 10, 道具种类.炮台) } };
+        BmobUnity bmob = NewBmob();
+        EngineHost.Build(() =>
+        {
+            验证系统 guard = new GameObject("验证系统").AddComponent<验证系统>();
+            EngineHost.SetField(guard, "Bmob", bmob);
+            EngineHost.SetField(guard, "闪退", quit);
+            EngineHost.SetField(guard, "提交数据", report);
+        });
+        Frames(1);
+    }
+
+    [Fact]
+    public void HonestChangesReportNothing_AMaterialChangePastThePlayerIsReportedAndQuits()
+    {
+        游戏设置.连接状态 = true;
+        Guard(true, true);
+        玩家状态.材料变化(10);
+        玩家状态.材料变化(-200);
+        玩家状态.困难等级变化(1);
+        玩家状态.道具数量变化(21, 2);
+        玩家状态.道具数量变化(21, -1);
+        Frames(4);
+        Assert.Equal(0, Rows("Ban_04").Count);
+        Assert.False(EngineHost.QuitRequested);
+
+        玩家状态.材料 = 99999; // written past 玩家状态, as a memory editor does
+        玩家状态.材料变化(1);
+        Frames(4);
+        var rows = Rows("Ban_04");
+        Assert.Equal(1, rows.Count);
+        Assert.Equal("匿名", (string)rows[0]["playerName"]);
+        Assert.Equal("", (string)rows[0]["IP"]);
+        Assert.Equal(100000, (int)rows[0]["材料"]);
+        Assert.Equal(3, (int)rows[0]["困难"]);
+        Assert.Equal(330, (int)rows[0]["分数"]);
+        Assert.True(EngineHost.QuitRequested);
+        Assert.True(Logged("数据异常处理:闪退"));
+    }
+
+    [Fact]
+    public void TheInspectorFlagsChooseReportAndOrQuit_ForEachMirror()
+    {
+        foreach (var flags in new[] { new[] { false, true }, new[] { true, false }, new[] { false, false } })
+        {
+            EngineHost.Reset();
+            Table("Ban_04");
+            游戏设置.连接状态 = true;
+            Guard(flags[0], flags[1]);
+            if (flags[0])
+            {
+                玩家状态.玩家武器[21] = 4;
+                玩家状态.道具数量变化(21, 1);
+            }
+            else
+            {
+                玩家状态.困难等级 = 9;
+                玩家状态.困难等级变化(1);
+            }
+            Frames(4);
+            Assert.Equal(flags[1] ? 1 : 0, Rows("Ban_04").Count);
+            Assert.Equal(flags[0], EngineHost.QuitRequested);
+            Assert.True(Logged(flags[0] ? "数据异常处理:闪退" : "数据异常处理:不闪退"));
+        }
+    }
+
+    [Fact]
+    public void OfflineOrBlacklisted_NothingIsReportedAndTheGameGoesOn()
+    {
+        foreach (bool banned in new[] { false, true })
+        {
+            EngineHost.Reset();
+            游戏设置.连接状态 = banned;
+            游戏设置.黑名单 = banned;
+            Guard(true, true);
+            玩家状态.材料 = 99999;
+            玩家状态.材料变化(1);
+            Frames(4);
+            Assert.Equal(0, Rows("Ban_04").Count);
+            Assert.False(EngineHost.QuitRequested);
         }
     }
 }
