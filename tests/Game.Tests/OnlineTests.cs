@@ -1,3 +1,5 @@
+using Protocol.Dto;
+using UnityEngine.UI;
 using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
 using cn.bmob.api;
@@ -356,5 +358,114 @@ public class OnlineAntiCheatTests : OnlineTest
             Assert.Equal(0, Rows("Ban_04").Count);
             Assert.False(EngineHost.QuitRequested);
         }
+    }
+}
+
+// O5 reply screens: 游戏模块 (1003–1009) and 系统模块 (10001, 10002) show what each reply holds.
+public class OnlineReplyTests : OnlineTest
+{
+    // A list whose child 0 is the row template (with its "Text").
+    static Transform List(string name)
+    {
+        Transform list = new GameObject(name).transform;
+        Transform row = new GameObject("样板").transform;
+        row.SetParent(list);
+        row.gameObject.SetActive(false);
+        Ui<Text>("Text", row);
+        return list;
+    }
+
+    static string Row(Transform list, int i) { return list.GetChild(i).Find("Text").GetComponent<Text>().text; }
+
+    [Fact]
+    public void GameModule_ShowsNoticeBoardRecordUploadAndSponsors_AndAVersionOpensTheMenu()
+    {
+        EngineHost.RegisterScene(1, "主菜单", () => new GameObject("主菜单"));
+        字典.机型[7] = new 机型参数类(7, "测试机", 150, 80, 1f, 1f, 操作模式.经典, 100, 10);
+        字典.道具 = new Dictionary<int, 配件类> { { 21, new 配件类(21, "机炮", "", "", 10) } };
+        Transform board = List("排行榜列表"), sponsors = List("赞助列表");
+        Text record = null;
+        ScoreWindow score = null;
+        EngineHost.Build(() =>
+        {
+            客户端.排行榜 screen = new GameObject("排行榜").AddComponent<客户端.排行榜>();
+            EngineHost.SetField(screen, "列表", board);
+            record = Ui<Text>("战绩显示");
+            EngineHost.SetField(screen, "战绩显示", record);
+            EngineHost.SetField(new GameObject("赞助").AddComponent<客户端.获取赞助列表>(), "列表", sponsors);
+            score = new ScoreWindow(NewBmob());
+        });
+        Frames(1);
+        客户端.游戏模块 module = new 客户端.游戏模块();
+
+        module.接收信息(1003, new 公告 { 内容 = "服务器公告" });
+        Assert.Equal("服务器公告", 游戏设置.公告);
+
+        module.接收信息(1004, new[] { new 排行榜基础数据(1, "甲", 500, 3725, 7, "PC", 2) });
+        module.接收信息(1004, new List<排行榜基础数据> { new 排行榜基础数据(4, "甲", 520, 3725, 7, "PC", 2), new 排行榜基础数据(5, "乙", 400, 59, 99, "安卓", 2) });
+        Frames(1);
+        Assert.Equal(3, board.childCount); // the first list's row is gone
+        Assert.Equal("4", board.GetChild(1).name);
+        Assert.Equal("1  甲  520  测试机  01:02:05  PC", Row(board, 1));
+        Assert.Equal("2  乙  400  99  00:00:59  安卓", Row(board, 2));
+
+        module.接收信息(1006, new 排行榜玩家战绩(new 排行榜详细数据(4, "甲", 520, 61, 7, "PC", 2, 5, 20, 9000, "0.4.0.4"),
+            new[] { 21 }, new int[0], new[] { new 排行榜数据_被动道具(33, 2) }));
+        Assert.Equal("甲\n分数:520\n模式:" + (游戏模式)2 + "\n载具:测试机\n时间:00:01:01\n困难等级:5\n困难进度:20\n金钱:9000\n版本:0.4.0.4"
+            + "\n武器: 机炮\n僚机武器:\n被动道具: 33x2", record.text);
+
+        module.接收信息(1005, null);
+        Assert.Equal("成功", Label(score.Submit));
+        Assert.False(score.Submit.interactable);
+
+        module.接收信息(1009, new[] { new 赞助基础数据(3, "丙", 50, "加油") });
+        Assert.Equal("丙  50  加油", Row(sponsors, 1));
+
+        module.接收信息(1007, new 公告()); // another type: nothing changes
+        Assert.False(游戏设置.连接状态);
+        module.接收信息(1007, new 游戏信息 { 游戏版本 = "0.4.0.9" });
+        Assert.Equal("0.4.0.9", 游戏设置.最新版本);
+        Assert.True(游戏设置.连接状态);
+        Assert.False(连接服务器初始化.连接中);
+        Frames(2);
+        Assert.Equal(1, EngineHost.ActiveSceneIndex);
+    }
+
+    [Fact]
+    public void SystemModule_OpensTheDialog_AndPostsTheServerMessageForItsTime()
+    {
+        Text title = null, content = null;
+        Button confirm = null, cancel = null;
+        Transform messages = List("消息列表");
+        客户端.系统模块 module = null;
+        EngineHost.Build(() =>
+        {
+            确认面板 dialog = new GameObject("确认面板").AddComponent<确认面板>();
+            dialog.transform.position = new Vector3(3000, 3000, 0);
+            dialog.确认按钮 = confirm = Ui<Button>("确认", dialog.transform);
+            dialog.取消按钮 = cancel = Ui<Button>("取消", dialog.transform);
+            dialog.标题 = title = Ui<Text>("标题", dialog.transform);
+            dialog.内容 = content = Ui<Text>("内容", dialog.transform);
+            系统消息面板 panel = new GameObject("系统消息面板").AddComponent<系统消息面板>();
+            EngineHost.SetField(panel, "样板", messages.GetChild(0));
+            EngineHost.SetField(panel, "列表", messages);
+            module = new GameObject("系统模块").AddComponent<客户端.系统模块>();
+        });
+        Frames(1);
+
+        module.接收信息(10001, new 服务器返回信息(0, "维护", "今晚维护"));
+        Assert.Equal("维护", title.text);
+        Assert.Equal("今晚维护", content.text);
+        Assert.True(confirm.gameObject.activeSelf);
+        Assert.False(cancel.gameObject.activeSelf);
+        Assert.Equal(Vector3.zero, 确认面板.脚本.transform.localPosition);
+
+        module.接收信息(10002, new 服务器返回信息(2, "", "欢迎"));
+        module.接收信息(10002, "not a reply");
+        Frames(2);
+        Assert.Equal(2, messages.childCount);
+        Assert.Equal("欢迎", Row(messages, 1));
+        Frames(130);
+        Assert.Equal(1, messages.childCount);
     }
 }
