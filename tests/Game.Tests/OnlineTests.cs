@@ -1,3 +1,4 @@
+using System.Linq;
 using Protocol.Dto;
 using UnityEngine.UI;
 using System.Collections.Generic;
@@ -467,5 +468,69 @@ public class OnlineReplyTests : OnlineTest
         Assert.Equal("欢迎", Row(messages, 1));
         Frames(130);
         Assert.Equal(1, messages.childCount);
+    }
+}
+
+// O6 rewarded video against the ad stand-in; O7 the small online helpers.
+public class OnlineHelperTests : OnlineTest
+{
+    [Fact]
+    public void PlayAd_ShowsTheAdPanel_AndWithNoAdNoRewardComes()
+    {
+        GameObject panel = new GameObject("广告面板");
+        panel.SetActive(false);
+        广告_sigmob ad = null;
+        EngineHost.Build(() =>
+        {
+            ad = new GameObject("广告").AddComponent<广告_sigmob>();
+            EngineHost.SetField(ad, "广告ID", "reward-1");
+            EngineHost.SetField(ad, "广告面板", panel);
+        });
+        Frames(1);
+        int ended = 0, failed = 0;
+        UnityEngine.Events.UnityEvent onEnd = new UnityEngine.Events.UnityEvent(), onFail = new UnityEngine.Events.UnityEvent();
+        onEnd.AddListener(() => ended++);
+        onFail.AddListener(() => failed++);
+
+        ad.播放广告(onEnd, onFail);
+        Assert.True(panel.activeSelf);
+        Frames(3);
+        // Nothing starts the SDK (_Awake/_Start are no engine messages): no listener hears the failed load.
+        Assert.Equal(0, ended);
+        Assert.Equal(0, failed);
+        Assert.True(panel.activeSelf);
+        Assert.Null(广告_sigmob.脚本);
+    }
+
+    [Fact]
+    public void OpenPage_PrintsItsAddress_AndLocalIpShowsThisMachinesIPv4()
+    {
+        Button open = null;
+        Text ip = null;
+        EngineHost.Build(() =>
+        {
+            open = Ui<Button>("打开B站");
+            open.onClick.AddListener(open.gameObject.AddComponent<打开B站页面>().打开B站);
+            ip = Ui<Text>("本机IP");
+            EngineHost.SetField(ip.gameObject.AddComponent<本机IP>(), "cs", ip);
+        });
+        System.IO.TextWriter console = System.Console.Out;
+        System.IO.StringWriter printed = new System.IO.StringWriter();
+        System.Console.SetOut(printed);
+        try
+        {
+            open.onClick.Invoke();
+        }
+        finally
+        {
+            System.Console.SetOut(console);
+        }
+        Assert.Contains("OpenURL: https://space.example/creator", printed.ToString());
+
+        Frames(1);
+        var own = System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces()
+            .SelectMany(n => n.GetIPProperties().UnicastAddresses).Select(a => a.Address)
+            .Where(a => a.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork).Select(a => a.ToString()).ToList();
+        Assert.Contains(ip.text, own); // in the tests' private network namespace: 127.0.0.1, the only one
     }
 }
