@@ -199,7 +199,7 @@ public class 提交战绩 : MonoBehaviour
             }
 
             int 记录最高 = 0;
-            int nowScore = (int)((int)玩家状态.困难等级 * 100 + (float)玩家状态.城市威胁度);
+            int nowScore = b.分数;
             foreach (var item in bmobBrick)
             {
                 if (int.Parse(item.分数.ToString()) > 记录最高)

@@ -233,13 +233,13 @@ public class OnlineScoreTests : OnlineTest
         Assert.False(window.Champion);
 
         EngineHost.Reset();
-        Table("zhanche_04", Board(100));
+        Table("zhanche_04", Board(297)); // the top, 346, is beaten by 345 and the material bonus
         Run(游戏模式.无尽模式, false);
         window.Submit.onClick.Invoke();
         Frames(4);
         var rows = Rows("zhanche_04");
         Assert.Equal(50, rows.Count);
-        Assert.Equal(347, (int)rows[0]["分数"]); // r0 held the lowest, 100
+        Assert.Equal(347, (int)rows[0]["分数"]); // r0 held the lowest, 297
         Assert.Equal("r0", (string)rows[0]["objectId"]);
         Assert.Equal("成功", Label(window.Submit));
         Assert.True(window.Champion);
