@@ -670,6 +670,7 @@ public class 玩家状态 : MonoBehaviour {
                         else  
                         {
                             玩家道具[ID] += count;
+                            验证系统.验证道具(ID, count);
                             // The receiver is optional, so an item object without this handler
                             // does not cause an error.
                             被动道具追踪[ID].SendMessage("刷新道具数量", SendMessageOptions.DontRequireReceiver);

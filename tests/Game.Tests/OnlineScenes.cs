@@ -58,7 +58,7 @@ public abstract class OnlineTest : EngineTest, IDisposable
     {
         GameObject go = new GameObject(name);
         if (parent != null) go.transform.SetParent(parent);
-        return go.AddComponent<T>();
+        return typeof(T) == typeof(Transform) ? go.transform as T : go.AddComponent<T>();
     }
 
     // A button with its label in the child "Text", as the scripts read it.

@@ -278,10 +278,21 @@ public class OnlineAntiCheatTests : OnlineTest
         玩家状态.玩家武器 = new Dictionary<int, ObscuredInt> { { 21, 1 } };
         武器槽.主武器槽 = new List<武器槽>();
         武器槽.僚机武器槽 = new List<武器槽>();
-        字典.道具 = new Dictionary<int, 配件类> { { 21, new 配件类(21, "炮", "", "", 10, 道具种类.炮台) } };
+        字典.道具 = new Dictionary<int, 配件类> { { 21, new 配件类(21, "炮", "", "", 10, 道具种类.炮台) }, { 31, new 配件类(31, "护甲", "", "", 10, 道具种类.被动道具) } };
+        EngineHost.RegisterPrefab(字典.道具[31].地址, () =>
+        {
+            GameObject item = new GameObject("护甲");
+            item.AddComponent<被动道具>();
+            Ui<Image>("道具", item.transform);
+            Ui<Text>("数量", item.transform);
+            return item;
+        });
         BmobUnity bmob = NewBmob();
         EngineHost.Build(() =>
         {
+            Transform shown = Ui<Transform>("道具显示", Ui<Transform>("界面", Ui<Transform>("UI", Ui<Transform>("Canvas"))));
+            Ui<Transform>("被动道具", shown);
+            Ui<Transform>("道具说明", shown);
             验证系统 guard = new GameObject("验证系统").AddComponent<验证系统>();
             EngineHost.SetField(guard, "Bmob", bmob);
             EngineHost.SetField(guard, "闪退", quit);
@@ -300,6 +311,9 @@ public class OnlineAntiCheatTests : OnlineTest
         玩家状态.困难等级变化(1);
         玩家状态.道具数量变化(21, 2);
         玩家状态.道具数量变化(21, -1);
+        玩家状态.道具数量变化(31, 1);
+        玩家状态.道具数量变化(31, 2);
+        玩家状态.道具数量变化(31, -1);
         Frames(4);
         Assert.Equal(0, Rows("Ban_04").Count);
         Assert.False(EngineHost.QuitRequested);
