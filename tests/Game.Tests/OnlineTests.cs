@@ -333,6 +333,41 @@ public class OnlineAntiCheatTests : OnlineTest
     }
 
     [Fact]
+    public void OpeningAChest_IsAnHonestMaterialChange()
+    {
+        游戏设置.连接状态 = true;
+        Guard(true, true);
+        字典.自定义按键组[自定义按键.交互] = KeyCode.F;
+        Button unlock = null;
+        EngineHost.Build(() =>
+        {
+            new GameObject("Main Camera").tag = "MainCamera";
+            Transform info = Ui<Transform>("宝箱信息UI", GameObject.Find("Canvas").transform.Find("UI/界面"));
+            unlock = info.gameObject.AddComponent<Button>();
+            Ui<Text>("花费", info);
+            Ui<Text>("描述", info);
+            GameObject chest = new GameObject("宝箱");
+            chest.AddComponent<SpriteRenderer>();
+            chest.AddComponent<BoxCollider>().isTrigger = true;
+            宝箱 box = chest.AddComponent<宝箱>();
+            EngineHost.SetField(box, "花费", 100);
+            EngineHost.SetField(box, "宝箱图片", Resources.Load("Texture/宝箱", typeof(Sprite)));
+            EngineHost.SetField(box, "物品池", new 物品池类型[0]);
+            GameObject player = new GameObject("Player");
+            player.tag = "Player";
+            player.AddComponent<BoxCollider>();
+            player.AddComponent<Rigidbody>();
+        });
+        Frames(70);
+        unlock.onClick.Invoke();
+        Assert.Equal(400, (int)玩家状态.材料);
+        玩家状态.材料变化(10);
+        Frames(4);
+        Assert.Equal(0, Rows("Ban_04").Count);
+        Assert.False(EngineHost.QuitRequested);
+    }
+
+    [Fact]
     public void TheInspectorFlagsChooseReportAndOrQuit_ForEachMirror()
     {
         foreach (var flags in new[] { new[] { false, true }, new[] { true, false }, new[] { false, false } })
