@@ -1,10 +1,10 @@
-using System.Linq;
-using Protocol.Dto;
-using UnityEngine.UI;
 using System.Collections.Generic;
-using CodeStage.AntiCheat.ObscuredTypes;
+using System.Linq;
 using cn.bmob.api;
+using CodeStage.AntiCheat.ObscuredTypes;
+using Protocol.Dto;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // O1 start-up online check and O2 notice window, against the local cloud store.
