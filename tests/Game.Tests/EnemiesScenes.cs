@@ -32,6 +32,9 @@ static class EnemiesScenes
             var canvas = new GameObject("Canvas").transform;
             MainMenuScene.Row(MainMenuScene.Row(MainMenuScene.Row(canvas, "UI", true).transform, "状态显示", true).transform,
                 "生物图标显示", true);
+            var 画面 = MainMenuScene.Row(canvas, "画面", true);
+            画面.AddComponent<RectTransform>();
+            画面.AddComponent<自适应分辨率>();
             new GameObject("生物列表").AddComponent<生物列表>();
             new GameObject("敌人组");
             掉落物 = new GameObject("掉落物").transform;

@@ -157,4 +157,47 @@ public class EnemiesTests : EngineTest
         l.阵营 = 阵营.敌人;
         return l.transform;
     }
+
+    // E4: the player walking into a single-mode area spawns its fixed-point wave in a triangle at the point and its
+    // random wave off screen, under 敌人组; leaving removes the area.
+    [Fact]
+    public void E4_EnteringAnAreaSpawnsItsWavesOnce()
+    {
+        EnemiesScenes.Level(new Vector3(0, 0, 0));
+        var 兵 = EnemiesScenes.Prefab("兵");
+        var 点 = new GameObject("点").transform;
+        点.position = new Vector3(20, 0, 0);
+        GameObject 区域 = null;
+        EngineHost.Build(() =>
+        {
+            区域 = new GameObject("区域");
+            区域.transform.position = new Vector3(10, 0, 0);
+            区域.AddComponent<BoxCollider>().isTrigger = true;
+            var 条件 = 区域.AddComponent<敌人刷新_条件>();
+            EngineHost.SetField(条件, "固定", new[] { new 固定点刷新参数 { 敌人 = 兵, 参考坐标 = 点, 每波数量 = 3 } });
+            EngineHost.SetField(条件, "随机", new[] { new 随机刷新参数 { 敌人 = 兵, 每波数量 = 1 } });
+        });
+        Frames(30);
+        var 组 = GameObject.Find("敌人组").transform;
+        Assert.Equal(0, 组.childCount);
+
+        EnemiesScenes.Player.position = new Vector3(10, 0, 0);
+        Frames(60);
+        // The random generator repeats its wave until the area goes.
+        Assert.True(组.childCount >= 4);
+        var at = new List<Vector3>();
+        foreach (Transform t in 组) at.Add(t.position);
+        foreach (var p in new[] { new Vector3(19, 0, 0), new Vector3(18, 1, 0), new Vector3(18.5f, 1, 0) })
+            Assert.Contains(p, at);
+        foreach (var off in at.FindAll(p => p.x < 17))
+        {
+            var s = Camera.main.WorldToScreenPoint(off);
+            Assert.True(s.x > Screen.width || s.y > Screen.height, "in view: " + off);
+        }
+
+        EnemiesScenes.Player.position = new Vector3(-10, 0, 0);
+        Frames(30);
+        Assert.True(区域 == null);
+        Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
+    }
 }
