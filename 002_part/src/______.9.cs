@@ -64,10 +64,12 @@ public class 地图边界限制 : MonoBehaviour
                 敌人刷新_区块持续刷新.进入区块(区块.已解锁区块[玩家区块坐标].name);
             }
             超出地图 = false;
+            超出时间 = 0;
         }
         else
         {
             超出地图 = true;
+            超出时间 += Time.deltaTime;
         }
         超出地图后的操作();
 

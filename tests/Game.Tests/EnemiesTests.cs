@@ -200,4 +200,50 @@ public class EnemiesTests : EngineTest
         Assert.True(区域 == null);
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
     }
+
+    // E5: two generators make blocks named by their block coordinate; the map edge takes them in, and off the map it
+    // slows the player 50% and hurts it more each second, and a 交互 press without the price takes nothing.
+    [Fact]
+    public void E5_BlocksAreMadeAndLeavingTheMapSlowsAndHurts()
+    {
+        EnemiesScenes.Level(new Vector3(1, 1, 0));
+        区块.已解锁区块 = new Dictionary<Vector2Int, Transform>();
+        字典.自定义按键组 = new Dictionary<自定义按键, KeyCode> { { 自定义按键.交互, KeyCode.F } };
+        玩家状态.玩家属性加成 = new 属性加成类(150, 0, 1, 1, 100, 1);
+        玩家状态.生命 = 150;
+        玩家状态.材料 = 100;
+        var 地块 = EnemiesScenes.Prefab("地块");
+        EngineHost.Build(() =>
+        {
+            new GameObject("区块");
+            foreach (var x in new[] { 0, 16 })
+            {
+                var g = new GameObject("生成").AddComponent<随机生成区块>();
+                g.transform.position = new Vector3(x, 0, 0);
+                EngineHost.SetField(g, "区块划分", new[] { new 生成区块方式 { 波峰高度取值 = -1, 生成区块 = 地块 } });
+            }
+            new GameObject("地图边界限制").AddComponent<地图边界限制>();
+        });
+        Frames(120);
+        Assert.Equal("(16, 0)", 区块.已解锁区块[new Vector2Int(16, 0)].name);
+        Assert.Equal(2, 区块.已解锁区块.Count);
+        Assert.Equal(0f, 玩家状态.玩家属性加成.移动速度_减少_百分百);
+        Assert.Equal(150, (int)玩家状态.生命);
+
+        EnemiesScenes.Player.position = new Vector3(40, 0, 0);
+        Frames(60 * 4 + 30);
+        // Five ticks, each one more whole second out: 0 + 1 + 2 + 3 + 4.
+        Assert.Equal(250f, 玩家状态.玩家属性加成.移动速度_减少_百分百);
+        Assert.Equal(140, (int)玩家状态.生命);
+        EngineHost.PressKey(KeyCode.F);
+        Frames(1);
+        EngineHost.ReleaseKey(KeyCode.F);
+        Assert.Equal(100, (int)玩家状态.材料);
+
+        EnemiesScenes.Player.position = new Vector3(17, 0, 0);
+        int 生命 = 玩家状态.生命;
+        Frames(120);
+        Assert.Equal(生命, (int)玩家状态.生命);
+        Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
+    }
 }
