@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Forwards the trigger-zone message to the zone object on both enter and exit.
+/// Forwards the trigger-zone messages to the zone object on enter and on exit.
 /// </summary>
 public class 进出区块判定 : MonoBehaviour
 {
@@ -17,7 +17,7 @@ public class 进出区块判定 : MonoBehaviour
     {
         if (other.tag == "触发区")
         {
-            other.transform.SendMessage("进入触发区", SendMessageOptions.DontRequireReceiver);
+            other.transform.SendMessage("离开触发区", SendMessageOptions.DontRequireReceiver);
         }
     }
 }

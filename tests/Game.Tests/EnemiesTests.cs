@@ -246,4 +246,37 @@ public class EnemiesTests : EngineTest
         Assert.Equal(生命, (int)玩家状态.生命);
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
     }
+
+    // E6: the player passing through a touch zone (玩家触发事件) runs the zone's 敌人死亡后 work once: one object made;
+    // with 积分名 set, only every second pass does it.
+    [Fact]
+    public void E6_ATouchZoneRunsItsWorkOncePerPass()
+    {
+        EnemiesScenes.Level(new Vector3(-20, 0, 0));
+        EnemiesScenes.Player.gameObject.AddComponent<进出区块判定>();
+        var 奖励 = EnemiesScenes.Prefab("奖励");
+        玩家触发事件 zone = null;
+        EngineHost.Build(() =>
+        {
+            var go = new GameObject("触发");
+            go.AddComponent<SphereCollider>().isTrigger = true;
+            zone = go.AddComponent<玩家触发事件>();
+            EngineHost.SetField(zone, "半径", 8f);
+            EngineHost.SetField(zone, "积分名", "宝藏");
+            EngineHost.SetField(zone, "所需积分", 2);
+            EngineHost.SetField(zone, "实例化物体", new[] { new 实例化物体方式 { 物体 = 奖励 } });
+        });
+        Frames(5);
+        Assert.Equal("触发区", zone.tag);
+        int made = 0;
+        foreach (var x in new[] { 0, -20, 0, -20 })
+        {
+            EnemiesScenes.Player.position = new Vector3(x, 0, 0);
+            Frames(5);
+            if (GameObject.Find("奖励(Clone)") != null) { made++; Object.Destroy(GameObject.Find("奖励(Clone)")); Frames(1); }
+        }
+        Assert.Equal(1, made);
+        Assert.Equal(0, 敌人死亡后.积分池["宝藏"]);
+        Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
+    }
 }
