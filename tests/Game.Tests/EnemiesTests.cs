@@ -207,23 +207,7 @@ public class EnemiesTests : EngineTest
     public void E5_BlocksAreMadeAndLeavingTheMapSlowsAndHurts()
     {
         EnemiesScenes.Level(new Vector3(1, 1, 0));
-        区块.已解锁区块 = new Dictionary<Vector2Int, Transform>();
-        字典.自定义按键组 = new Dictionary<自定义按键, KeyCode> { { 自定义按键.交互, KeyCode.F } };
-        玩家状态.玩家属性加成 = new 属性加成类(150, 0, 1, 1, 100, 1);
-        玩家状态.生命 = 150;
-        玩家状态.材料 = 100;
-        var 地块 = EnemiesScenes.Prefab("地块");
-        EngineHost.Build(() =>
-        {
-            new GameObject("区块");
-            foreach (var x in new[] { 0, 16 })
-            {
-                var g = new GameObject("生成").AddComponent<随机生成区块>();
-                g.transform.position = new Vector3(x, 0, 0);
-                EngineHost.SetField(g, "区块划分", new[] { new 生成区块方式 { 波峰高度取值 = -1, 生成区块 = 地块 } });
-            }
-            new GameObject("地图边界限制").AddComponent<地图边界限制>();
-        });
+        Map(EnemiesScenes.Prefab("地块"));
         Frames(120);
         Assert.Equal("(16, 0)", 区块.已解锁区块[new Vector2Int(16, 0)].name);
         Assert.Equal(2, 区块.已解锁区块.Count);
@@ -277,6 +261,62 @@ public class EnemiesTests : EngineTest
         }
         Assert.Equal(1, made);
         Assert.Equal(0, 敌人死亡后.积分池["宝藏"]);
+        Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
+    }
+
+    // Blocks made at x = 0 and 16 from `地块`, and the map edge; the player's stats and keys as a run sets them.
+    static void Map(Transform 地块, params Component[] more)
+    {
+        区块.已解锁区块 = new Dictionary<Vector2Int, Transform>();
+        字典.自定义按键组 = new Dictionary<自定义按键, KeyCode> { { 自定义按键.交互, KeyCode.F } };
+        玩家状态.玩家属性加成 = new 属性加成类(150, 0, 1, 1, 100, 1);
+        玩家状态.生命 = 150;
+        玩家状态.材料 = 100;
+        EngineHost.Build(() =>
+        {
+            new GameObject("区块");
+            foreach (var x in new[] { 0, 16 })
+            {
+                var g = new GameObject("生成").AddComponent<随机生成区块>();
+                g.transform.position = new Vector3(x, 0, 0);
+                EngineHost.SetField(g, "区块划分", new[] { new 生成区块方式 { 波峰高度取值 = -1, 生成区块 = 地块 } });
+            }
+            new GameObject("地图边界限制").AddComponent<地图边界限制>();
+            new GameObject("区块持续刷新").AddComponent<敌人刷新_区块持续刷新>();
+        });
+    }
+
+    // E4: a block's monster spawner registers its continuous groups; while the player stands in that block a wave
+    // comes every 刷新频率 s, off screen, and a group above the difficulty waits.
+    [Fact]
+    public void E4_ABlockKeepsSpawningItsGroupsWhileThePlayerIsInIt()
+    {
+        EnemiesScenes.Level(new Vector3(1, 1, 0));
+        玩家状态.困难等级 = 1;
+        var 兵 = EnemiesScenes.Prefab("兵");
+        var 精英 = EnemiesScenes.Prefab("精英");
+        Map(EnemiesScenes.Prefab("地块", b =>
+        {
+            var m = b.AddComponent<地图区块_怪物刷新>();
+            EngineHost.SetField(m, "随机", new 随机刷新参数[0]);
+            EngineHost.SetField(m, "固定", new 固定点刷新参数[0]);
+            EngineHost.SetField(m, "持续刷新", new[]
+            {
+                new 区块敌人持续刷新刷新 { 敌人 = 兵, 每波数量 = 2, 刷新频率 = 2 },
+                new 区块敌人持续刷新刷新 { 敌人 = 精英, 最低出现难度 = 2 },
+            });
+        }));
+        Frames(60 * 5 + 30);
+        var 组 = GameObject.Find("敌人组").transform;
+        // Waves at 0, 2 and 4 s.
+        Assert.Equal(6, 组.childCount);
+        foreach (Transform t in 组)
+        {
+            Assert.Equal("兵(Clone)", t.name);
+            // The wave's corner is 2 beyond the view's edge; its triangle reaches back to the edge.
+            var p = Camera.main.WorldToScreenPoint(t.position);
+            Assert.True(p.x >= Screen.width - 1 || p.y >= Screen.height - 1, "in view: " + t.position);
+        }
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
     }
 }
