@@ -127,7 +127,7 @@ public class 敌人AI_Boss_冰蛋 : 敌人AI_基础
 
     public void 生命变化(伤害参数类 参数)
     {
-        Vector3 发射方向 = new Vector3(UnityEngine.Random.Range(-1, 1), UnityEngine.Random.Range(-1, 1), 0).normalized;
+        Vector3 发射方向 = new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f), 0).normalized;
         Transform 发射物 = GameObject.Instantiate<Transform>(冰球);
         发射物.position = transform.position + 发射方向 * 1;
         发射物.gameObject.SetActive(true);

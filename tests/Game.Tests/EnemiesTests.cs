@@ -264,6 +264,30 @@ public class EnemiesTests : EngineTest
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
     }
 
+    // E3: each hit on the ice egg spits an ice ball away from it at speed 5, to every side.
+    [Fact]
+    public void E3_TheIceEggSpitsAnIceBallAtEachHit()
+    {
+        EnemiesScenes.Level(new Vector3(3, 2, 0));
+        var 冰球 = EnemiesScenes.Prefab("小冰球");
+        var egg = EnemiesScenes.Enemy("冰蛋", new Vector3(3, -10, 0), 100000, e =>
+            EngineHost.SetField(e.AddComponent<敌人AI_Boss_冰蛋>(), "冰球", 冰球));
+        Frames(2);
+        bool right = false, left = false, up = false, down = false;
+        for (int i = 0; i < 24; i++)
+        {
+            EnemiesScenes.Bullet(egg.transform.position, Vector3.up, 1);
+            Frames(2);
+            var ball = GameObject.Find("小冰球(Clone)");
+            Assert.NotNull(ball);
+            ball.name = "已发射";
+            Vector3 v = ball.GetComponent<Rigidbody>().velocity;
+            Assert.InRange(v.magnitude, 4.99f, 5.01f);
+            right |= v.x > 0; left |= v.x < 0; up |= v.y > 0; down |= v.y < 0;
+        }
+        Assert.True(right && left && up && down);
+    }
+
     // Blocks made at x = 0 and 16 from `地块`, and the map edge; the player's stats and keys as a run sets them.
     static void Map(Transform 地块, params Component[] more)
     {
