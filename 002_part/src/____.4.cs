@@ -209,6 +209,12 @@ public class 玩家状态 : MonoBehaviour {
 	{
         
 		困难等级 += val;
+		if (客户端.多人游戏控制模块.脚本 && 客户端.多人游戏控制模块.脚本.玩家ID > 0)
+		{
+			困难等级信息 信息 = new 困难等级信息();
+			信息.困难等级 = 困难等级;
+			客户端.NetManager.Instance.Execute(0, new 客户端.SocketMsg(11, 202, 信息));
+		}
 		// The achievement checks compare for equality, so they fire only when a change lands
 		// exactly on 20 or 37.
 		if(困难等级 == 20)

@@ -17,12 +17,16 @@ namespace 客户端
         public int port = 6001;
         public ClientPeer client;
         private HandlerBase accountHandler = new AccoutHandler();
+        private HandlerBase userHandler = new USERHandler();
         /// <summary>
         /// Set in Awake; the connect methods send through Instance rather than this, so they rely
         /// on Awake having run first.
         /// </summary>
         public static NetManager Instance = null;
-        public static string 服务器IP= "203.0.113.10";
+        /// <summary>
+        /// 专用房间服务器的地址: 设置 ROOM_SERVER_IP (环境变量), 没有设置时为本机
+        /// </summary>
+        public static string 服务器IP { get { return System.Environment.GetEnvironmentVariable("ROOM_SERVER_IP") ?? "127.0.0.1"; } }
         private 服务器_游戏模块 _游戏模块 = new 服务器_游戏模块();
 
         private void OnLevelWasLoaded(int level)//切换到登录界面后关闭客户端
@@ -122,11 +126,12 @@ namespace 客户端
         void processSocketMsg(SocketMsg msg)
         {
 
-            // Only OpCode.GAME reaches a handler; GAMEONE, Account and unknown codes are taken off
-            // the queue and dropped.
+            // GAMEONE (the user module, op 1) and OpCode.GAME reach a handler; Account and unknown
+            // codes are taken off the queue and dropped.
             switch (msg.OpCode)
             {
                 case (int)Event_Code.GAMEONE:
+                    userHandler.OnReceive(msg.SubCode, msg.Value);//用户模块 (GameInit)
                     break;
                 case (int)OpCode.Account:
                     break;

@@ -162,7 +162,8 @@ namespace 客户端
 
                 case 503:
                     {
-                        生物移动 生物移动 = 物体网络同步组件.工具_寻找网络物体(value as 物体信息).GetComponent<生物移动>();
+                        Transform 物体 = 物体网络同步组件.工具_寻找网络物体(value as 物体信息);
+                        生物移动 生物移动 = 物体 != null ? 物体.GetComponent<生物移动>() : null;
                         if (生物移动 != null)
                         {
                             生物移动.网络_设置移动(value as 动作数据);

@@ -132,6 +132,24 @@ namespace 客户端
         }
 
         /// <summary>
+        /// 其他玩家的载具在本机被击中：伤害发给载具的主人（108），由他的玩家状态结算
+        /// </summary>
+        void 生命变化(伤害参数类 参数)
+        {
+            int 本方 = 本方玩家ID();
+            if (类型 == 1 && 本方 > 0 && 玩家ID > 0 && 玩家ID != 本方 && NetManager.Instance != null)
+            {
+                伤害显示数据 数据 = new 伤害显示数据();
+                数据.玩家ID = 玩家ID;
+                数据.物体ID = 物体ID;
+                数据.物体类型 = 类型;
+                数据.伤害 = 参数.伤害;
+                数据.伤害类型 = 参数.类型;
+                NetManager.Instance.Execute(0, new SocketMsg(11, 108, 数据));
+            }
+        }
+
+        /// <summary>
         /// 最近的带网络组件的父物体，或本方载具
         /// </summary>
         Transform 寻找所属物体()

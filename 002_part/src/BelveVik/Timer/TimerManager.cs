@@ -38,6 +38,7 @@ namespace BelveVik.Timer
         {
             timer = new System.Timers.Timer(10);//执行精度（最小单位）10ms
             timer.Elapsed += Timer_Elapsed;
+            timer.Start();
         }
 
         private void Timer_Elapsed(object sender, ElapsedEventArgs e)
@@ -58,6 +59,10 @@ namespace BelveVik.Timer
                 if (model.Time <= DateTime.Now.Ticks)//当前时间大于等于执行时间
                 {
                     model.Run();
+                    lock (removeList)
+                    {
+                        removeList.Add(model.Id);//只执行一次
+                    }
                 }
             }
         }

@@ -124,7 +124,7 @@ namespace GameServer.游戏
                     int PlayID = 0;
                     foreach (KeyValuePair<ClientPeer, Protocol.Dto.玩家数据> i in 玩家列表)
                     {
-                        PlayID = i.Value.玩家ID;
+                        PlayID = Math.Max(PlayID, i.Value.玩家ID);//离开的玩家空出的位置会打乱枚举顺序
                         backData.Add(i.Value);
                     }
                     PlayID++;
