@@ -238,6 +238,84 @@ public class NetTests : NetTest
         Assert.Equal(1001, ((服务器房间信息)加入.Value).房间号);
     }
 
+    // N9: the older screens check their fields (TipPanel) and send through NetManager; USERHandler hands the user
+    // replies to GameInit (own name, users spawned, a user moved).
+    [Fact]
+    public void 旧界面_账号聊天与用户()
+    {
+        开房间服务器();
+        启动();
+        NetManager.Instance.连接服务器(NetManager.服务器IP);
+        var 用户 = EngineHost.RegisterPrefab("用户", () => new GameObject("用户"));
+        LoginPanel 登录 = null;
+        RegPanel 注册 = null;
+        Chat 聊天 = null;
+        GameInit 初始化 = null;
+        Text 提示 = null;
+        EngineHost.Build(() =>
+        {
+            var tip = new GameObject("TipPanel").AddComponent<TipPanel>();
+            提示 = tip.TextContent = Child(tip.gameObject, "Text").AddComponent<Text>();
+            tip.ButtonOK = Child(tip.gameObject, "OK").AddComponent<Button>();
+            注册 = new GameObject("RegPanel").AddComponent<RegPanel>();
+            注册.InputFieldName = Child(注册.gameObject, "名字").AddComponent<InputField>();
+            注册.InputFieldPsd = Child(注册.gameObject, "密码").AddComponent<InputField>();
+            注册.InputFieldPsdRepeat = Child(注册.gameObject, "重复").AddComponent<InputField>();
+            注册.ButtonReg = Child(注册.gameObject, "注册").AddComponent<Button>();
+            注册.Button2Login = Child(注册.gameObject, "返回").AddComponent<Button>();
+            登录 = new GameObject("LoginPanel").AddComponent<LoginPanel>();
+            登录.InputFieldName = Child(登录.gameObject, "名字").AddComponent<InputField>();
+            登录.InputFieldPsd = Child(登录.gameObject, "密码").AddComponent<InputField>();
+            登录.ButtonStart = Child(登录.gameObject, "登录").AddComponent<Button>();
+            登录.ButtonReg = Child(登录.gameObject, "注册").AddComponent<Button>();
+            登录.RegPanel = 注册.gameObject;
+            注册.LoginPanel = 登录.gameObject;
+            聊天 = new GameObject("Chat").AddComponent<Chat>();
+            聊天.inputField = Child(聊天.gameObject, "输入").AddComponent<InputField>();
+            聊天.buttonSend = Child(聊天.gameObject, "发送").AddComponent<Button>();
+            初始化 = new GameObject("GameInit").AddComponent<GameInit>();
+            初始化.gameObjectPrefab = 用户;
+        });
+        Frames(1);
+
+        登录.ButtonStart.onClick.Invoke();
+        Assert.Equal("用户名不能为空", 提示.text);
+        登录.InputFieldName.text = "小明";
+        登录.ButtonStart.onClick.Invoke();
+        Assert.Equal("密码不能为空", 提示.text);
+        登录.InputFieldPsd.text = "123";
+        登录.ButtonStart.onClick.Invoke();
+        登录.ButtonReg.onClick.Invoke();
+        Frames(1);
+        Assert.False(登录.gameObject.activeSelf);
+        注册.InputFieldName.text = "小红";
+        注册.InputFieldPsd.text = "1";
+        注册.ButtonReg.onClick.Invoke();
+        Assert.Equal("重复密码不能为空", 提示.text);
+        注册.InputFieldPsdRepeat.text = "2";
+        注册.ButtonReg.onClick.Invoke();
+        Assert.Equal("两次密码不一致", 提示.text);
+        注册.InputFieldPsdRepeat.text = "1";
+        注册.ButtonReg.onClick.Invoke();
+        聊天.inputField.text = "你好";
+        聊天.buttonSend.onClick.Invoke();
+        Assert.Equal("", 聊天.inputField.text);
+
+        Assert.True(等待(() => 初始化.localDic.ContainsKey("用户1")));
+        Assert.Equal("用户1", 初始化.SelfName);
+        var 自己 = 初始化.localDic["用户1"];
+        Assert.NotNull(自己.GetComponent<MyInput>());
+        EngineHost.SetAxis("Horizontal", 1);
+        Assert.True(等待(() => 自己.position.x > 0));
+        EngineHost.SetAxis("Horizontal", 0);
+
+        var 收到的 = 房间服务器.Received.Where(m => m.OpCode != 11).ToList();
+        var 登录请求 = (AccountDto)收到的.Single(m => m.OpCode == 0 && m.SubCode == 0).Value;
+        var 注册请求 = (AccountDto)收到的.Single(m => m.OpCode == 0 && m.SubCode == 1).Value;
+        Assert.Equal(new[] { "小明", "123", "小红", "1" }, new[] { 登录请求.Account, 登录请求.Password, 注册请求.Account, 注册请求.Password });
+        Assert.Equal("你好", 收到的.Single(m => m.OpCode == 3).Value);
+    }
+
     // N10: a timer event runs once, after its delay.
     [Fact]
     public void 计时事件_延迟后执行一次()
