@@ -167,16 +167,13 @@ public class NetTests : NetTest
         远程.Send(new SocketMsg(11, 106, new 物体基础数据 { 玩家ID = 2, 物体类型 = 5, 物体ID = 1 }));
         Assert.True(等待(() => !他的箱子));
 
-        // N7: the joiner leaves → his vehicle goes; the host leaves (back to the menu) → the server stops.
+        // N7: the joiner leaves → his vehicle goes.
         远程.Close();
         Assert.True(等待(() => !副本));
         Assert.False(多人游戏控制模块.网络物体组.ContainsKey(2));
-        EngineHost.LoadScene(1);
-        Thread.Sleep(200);
-        Assert.Throws<SocketException>(() => new TcpClient().Connect("127.0.0.1", 6001));
     }
 
-    // N4: IDs stay unique after a player leaves (the next ID is one above the highest in use).
+    // N4/N7: IDs stay unique after a player leaves (the next ID is one above the highest in use); the host leaves.
     [Fact]
     public void 玩家离开后_新玩家的ID不重复()
     {
@@ -189,6 +186,12 @@ public class NetTests : NetTest
         Assert.True(等待(() => !多人游戏控制模块.网络物体组.ContainsKey(2)));
         Assert.Equal(4, 远程加入(远程玩家()).玩家ID);
         Assert.Equal(5, 远程加入(远程玩家()).玩家ID);
+
+        // N7: the host leaves (back to the menu) → the others learn it (106), the server stops.
+        EngineHost.LoadScene(1);
+        Assert.NotNull(收到(三, 106, m => ((物体基础数据)m.Value).玩家ID == 1));
+        Thread.Sleep(100);
+        Assert.Throws<SocketException>(() => new TcpClient().Connect("127.0.0.1", 6001));
     }
 
     // N6 on the joiner: the host (ID 1) sends its objects through the server; they are created here.
