@@ -22,7 +22,7 @@ public class 网络测试物体 : MonoBehaviour
 
 public class NetTests : NetTest
 {
-    const string 箱子 = "物体/道具/测试箱";
+    const string 箱子 = "物体/道具/测试箱", 子弹 = "物体/子弹/测试弹";
 
     public NetTests()
     {
@@ -30,9 +30,19 @@ public class NetTests : NetTest
         {
             var go = new GameObject("测试箱");
             go.AddComponent<网络测试物体>();
+            go.AddComponent<生物移动>();
             var 同步 = go.AddComponent<物体网络同步组件>();
             同步.路径 = 箱子;
             同步.类型 = 5;
+            return go;
+        });
+        EngineHost.RegisterPrefab(子弹, () =>
+        {
+            var go = new GameObject("测试弹");
+            go.AddComponent<子弹飞行_推力>();
+            var 同步 = go.AddComponent<物体网络同步组件>();
+            同步.路径 = 子弹;
+            同步.类型 = 4;
             return go;
         });
     }
@@ -151,6 +161,16 @@ public class NetTests : NetTest
         远程.Send(new SocketMsg(11, 202, new 困难等级信息 { 困难等级 = 7 }));
         Assert.True(等待(() => 玩家状态.困难等级 == 7));
 
+        // 108 to this player (his vehicle hit over there): 玩家状态 takes the hit and shows it to the others (109).
+        玩家状态.困难等级 = 1;
+        玩家状态.生命 = 150;
+        玩家状态.最大生命 = 150;
+        玩家状态.伤害免疫 = 0f;
+        远程.Send(new SocketMsg(11, 108, new 伤害显示数据 { 玩家ID = 1, 物体类型 = 1, 伤害 = 10, 伤害类型 = 伤害参数类型.物理伤害 }));
+        var 显示 = (伤害显示数据)收到(远程, 109).Value;
+        Assert.Equal(new[] { 1, 150, 21 }, new[] { 显示.玩家ID, 显示.当前生命值, 显示.伤害 });
+        Assert.Equal(129, (int)玩家状态.生命);
+
         // 105 / 107 / 502 / 106 on the joiner's object; 503 for an object nobody has changes nothing.
         远程.Send(new SocketMsg(11, 105, new 物体创建数据 { 玩家ID = 2, 物体类型 = 5, 物体ID = 1, 路径 = 箱子, 位置 = new 坐标数据 { x = 100, y = 200, z = 0 } }));
         var 信息 = new 物体信息 { 玩家ID = 2, 物体类型 = 5, 物体ID = 1 };
@@ -164,6 +184,16 @@ public class NetTests : NetTest
         var 脚本 = 他的箱子.GetComponent<网络测试物体>();
         Assert.True(等待(() => 脚本.调用次数 == 1 && 脚本.炮台攻击 is 激光类攻击数据));
         Assert.DoesNotContain(EngineHost.Log, l => l.Contains("NullReferenceException"));
+        // 503 moves it; 501 launches his bullet's copy with his force.
+        var 移动 = new 移动数据 { 类型 = 移动数据.移动类型.平移, 移动方向 = new 坐标数据 { x = 10000 } };
+        移动.set移动速度(3);
+        远程.Send(new SocketMsg(11, 503, new 动作数据 { 玩家ID = 2, 物体类型 = 5, 物体ID = 1, 动作_移动 = 移动 }));
+        Assert.True(等待(() => 他的箱子.position.x > 1.1f));
+        远程.Send(new SocketMsg(11, 105, new 物体创建数据 { 玩家ID = 2, 物体类型 = 4, 物体ID = 2, 路径 = 子弹 }));
+        远程.Send(new SocketMsg(11, 501, new 子弹推力数据 { 玩家ID = 2, 物体类型 = 4, 物体ID = 2, 推力 = 6, 位置 = new 坐标数据(), 旋转 = new 坐标数据() }));
+        Transform 他的子弹 = null;
+        Assert.True(等待(() => (他的子弹 = 物体网络同步组件.工具_寻找网络物体(new 物体信息 { 玩家ID = 2, 物体类型 = 4, 物体ID = 2 })) != null
+            && 他的子弹.GetComponent<Rigidbody>().velocity == new Vector3(0, 6, 0)));
         远程.Send(new SocketMsg(11, 106, new 物体基础数据 { 玩家ID = 2, 物体类型 = 5, 物体ID = 1 }));
         Assert.True(等待(() => !他的箱子));
 
