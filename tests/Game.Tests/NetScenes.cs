@@ -205,6 +205,7 @@ public abstract class NetTest : EngineTest, IDisposable
         GameServer.Program.关闭服务端();
         if (房间服务器 != null) 房间服务器.Stop();
         if (多人游戏控制模块.脚本 != null) 多人游戏控制模块.脚本.玩家ID = 0;
+        游戏设置.伤害显示 = true;
         Thread.Sleep(50);
         base.Dispose();
     }

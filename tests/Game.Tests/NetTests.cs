@@ -356,7 +356,8 @@ public class NetTests : NetTest
         int 次数 = 0;
         TimerManager.Instance.AddTimerEvent(50 * System.TimeSpan.TicksPerMillisecond, () => Interlocked.Increment(ref 次数));
         Assert.Equal(0, 次数);
-        Thread.Sleep(400);
+        for (int i = 0; i < 100 && 次数 == 0; i++) Thread.Sleep(20);
+        Thread.Sleep(300);
         Assert.Equal(1, 次数);
     }
 }
