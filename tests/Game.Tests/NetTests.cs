@@ -15,14 +15,12 @@ using 客户端;
 public class 网络测试物体 : MonoBehaviour
 {
     public int 调用次数;
-    public object 炮台攻击;
     void 标记() { 调用次数++; }
-    void 网络_炮台攻击(object o) { 炮台攻击 = o; }
 }
 
 public class NetTests : NetTest
 {
-    const string 箱子 = "物体/道具/测试箱", 子弹 = "物体/子弹/测试弹";
+    const string 箱子 = "物体/道具/测试箱", 子弹 = "物体/子弹/测试弹", 激光 = "物体/炮台/测试激光";
 
     public NetTests()
     {
@@ -34,6 +32,15 @@ public class NetTests : NetTest
             var 同步 = go.AddComponent<物体网络同步组件>();
             同步.路径 = 箱子;
             同步.类型 = 5;
+            return go;
+        });
+        EngineHost.RegisterPrefab(激光, () =>
+        {
+            var go = new GameObject("测试激光");
+            go.AddComponent<炮台_激光>().启用 = false;
+            var 同步 = go.AddComponent<物体网络同步组件>();
+            同步.路径 = 激光;
+            同步.类型 = 2;
             return go;
         });
         EngineHost.RegisterPrefab(子弹, () =>
@@ -179,10 +186,19 @@ public class NetTests : NetTest
         Assert.Equal(new Vector3(1, 2, 0), 他的箱子.position);
         远程.Send(new SocketMsg(11, 503, new 动作数据 { 玩家ID = 9, 物体类型 = 3, 物体ID = 1 }));
         远程.Send(new SocketMsg(11, 107, new 物体函数数据 { 玩家ID = 2, 物体类型 = 5, 物体ID = 1, 函数名称 = "标记" }));
-        var 激光 = new 激光类攻击数据 { 炮台 = new 物体基础数据 { 玩家ID = 2, 物体类型 = 5, 物体ID = 1 }, 目标 = new 物体信息 { 玩家ID = 1, 物体类型 = 5, 物体ID = 1 } };
-        远程.Send(new SocketMsg(11, 502, 激光));
         var 脚本 = 他的箱子.GetComponent<网络测试物体>();
-        Assert.True(等待(() => 脚本.调用次数 == 1 && 脚本.炮台攻击 is 激光类攻击数据));
+        Assert.True(等待(() => 脚本.调用次数 == 1));
+        // 502: his laser turret's copy takes his target (this player's box) and his turret's place.
+        远程.Send(new SocketMsg(11, 105, new 物体创建数据 { 玩家ID = 2, 物体类型 = 2, 物体ID = 3, 路径 = 激光 }));
+        远程.Send(new SocketMsg(11, 502, new 激光类攻击数据
+        {
+            炮台 = new 物体基础数据 { 玩家ID = 2, 物体类型 = 2, 物体ID = 3, 位置 = new 坐标数据 { x = 500 } },
+            目标 = new 物体信息 { 玩家ID = 1, 物体类型 = 5, 物体ID = 1 }
+        }));
+        Transform 他的激光 = null;
+        Assert.True(等待(() => (他的激光 = 物体网络同步组件.工具_寻找网络物体(new 物体信息 { 玩家ID = 2, 物体类型 = 2, 物体ID = 3 })) != null
+            && 他的激光.GetComponent<炮台_激光>().目标 == 本方箱子));
+        Assert.Equal(new Vector3(5, 0, 0), 他的激光.position);
         Assert.DoesNotContain(EngineHost.Log, l => l.Contains("NullReferenceException"));
         // 503 moves it; 501 launches his bullet's copy with his force.
         var 移动 = new 移动数据 { 类型 = 移动数据.移动类型.平移, 移动方向 = new 坐标数据 { x = 10000 } };
