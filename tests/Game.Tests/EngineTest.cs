@@ -15,6 +15,9 @@ public abstract class EngineTest : IDisposable
         EngineHost.Reset();
         Directory.CreateDirectory(DataDir);
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", DataDir);
+        // The game starts offline and not banned until its online check says otherwise.
+        游戏设置.连接状态 = false;
+        游戏设置.黑名单 = false;
     }
 
     // Runs frames of 1/60 s.
