@@ -321,11 +321,10 @@ public class 玩家状态 : MonoBehaviour {
             伤害数据.推力 = new 坐标数据(刚体.velocity.x * 100, 刚体.velocity.y * 100, 刚体.velocity.z * 100);
             客户端.NetManager.Instance.Execute(0, new 客户端.SocketMsg(11, 109, 伤害数据));
         }
-        // A negative final damage goes to healing; 回复_生命 ignores values <= 0, so this branch
-        // changes nothing.
+        // A negative final damage goes to healing.
         if (伤害 < 0)
         {
-            回复_生命(伤害);
+            回复_生命(-伤害);
             return ;
         }
 

@@ -22,7 +22,9 @@ public class 机型_战机 : 技能基础
 
     void OnEnable()
     {
-        是否开启技能 = false;
+        // A dash left on when the craft was hidden (防御模式 death) is turned off through its button, which releases
+        // the 是否旋转 lock and stops the button's drain.
+        if (是否开启技能) 技能脚本.使用技能();
     }
     
     void Update()

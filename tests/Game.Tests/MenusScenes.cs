@@ -47,6 +47,7 @@ static class MenusScenes
     // A vehicle prefab under 物体/机型/<name>: a box collider, a rigidbody, its model and an empty weapon module.
     public static void Vehicle(string name)
     {
+        if (Resources.Load("物体/机型/" + name)) return; // a test's own prefab stays
         EngineHost.RegisterPrefab("物体/机型/" + name, () =>
         {
             var v = new GameObject(name);

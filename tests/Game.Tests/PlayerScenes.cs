@@ -1,0 +1,106 @@
+// What the player tests build as the engine would: the main menu and the in-game window (MenusScenes) with the HUD a
+// run uses (skill bar, status display), the controls in each mode scene, and a vehicle prefab whose model holds the vehicle's skill.
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+static class PlayerScenes
+{
+    public static Transform 技能栏;
+    public static Image 血量, 能量;
+    public static Text 材料, 难度;
+
+    // The vehicle prefab 物体/机型/<name>: a box collider, a rigidbody, "模型" with the skill T and its effect child
+    // "技能特效" (inactive), and "攻击模块". `setup` sets the skill's serialized fields.
+    public static void Vehicle<T>(string name, Action<T> setup = null) where T : 技能基础
+    {
+        EngineHost.RegisterPrefab("物体/机型/" + name, () =>
+        {
+            var v = new GameObject(name);
+            v.AddComponent<BoxCollider>().size = new Vector3(2, 3, 1);
+            v.AddComponent<Rigidbody>();
+            var 模型 = MainMenuScene.Row(v.transform, "模型", true);
+            var 特效 = MainMenuScene.Row(模型.transform, "技能特效", false);
+            T skill = 模型.AddComponent<T>();
+            foreach (string field in new[] { "技能特效" })
+                if (skill.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance) != null)
+                    EngineHost.SetField(skill, field, 特效);
+            if (setup != null) setup(skill);
+            MainMenuScene.Row(v.transform, "攻击模块", true);
+            return v;
+        });
+    }
+
+    // The main menu with the in-game window, which holds the HUD: the skill bar (anchors "列表_PC", a button per
+    // anchor) and the status display.
+    public static void MainMenu(int 技能格 = 3)
+    {
+        MenusScenes.MainMenu(window: true, run: true);
+        游戏设置.伤害显示 = false; // damage numbers are the weapons area's (W4)
+        Transform 窗口 = MenusScenes.窗口.transform;
+        var 列表 = new GameObject("技能列表").AddComponent<技能列表>();
+        列表.transform.SetParent(窗口);
+        技能栏 = 列表.transform;
+        var 锚点 = MainMenuScene.Row(技能栏, "列表_PC", true).transform;
+        for (int i = 0; i < 技能格; i++) MainMenuScene.Row(锚点, "锚点" + i, true).transform.position = new Vector3(i, 0, 0);
+        EngineHost.SetField(列表, "技能栏", 技能栏);
+        EngineHost.SetField(列表, "技能按键样式", EngineHost.RegisterPrefab(null, SkillButton).transform);
+
+        // Each mode scene holds the controls (操作 resets its static locks as a scene starts).
+        for (int i = 0; i < MenusScenes.模式场景.Length; i++)
+            EngineHost.RegisterScene(i + 2, MenusScenes.模式场景[i], () =>
+            {
+                new GameObject("敌人组");
+                var 操作 = new GameObject("操作").AddComponent<操作>();
+                EngineHost.SetField(操作, "显示帧数", MainMenuScene.Ui<Text>(操作.transform, "帧数"));
+                var pc = new GameObject("操作_PC").AddComponent<操作_PC>();
+                EngineHost.SetField(pc, "主摄像机", Camera.main.transform);
+            });
+
+        var 显示 = MainMenuScene.Ui<玩家状态显示>(窗口, "玩家状态显示");
+        血量 = Bar(显示.transform, "血量");
+        能量 = Bar(显示.transform, "能量");
+        MainMenuScene.Ui<Text>(能量.transform.parent, "能量生成");
+        EngineHost.SetField(显示, "血量", 血量);
+        EngineHost.SetField(显示, "能量", 能量);
+        EngineHost.SetField(显示, "材料", 材料 = MainMenuScene.Ui<Text>(显示.transform, "材料"));
+        EngineHost.SetField(显示, "难度", 难度 = MainMenuScene.Ui<Text>(显示.transform, "难度"));
+        EngineHost.SetField(显示, "威胁", MainMenuScene.Ui<Image>(显示.transform, "威胁"));
+        EngineHost.Frame(1f / 60f);
+    }
+
+    // Starts a run: the mode's button, the vehicle group's tab (its first vehicle), the start button; two frames load it.
+    public static void Run(int mode, int group)
+    {
+        MainMenuScene.模式按钮[mode].onClick.Invoke();
+        MainMenuScene.机型菜单.transform.Find("机型组" + group).GetComponent<Button>().onClick.Invoke();
+        MainMenuScene.开始按钮.onClick.Invoke();
+        EngineHost.RunFrames(2, 1f / 60f);
+    }
+
+    public static T Skill<T>() where T : 技能基础 { return 玩家状态.Player.Find("模型").GetComponent<T>(); }
+
+    public static 技能按钮 Button(int slot) { return 技能列表.技能按键[slot].GetComponent<技能按钮>(); }
+
+    static Image Bar(Transform parent, string name)
+    {
+        var bar = MainMenuScene.Row(parent, name, true, "Text");
+        return MainMenuScene.Ui<Image>(bar.transform, "进度");
+    }
+
+    // The skill button prefab: icon, cooldown fill and time, key, charges, charge fill and background, the sustained
+    // mark, the cost and the button.
+    static GameObject SkillButton()
+    {
+        var b = new GameObject("技能按钮");
+        var s = b.AddComponent<技能按钮>();
+        foreach (string 名 in new[] { "image显示技能图片", "image冷却图片", "image充能进度" })
+            EngineHost.SetField(s, 名, MainMenuScene.Ui<Image>(b.transform, 名));
+        foreach (string 名 in new[] { "text冷却时间显示", "text按键显示", "text充能层数", "消耗" })
+            EngineHost.SetField(s, 名, MainMenuScene.Ui<Text>(b.transform, 名));
+        EngineHost.SetField(s, "充能背景", MainMenuScene.Row(b.transform, "充能背景", true));
+        EngineHost.SetField(s, "持续显示", MainMenuScene.Row(b.transform, "持续显示", true).transform);
+        EngineHost.SetField(s, "按钮", b.AddComponent<Button>());
+        return b;
+    }
+}

@@ -1,0 +1,248 @@
+// Jobs P1-P8: the player's state, vehicles, controls, camera, skills and buffs, run from the main menu's start of a
+// run (PlayerScenes) on the stand-in.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class PlayerTests : EngineTest
+{
+    static void Key(KeyCode key)
+    {
+        EngineHost.PressKey(key);
+        Frames(1);
+        EngineHost.ReleaseKey(key);
+    }
+
+    static 伤害参数类 Hit(int damage)
+    {
+        return new 伤害参数类(damage, 伤害参数类型.物理伤害, null, null, 玩家状态.Player, 阵营.敌人);
+    }
+
+    // The mode (1 冒险, 2 无尽, 3 防御 ...) and the vehicle group's first vehicle, with the vehicle's skill; then the
+    // run's first second, after which the vehicle's attributes (max energy, speed ...) hold.
+    static void Start<T>(string vehicle, int mode, int group) where T : 技能基础
+    {
+        PlayerScenes.Vehicle<T>(vehicle);
+        PlayerScenes.MainMenu();
+        PlayerScenes.Run(mode, group);
+        Frames(60);
+    }
+
+    // Errors but the shop's: its refresh a second into a run needs the shop's own UI (items area), not built here.
+    static int Errors()
+    {
+        return EngineHost.Log.Count(l => (l.StartsWith("Exception") || l.StartsWith("Error")) && !l.Contains("商店系统."));
+    }
+
+    [Fact]
+    public void P1_AHitIsScaledByDifficultyAndImmunityAndNegativeDamageHeals()
+    {
+        Start<机型_战车>("战车", 2, 1);
+        Assert.Equal(2000, (int)玩家状态.生命);
+
+        // Difficulty 1: 100 + (int)(100 * 1.02 + 1).
+        Assert.Equal(203, 玩家状态.生命变化(Hit(100)));
+        Assert.Equal(1797, (int)玩家状态.生命);
+        玩家状态.困难等级 = 5;
+        Assert.Equal(255, 玩家状态.生命变化(Hit(100)));
+        Assert.Equal(1542, (int)玩家状态.生命);
+        玩家状态.伤害免疫 = 0.5f;
+        玩家状态.生命变化_最终(Hit(100));
+        Assert.Equal(1492, (int)玩家状态.生命);
+        // Immunity above 1 turns the hit into a heal.
+        玩家状态.伤害免疫 = 2f;
+        玩家状态.生命变化_最终(Hit(100));
+        Assert.Equal(1592, (int)玩家状态.生命);
+        // Healing is scaled by the heal rate and stops at the maximum.
+        玩家状态.生命回复率 = 0.5f;
+        玩家状态.回复_生命(100);
+        Assert.Equal(1642, (int)玩家状态.生命);
+        玩家状态.回复_生命(1000);
+        Assert.Equal(2000, (int)玩家状态.生命);
+        玩家状态.回复_生命(-50);
+        Assert.Equal(2000, (int)玩家状态.生命);
+        玩家状态.生命回复率 = 1f;
+        Assert.Equal(0, Errors());
+    }
+
+    [Fact]
+    public void P3_DeathInEndlessModeOpensTheDeathMenu()
+    {
+        Start<机型_战车>("战车", 2, 1);
+        玩家状态.伤害免疫 = 0f;
+        玩家状态.生命变化(Hit(5000));
+        Frames(1);
+        Assert.Equal(0, (int)玩家状态.生命);
+        Assert.True(MenusScenes.死亡.GetBool("是否打开"));
+        Assert.False(玩家状态.Player.GetComponent<Collider>().enabled);
+        Assert.True(System.IO.File.Exists(System.IO.Path.Combine(DataDir, "Save", "个人战绩")));
+        Assert.Equal(0f, PlayerScenes.血量.fillAmount);
+        Assert.Equal(0, Errors());
+    }
+
+    [Fact]
+    public void P3_DefenceModeRespawnsAfterTenSecondsAndADashLeftOnNoLongerLocksTurning()
+    {
+        Start<机型_战机>("战机", 3, 101);
+        玩家状态.能量 = 1000;
+        Key(KeyCode.Space);
+        Assert.Equal(1, 操作.是否旋转);
+        玩家状态.Player.position = new Vector3(5, 5, 0);
+        玩家状态.生命变化_最终(Hit(99999));
+        Frames(1);
+        Assert.False(玩家状态.Player.GetComponent<Collider>().enabled);
+        Assert.False(玩家状态.Player.Find("模型").gameObject.activeSelf);
+        Assert.Equal(1, 操作.是否移动);
+        Frames(1);
+        Assert.Equal("正在重生,倒计时:10", 系统消息面板.脚本.transform.Find("列表").GetChild(0).Find("Text").GetComponent<UnityEngine.UI.Text>().text);
+        Frames(60 * 9);
+        Assert.Equal(0, (int)玩家状态.生命);
+        Frames(60 * 2);
+        Assert.Equal(1000, (int)玩家状态.生命);
+        Assert.True(玩家状态.Player.GetComponent<Collider>().enabled);
+        Assert.True(玩家状态.Player.Find("模型").gameObject.activeSelf);
+        Assert.False(玩家状态.Player.Find("模型/技能特效").gameObject.activeSelf);
+        Assert.Equal(0, 操作.是否移动);
+        Assert.Equal(0, 操作.是否旋转);
+        Assert.Contains(玩家状态.Player, 生物列表.脚本.友方列表);
+        Assert.Equal(0, Errors());
+    }
+
+    [Fact]
+    public void P2_EachSecondRegeneratesAndRefreshesTheAttributes()
+    {
+        Start<机型_战车>("战车", 2, 1);
+        Assert.Equal(1000, (int)玩家状态.最大能量);
+        Assert.Equal(20, (int)玩家状态.能量生成);
+        玩家状态.能量 = 995;
+        玩家状态.生命 = 1000;
+        玩家状态.护盾 = 0;
+        玩家状态.玩家属性加成.生命回复_固定 = 7;
+        玩家状态.玩家属性加成.护盾回复_固定 = 10;
+        玩家状态.玩家属性加成.生命_加成_固定 = 500;
+        Frames(60);
+        // 战车: 1000 energy, +20 a second; 15 over the top are 1500 material.
+        Assert.Equal(1000, (int)玩家状态.能量);
+        Assert.Equal(1501, (int)玩家状态.材料);
+        Assert.Equal(2500, (int)玩家状态.最大生命);
+        // Regeneration uses what the tick before refreshed.
+        Frames(60);
+        Assert.Equal(1007, (int)玩家状态.生命);
+        Assert.Equal(3501, (int)玩家状态.材料);
+        Assert.Equal(10, (int)玩家状态.护盾);
+        // The bonus of one tick is counted once.
+        Assert.Equal(2000, (int)玩家状态.最大生命);
+
+        // A spend needs the material held.
+        Assert.False(玩家状态.材料变化(-5000));
+        Assert.True(玩家状态.材料变化(-3500));
+        Assert.Equal(1, (int)玩家状态.材料);
+        玩家状态.困难等级变化(1);
+        Frames(6);
+        Assert.Equal("1", PlayerScenes.材料.text);
+        Assert.Equal("2级", PlayerScenes.难度.text);
+        Assert.Equal("1000 / 1000", PlayerScenes.能量.transform.parent.Find("Text").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(0.5f, PlayerScenes.血量.fillAmount, 1);
+        Assert.Equal(0, Errors());
+    }
+
+    [Fact]
+    public void P4_TheKeysMoveTheVehicleItFacesTheMouseAndTheCameraLeadsToIt()
+    {
+        Start<机型_战车>("战车", 2, 1);
+        Assert.Equal(操作模式.经典, 操作.操作_模式);
+        EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(Vector3.zero) + new Vector3(200, 0, 0));
+        EngineHost.PressKey(KeyCode.D);
+        EngineHost.PressKey(KeyCode.W);
+        Frames(60);
+        EngineHost.ReleaseKey(KeyCode.D);
+        EngineHost.ReleaseKey(KeyCode.W);
+        Frames(60);
+        // Speed 8 * 0.6 a second, diagonal; then it faces the cursor on its right.
+        Vector3 p = 玩家状态.Player.position;
+        Assert.Equal(4.8f / 1.4142f, p.x, 1);
+        Assert.Equal(4.8f / 1.4142f, p.y, 1);
+        Assert.True(玩家状态.Player.up.x > 0.9f);
+        Vector3 cursor = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Assert.Equal((p.x + cursor.x) / 2, 摄像机.摄像机方向.x, 2);
+        Assert.Equal(0, Errors());
+    }
+
+    [Fact]
+    public void P4_TheFighterFliesAlongItsFacingAndWSpeedsItUp()
+    {
+        Start<机型_战机>("战机", 2, 101);
+        Assert.Equal(操作模式.战机, 操作.操作_模式);
+        EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(玩家状态.Player.position + Vector3.up * 5));
+        Frames(60);
+        Vector3 a = 玩家状态.Player.position;
+        Frames(60);
+        // Idle: a third of speed 8, times 0.6, along its facing (toward the cursor).
+        Vector3 b = 玩家状态.Player.position;
+        Assert.Equal(1.6f, (b - a).magnitude, 1);
+        Assert.True(Vector3.Dot((b - a).normalized, 玩家状态.Player.up) > 0.99f);
+        EngineHost.PressKey(KeyCode.W);
+        Frames(120);
+        Vector3 c = 玩家状态.Player.position;
+        Frames(60);
+        Assert.Equal(4.8f, (玩家状态.Player.position - c).magnitude, 1);
+        Assert.Equal(0, Errors());
+    }
+
+    [Fact]
+    public void P5_TheCameraFollowsZoomsAndShakes()
+    {
+        Start<机型_战车>("战车", 2, 1);
+        Transform 摄像机 = GameObject.Find("摄像机").transform, 抖动层 = 摄像机.Find("摄像机抖动层");
+        Frames(60);
+        Assert.Equal(12f, Camera.main.orthographicSize, 1);
+        Assert.Equal(-10f, 摄像机.position.z);
+        玩家状态.Player.position = new Vector3(10, 5, 0);
+        Frames(1);
+        Assert.Equal(10f, 摄像机.position.x, 0);
+        Assert.Equal(5f, 摄像机.position.y, 0);
+
+        // A shake within 30 units jitters the shake layer for its time; one farther away does nothing.
+        EngineHost.Build(() => new GameObject("爆炸").AddComponent<摄像机_抖动>().transform.position = new Vector3(10, 40, 0));
+        Frames(1);
+        Assert.Equal(Vector3.zero, 抖动层.localPosition);
+        EngineHost.Build(() => new GameObject("爆炸").AddComponent<摄像机_抖动>().transform.position = new Vector3(10, 10, 0));
+        Frames(1);
+        Assert.NotEqual(Vector3.zero, 抖动层.localPosition);
+        Assert.True(抖动层.localPosition.magnitude <= 0.02f * 1.4142f);
+        Frames(30);
+        Assert.Equal(Vector3.zero, 抖动层.localPosition);
+        Assert.Equal(0, Errors());
+    }
+
+    [Fact]
+    public void P6_P7_TheTankHealCostsEnergyAndWaitsForItsCooldown()
+    {
+        Start<机型_战车>("战车", 2, 1);
+        技能按钮 按钮 = PlayerScenes.Button(0);
+        Assert.True(按钮.gameObject.activeSelf);
+        Assert.False(PlayerScenes.Button(1).gameObject.activeSelf);
+        Assert.Equal("Space", 按钮.transform.Find("text按键显示").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("500", 按钮.transform.Find("消耗").GetComponent<UnityEngine.UI.Text>().text);
+        // Too little energy: nothing.
+        玩家状态.生命 = 500;
+        Key(KeyCode.Space);
+        Frames(60);
+        Assert.Equal(500, (int)玩家状态.生命);
+
+        玩家状态.能量 = 1000;
+        Key(KeyCode.Space);
+        Assert.True(玩家状态.能量 <= 500);
+        Assert.True(玩家状态.Player.Find("模型/技能特效").gameObject.activeSelf);
+        Frames(60 * 5);
+        Assert.Equal("14", 按钮.transform.Find("text冷却时间显示").GetComponent<UnityEngine.UI.Text>().text);
+        玩家状态.能量 = 1000;
+        Key(KeyCode.Space);
+        Assert.True(玩家状态.能量 > 500);
+        Frames(60 * 6);
+        // 20 ticks of 2000 * 0.5 / 20 over 10 s.
+        Assert.Equal(1500, (int)玩家状态.生命);
+        Assert.False(玩家状态.Player.Find("模型/技能特效").gameObject.activeSelf);
+        Assert.Equal(0, Errors());
+    }
+}
