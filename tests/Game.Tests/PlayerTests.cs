@@ -2,6 +2,7 @@
 // run (PlayerScenes) on the stand-in.
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class PlayerTests : EngineTest
@@ -242,6 +243,78 @@ public class PlayerTests : EngineTest
         Frames(60 * 6);
         // 20 ticks of 2000 * 0.5 / 20 over 10 s.
         Assert.Equal(1500, (int)玩家状态.生命);
+        Assert.False(玩家状态.Player.Find("模型/技能特效").gameObject.activeSelf);
+        Assert.Equal(0, Errors());
+    }
+
+    [Fact]
+    public void P6_P7_TheBlinkWaitsForACharge()
+    {
+        PlayerScenes.Vehicle<机型_战机1>("A1", s => EngineHost.SetField(s, "闪现阶段一", MainMenuScene.Row(s.transform, "闪现阶段一", false).transform));
+        PlayerScenes.MainMenu();
+        PlayerScenes.Run(2, 201);
+        技能按钮 按钮 = PlayerScenes.Button(0);
+        Text 充能 = 按钮.transform.Find("text充能层数").GetComponent<Text>();
+        玩家状态.能量 = 1000;
+        Frames(2);
+        Assert.Equal("0", 充能.text);
+        Key(KeyCode.Space);
+        Assert.Equal(1000, (int)玩家状态.能量);
+        Frames(60 * 13);
+        Assert.Equal("1", 充能.text);
+        玩家状态.能量 = 1000;
+        Key(KeyCode.Space);
+        Assert.Equal(900, (int)玩家状态.能量);
+        Assert.Equal("0", 充能.text);
+        // A kick of 15 + 9.5 / 2 along its facing.
+        Assert.Equal(19.75f, 玩家状态.Player.GetComponent<Rigidbody>().velocity.magnitude, 1);
+        Assert.NotNull(GameObject.Find("闪现阶段一(Clone)"));
+        Assert.Equal(0, Errors());
+    }
+
+    [Fact]
+    public void P6_P7_TheFighterDashIsOnUntilPressedAgainAndDrainsEnergyWhileOn()
+    {
+        Start<机型_战机>("战机", 2, 101);
+        EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(玩家状态.Player.position + Vector3.up * 5));
+        Frames(60);
+        玩家状态.能量 = 1000;
+        Key(KeyCode.Space);
+        Assert.Equal(980, (int)玩家状态.能量);
+        Assert.Equal(1, 操作.是否旋转);
+        Assert.True(玩家状态.Player.Find("模型/技能特效").gameObject.activeSelf);
+        Quaternion facing = 玩家状态.Player.rotation;
+        EngineHost.SetMousePosition(Vector3.zero);
+        Vector3 a = 玩家状态.Player.position;
+        Frames(120);
+        // The dash eases to 10 on top of speed 8 and the idle third (1.6); it holds its facing, and the
+        // drain matches the regeneration.
+        Assert.True((玩家状态.Player.position - a).magnitude > 2 * 9f);
+        Assert.Equal(facing.eulerAngles.z, 玩家状态.Player.eulerAngles.z, 2);
+        Assert.True(玩家状态.能量 < 1000);
+        Key(KeyCode.Space);
+        Assert.Equal(0, 操作.是否旋转);
+        Assert.False(玩家状态.Player.Find("模型/技能特效").gameObject.activeSelf);
+        // Turning it off starts the cooldown.
+        Assert.Equal("19", PlayerScenes.Button(0).transform.Find("text冷却时间显示").GetComponent<Text>().text);
+        Key(KeyCode.Space);
+        Assert.Equal(0, 操作.是否旋转);
+        Assert.Equal(0, Errors());
+    }
+
+    [Fact]
+    public void P7_TheSaucerRaisesAttackSpeedForTenSeconds()
+    {
+        Start<机型_飞碟>("飞碟", 2, 601);
+        玩家状态.能量 = 1000;
+        Key(KeyCode.Space);
+        Assert.Equal(500, (int)玩家状态.能量);
+        // The skill adds its bonus on its own tick, the player's refresh applies it on the next.
+        Frames(120);
+        Assert.Equal(1.5f, (float)玩家状态.攻击速度, 2);
+        Assert.True(玩家状态.Player.Find("模型/技能特效").gameObject.activeSelf);
+        Frames(60 * 10);
+        Assert.Equal(1f, (float)玩家状态.攻击速度, 2);
         Assert.False(玩家状态.Player.Find("模型/技能特效").gameObject.activeSelf);
         Assert.Equal(0, Errors());
     }
