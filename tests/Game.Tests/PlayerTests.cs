@@ -318,4 +318,90 @@ public class PlayerTests : EngineTest
         Assert.False(玩家状态.Player.Find("模型/技能特效").gameObject.activeSelf);
         Assert.Equal(0, Errors());
     }
+
+    // A body segment or tail prefab of the worm: it keeps 1 unit behind the one before it.
+    static Transform Segment(string name)
+    {
+        return EngineHost.RegisterPrefab(null, () =>
+        {
+            var b = new GameObject(name);
+            b.AddComponent<BoxCollider>();
+            EngineHost.SetField(b.AddComponent<机型_虫王身体移动>(), "保持距离", 1f);
+            b.SetActive(false);
+            return b;
+        }).transform;
+    }
+
+    [Fact]
+    public void P4_P7_TheWormAlwaysCrawlsForwardGrowsASegmentPerUseAndHalvesDamage()
+    {
+        PlayerScenes.Vehicle<机型_虫王>("虫王", s =>
+        {
+            EngineHost.SetField(s, "身体样式", Segment("身体"));
+            EngineHost.SetField(s, "尾巴样式", Segment("尾巴"));
+        });
+        PlayerScenes.MainMenu();
+        机型参数类.解锁机型(501);
+        PlayerScenes.Run(2, 501);
+        Assert.Equal(操作模式.虫王, 操作.操作_模式);
+        Transform 列表 = GameObject.Find("虫王身体列表").transform;
+        Assert.Equal("尾巴(Clone)", 列表.GetChild(0).name);
+        EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(玩家状态.Player.position + Vector3.up * 5));
+        Frames(60 * 4);
+        // Full speed 7 * 0.6 with no key held.
+        Vector3 a = 玩家状态.Player.position;
+        Frames(60);
+        Assert.Equal(4.2f, (玩家状态.Player.position - a).magnitude, 1);
+        玩家状态.能量 = 1000;
+        Key(KeyCode.Space);
+        Assert.Equal(920, (int)玩家状态.能量);
+        Assert.Equal(2, 列表.childCount);
+        Frames(120);
+        Transform 身体 = 列表.GetChild(1), 尾巴 = 列表.GetChild(0);
+        Assert.Equal("Player", 身体.tag);
+        Assert.Equal(1f, Vector3.Distance(身体.position, 玩家状态.Player.position), 0);
+        Assert.Equal(1f, Vector3.Distance(尾巴.position, 身体.position), 0);
+        玩家状态.困难等级 = 0;
+        玩家状态.生命 = 10000;
+        玩家状态.生命变化_最终(Hit(100));
+        Assert.Equal(9950, (int)玩家状态.生命);
+        Assert.Equal(0, Errors());
+    }
+
+    [Fact]
+    public void P8_ABuffStacksOnItsTargetAndEndsAfterItsTime()
+    {
+        Start<机型_战车>("战车", 2, 1);
+        Transform buff = EngineHost.RegisterPrefab(null, () =>
+        {
+            var b = new GameObject("护甲");
+            EngineHost.SetField(b.AddComponent<Buff基础>(), "持续时间", 2f);
+            return b;
+        }).transform;
+        Buff基础.生成Buff(玩家状态.Player, buff);
+        Buff基础.生成Buff(玩家状态.Player, buff);
+        Frames(1);
+        Assert.Single(玩家状态.Player.GetComponentsInChildren<Buff基础>());
+        Assert.NotNull(玩家状态.Player.Find("护甲").GetComponent<Buff基础>());
+        Frames(60 * 3);
+        Assert.NotNull(玩家状态.Player.Find("护甲"));
+        Frames(60 * 2);
+        Assert.Null(玩家状态.Player.Find("护甲"));
+
+        // A creature takes it with its 敌人属性; anything else drops it.
+        GameObject 怪 = null, 箱子 = null;
+        EngineHost.Build(() =>
+        {
+            怪 = new GameObject("怪");
+            怪.tag = "敌人";
+            怪.AddComponent<敌人属性>();
+            箱子 = new GameObject("箱子");
+        });
+        Buff基础.生成Buff(怪.transform, buff);
+        Buff基础.生成Buff(箱子.transform, buff);
+        Frames(1);
+        Assert.Same(怪.GetComponent<敌人属性>(), 怪.transform.Find("护甲").GetComponent<Buff基础>().目标属性);
+        Assert.Null(箱子.transform.Find("护甲"));
+        Assert.Equal(0, Errors());
+    }
 }
