@@ -23,11 +23,14 @@ static class MenusScenes
     public static void MainMenu(bool window = false, bool debug = false, bool run = false)
     {
         按钮.Clear();
-        // A new process: the static events hold no listeners of an earlier world, the volumes are the defaults.
+        // A new process: the static events hold no listeners of an earlier world, the volumes, the chosen vehicle and
+        // the connection are the defaults.
         游戏设置.开始游戏事件_全局事件 = new UnityEngine.Events.UnityEvent();
         游戏设置.切换场景事件 = new 带参事件_Int();
         游戏设置.主音量 = 0.6f;
         游戏设置.音效音量 = 游戏设置.音乐音量 = 1f;
+        加载机型.加载机型ID = 1;
+        游戏设置.连接状态 = false;
         Vehicle("战车");
         Vehicle("战机");
         MainMenuScene.Register();

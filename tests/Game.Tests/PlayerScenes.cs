@@ -33,15 +33,18 @@ static class PlayerScenes
 
     // The main menu with the in-game window, which holds the HUD: the skill bar (anchors "列表_PC", a button per
     // anchor) and the status display.
-    public static void MainMenu(int 技能格 = 3)
+    // `安卓`: an Android build (skill anchors "列表_安卓", touch sticks).
+    public static void MainMenu(int 技能格 = 3, bool 安卓 = false)
     {
         MenusScenes.MainMenu(window: true, run: true);
         游戏设置.伤害显示 = false; // damage numbers are the weapons area's (W4)
+        if (安卓) 游戏设置.平台 = 发布平台.安卓;
         Transform 窗口 = MenusScenes.窗口.transform;
+        if (安卓) Sticks(窗口);
         var 列表 = new GameObject("技能列表").AddComponent<技能列表>();
         列表.transform.SetParent(窗口);
         技能栏 = 列表.transform;
-        var 锚点 = MainMenuScene.Row(技能栏, "列表_PC", true).transform;
+        var 锚点 = MainMenuScene.Row(技能栏, 安卓 ? "列表_安卓" : "列表_PC", true).transform;
         for (int i = 0; i < 技能格; i++) MainMenuScene.Row(锚点, "锚点" + i, true).transform.position = new Vector3(i, 0, 0);
         EngineHost.SetField(列表, "技能栏", 技能栏);
         EngineHost.SetField(列表, "技能按键样式", EngineHost.RegisterPrefab(null, SkillButton).transform);
@@ -76,6 +79,34 @@ static class PlayerScenes
         MainMenuScene.机型菜单.transform.Find("机型组" + group).GetComponent<Button>().onClick.Invoke();
         MainMenuScene.开始按钮.onClick.Invoke();
         EngineHost.RunFrames(2, 1f / 60f);
+    }
+
+    // The touch sticks: left at (200, 200), right at (1700, 200), 300 wide, a background per control mode.
+    public static GameObject[] 摇杆背景;
+    public static Transform 虚拟摇杆;
+
+    static void Sticks(Transform 窗口)
+    {
+        var 安卓 = MainMenuScene.Ui<操作_安卓>(窗口, "操作_安卓");
+        虚拟摇杆 = MainMenuScene.Row(安卓.transform, "虚拟摇杆", true).transform;
+        foreach (string 名 in new[] { "左摇杆", "右摇杆" })
+        {
+            var 杆 = MainMenuScene.Ui<RectTransform>(虚拟摇杆, 名);
+            杆.sizeDelta = new Vector2(300, 300);
+            杆.position = new Vector3(名 == "左摇杆" ? 200 : 1700, 200, 0);
+            EngineHost.SetField(安卓, 名, 杆.transform);
+            EngineHost.SetField(安卓, 名 + "_杆", MainMenuScene.Row(杆.transform, "杆", true).transform);
+        }
+        var 模式 = (操作模式[])Enum.GetValues(typeof(操作模式));
+        摇杆背景 = new GameObject[模式.Length];
+        var 对应 = new 操作_安卓.载具操作模式[模式.Length];
+        for (int i = 0; i < 模式.Length; i++)
+            对应[i] = new 操作_安卓.载具操作模式 { 模式 = 模式[i], 摇杆背景 = 摇杆背景[i] = MainMenuScene.Row(虚拟摇杆, "背景" + 模式[i], true) };
+        EngineHost.SetField(安卓, "虚拟摇杆", 虚拟摇杆);
+        EngineHost.SetField(安卓, "操作模式对应背景", 对应);
+        EngineHost.SetField(安卓, "非安卓模式下关闭", new GameObject[0]);
+        EngineHost.SetField(安卓, "测试_触摸点数", MainMenuScene.Ui<Text>(安卓.transform, "触摸点数"));
+        EngineHost.SetField(安卓, "测试_触摸坐标", MainMenuScene.Ui<Text>(安卓.transform, "触摸坐标"));
     }
 
     public static T Skill<T>() where T : 技能基础 { return 玩家状态.Player.Find("模型").GetComponent<T>(); }

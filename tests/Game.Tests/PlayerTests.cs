@@ -404,4 +404,41 @@ public class PlayerTests : EngineTest
         Assert.Null(箱子.transform.Find("护甲"));
         Assert.Equal(0, Errors());
     }
+
+    [Fact]
+    public void P4_OnAndroidTheLeftStickMovesAndTheRightStickTurns()
+    {
+        try
+        {
+            PlayerScenes.Vehicle<机型_战车>("战车");
+            PlayerScenes.MainMenu(安卓: true);
+            PlayerScenes.Run(2, 1);
+            Frames(60);
+            Assert.True(PlayerScenes.虚拟摇杆.gameObject.activeSelf);
+            Assert.True(PlayerScenes.摇杆背景[(int)操作模式.经典].activeSelf);
+            Assert.False(PlayerScenes.摇杆背景[(int)操作模式.坦克].activeSelf);
+            Assert.Null(GameObject.Find("操作_PC"));
+            Assert.Equal("", PlayerScenes.Button(0).transform.Find("text按键显示").GetComponent<Text>().text);
+
+            // The left finger pushes right, the right finger points right: it moves right and turns to face right.
+            EngineHost.BeginTouch(0, new Vector2(300, 200));
+            EngineHost.BeginTouch(1, new Vector2(1800, 200));
+            Frames(60);
+            Assert.Equal(4.8f, 玩家状态.Player.position.x, 1);
+            Assert.True(玩家状态.Player.up.x > 0.9f);
+            // Released, it stops and keeps its facing.
+            EngineHost.EndTouch(0);
+            EngineHost.EndTouch(1);
+            Frames(30);
+            float x = 玩家状态.Player.position.x;
+            Frames(30);
+            Assert.Equal(x, 玩家状态.Player.position.x);
+            Assert.True(玩家状态.Player.up.x > 0.9f);
+            Assert.Equal(0, Errors());
+        }
+        finally
+        {
+            游戏设置.平台 = 发布平台.PC; // the platform is static: the next test runs on PC
+        }
+    }
 }
