@@ -11,8 +11,8 @@ static class PlayerScenes
     public static Text 材料, 难度;
 
     // The vehicle prefab 物体/机型/<name>: a box collider, a rigidbody, "模型" with the skill T and its effect child
-    // "技能特效" (inactive), and "攻击模块". `setup` sets the skill's serialized fields.
-    public static void Vehicle<T>(string name, Action<T> setup = null) where T : 技能基础
+    // "技能特效" (inactive), and "攻击模块". `setup` sets the skill's serialized fields; `weapons` adds to 攻击模块.
+    public static void Vehicle<T>(string name, Action<T> setup = null, Action<Transform> weapons = null) where T : 技能基础
     {
         EngineHost.RegisterPrefab("物体/机型/" + name, () =>
         {
@@ -26,7 +26,8 @@ static class PlayerScenes
                 if (skill.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance) != null)
                     EngineHost.SetField(skill, field, 特效);
             if (setup != null) setup(skill);
-            MainMenuScene.Row(v.transform, "攻击模块", true);
+            var 攻击模块 = MainMenuScene.Row(v.transform, "攻击模块", true);
+            if (weapons != null) weapons(攻击模块.transform);
             return v;
         });
     }

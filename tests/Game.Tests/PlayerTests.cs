@@ -368,16 +368,71 @@ public class PlayerTests : EngineTest
         Assert.Equal(0, Errors());
     }
 
-    [Fact]
-    public void P8_ABuffStacksOnItsTargetAndEndsAfterItsTime()
+    static Transform Buff()
     {
-        Start<机型_战车>("战车", 2, 1);
-        Transform buff = EngineHost.RegisterPrefab(null, () =>
+        return EngineHost.RegisterPrefab(null, () =>
         {
             var b = new GameObject("护甲");
             EngineHost.SetField(b.AddComponent<Buff基础>(), "持续时间", 2f);
             return b;
         }).transform;
+    }
+
+    [Fact]
+    public void P7_TheRepairStationTakesTheNextSlotAndBuffsAlliesInItsRange()
+    {
+        PlayerScenes.Vehicle<机型_战车>("战车", null, 攻击模块 =>
+        {
+            var 站 = MainMenuScene.Row(攻击模块, "维修站", true, "特效");
+            var 范围 = 站.AddComponent<SphereCollider>();
+            范围.radius = 5;
+            范围.isTrigger = true;
+            范围.enabled = false;
+            var 技能 = 站.AddComponent<技能_维修站>();
+            EngineHost.SetField(技能, "检测范围", 范围);
+            EngineHost.SetField(技能, "技能特效", 站.transform.Find("特效").gameObject);
+            EngineHost.SetField(技能, "buff", Buff());
+            EngineHost.SetField(技能, "tag", new[] { 寻敌标签.友方 });
+        });
+        PlayerScenes.MainMenu();
+        PlayerScenes.Run(2, 1);
+        GameObject 友方 = null, 敌人 = null;
+        EngineHost.Build(() =>
+        {
+            友方 = new GameObject("友方");
+            友方.tag = "友方";
+            友方.AddComponent<BoxCollider>();
+            友方.AddComponent<敌人属性>();
+            友方.transform.position = new Vector3(2, 0, 0);
+            敌人 = new GameObject("敌人");
+            敌人.tag = "敌人";
+            敌人.AddComponent<BoxCollider>();
+            敌人.AddComponent<敌人属性>();
+            敌人.transform.position = new Vector3(0, 2, 0);
+        });
+        Frames(60);
+        Assert.True(PlayerScenes.Button(1).gameObject.activeSelf);
+        玩家状态.能量 = 1000;
+        Key(KeyCode.Alpha1);
+        Frames(3);
+        Assert.Equal(0, (int)玩家状态.能量);
+        Assert.NotNull(友方.transform.Find("护甲"));
+        Assert.Null(敌人.transform.Find("护甲"));
+        Frames(12);
+        Assert.False(玩家状态.Player.Find("攻击模块/维修站").GetComponent<Collider>().enabled);
+
+        // The weapon goes, its button hides.
+        Object.Destroy(玩家状态.Player.Find("攻击模块/维修站").gameObject);
+        Frames(1);
+        Assert.False(PlayerScenes.Button(1).gameObject.activeSelf);
+        Assert.Equal(0, Errors());
+    }
+
+    [Fact]
+    public void P8_ABuffStacksOnItsTargetAndEndsAfterItsTime()
+    {
+        Start<机型_战车>("战车", 2, 1);
+        Transform buff = Buff();
         Buff基础.生成Buff(玩家状态.Player, buff);
         Buff基础.生成Buff(玩家状态.Player, buff);
         Frames(1);
