@@ -496,4 +496,46 @@ public class PlayerTests : EngineTest
             游戏设置.平台 = 发布平台.PC; // the platform is static: the next test runs on PC
         }
     }
+
+    [Fact]
+    public void P7_TheSwiftRamsWithDamageFromItsSpeed()
+    {
+        PlayerScenes.Vehicle<机型_战机_穿梭者>("战机_风暴雨燕", s =>
+        {
+            var 撞击 = MainMenuScene.Row(s.transform, "撞击", true);
+            撞击.AddComponent<BoxCollider>().isTrigger = true;
+            var 近战 = 撞击.AddComponent<近战伤害>();
+            EngineHost.SetField(近战, "阵营", 阵营.Player);
+            EngineHost.SetField(s, "碰撞伤害", 近战);
+        });
+        PlayerScenes.MainMenu();
+        机型参数类.解锁机型(102);
+        MainMenuScene.模式按钮[2].onClick.Invoke();
+        MainMenuScene.机型菜单.transform.Find("机型组101").GetComponent<Button>().onClick.Invoke();
+        MainMenuScene.机型菜单.选择机型(MainMenuScene.机型菜单.transform.Find("列表/102"));
+        MainMenuScene.开始按钮.onClick.Invoke();
+        Frames(2);
+        Assert.Equal(102, 加载机型.加载机型ID);
+        EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(Vector3.up * 5));
+        Frames(60);
+        敌人属性 敌人 = null;
+        EngineHost.Build(() =>
+        {
+            var go = new GameObject("敌人");
+            go.tag = "敌人";
+            go.AddComponent<BoxCollider>();
+            敌人 = go.AddComponent<敌人属性>();
+            敌人.最大生命 = 1000;
+            go.transform.position = 玩家状态.Player.position + 玩家状态.Player.up * 8;
+        });
+        玩家状态.能量 = 1000;
+        Key(KeyCode.Space);
+        Assert.True(玩家状态.Player.Find("模型/技能特效").gameObject.activeSelf);
+        Frames(60);
+        // Rammed once on the way through, for (dash + speed 9) * 10, the dash easing toward 10.
+        int 伤害 = 1000 - 敌人.生命;
+        Assert.InRange(伤害, 150, 190);
+        Assert.True(Vector3.Distance(敌人.transform.position, 玩家状态.Player.position) > 8);
+        Assert.Equal(0, Errors());
+    }
 }
