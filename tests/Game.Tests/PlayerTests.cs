@@ -538,4 +538,34 @@ public class PlayerTests : EngineTest
         Assert.True(Vector3.Distance(敌人.transform.position, 玩家状态.Player.position) > 8);
         Assert.Equal(0, Errors());
     }
+
+    [Fact]
+    public void P4_P7_TheTankTurnsWithADAndItsCannonWaitsForACharge()
+    {
+        Animator anim = null;
+        PlayerScenes.Vehicle<机型_坦克>("坦克", s =>
+        {
+            EngineHost.SetField(s, "anim", anim = s.gameObject.AddComponent<Animator>());
+            EngineHost.SetField(s, "火炮发射器", s.transform);
+        });
+        PlayerScenes.MainMenu();
+        PlayerScenes.Run(2, 401);
+        Assert.True(玩家状态.Player.GetComponent<Rigidbody>().isKinematic);
+        anim = 玩家状态.Player.Find("模型").GetComponent<Animator>();
+        // A turns it left at 120 degrees a second (the controls read the keys a frame before they move).
+        EngineHost.PressKey(KeyCode.A);
+        Frames(61);
+        EngineHost.ReleaseKey(KeyCode.A);
+        Assert.Equal(120f, 玩家状态.Player.eulerAngles.z, 0);
+        玩家状态.能量 = 1000;
+        Key(KeyCode.Space);
+        Assert.False(anim.GetBool("攻击_火炮"));
+        Frames(60 * 2);
+        Key(KeyCode.Space);
+        Assert.True(anim.GetBool("攻击_火炮"));
+        Assert.Equal(900, (int)玩家状态.能量);
+        Frames(61);
+        Assert.False(anim.GetBool("攻击_火炮"));
+        Assert.Equal(0, Errors());
+    }
 }
