@@ -35,7 +35,7 @@ static class PlayerScenes
     // The main menu with the in-game window, which holds the HUD: the skill bar (anchors "列表_PC", a button per
     // anchor) and the status display.
     // `安卓`: an Android build (skill anchors "列表_安卓", touch sticks).
-    public static void MainMenu(int 技能格 = 3, bool 安卓 = false)
+    public static void MainMenu(bool 安卓 = false)
     {
         MenusScenes.MainMenu(window: true, run: true);
         游戏设置.伤害显示 = false; // damage numbers are the weapons area's (W4)
@@ -46,7 +46,7 @@ static class PlayerScenes
         列表.transform.SetParent(窗口);
         技能栏 = 列表.transform;
         var 锚点 = MainMenuScene.Row(技能栏, 安卓 ? "列表_安卓" : "列表_PC", true).transform;
-        for (int i = 0; i < 技能格; i++) MainMenuScene.Row(锚点, "锚点" + i, true).transform.position = new Vector3(i, 0, 0);
+        for (int i = 0; i < 3; i++) MainMenuScene.Row(锚点, "锚点" + i, true).transform.position = new Vector3(i, 0, 0);
         EngineHost.SetField(列表, "技能栏", 技能栏);
         EngineHost.SetField(列表, "技能按键样式", EngineHost.RegisterPrefab(null, SkillButton).transform);
 
@@ -109,8 +109,6 @@ static class PlayerScenes
         EngineHost.SetField(安卓, "测试_触摸点数", MainMenuScene.Ui<Text>(安卓.transform, "触摸点数"));
         EngineHost.SetField(安卓, "测试_触摸坐标", MainMenuScene.Ui<Text>(安卓.transform, "触摸坐标"));
     }
-
-    public static T Skill<T>() where T : 技能基础 { return 玩家状态.Player.Find("模型").GetComponent<T>(); }
 
     public static 技能按钮 Button(int slot) { return 技能列表.技能按键[slot].GetComponent<技能按钮>(); }
 
