@@ -106,6 +106,12 @@ public class PlayerTests : EngineTest
         Assert.Equal(0, 操作.是否移动);
         Assert.Equal(0, 操作.是否旋转);
         Assert.Contains(玩家状态.Player, 生物列表.脚本.友方列表);
+        // The button is off too: no drain, and a press after its cooldown turns the dash on.
+        int 能量 = 玩家状态.能量;
+        Frames(60 * 20);
+        Assert.True(玩家状态.能量 > 能量);
+        Key(KeyCode.Space);
+        Assert.Equal(1, 操作.是否旋转);
         Assert.Equal(0, Errors());
     }
 
