@@ -288,6 +288,53 @@ public class EnemiesTests : EngineTest
         Assert.True(right && left && up && down);
     }
 
+    // E3: the carrier turns toward the player and advances, and picks its attacks in turn: big planes at its fixed
+    // point, enemy-side missiles aimed at the player from each launcher, and drones.
+    [Fact]
+    public void E3_TheCarrierAdvancesAndCyclesItsAttacks()
+    {
+        EngineHost.SeedRandom(3);
+        EnemiesScenes.Level(new Vector3(3, 2, 0));
+        var 大飞机 = EnemiesScenes.Prefab("大飞机");
+        var 导弹 = EnemiesScenes.Prefab("空对地导弹", b => { b.GetComponent<Collider>().isTrigger = false; b.AddComponent<子弹_空对地导弹>(); });
+        // The drone's own script is the weapons' part; this one takes the side it is given.
+        var 无人机 = EnemiesScenes.Prefab("无人机", b => b.AddComponent<Drone>());
+        var 点 = new GameObject("航母点").transform;
+        var boss = EnemiesScenes.Enemy("航母", new Vector3(3, -40, 0), 100000, e =>
+        {
+            e.GetComponent<敌人属性>().移速 = 0.01f;
+            var ai = e.AddComponent<敌人AI_Boss_航母>();
+            点.SetParent(e.transform, false);
+            EngineHost.SetField(ai, "召唤大飞机参数", new 固定点刷新参数 { 敌人 = 大飞机, 参考坐标 = 点, 波次 = 2, 每波数量 = 1 });
+            EngineHost.SetField(ai, "导弹", 导弹);
+            EngineHost.SetField(ai, "导弹发射器", new[] { Launcher(e.transform, "左", null), Launcher(e.transform, "右", null) });
+            var 口 = new GameObject("无人机口").AddComponent<攻击无人机控制器>();
+            口.transform.SetParent(e.transform, false);
+            EngineHost.SetField(口, "无人机", 无人机);
+            EngineHost.SetField(ai, "无人机控制器", 口);
+        });
+        float y = boss.transform.position.y;
+        bool 飞机 = false, 导弹出 = false, 无人机出 = false;
+        for (int i = 0; i < 60 * 200 && !(飞机 && 导弹出 && 无人机出); i++)
+        {
+            Frames(1);
+            飞机 |= GameObject.Find("大飞机(Clone)") != null;
+            var d = GameObject.Find("无人机(Clone)");
+            无人机出 |= d != null && d.GetComponent<Drone>().side == 阵营.敌人;
+            var m = GameObject.Find("空对地导弹(Clone)");
+            if (m != null && !导弹出)
+            {
+                导弹出 = true;
+                Assert.Equal("敌人子弹", m.tag);
+                Assert.Equal(阵营.敌人, m.GetComponent<子弹_空对地导弹>().伤害参数.阵营);
+                Assert.Same(EnemiesScenes.Player, m.GetComponent<子弹_空对地导弹>().目标);
+            }
+        }
+        Assert.True(飞机 && 导弹出 && 无人机出, 飞机 + " " + 导弹出 + " " + 无人机出);
+        Assert.True(boss.transform.position.y > y);
+        Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
+    }
+
     // Blocks made at x = 0 and 16 from `地块`, and the map edge; the player's stats and keys as a run sets them.
     static void Map(Transform 地块, params Component[] more)
     {
@@ -343,4 +390,11 @@ public class EnemiesTests : EngineTest
         }
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
     }
+}
+
+public class Drone : MonoBehaviour
+{
+    public 阵营 side = 阵营.Player;
+
+    public void 初始化(阵营 阵营) { side = 阵营; }
 }
