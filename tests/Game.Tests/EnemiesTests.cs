@@ -335,6 +335,41 @@ public class EnemiesTests : EngineTest
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
     }
 
+    // E4: a fixed roster waits for its difficulty, then spawns all of it at its fixed points, spread over its time,
+    // and goes.
+    [Fact]
+    public void E4_AFixedRosterComesAtItsDifficulty()
+    {
+        EnemiesScenes.Level(new Vector3(1, 1, 0));
+        玩家状态.困难等级 = 1;
+        var 兵 = EnemiesScenes.Prefab("兵");
+        var 点 = new[] { new GameObject("甲").transform, new GameObject("乙").transform };
+        点[0].position = new Vector3(30, 0, 0);
+        点[1].position = new Vector3(-30, 0, 0);
+        GameObject 刷新 = null;
+        EngineHost.Build(() =>
+        {
+            刷新 = new GameObject("固定数量刷新");
+            var r = 刷新.AddComponent<敌人刷新_固定数量刷新>();
+            EngineHost.SetField(r, "内容", new[] { new 敌人刷新内容 { 刷新目标 = 兵, 刷新数量 = 4 } });
+            EngineHost.SetField(r, "困难等级", 3);
+            EngineHost.SetField(r, "时间内刷完", 2f);
+            EngineHost.SetField(r, "方式", 敌人刷新方式.固定位置);
+            EngineHost.SetField(r, "固定刷新位置", 点);
+        });
+        var 组 = GameObject.Find("敌人组").transform;
+        Frames(60 * 3);
+        Assert.Equal(0, 组.childCount);
+
+        玩家状态.困难等级变化(2);
+        Frames(60 + 10);
+        Assert.InRange(组.childCount, 1, 3);
+        Frames(60 * 2);
+        Assert.Equal(4, 组.childCount);
+        foreach (Transform t in 组) Assert.Equal(30f, Mathf.Abs(t.position.x));
+        Assert.True(刷新 == null);
+    }
+
     // Blocks made at x = 0 and 16 from `地块`, and the map edge; the player's stats and keys as a run sets them.
     static void Map(Transform 地块, params Component[] more)
     {
