@@ -90,6 +90,7 @@ public class 敌人AI_飞机_02 : 敌人AI_基础
             if (发射器组[i] == null)
             {
                 发射器组.RemoveAt(i);
+                i--;
                 continue;
             }
             // Each emitter child handles "攻击" itself; children without a receiver are tolerated.

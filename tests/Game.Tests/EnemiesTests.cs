@@ -93,6 +93,39 @@ public class EnemiesTests : EngineTest
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
     }
 
+    // E2: aircraft 02 chases the player's point and, in range, fires all its emitters every 攻击频率; an emitter shot
+    // away leaves the others firing on the next volley.
+    [Fact]
+    public void E2_Aircraft02ClosesInAndFiresEachEmitter()
+    {
+        EnemiesScenes.Level(new Vector3(3, 2, 0));
+        var 弹甲 = EnemiesScenes.Shot("弹甲");
+        var 弹乙 = EnemiesScenes.Shot("弹乙");
+        Transform 甲 = null;
+        EnemiesScenes.Enemy("飞机02", new Vector3(3, -10, 0), 100, e =>
+        {
+            var 组 = new GameObject("发射器").transform;
+            组.SetParent(e.transform, false);
+            甲 = Launcher(组, "甲", 弹甲);
+            Launcher(组, "乙", 弹乙);
+            EngineHost.SetField(e.AddComponent<敌人AI_飞机_02>(), "发射器组_父物体", 组);
+        });
+        int 乙 = 0;
+        System.Action frame = () =>
+        {
+            Frames(1);
+            var b = GameObject.Find("弹乙(Clone)");
+            if (b != null) { b.name = "已发"; 乙++; }
+        };
+        for (int i = 0; i < 60 * 20 && 乙 == 0; i++) frame();
+        Assert.Equal(1, 乙);
+        Assert.NotNull(GameObject.Find("弹甲(Clone)"));
+        Object.Destroy(甲.gameObject);
+        for (int i = 0; i < 60 * 3; i++) frame();
+        Assert.Equal(2, 乙);
+        Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
+    }
+
     // E2: an ice ball charges about the player, grows, and at last swells and bursts into balls of its own name under
     // 敌人组.
     [Fact]
