@@ -105,7 +105,7 @@ public class 宝箱 : MonoBehaviour
         {
             return;
         }
-        玩家状态.材料 -= 花费;
+        玩家状态.材料变化(-花费);
         是否启用 = false;
         进入的物体 = null;
         // The shared panel is hidden by moving it far off screen instead of deactivating it.

@@ -31,9 +31,9 @@ public class 物品池 : MonoBehaviour
         {
             池[物品池类型.高级] = 商店系统.道具等级划分[3].物品组;
         }
-        if (商店系统.道具等级划分.Length > 3)
+        if (商店系统.道具等级划分.Length > 4)
         {
-            池[物品池类型.最高级] = 商店系统.道具等级划分[3].物品组;
+            池[物品池类型.最高级] = 商店系统.道具等级划分[4].物品组;
         }
         if (商店系统.道具等级划分.Length > 0)
         {
@@ -47,12 +47,11 @@ public class 物品池 : MonoBehaviour
         {
             池[物品池类型.武器_高级] = 商店系统.道具等级划分[2].物品组;
         }
-        // The loop adds tier 0 once for every existing tier index below 4, so tier-0 IDs appear
-        // several times and weigh more heavily in random picks.
+        // The chest pools gather tiers 0 to 3, the chip pool tiers 2 to 4 (those that exist).
         for (int i = 0; i < 4; ++i)
         {
             if (i < 商店系统.道具等级划分.Length)
-                foreach (int item_id in 商店系统.道具等级划分[0].物品组)
+                foreach (int item_id in 商店系统.道具等级划分[i].物品组)
                 {
                     池[物品池类型.宝箱_武器].Add(item_id);
                 }
@@ -60,7 +59,7 @@ public class 物品池 : MonoBehaviour
         for (int i = 0; i < 4; ++i)
         {
             if (i < 商店系统.道具等级划分.Length)
-                foreach (int item_id in 商店系统.道具等级划分[0].物品组)
+                foreach (int item_id in 商店系统.道具等级划分[i].物品组)
                 {
                     池[物品池类型.宝箱_道具].Add(item_id);
                 }
@@ -69,7 +68,7 @@ public class 物品池 : MonoBehaviour
         for (int i = 2; i < 5; ++i)
         {
             if (i < 商店系统.道具等级划分.Length)
-                foreach (int item_id in 商店系统.道具等级划分[0].物品组)
+                foreach (int item_id in 商店系统.道具等级划分[i].物品组)
                 {
                     池[物品池类型.芯片].Add(item_id);
                 }

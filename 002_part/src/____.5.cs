@@ -54,6 +54,7 @@ public class 商店系统 : MonoBehaviour
         当前刷新_花费 = 1000;
         当前升级_花费 = 1000;
         //初始化各等级的武器组
+        foreach (道具等级划分 e in 等级划分) e.物品组.Clear();
         foreach (int ID in new Dictionary<int, 配件类>(字典.道具).Keys)
         {
             int level = 道具等级(ID);

@@ -1,0 +1,160 @@
+// What the item tests build as the engine would: the main menu with its in-game window (MenusScenes), the shop and
+// weapon list in that window, the item prefabs the code loads (the box, passive items) and a mode scene (无尽模式)
+// with the drop container, the item pools, the chest / swap-machine panels and the item bar under Canvas.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+static class ItemsScenes
+{
+    public static 商店系统 商店;
+    public static Transform 商店列表, 武器行列表;
+    public static Text 容量数, 刷新价格;
+    public static Button 宝箱按钮, 抽奖按钮;
+    public static Transform 被动道具组;
+
+    // Shop tiers by price: [0,1000) [1000,10000) [10000,30000) [30000,100000) [100000,∞).
+    static readonly int[] 价格界 = { 0, 1000, 10000, 30000, 100000, 10000000 };
+
+    // The menu, the window with the shop (tier odds `odds`), the prefabs; then 无尽模式 with `scene` built into it.
+    // 材料: what the player brings (the first refill of energy above the start cap adds to it).
+    public static void Run(float[] odds, System.Action scene = null, int 材料 = 100000)
+    {
+        MenusScenes.MainMenu(window: true);
+        Prefabs();
+        Transform 窗口 = MenusScenes.窗口.transform;
+        EngineHost.Build(() => Shop(窗口, odds));
+        EngineHost.RegisterScene(3, "无尽模式", () =>
+        {
+            // What the player brings to the run (the anti-cheat check takes it as its start).
+            玩家状态.材料 = 材料;
+            Mode();
+            if (scene != null) scene();
+        });
+        // The shop starts in the menu (its first refresh there); the player picks the mode a while later.
+        EngineHost.RunFrames(70, 1f / 60f);
+        MainMenuScene.模式按钮[2].onClick.Invoke();
+        MainMenuScene.开始按钮.onClick.Invoke();
+        EngineHost.RunFrames(2, 1f / 60f);
+    }
+
+    static void Prefabs()
+    {
+        EngineHost.RegisterPrefab("物体/道具箱", () =>
+        {
+            var box = new GameObject("道具箱");
+            box.AddComponent<Rigidbody>();
+            var c = box.AddComponent<SphereCollider>();
+            c.isTrigger = true;
+            c.radius = 0.5f;
+            foreach (var n in new[] { "sprite", "颜色背景" }) MainMenuScene.Row(box.transform, n, true).AddComponent<SpriteRenderer>();
+            box.AddComponent<道具箱>();
+            return box;
+        });
+        // Every passive item of 字典: its slot (icon and count) carrying its class (the plain base where no test
+        // needs the item's own).
+        var 类 = new Dictionary<string, System.Type>
+        {
+            { "推进器", typeof(道具_推进器) }, { "装甲板", typeof(道具_装甲板) }, { "武装", typeof(道具_武装) }, { "M", typeof(道具_M) }
+        };
+        foreach (配件类 e in 字典.道具.Values)
+        {
+            if (e.道具种类 != 道具种类.被动道具) continue;
+            string name = e.Name;
+            EngineHost.RegisterPrefab(e.地址, () =>
+            {
+                var item = MainMenuScene.Row(null, name, true, "道具", "数量");
+                item.transform.Find("道具").gameObject.AddComponent<Image>();
+                item.AddComponent(类.ContainsKey(name) ? 类[name] : typeof(被动道具));
+                return item;
+            });
+        }
+    }
+
+    static void Shop(Transform 窗口, float[] odds)
+    {
+        商店 = MainMenuScene.Ui<商店系统>(窗口, "商店");
+        商店.gameObject.AddComponent<Animator>();
+        var 等级 = new 道具等级划分[odds.Length];
+        for (int i = 0; i < odds.Length; i++)
+        {
+            等级[i] = new 道具等级划分
+            {
+                等级名称 = "T" + i, 最低价格 = 价格界[i], 最高价格 = 价格界[i + 1], 当前刷新概率 = odds[i],
+                物品组 = new List<int>(), 等级显示 = MainMenuScene.Ui<Image>(商店.transform, "等级" + i),
+                概率显示 = MainMenuScene.Ui<Text>(商店.transform, "概率" + i)
+            };
+        }
+        EngineHost.SetField(商店, "等级划分", 等级);
+        商店列表 = MainMenuScene.Row(商店.transform, "列表", true).transform;
+        var 行 = MainMenuScene.Row(商店列表, "行", false, "名称", "图标", "材料");
+        行.AddComponent<Image>();
+        行.transform.Find("材料").gameObject.AddComponent<Text>();
+        EngineHost.SetField(商店, "列表", 商店列表);
+        foreach (var n in new[] { "材料数", "容量数", "升级价格", "扩容价格", "刷新价格" })
+            EngineHost.SetField(商店, n, MainMenuScene.Ui<Text>(商店.transform, n));
+        容量数 = 商店.transform.Find("容量数").GetComponent<Text>();
+        刷新价格 = 商店.transform.Find("刷新价格").GetComponent<Text>();
+
+        // The weapon list the shop opens beside it (a row click sells in the shop).
+        var 列表 = MainMenuScene.Ui<武器列表>(窗口, "武器列表");
+        列表.gameObject.AddComponent<Animator>();
+        武器行列表 = MainMenuScene.Row(列表.transform, "内容列表", true).transform;
+        var 武器行 = MainMenuScene.Row(武器行列表, "行", false, "图标", "名称", "描述", "数量", "材料");
+        武器行.transform.Find("材料").gameObject.AddComponent<Text>();
+        武器行.AddComponent<Button>();
+        EngineHost.SetField(列表, "内容列表", 武器行列表);
+        EngineHost.SetField(列表, "丢弃窗口", MainMenuScene.Row(列表.transform, "丢弃窗口", false).transform);
+        foreach (var n in new[] { "武器数量", "升级数量", "道具数量" })
+            EngineHost.SetField(列表, n, MainMenuScene.Ui<Text>(列表.transform, n));
+    }
+
+    static void Mode()
+    {
+        new GameObject("敌人组");
+        new GameObject("掉落物");
+        new GameObject("物品池").AddComponent<物品池>();
+        new GameObject("验证系统").AddComponent<验证系统>();
+        var 界面 = MainMenuScene.Row(MainMenuScene.Row(new GameObject("Canvas").transform, "UI", true).transform, "界面", true).transform;
+        宝箱按钮 = MainMenuScene.Ui<Button>(界面, "宝箱信息UI");
+        MainMenuScene.Ui<Text>(宝箱按钮.transform, "花费");
+        MainMenuScene.Ui<Text>(宝箱按钮.transform, "描述");
+        抽奖按钮 = MainMenuScene.Ui<Button>(界面, "抽奖机信息UI");
+        MainMenuScene.Ui<Image>(抽奖按钮.transform, "需求");
+        MainMenuScene.Ui<Image>(抽奖按钮.transform, "获得");
+        MainMenuScene.Ui<Text>(抽奖按钮.transform, "描述");
+        var 显示 = MainMenuScene.Row(界面, "道具显示", true).transform;
+        被动道具组 = MainMenuScene.Row(显示, "被动道具", true).transform;
+        MainMenuScene.Row(显示, "道具说明", true, "名称", "描述");
+    }
+
+    // A chest of a level (its settings from 字典.宝箱): a sprite and a trigger the chest switches on after 1 s.
+    public static 宝箱 Chest(宝箱等级类型 类型, Vector3 at)
+    {
+        var chest = new GameObject("宝箱");
+        chest.transform.position = at;
+        chest.AddComponent<SpriteRenderer>();
+        var c = chest.AddComponent<BoxCollider>();
+        c.isTrigger = true;
+        c.enabled = false;
+        var s = chest.AddComponent<宝箱>();
+        EngineHost.SetField(s, "类型", 类型);
+        return s;
+    }
+
+    // A swap machine drawing its prize from `池`: the two picture renderers, its effect and a late trigger.
+    public static 抽奖机 Machine(物品池类型 池, Vector3 at)
+    {
+        var m = new GameObject("抽奖机");
+        m.transform.position = at;
+        var c = m.AddComponent<BoxCollider>();
+        c.isTrigger = true;
+        c.enabled = false;
+        var s = m.AddComponent<抽奖机>();
+        EngineHost.SetField(s, "池", 池);
+        EngineHost.SetField(s, "需求图片渲染器", MainMenuScene.Row(m.transform, "需求", true).AddComponent<SpriteRenderer>().transform);
+        EngineHost.SetField(s, "获得图片渲染器", MainMenuScene.Row(m.transform, "获得", true).AddComponent<SpriteRenderer>());
+        EngineHost.SetField(s, "特效", m.AddComponent<ParticleSystem>());
+        return s;
+    }
+}
