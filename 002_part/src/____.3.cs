@@ -48,7 +48,7 @@ public class 玩家属性 : MonoBehaviour
                             道具组[叠加组[j]] = new 炮台属性类(0,0);
                         }
                         // The merged result goes through the same routine, so merges can chain.
-                        获得道具(new 炮台属性类(字典.配件升级[ID].合成ID, item.等级++));
+                        获得道具(new 炮台属性类(字典.配件升级[ID].合成ID, item.等级 + 1));
                         return true;
                     }
                     
@@ -62,7 +62,7 @@ public class 玩家属性 : MonoBehaviour
             // returned.
             if (道具组[i] == null || 道具组[i].ID==0)
             {
-                道具组[i] = new 炮台属性类(ID, 0);
+                道具组[i] = item;
                 添加 = true;
                 break;
             }

@@ -12,6 +12,8 @@ static class ItemsScenes
     public static Text 容量数, 刷新价格;
     public static Button 宝箱按钮, 抽奖按钮;
     public static Transform 被动道具组;
+    public static 道具升级菜单 升级菜单;
+    public static Button 合成;
 
     // Shop tiers by price: [0,1000) [1000,10000) [10000,30000) [30000,100000) [100000,∞).
     static readonly int[] 价格界 = { 0, 1000, 10000, 30000, 100000, 10000000 };
@@ -20,6 +22,10 @@ static class ItemsScenes
     // 材料: what the player brings (the first refill of energy above the start cap adds to it).
     public static void Run(float[] odds, System.Action scene = null, int 材料 = 100000)
     {
+        // A new process: the first vehicle, no panel open (the game runs), no slot of the older bar filled.
+        加载机型.加载机型ID = 1;
+        UI管理.是否打开UI = false;
+        玩家属性.道具组 = new 炮台属性类[4];
         MenusScenes.MainMenu(window: true);
         Prefabs();
         Transform 窗口 = MenusScenes.窗口.transform;
@@ -43,7 +49,9 @@ static class ItemsScenes
         EngineHost.RegisterPrefab("物体/道具箱", () =>
         {
             var box = new GameObject("道具箱");
-            box.AddComponent<Rigidbody>();
+            box.tag = "道具箱";
+            box.layer = 12;
+            box.AddComponent<Rigidbody>().drag = 5;
             var c = box.AddComponent<SphereCollider>();
             c.isTrigger = true;
             c.radius = 0.5f;
@@ -107,6 +115,21 @@ static class ItemsScenes
         EngineHost.SetField(列表, "丢弃窗口", MainMenuScene.Row(列表.transform, "丢弃窗口", false).transform);
         foreach (var n in new[] { "武器数量", "升级数量", "道具数量" })
             EngineHost.SetField(列表, n, MainMenuScene.Ui<Text>(列表.transform, n));
+
+        // The upgrade menu: target slot, four material slots, the result's description and the combine button.
+        升级菜单 = MainMenuScene.Ui<道具升级菜单>(窗口, "道具升级菜单");
+        Transform t = 升级菜单.transform;
+        升级菜单.gameObject.AddComponent<Animator>();
+        var 目标槽 = MainMenuScene.Row(t, "目标槽", true, "图标");
+        目标槽.AddComponent<Button>();
+        var 材料槽 = MainMenuScene.Row(t, "材料槽", true);
+        材料槽.AddComponent<Button>();
+        for (int i = 0; i < 4; i++) MainMenuScene.Row(材料槽.transform, "槽", false, "Image");
+        合成 = MainMenuScene.Ui<Button>(t, "合成");
+        MainMenuScene.Row(合成.transform, "概率", true, "概率", "Text").transform.Find("概率").gameObject.AddComponent<Image>();
+        foreach (var n in new[] { "目标槽", "材料槽" }) EngineHost.SetField(升级菜单, n, t.Find(n));
+        EngineHost.SetField(升级菜单, "描述", MainMenuScene.Row(t, "描述", true, "图标", "名称", "描述").transform);
+        EngineHost.SetField(升级菜单, "合成", 合成.transform);
     }
 
     static void Mode()
@@ -115,6 +138,12 @@ static class ItemsScenes
         new GameObject("掉落物");
         new GameObject("物品池").AddComponent<物品池>();
         new GameObject("验证系统").AddComponent<验证系统>();
+        // The older pick-up on the player: a click on a box fills the four-slot bar (下道具, a head and a name each).
+        var 栏 = new GameObject("下道具");
+        栏.AddComponent<下道具>();
+        for (int i = 0; i < 4; i++) MainMenuScene.Row(栏.transform, "格子", true, "头像", "名称").transform.Find("头像").gameObject.AddComponent<Image>();
+        EngineHost.SetField(玩家状态.Player.gameObject.AddComponent<玩家属性>(), "下道具", 栏.transform);
+        玩家状态.Player.gameObject.AddComponent<拾取武器>();
         var 界面 = MainMenuScene.Row(MainMenuScene.Row(new GameObject("Canvas").transform, "UI", true).transform, "界面", true).transform;
         宝箱按钮 = MainMenuScene.Ui<Button>(界面, "宝箱信息UI");
         MainMenuScene.Ui<Text>(宝箱按钮.transform, "花费");

@@ -118,7 +118,7 @@ public class ItemsTests : EngineTest
     public void I3_RefreshUpgradeAndExpandCostMaterialsAndRaiseTheirPrices()
     {
         ItemsScenes.Run(常用, null, 1500);
-        Frames(70);
+        Frames(120);
         商店系统 shop = ItemsScenes.商店;
         Assert.Equal(2500, (int)玩家状态.材料);
         shop.按钮_扩容();
@@ -142,6 +142,56 @@ public class ItemsTests : EngineTest
             Assert.InRange(shown, expected[i] - 0.15f, expected[i] + 0.15f);
         }
         Assert.True(验证通过());
+    }
+
+    [Fact]
+    public void I4_TheUpgradeMenuCombinesATargetWithEnoughMaterials()
+    {
+        ItemsScenes.Run(常用, Drop(2, 12, 11, 21));
+        Frames(240);
+        道具升级菜单 menu = ItemsScenes.升级菜单;
+        Transform rows = ItemsScenes.武器行列表;
+        Text 进度 = ItemsScenes.合成.transform.Find("概率/Text").GetComponent<Text>();
+        menu.打开UI();
+        // The weapon list offers what can be upgraded; a row's click picks the target (2 → 3, 3600).
+        武器列表.脚本.物品按钮(rows.Find("2"));
+        武器列表.脚本.物品按钮(rows.Find("12"));
+        武器列表.脚本.物品按钮(rows.Find("11"));
+        Assert.Equal("3500 / 3600", 进度.text);
+        Assert.False(ItemsScenes.合成.interactable);
+        武器列表.脚本.物品按钮(rows.Find("21"));
+        Assert.Equal("升级", 进度.text);
+        Assert.True(ItemsScenes.合成.interactable);
+
+        menu.按钮_合成();
+        Assert.Equal(1, Count(3));
+        foreach (int id in new[] { 2, 12, 11, 21 }) Assert.Equal(0, Count(id));
+        Assert.Equal("不可用", 进度.text);
+        Assert.Equal(0, EngineHost.ErrorCount);
+    }
+
+    [Fact]
+    public void I6_AClickOnBoxesFillsTheFourSlotsAndMergesThreeIntoTheNextLevel()
+    {
+        ItemsScenes.Run(常用, Drop(1, 1, 1, 11));
+        Frames(20);
+        for (int k = 0; k < 8 && Boxes() > 0; k++)
+        {
+            EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(GameObject.Find("掉落物").transform.GetChild(0).position));
+            EngineHost.PressKey(KeyCode.Mouse0);
+            Frames(1);
+            EngineHost.ReleaseKey(KeyCode.Mouse0);
+            Frames(1);
+        }
+        Assert.Equal(0, Boxes());
+        // Three of 1 (level 1) make one of 2 at level 2, shown in the bar; 11 keeps a slot of its own.
+        int 二 = System.Array.FindIndex(玩家属性.道具组, s => s != null && s.ID == 2);
+        Assert.Equal(2, 玩家属性.道具组[二].等级);
+        Assert.Contains(玩家属性.道具组, s => s != null && s.ID == 11);
+        Assert.DoesNotContain(玩家属性.道具组, s => s != null && s.ID == 1);
+        Transform 栏 = GameObject.Find("下道具").transform;
+        Assert.Equal("轨道炮Lv2", 栏.GetChild(二).Find("名称").GetComponent<Text>().text);
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
