@@ -27,6 +27,7 @@ static class MenusScenes
         游戏设置.开始游戏事件_全局事件 = new UnityEngine.Events.UnityEvent();
         游戏设置.切换场景事件 = new 带参事件_Int();
         游戏设置.主音量 = 0.6f;
+        游戏设置.连接状态 = 游戏设置.黑名单 = false;
         游戏设置.音效音量 = 游戏设置.音乐音量 = 1f;
         Vehicle("战车");
         Vehicle("战机");
