@@ -59,6 +59,13 @@ static class ItemsScenes
             box.AddComponent<道具箱>();
             return box;
         });
+        // The damage number (its animation's end event calls 结束).
+        EngineHost.RegisterPrefab("UI/伤害显示", () =>
+        {
+            var n = new GameObject("伤害显示");
+            EngineHost.SetField(n.AddComponent<伤害显示>(), "t", MainMenuScene.Ui<Text>(n.transform, "Text"));
+            return n;
+        });
         // Every passive item of 字典: its slot (icon and count) carrying its class (the plain base where no test
         // needs the item's own).
         var 类 = new Dictionary<string, System.Type>
@@ -138,13 +145,16 @@ static class ItemsScenes
         new GameObject("掉落物");
         new GameObject("物品池").AddComponent<物品池>();
         new GameObject("验证系统").AddComponent<验证系统>();
+        new GameObject("物品缓存").AddComponent<物品缓存>();
         // The older pick-up on the player: a click on a box fills the four-slot bar (下道具, a head and a name each).
         var 栏 = new GameObject("下道具");
         栏.AddComponent<下道具>();
         for (int i = 0; i < 4; i++) MainMenuScene.Row(栏.transform, "格子", true, "头像", "名称").transform.Find("头像").gameObject.AddComponent<Image>();
         EngineHost.SetField(玩家状态.Player.gameObject.AddComponent<玩家属性>(), "下道具", 栏.transform);
         玩家状态.Player.gameObject.AddComponent<拾取武器>();
-        var 界面 = MainMenuScene.Row(MainMenuScene.Row(new GameObject("Canvas").transform, "UI", true).transform, "界面", true).transform;
+        var ui = MainMenuScene.Row(new GameObject("Canvas").transform, "UI", true).transform;
+        MainMenuScene.Row(MainMenuScene.Row(ui, "状态显示", true).transform, "伤害显示", true);
+        var 界面 = MainMenuScene.Row(ui, "界面", true).transform;
         宝箱按钮 = MainMenuScene.Ui<Button>(界面, "宝箱信息UI");
         MainMenuScene.Ui<Text>(宝箱按钮.transform, "花费");
         MainMenuScene.Ui<Text>(宝箱按钮.transform, "描述");

@@ -36,6 +36,9 @@ public class ItemsTests : EngineTest
         return 玩家状态.玩家武器.ContainsKey(id) ? (int)玩家状态.玩家武器[id] : 0;
     }
 
+    // A hit the player takes (as an enemy's attack hands it to 玩家状态).
+    static void Hit() { 玩家状态.生命变化(new 伤害参数类(1, 伤害参数类型.物理伤害, null, null, 玩家状态.Player, 阵营.敌人)); }
+
     static bool 验证通过()
     {
         return (bool)typeof(验证系统).GetField("验证", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
@@ -71,13 +74,22 @@ public class ItemsTests : EngineTest
         Assert.Equal(0f, (float)玩家状态.伤害免疫, 3);
 
         // Five hits close together: 道具_M gets each 事件_受伤类 and gives 1% immunity on the next refresh.
-        for (int i = 0; i < 5; i++) 玩家状态.生命变化(new 伤害参数类(1, 伤害参数类型.物理伤害, null, null, 玩家状态.Player, 阵营.敌人));
+        for (int i = 0; i < 5; i++) Hit();
         Frames(130);
         Assert.Equal(0.01f, (float)玩家状态.伤害免疫, 3);
         // Five seconds without a hit clear the points.
         Frames(360);
         Assert.Equal(0f, (float)玩家状态.伤害免疫, 3);
         游戏设置.伤害显示 = true;
+
+        // The pointer on a slot shows its name and description in the shared tooltip; leaving hides it.
+        Transform slot = ItemsScenes.被动道具组.Find("推进器"), tip = ItemsScenes.被动道具组.parent.Find("道具说明");
+        slot.GetComponent<道具基础>().OnPointerEnter(new UnityEngine.EventSystems.PointerEventData(null));
+        Assert.Equal(slot.position, tip.position);
+        Assert.Equal("推进器", tip.Find("名称").GetComponent<Text>().text);
+        Assert.Contains(">2%<", tip.Find("描述").GetComponent<Text>().text);
+        slot.GetComponent<道具基础>().OnPointerExit(null);
+        Assert.Equal(Vector3.one * 2000, tip.position);
         Assert.Equal(0, EngineHost.ErrorCount);
     }
 
@@ -236,6 +248,31 @@ public class ItemsTests : EngineTest
         Frames(400);
         Assert.Equal(1, Count(10001) + Count(10002) + Count(10004));
         Assert.True(验证通过());
+        Assert.Equal(0, EngineHost.ErrorCount);
+    }
+
+    [Fact]
+    public void I6_DamageNumbersComeFromTheObjectPoolAndGoBackToIt()
+    {
+        游戏设置.伤害显示 = true;
+        ItemsScenes.Run(常用);
+        Transform par = GameObject.Find("Canvas").transform.Find("UI/状态显示/伤害显示");
+        Hit();
+        Frames(1);
+        Assert.Equal(1, par.childCount);
+        Transform n = par.GetChild(0);
+        Assert.NotEqual("", n.Find("Text").GetComponent<Text>().text);
+        // Its animation ends: back to the pool, and the next hit takes it again.
+        n.GetComponent<伤害显示>().结束();
+        Assert.False(n.gameObject.activeSelf);
+        Hit();
+        Frames(1);
+        Assert.Equal(1, par.childCount);
+        Assert.True(n.gameObject.activeSelf);
+        // While it shows, another hit makes a new one.
+        Hit();
+        Frames(1);
+        Assert.Equal(2, par.childCount);
         Assert.Equal(0, EngineHost.ErrorCount);
     }
 
