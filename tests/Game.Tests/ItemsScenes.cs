@@ -22,8 +22,10 @@ static class ItemsScenes
     // 材料: what the player brings (the first refill of energy above the start cap adds to it).
     public static void Run(float[] odds, System.Action scene = null, int 材料 = 100000)
     {
-        // A new process: the first vehicle, no panel open (the game runs), no slot of the older bar filled.
+        // A new process: the first vehicle, damage numbers on, no panel open (the game runs), no slot of the older
+        // bar filled.
         加载机型.加载机型ID = 1;
+        游戏设置.伤害显示 = true;
         UI管理.是否打开UI = false;
         玩家属性.道具组 = new 炮台属性类[4];
         MenusScenes.MainMenu(window: true);

@@ -67,7 +67,6 @@ public class ItemsTests : EngineTest
     [Fact]
     public void I2_StatItemsRaiseStatsOnRefreshAndEventItemsReactToHits()
     {
-        游戏设置.伤害显示 = false;
         ItemsScenes.Run(常用, Drop(10001, 10214));
         Frames(240);
         Assert.Equal(8f * 1.02f, (float)玩家状态.移动速度, 3);
@@ -80,7 +79,6 @@ public class ItemsTests : EngineTest
         // Five seconds without a hit clear the points.
         Frames(360);
         Assert.Equal(0f, (float)玩家状态.伤害免疫, 3);
-        游戏设置.伤害显示 = true;
 
         // The pointer on a slot shows its name and description in the shared tooltip; leaving hides it.
         Transform slot = ItemsScenes.被动道具组.Find("推进器"), tip = ItemsScenes.被动道具组.parent.Find("道具说明");
@@ -254,7 +252,6 @@ public class ItemsTests : EngineTest
     [Fact]
     public void I6_DamageNumbersComeFromTheObjectPoolAndGoBackToIt()
     {
-        游戏设置.伤害显示 = true;
         ItemsScenes.Run(常用);
         Transform par = GameObject.Find("Canvas").transform.Find("UI/状态显示/伤害显示");
         Hit();
