@@ -69,6 +69,11 @@ public class EnemiesTests : EngineTest
         // Off the origin: the tank reads a zero point as no point to go to.
         EnemiesScenes.Level(new Vector3(3, 2, 0));
         var 弹 = EnemiesScenes.Shot("敌弹");
+        var 色 = 弹.gameObject.AddComponent<子弹阵营颜色修正>();
+        EngineHost.SetField(色, "材质组", new Material[0]);
+        EngineHost.SetField(色, "图片组", new[] { 弹.gameObject.AddComponent<SpriteRenderer>() });
+        EngineHost.SetField(色, "敌人颜色", new Color32(255, 0, 0, 255));
+        EngineHost.SetField(色, "玩家颜色", new Color32(0, 0, 255, 255));
         var tank = EnemiesScenes.Enemy("坦克", new Vector3(0, -10, 0), 50, e =>
         {
             var ai = e.AddComponent<敌人AI_坦克>();
@@ -89,6 +94,9 @@ public class EnemiesTests : EngineTest
         var shot = GameObject.Find("敌弹(Clone)");
         Assert.NotNull(shot);
         Assert.Equal("敌人子弹", shot.tag);
+        Frames(12);
+        Color c = shot.GetComponent<SpriteRenderer>().color;
+        Assert.True(c.r == 1 && c.b == 0, "colour " + c);
         Assert.Equal(阵营.敌人, shot.GetComponent<子弹飞行>().伤害参数.阵营);
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
     }
