@@ -411,6 +411,39 @@ public class EnemiesTests : EngineTest
         Assert.True(刷新 == null);
     }
 
+    // E4: timed waves start 7 s in, wait while the difficulty is outside their range, then come at the spawner's point
+    // in a triangle, 刷新次数 times, and the spawner goes.
+    [Fact]
+    public void E4_TimedWavesComeInTheirDifficultyRange()
+    {
+        EnemiesScenes.Level(new Vector3(1, 1, 0));
+        玩家状态.困难等级 = 1;
+        玩家状态.城市威胁度 = 0;
+        var 兵 = EnemiesScenes.Prefab("兵");
+        GameObject 刷新 = null;
+        EngineHost.Build(() =>
+        {
+            刷新 = new GameObject("敌人刷新");
+            刷新.transform.position = new Vector3(20, 0, 0);
+            var r = 刷新.AddComponent<敌人刷新>();
+            EngineHost.SetField(r, "条件_威胁等级", new Vector2Int(2, 5));
+            EngineHost.SetField(r, "敌人", 兵);
+            EngineHost.SetField(r, "每波数量", 3f);
+            EngineHost.SetField(r, "刷新频率", 2f);
+            EngineHost.SetField(r, "刷新次数", 2);
+        });
+        var 组 = GameObject.Find("敌人组").transform;
+        Frames(60 * 9);
+        Assert.Equal(0, 组.childCount);
+        玩家状态.困难等级变化(1);
+        Frames(60 * 2);
+        Assert.Equal(3, 组.childCount);
+        Assert.Equal(new Vector3(18.5f, 1, 0), 组.GetChild(2).position);
+        Frames(60 * 3);
+        Assert.Equal(6, 组.childCount);
+        Assert.True(刷新 == null);
+    }
+
     // Blocks made at x = 0 and 16 from `地块`, and the map edge; the player's stats and keys as a run sets them.
     static void Map(Transform 地块, params Component[] more)
     {
