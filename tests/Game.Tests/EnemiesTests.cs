@@ -134,6 +134,26 @@ public class EnemiesTests : EngineTest
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
     }
 
+    // E2: the suicide bug rushes the player, swells within 攻击距离, sets off its blast and dies.
+    [Fact]
+    public void E2_TheSuicideBugRushesInAndBlowsUp()
+    {
+        EnemiesScenes.Level(new Vector3(3, 2, 0));
+        var bug = EnemiesScenes.Enemy("自爆虫", new Vector3(3, -10, 0), 10, e =>
+        {
+            var 爆炸 = MainMenuScene.Row(e.transform, "爆炸", false).transform;
+            var ai = e.AddComponent<敌人AI_自爆虫>();
+            EngineHost.SetField(ai, "移动速度", 5f);
+            EngineHost.SetField(ai, "自爆物体", 爆炸);
+        });
+        for (int i = 0; i < 60 * 20 && bug != null; i++) Frames(1);
+        Assert.True(bug == null);
+        var blast = GameObject.Find("爆炸(Clone)");
+        Assert.True(blast.activeSelf);
+        Assert.InRange(Vector3.Distance(blast.transform.position, EnemiesScenes.Player.position), 0f, 2f);
+        Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
+    }
+
     // E2: an ice ball charges about the player, grows, and at last swells and bursts into balls of its own name under
     // 敌人组.
     [Fact]
