@@ -154,6 +154,23 @@ public class EnemiesTests : EngineTest
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
     }
 
+    // E2: the summoner settles 8 from the player and calls one of its summons under 敌人组 every 冷却时间.
+    [Fact]
+    public void E2_TheSummonerKeepsItsDistanceAndSummons()
+    {
+        EnemiesScenes.Level(new Vector3(3, 2, 0));
+        var 小怪 = EnemiesScenes.Prefab("小怪");
+        var s = EnemiesScenes.Enemy("投射手", new Vector3(3, -20, 0), 10, e =>
+            EngineHost.SetField(e.AddComponent<敌人AI_投射手>(), "召唤", 小怪));
+        Frames(60 * 9);
+        Assert.InRange(Vector3.Distance(s.transform.position, EnemiesScenes.Player.position), 7.9f, 8.1f);
+        var 组 = GameObject.Find("敌人组").transform;
+        Assert.Equal(1, 组.childCount);
+        Frames(60 * 2);
+        Assert.Equal(2, 组.childCount);
+        Assert.Equal("小怪(Clone)", 组.GetChild(1).name);
+    }
+
     // E2: an ice ball charges about the player, grows, and at last swells and bursts into balls of its own name under
     // 敌人组.
     [Fact]
