@@ -171,6 +171,24 @@ public class EnemiesTests : EngineTest
         Assert.Equal("小怪(Clone)", 组.GetChild(1).name);
     }
 
+    // E2: the homing ball turns after the player, and on touching it leaves its death effect behind and dies.
+    [Fact]
+    public void E2_TheHomingBallSeeksAndDiesOnTouch()
+    {
+        EnemiesScenes.Level(new Vector3(3, 2, 0));
+        var ball = EnemiesScenes.Enemy("跟踪球", new Vector3(-3, -4, 0), 10, e =>
+        {
+            MainMenuScene.Row(e.transform, "死亡特效", false).transform.localPosition = Vector3.zero;
+            e.AddComponent<敌人AI_跟踪球>();
+            e.GetComponent<敌人属性>().移速 = 4;
+        });
+        for (int i = 0; i < 60 * 10 && ball != null; i++) Frames(1);
+        Assert.True(ball == null);
+        var 特效 = GameObject.Find("死亡特效");
+        Assert.True(特效.activeSelf && 特效.transform.parent == null);
+        Assert.InRange(Vector3.Distance(特效.transform.position, EnemiesScenes.Player.position), 0f, 2f);
+    }
+
     // E2: an ice ball charges about the player, grows, and at last swells and bursts into balls of its own name under
     // 敌人组.
     [Fact]
