@@ -189,6 +189,33 @@ public class EnemiesTests : EngineTest
         Assert.InRange(Vector3.Distance(特效.transform.position, EnemiesScenes.Player.position), 0f, 2f);
     }
 
+    // E2: the aircraft flies at the player on its 生物移动 and fires its volley only in range.
+    [Fact]
+    public void E2_TheAircraftFliesInAndFiresInRange()
+    {
+        EnemiesScenes.Level(new Vector3(3, 2, 0));
+        var 弹 = EnemiesScenes.Shot("机弹");
+        var plane = EnemiesScenes.Enemy("飞机", new Vector3(3, -18, 0), 10, e =>
+        {
+            var ai = e.AddComponent<敌人AI_飞机>();
+            EngineHost.SetField(ai, "子弹", 弹);
+            EngineHost.SetField(ai, "攻击距离", 6f);
+            EngineHost.SetField(ai, "攻击间隔", 0.5f);
+            EngineHost.SetField(ai, "移动速度", 3f);
+            EngineHost.SetField(ai, "最大速度", 5f);
+        });
+        // The volley is on at Start: its first burst leaves at once.
+        Frames(60);
+        Assert.True(plane.transform.position.y > -18);
+        Object.Destroy(GameObject.Find("机弹(Clone)"));
+        Frames(1);
+        Assert.Null(GameObject.Find("机弹(Clone)"));
+        for (int i = 0; i < 60 * 15 && GameObject.Find("机弹(Clone)") == null; i++) Frames(1);
+        Assert.InRange(Vector3.Distance(plane.transform.position, EnemiesScenes.Player.position), 0f, 6.5f);
+        Assert.Equal("敌人子弹", GameObject.Find("机弹(Clone)").tag);
+        Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
+    }
+
     // E2: an ice ball charges about the player, grows, and at last swells and bursts into balls of its own name under
     // 敌人组.
     [Fact]
