@@ -16,7 +16,7 @@ public class 炮台基础 : MonoBehaviour {
     public bool 启用 = true;
     public float 攻击速度 = 1;
     public 武器槽 槽;
-    void Start() {
+    protected void Start() {
         获取伤害参数类();
         获取属性();
     }

@@ -43,6 +43,7 @@ public class 炮台_激光 : 炮台基础
 
     private void Start()
     {
+        base.Start();
         音效 = transform.GetComponent<播放音效>();
         寻敌 = new 自动寻敌(攻击半径, this.寻敌标签, base.transform);
         MylineRenderer = transform.GetComponent<LineRenderer>();

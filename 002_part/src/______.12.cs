@@ -13,7 +13,7 @@ public class 炮台_维修站 : 炮台基础
     Collider coll;
     private void Start()
     {
-        coll = transform.GetComponent<Collider>();
+        base.Start();
 
         // Start and OnEnable both call this, so on first activation two pulse loops can run and
         // heal twice as often.
@@ -25,6 +25,7 @@ public class 炮台_维修站 : 炮台基础
     }
     public new void 初始化()
     {
+        coll = transform.GetComponent<Collider>();
         StartCoroutine(碰撞器频闪());
     }
 

@@ -20,6 +20,7 @@ public class 炮台_修复光线 : 炮台基础
     float time;
     void Start()
     {
+        base.Start();
         if(!transform.GetComponent<LineRenderer>())
         {
             this.gameObject.AddComponent<LineRenderer>();

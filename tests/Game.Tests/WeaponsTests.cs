@@ -1,0 +1,160 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// W1–W4: weapon slots, turrets, bullets, damage.
+public class WeaponsTests : EngineTest
+{
+    public WeaponsTests() { WeaponsScenes.World(); }
+
+    static string Log() { return string.Join("\n", EngineHost.Log.Take(20)); }
+
+    static void NoErrors() { Assert.True(EngineHost.ErrorCount == 0, Log()); }
+
+    // Installs turret `id` (a T) in a player slot at the origin with an enemy at (x, 0); runs `seconds`.
+    static 敌人属性 FireAt<T>(int id, System.Action<T> setup, float x = 4, float seconds = 4) where T : 炮台基础
+    {
+        WeaponsScenes.Turret(id, setup);
+        WeaponsScenes.Player(Vector3.zero, id);
+        var enemy = WeaponsScenes.Enemy(new Vector3(x, 0, 0), 1000);
+        Frames((int)(60 * seconds));
+        NoErrors();
+        return enemy;
+    }
+
+    [Fact]
+    public void MachineGunInAPlayerSlotShootsTheNearestEnemyDown()
+    {
+        var bullet = WeaponsScenes.Bullet();
+        WeaponsScenes.Turret<炮台_机枪>(11, t => { t.子弹 = bullet; t.伤害 = 30; });
+        WeaponsScenes.Player(Vector3.zero, 11);
+        var enemy = WeaponsScenes.Enemy(new Vector3(4, 0, 0), 100);
+        Frames(60 * 6);
+        NoErrors();
+        Assert.False(enemy);
+    }
+
+    [Fact]
+    public void SpreadTurretHitsTheEnemy()
+    {
+        var bullet = WeaponsScenes.Bullet();
+        var e = FireAt<炮台_散射>(21, t => { t.子弹 = bullet; EngineHost.SetField(t, "弹幕数", 3); });
+        Assert.InRange(e.生命, 1, 1000 - 30);
+    }
+
+    [Fact]
+    public void ElectricTowerFindsTurnsAndBursts()
+    {
+        var bullet = WeaponsScenes.Bullet();
+        var e = FireAt<炮台_电塔>(41, t => { t.子弹 = bullet; EngineHost.SetField(t, "攻击半径", 6f); EngineHost.SetField(t, "寻敌标签", new[] { 寻敌标签.敌人 }); });
+        Assert.InRange(e.生命, 1, 1000 - 30);
+    }
+
+    static void Laser(炮台_激光 t)
+    {
+        t.gameObject.AddComponent<LineRenderer>();
+        t.gameObject.AddComponent<播放音效>();
+        foreach (var f in new[] { "obj准备", "obj发射", "obj伤害" }) EngineHost.SetField(t, f, WeaponsScenes.Child(t.gameObject, f));
+        EngineHost.SetField(t, "攻击半径", 6f);
+        EngineHost.SetField(t, "持续时间", 1f);
+        EngineHost.SetField(t, "寻敌标签", new[] { 寻敌标签.敌人 });
+    }
+
+    [Fact]
+    public void LaserBeamsTheEnemyOnLayer11()
+    {
+        var e = FireAt<炮台_激光>(101, Laser, 4, 1);
+        Assert.Equal(1000, e.生命);
+        e.gameObject.layer = 11;
+        Frames(60 * 3);
+        NoErrors();
+        Assert.InRange(e.生命, 1, 1000 - 20);
+    }
+
+    [Fact]
+    public void SawAndWaterGunHurtWhatTouchesThem()
+    {
+        var e = FireAt<炮台_横锯>(201, t => t.gameObject.AddComponent<BoxCollider>().isTrigger = true, 0.5f, 0.5f);
+        Assert.Equal(1000 - 10, e.生命);
+        Assert.NotEqual(Vector3.zero, e.GetComponent<Rigidbody>().velocity);
+    }
+
+    [Fact]
+    public void WaterGunHurtsWhileTouching()
+    {
+        var e = FireAt<炮台_水枪>(202, t => t.gameObject.AddComponent<BoxCollider>().isTrigger = true, 0.5f, 0.5f);
+        Assert.InRange(e.生命, 0, 1000 - 30);
+    }
+
+    [Fact]
+    public void SummonTurretsDronesFollowAndFire()
+    {
+        var bullet = WeaponsScenes.Bullet();
+        var drone = EngineHost.RegisterPrefab(null, () =>
+        {
+            var go = new GameObject("无人机");
+            go.AddComponent<无人机>().子弹 = bullet;
+            return go;
+        }).transform;
+        var e = FireAt<炮台_召唤无人机>(1001, t => EngineHost.SetField(t, "召唤物", new[] { drone, drone }), 3, 5);
+        Assert.InRange(e.生命, 1, 1000 - 30);
+        Assert.NotNull(GameObject.Find("无人机(Clone)"));
+    }
+
+    // A wounded ally (友方属性) beside the player, and the player wounded too.
+    static 友方属性 WoundedAllyAndPlayer(int turretId)
+    {
+        WeaponsScenes.Player(Vector3.zero, turretId);
+        友方属性 ally = null;
+        EngineHost.Build(() =>
+        {
+            var go = new GameObject("友方");
+            go.tag = "友方";
+            go.transform.position = new Vector3(2, 0, 0);
+            go.AddComponent<BoxCollider>();
+            go.AddComponent<Rigidbody>();
+            ally = go.AddComponent<友方属性>();
+        });
+        Frames(1);
+        ally.设置生命(50, 100);
+        玩家状态.生命 = 100;
+        玩家状态.攻击力加成 = 1f;
+        return ally;
+    }
+
+    [Fact]
+    public void RepairStationHealsTheAllyInItsPulse()
+    {
+        WeaponsScenes.Turret<炮台_维修站>(121, t => { var c = t.gameObject.AddComponent<SphereCollider>(); c.isTrigger = true; c.radius = 3; });
+        var ally = WoundedAllyAndPlayer(121);
+        Frames(60 * 3);
+        NoErrors();
+        Assert.InRange(ally.生命, 60, 100);
+    }
+
+    [Fact]
+    public void HealBeamHealsTheMostWoundedAlly()
+    {
+        WeaponsScenes.Turret<炮台_修复光线>(111);
+        var ally = WoundedAllyAndPlayer(111);
+        Frames(60 * 4);
+        NoErrors();
+        Assert.InRange(ally.生命, 60, 100);
+        Assert.Equal(100, (int)玩家状态.生命);
+    }
+
+    [Fact]
+    public void EveryInstalledTurretChargesItsEnergyAgainstThePlayer()
+    {
+        int baseGen = 字典.机型[加载机型.加载机型ID].基础能量生成;
+        WeaponsScenes.Turret<炮台_机枪>(11, t => { t.能量消耗 = 1; t.子弹 = WeaponsScenes.Bullet(); });
+        WeaponsScenes.Turret<炮台_激光>(101, t => { t.能量消耗 = 2; Laser(t); });
+        WeaponsScenes.Turret<炮台_维修站>(121, t => { t.能量消耗 = 3; t.gameObject.AddComponent<SphereCollider>().isTrigger = true; });
+        WeaponsScenes.Turret<炮台_修复光线>(111, t => t.能量消耗 = 4);
+        WeaponsScenes.Player(Vector3.zero, 11, 101, 121, 111);
+        Frames(60 * 3 + 30);
+        NoErrors();
+        Assert.Equal(baseGen - 10, (int)玩家状态.能量生成);
+    }
+}
