@@ -86,7 +86,7 @@ public static class WeaponsScenes
     }
 
     // An enemy the creature list registers (tag 敌人), with a collider and a body that can be pushed.
-    public static 敌人属性 Enemy(Vector3 pos, int hp = 100, string tag = "敌人")
+    public static 敌人属性 Enemy(Vector3 pos, int hp = 100, string tag = "敌人", Action<GameObject> extra = null)
     {
         敌人属性 enemy = null;
         EngineHost.Build(() =>
@@ -98,12 +98,19 @@ public static class WeaponsScenes
             go.AddComponent<Rigidbody>();
             enemy = go.AddComponent<敌人属性>();
             enemy.最大生命 = hp;
+            if (extra != null) extra(go);
         });
         return enemy;
     }
 
     // A straight bullet prefab (子弹飞行 with a trigger sphere), as a turret's 子弹 field holds it.
-    public static Transform Bullet(float speed = 10, float push = 0)
+    // `extra` adds the bullet's other scripts (slow, stun ...).
+    public static Transform Bullet(float speed = 10, float push = 0, Action<GameObject> extra = null)
+    {
+        return Bullet<子弹飞行>(b => { EngineHost.SetField(b, "速度", speed); EngineHost.SetField(b, "击中推力", push); }, extra);
+    }
+
+    public static Transform Bullet<T>(Action<T> setup, Action<GameObject> extra = null) where T : 子弹飞行基础
     {
         return EngineHost.RegisterPrefab(null, () =>
         {
@@ -111,11 +118,24 @@ public static class WeaponsScenes
             var c = go.AddComponent<SphereCollider>();
             c.isTrigger = true;
             c.radius = 0.2f;
-            var b = go.AddComponent<子弹飞行>();
-            EngineHost.SetField(b, "速度", speed);
-            EngineHost.SetField(b, "击中推力", push);
+            setup(go.AddComponent<T>());
+            if (extra != null) extra(go);
             return go;
         }).transform;
+    }
+
+    // An enemy tank (敌人AI_坦克) that fires `bullet` at the player within `range`, moving at `speed`.
+    public static 敌人属性 Tank(Vector3 pos, Transform bullet, float range = 6, float speed = 0)
+    {
+        var enemy = Enemy(pos, 1000, "敌人", go =>
+        {
+            var ai = go.AddComponent<敌人AI_坦克>();
+            EngineHost.SetField(ai, "子弹", bullet);
+            EngineHost.SetField(ai, "攻击间隔", 1f);
+            EngineHost.SetField(ai, "攻击距离", range);
+            EngineHost.SetField(ai, "移动速度", speed);
+        });
+        return enemy;
     }
 
     // A turret prefab under the path the dictionary gives item `id`: a T with its fields set by `setup`.

@@ -157,4 +157,82 @@ public class WeaponsTests : EngineTest
         NoErrors();
         Assert.Equal(baseGen - 10, (int)玩家状态.能量生成);
     }
+
+    [Fact]
+    public void EnemyBulletsHitThePlayerThroughItsStateAndPassOtherEnemies()
+    {
+        WeaponsScenes.Player(Vector3.zero);
+        var other = WeaponsScenes.Enemy(new Vector3(2, 0, 0), 100);
+        WeaponsScenes.Tank(new Vector3(4, 0, 0), WeaponsScenes.Bullet(push: 3));
+        Frames(60);
+        玩家状态.伤害免疫 = 0f;
+        int before = 玩家状态.生命;
+        Frames(60 * 2);
+        NoErrors();
+        Assert.True(玩家状态.生命 < before);
+        Assert.NotEqual(Vector3.zero, 玩家状态.Player.GetComponent<Rigidbody>().velocity);
+        Assert.Equal(100, other.生命);
+    }
+
+    [Fact]
+    public void PlayerBulletsPushTheEnemyAndShowTheDamage()
+    {
+        var bullet = WeaponsScenes.Bullet(push: 2);
+        var e = FireAt<炮台_机枪>(11, t => { t.子弹 = bullet; t.伤害 = 30; }, 4, 2);
+        Assert.InRange(e.生命, 1, 970);
+        Assert.True(e.GetComponent<Rigidbody>().velocity.x > 0);
+        var number = GameObject.Find("Canvas/UI/状态显示/伤害显示").transform.GetChild(0).GetComponent<Text>();
+        Assert.Equal("30", number.text);
+    }
+
+    [Fact]
+    public void SlowAndStunBulletsHoldTheEnemyBack()
+    {
+        var slow = WeaponsScenes.Bullet(extra: go => EngineHost.SetField(go.AddComponent<碰撞判定后_减速>(), "减速时间", 3f));
+        WeaponsScenes.Turret<炮台_机枪>(11, t => { t.子弹 = slow; t.伤害 = 1; EngineHost.SetField(t, "攻击间隔", 5f); });
+        WeaponsScenes.Player(Vector3.zero, 11);
+        var tank = WeaponsScenes.Tank(new Vector3(4, 0, 0), WeaponsScenes.Bullet(), 1, 0);
+        Frames(60 * 2);
+        NoErrors();
+        Assert.Equal(0.7f, tank.移速, 3);
+        Frames(60 * 3);
+        Assert.Equal(1f, tank.移速, 3);
+    }
+
+    [Fact]
+    public void StunBulletStopsTheTank()
+    {
+        var stun = WeaponsScenes.Bullet(extra: go => EngineHost.SetField(go.AddComponent<碰撞判定后_控制>(), "控制时间", 3f));
+        WeaponsScenes.Turret<炮台_机枪>(11, t => { t.子弹 = stun; t.伤害 = 1; EngineHost.SetField(t, "攻击间隔", 5f); });
+        WeaponsScenes.Player(Vector3.zero, 11);
+        var tank = WeaponsScenes.Tank(new Vector3(5, 0, 0), WeaponsScenes.Bullet(), 1, 3);
+        Frames(60 * 2);
+        var held = tank.transform.position;
+        Frames(60);
+        NoErrors();
+        Assert.Equal(held, tank.transform.position);
+        Frames(60 * 3);
+        Assert.NotEqual(held, tank.transform.position);
+    }
+
+    [Fact]
+    public void ReflectorTurnsEnemyBulletsBackOntoTheEnemy()
+    {
+        WeaponsScenes.Player(Vector3.zero);
+        var tank = WeaponsScenes.Tank(new Vector3(5, 0, 0), WeaponsScenes.Bullet());
+        EngineHost.Build(() =>
+        {
+            var go = new GameObject("反射器");
+            go.transform.position = new Vector3(2, 0, 0);
+            var r = go.AddComponent<触发物体_子弹处理>();
+            EngineHost.SetField(r, "触发半径", 0.5f);
+            EngineHost.SetField(r, "触发标签", new System.Collections.Generic.List<可交互物体标签> { 可交互物体标签.敌人子弹 });
+        });
+        Frames(1);
+        int before = 玩家状态.生命;
+        Frames(60 * 3);
+        NoErrors();
+        Assert.Equal(before, (int)玩家状态.生命);
+        Assert.InRange(tank.生命, 1, 999);
+    }
 }
