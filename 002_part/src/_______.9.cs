@@ -79,11 +79,11 @@ public class 触发物体_推力 : 触发检测物体基础
                 力 = 推力.x;
                 break;
             case 推力方式.距离减弱:
-                力 = 推力.x;
+                力 = 推力.y;
                 float 距离 = Vector3.Distance(this.transform.position, item.position);
-                // Force rises linearly from x at the centre to y at the edge. Example: x=2, y=10,
+                // Force falls linearly from y at the centre to x at the edge. Example: x=2, y=10,
                 // distance 2 of range 4 gives 6.
-                力 += (推力.y - 推力.x) * (距离 / 触发范围);
+                力 -= (推力.y - 推力.x) * (距离 / 触发范围);
                 break;
             case 推力方式.随机推力:
                 力 = Random.Range(推力.x, 推力.y);

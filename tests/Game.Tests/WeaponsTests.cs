@@ -235,4 +235,80 @@ public class WeaponsTests : EngineTest
         Assert.Equal(before, (int)玩家状态.生命);
         Assert.InRange(tank.生命, 1, 999);
     }
+
+    [Theory]
+    [InlineData("推力"), InlineData("追踪"), InlineData("导弹"), InlineData("光弹")]
+    public void EachFlightKindReachesAndHitsTheEnemy(string kind)
+    {
+        Transform bullet = null;
+        switch (kind)
+        {
+            case "推力": bullet = WeaponsScenes.Bullet<子弹飞行_推力>(b => EngineHost.SetField(b, "推力", 8f)); break;
+            case "追踪": bullet = WeaponsScenes.Bullet<子弹飞行_追踪>(b => { }); break;
+            case "导弹": bullet = WeaponsScenes.Bullet<子弹_导弹>(b => { EngineHost.SetField(b, "飞行速度", 4f); EngineHost.SetField(b, "飞行最高速度", 10f); }); break;
+            case "光弹": bullet = WeaponsScenes.Bullet<子弹_光弹_等级提升>(b => { }); break;
+        }
+        var e = FireAt<炮台_机枪>(11, t => { t.子弹 = bullet; t.伤害 = 30; }, 4, 3);
+        Assert.InRange(e.生命, 1, 970);
+    }
+
+    [Fact]
+    public void MinesTakeTheColourOfTheirSide()
+    {
+        var mine = WeaponsScenes.Bullet<子弹_地雷>(b => EngineHost.SetField(b, "需要修改颜色的渲染器", new[] { b.gameObject.AddComponent<SpriteRenderer>() }));
+        FireAt<炮台_机枪>(11, t => t.子弹 = mine, 20, 1.5f);
+        var placed = GameObject.Find("子弹(Clone)").GetComponent<SpriteRenderer>();
+        Assert.Equal((Color)new Color32(119, 255, 74, 100), placed.color);
+    }
+
+    [Fact]
+    public void ShockwavePushesTaggedBodiesOutwardHarderWhenNear()
+    {
+        WeaponsScenes.Player(new Vector3(0, -20, 0));
+        var near = WeaponsScenes.Enemy(new Vector3(1, 0, 0));
+        var far = WeaponsScenes.Enemy(new Vector3(-3, 0, 0));
+        var ally = WeaponsScenes.Enemy(new Vector3(0, 1, 0), 100, "友方");
+        EngineHost.Build(() =>
+        {
+            var wave = new GameObject("冲击波").AddComponent<触发物体_推力>();
+            EngineHost.SetField(wave, "触发标签", new System.Collections.Generic.List<可交互物体标签> { 可交互物体标签.敌人 });
+            EngineHost.SetField(wave, "推力", new Vector2(8, 2));
+            EngineHost.SetField(wave, "触发范围", 4f);
+        });
+        Frames(3);
+        NoErrors();
+        float n = near.GetComponent<Rigidbody>().velocity.x, f = far.GetComponent<Rigidbody>().velocity.x;
+        Assert.True(n > 0 && f < 0, n + " " + f);
+        Assert.True(n > -f, n + " " + f);
+        Assert.Equal(Vector3.zero, ally.GetComponent<Rigidbody>().velocity);
+    }
+
+    [Fact]
+    public void MeleeHitBoxesStrikeThePlayerAsTheirModeSays()
+    {
+        WeaponsScenes.Player(Vector3.zero);
+        Frames(2);
+        int before = 玩家状态.生命;
+        EngineHost.Build(() =>
+        {
+            var strobe = new GameObject("近战");
+            strobe.AddComponent<BoxCollider>().isTrigger = true;
+            var m = strobe.AddComponent<近战伤害>();
+            EngineHost.SetField(m, "阵营", 阵营.敌人);
+            EngineHost.SetField(m, "伤害", 5);
+            EngineHost.SetField(m, "方式", 近战伤害.触发方式.频闪);
+            EngineHost.SetField(m, "触发器动态开关频率", 0.4f);
+            var once = new GameObject("近战_非子弹");
+            once.AddComponent<BoxCollider>().isTrigger = true;
+            var o = once.AddComponent<近战伤害_非子弹>();
+            EngineHost.SetField(o, "阵营", 阵营.敌人);
+            EngineHost.SetField(o, "伤害", 100);
+            EngineHost.SetField(o, "方式", 近战伤害_非子弹.触发方式.开后一直关);
+        });
+        Frames(60 * 2);
+        NoErrors();
+        // Difficulty 1 raises a hit of n to n + (int)(1.02 n + 1): the one-shot box hits once (203), the
+        // strobe (on 0.1 s every 0.5 s) four times (11 each).
+        Assert.Equal(203 + 4 * 11, before - 玩家状态.生命);
+    }
 }
