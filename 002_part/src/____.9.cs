@@ -110,6 +110,7 @@ public class 伤害显示 : MonoBehaviour
         t.fontSize = 25 + (长度 * 5);
         Vector3 p = new Vector3(UnityEngine.Random.Range(-30, 30), UnityEngine.Random.Range(-10, 10), 0);
         transform.position = Camera.main.WorldToScreenPoint(坐标) + p;
+        StartCoroutine(动画(坐标));
     }
 
     IEnumerator 动画(Vector3 pos)

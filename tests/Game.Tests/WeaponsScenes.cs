@@ -31,6 +31,7 @@ public static class WeaponsScenes
             new GameObject("字典").AddComponent<字典>();
             new GameObject("选择机型皮肤").AddComponent<选择机型皮肤>();
             new GameObject("生物列表").AddComponent<生物列表>();
+            new GameObject("物品缓存").AddComponent<物品缓存>();
             new GameObject("多人游戏").AddComponent(typeof(玩家状态).Assembly.GetType("客户端.多人游戏控制模块"));
             new GameObject("Main Camera").AddComponent<Camera>().tag = "MainCamera";
             var ui = Child(new GameObject("Canvas"), "UI");

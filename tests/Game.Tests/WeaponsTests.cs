@@ -311,4 +311,70 @@ public class WeaponsTests : EngineTest
         // strobe (on 0.1 s every 0.5 s) four times (11 each).
         Assert.Equal(203 + 4 * 11, before - 玩家状态.生命);
     }
+
+    [Theory]
+    [InlineData(伤害参数类型.爆炸, 敌人种类_结构.肉体, "60", 234, 92, 0)]
+    [InlineData(伤害参数类型.磁性, 敌人种类_结构.肉体, "15", 0, 233, 226)]
+    [InlineData(伤害参数类型.爆炸, 敌人种类_结构.机械, "7", 234, 92, 0)]
+    public void DamageTypeAgainstStructureSetsTheNumberAndItsColour(伤害参数类型 type, 敌人种类_结构 structure, string text, byte r, byte g, byte b)
+    {
+        var bullet = WeaponsScenes.Bullet();
+        WeaponsScenes.Turret<炮台_机枪>(11, t => { t.子弹 = bullet; t.伤害 = 30; t.类型 = type; EngineHost.SetField(t, "攻击间隔", 5f); });
+        WeaponsScenes.Player(Vector3.zero, 11);
+        var e = WeaponsScenes.Enemy(new Vector3(4, 0, 0), 1000, "敌人", go => EngineHost.SetField(go.GetComponent<敌人属性>(), "结构", structure));
+        Frames(120);
+        NoErrors();
+        Assert.Equal(1000 - int.Parse(text), e.生命);
+        var number = GameObject.Find("Canvas/UI/状态显示/伤害显示").transform.GetChild(0).GetComponent<Text>();
+        Assert.Equal(text, number.text);
+        Assert.Equal((Color)new Color32(r, g, b, 255), number.color);
+    }
+
+    [Fact]
+    public void DamageNumbersGoBackToThePoolAndAreReused()
+    {
+        var bullet = WeaponsScenes.Bullet();
+        WeaponsScenes.Turret<炮台_机枪>(11, t => { t.子弹 = bullet; EngineHost.SetField(t, "攻击间隔", 2f); });
+        WeaponsScenes.Player(Vector3.zero, 11);
+        WeaponsScenes.Enemy(new Vector3(4, 0, 0), 1000);
+        var shown = GameObject.Find("Canvas/UI/状态显示/伤害显示").transform;
+        Frames(120);
+        Assert.Equal(1, shown.childCount);
+        Assert.True(shown.GetChild(0).gameObject.activeSelf);
+        Frames(60);
+        Assert.False(shown.GetChild(0).gameObject.activeSelf);
+        Frames(60 * 4);
+        NoErrors();
+        Assert.Equal(1, shown.childCount);
+    }
+
+    [Fact]
+    public void ShieldSoaksEnemyShotsUntilItBreaksThenHides()
+    {
+        WeaponsScenes.Player(Vector3.zero, 131);
+        EngineHost.RegisterPrefab(字典.道具[131].地址, () =>
+        {
+            var go = new GameObject("护盾");
+            go.AddComponent<SphereCollider>().radius = 3;
+            var s = go.AddComponent<护盾基础>();
+            EngineHost.SetField(s, "护盾", WeaponsScenes.Child(go, "护盾").transform);
+            EngineHost.SetField(s, "最大护盾", 100);
+            EngineHost.SetField(s, "护盾回复", 100);
+            return go;
+        });
+        Frames(60 * 3);
+        int before = 玩家状态.生命;
+        var tank = WeaponsScenes.Tank(new Vector3(5, 0, 0), WeaponsScenes.Bullet(30), 6);
+        EngineHost.SetField(tank.GetComponent<敌人AI_坦克>(), "伤害", 60);
+        EngineHost.SetField(tank.GetComponent<敌人AI_坦克>(), "弹幕数", 3);
+        Frames(25);
+        NoErrors();
+        var shield = GameObject.Find("Player/武器槽组/武器槽/131");
+        Assert.Equal("友方护盾", shield.tag);
+        Assert.Equal(before, (int)玩家状态.生命);
+        Assert.True(shield.transform.Find("护盾").gameObject.activeSelf);
+        Frames(25);
+        Assert.False(shield.transform.Find("护盾").gameObject.activeSelf);
+        Assert.True(玩家状态.生命 < before);
+    }
 }
