@@ -150,4 +150,33 @@ public static class WeaponsScenes
             return go;
         });
     }
+
+    // The weapon list panel (武器列表) with its template row, counters and drop window.
+    public static 武器列表 WeaponList()
+    {
+        武器列表 list = null;
+        EngineHost.Build(() =>
+        {
+            var go = new GameObject("武器列表");
+            go.AddComponent<Animator>();
+            list = go.AddComponent<武器列表>();
+            var rows = Child(go, "内容列表");
+            var row = Child(rows, "行");
+            Child(row, "图标").AddComponent<Image>();
+            foreach (var n in new[] { "名称", "描述", "数量", "材料" }) Child(row, n).AddComponent<Text>();
+            EngineHost.SetField(list, "内容列表", rows.transform);
+            EngineHost.SetField(list, "丢弃窗口", Child(go, "丢弃窗口").transform);
+            foreach (var n in new[] { "武器数量", "升级数量", "道具数量" }) EngineHost.SetField(list, n, Child(go, n).AddComponent<Text>());
+        });
+        return list;
+    }
+
+    // What a click on a Button wired to `action` does.
+    public static void Click(Component on, UnityEngine.Events.UnityAction action)
+    {
+        var b = on.GetComponent<Button>() ?? on.gameObject.AddComponent<Button>();
+        b.onClick.RemoveAllListeners();
+        b.onClick.AddListener(action);
+        b.onClick.Invoke();
+    }
 }

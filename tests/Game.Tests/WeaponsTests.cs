@@ -377,4 +377,70 @@ public class WeaponsTests : EngineTest
         Assert.False(shield.transform.Find("护盾").gameObject.activeSelf);
         Assert.True(玩家状态.生命 < before);
     }
+
+    [Fact]
+    public void SlotMarkerAndWeaponListSwapTheInstalledTurret()
+    {
+        WeaponsScenes.Turret<炮台_机枪>(11, t => t.子弹 = WeaponsScenes.Bullet());
+        WeaponsScenes.Turret<炮台_散射>(21, t => t.子弹 = WeaponsScenes.Bullet());
+        UI管理.是否打开UI = false;
+        var list = WeaponsScenes.WeaponList();
+        var player = WeaponsScenes.Player(Vector3.zero, 11);
+        Frames(2);
+        var slot = player.Find("武器槽组/武器槽");
+        Assert.NotNull(slot.Find("11").GetComponent<炮台_机枪>());
+        玩家状态.玩家武器[21] = 1;
+        玩家状态.玩家武器[111] = 1;
+        var marker = GameObject.Find("Canvas/UI/界面/武器槽显示").transform.GetChild(0).GetComponent<武器槽UI显示>();
+        WeaponsScenes.Click(marker, marker.按下);
+        var row = list.transform.Find("内容列表/21");
+        Assert.Equal("散弹Lv1", row.Find("名称").GetComponent<Text>().text);
+        Assert.Null(list.transform.Find("内容列表/111"));
+        WeaponsScenes.Click(row, () => list.物品按钮(row));
+        Frames(1);
+        NoErrors();
+        Assert.Null(slot.Find("11"));
+        Assert.NotNull(slot.Find("21").GetComponent<炮台_散射>());
+        Assert.Equal(21, slot.GetComponent<武器槽>().当前武器ID);
+        Assert.Equal(1, (int)玩家状态.玩家武器[11]);
+        Assert.False(玩家状态.玩家武器.ContainsKey(21));
+    }
+
+    [Fact]
+    public void DroppingFromTheListLeavesPickupsByThePlayer()
+    {
+        EngineHost.RegisterPrefab("物体/道具箱", () =>
+        {
+            var go = new GameObject("道具箱");
+            go.AddComponent<Rigidbody>();
+            go.AddComponent<道具箱>();
+            WeaponsScenes.Child(go, "sprite").AddComponent<SpriteRenderer>();
+            WeaponsScenes.Child(go, "颜色背景").AddComponent<SpriteRenderer>();
+            return go;
+        });
+        EngineHost.Build(() => { new GameObject("掉落物"); new GameObject("商店").AddComponent<商店系统>(); });
+        var list = WeaponsScenes.WeaponList();
+        WeaponsScenes.Player(new Vector3(3, 3, 0));
+        Frames(2);
+        玩家状态.玩家武器[21] = 3;
+        list.刷新武器列表_默认数据();
+        var row = list.transform.Find("内容列表/21");
+        WeaponsScenes.Click(row, () => list.物品按钮(row));
+        Assert.True(list.transform.Find("丢弃窗口").gameObject.activeSelf);
+        WeaponsScenes.Click(list, list.按钮_丢弃一个);
+        Assert.Equal(2, (int)玩家状态.玩家武器[21]);
+        Assert.False(list.transform.Find("丢弃窗口").gameObject.activeSelf);
+        WeaponsScenes.Click(row, () => list.物品按钮(row));
+        WeaponsScenes.Click(list, list.按钮_丢弃全部);
+        Frames(1);
+        NoErrors();
+        Assert.False(玩家状态.玩家武器.ContainsKey(21));
+        var dropped = GameObject.Find("掉落物").transform;
+        Assert.Equal(3, dropped.childCount);
+        foreach (Transform box in dropped)
+        {
+            Assert.Equal(21, box.GetComponent<道具箱>().ID);
+            Assert.InRange(Vector3.Distance(box.position, 玩家状态.Player.position), 0.5f, 2f);
+        }
+    }
 }
