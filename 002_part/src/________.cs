@@ -122,6 +122,7 @@ public class 装载武器界面切换 : MonoBehaviour
 
         文本.text = (number + 1) + "/" + 物体组.Count;
         图标.overrideSprite = 物体组[物体目录[number]];
+        刷新武器槽UI(当前物体, false);
         当前物体 = 物体目录[number];
         刷新武器槽UI(当前物体, true);
         刷新载具状态显示(当前物体);

@@ -10,6 +10,8 @@ public static class WeaponsScenes
     public static void World()
     {
         游戏设置.伤害显示 = true;
+        UI管理.是否打开UI = false;
+        EngineHost.SeedRandom(7);
         游戏设置.游戏模式 = 游戏模式.冒险模式;
         字典.武器槽图标数据.Clear();
         EngineHost.RegisterPrefab("UI/伤害显示", () =>
@@ -52,13 +54,6 @@ public static class WeaponsScenes
     // The player's vehicle (玩家状态 on a Player-tagged body) with main weapon slots holding the given turrets.
     public static Transform Player(Vector3 pos, params int[] turretIds)
     {
-        var 名称显示 = EngineHost.RegisterPrefab(null, () =>
-        {
-            var go = new GameObject("名称显示样式");
-            Child(go, "名称显示").AddComponent<Text>();
-            Child(Child(go, "芯片"), "芯片图标").AddComponent<Image>();
-            return go;
-        });
         Transform player = null;
         EngineHost.Build(() =>
         {
@@ -68,22 +63,34 @@ public static class WeaponsScenes
             go.AddComponent<BoxCollider>();
             go.AddComponent<Rigidbody>();
             go.AddComponent<玩家状态>();
-            var mounts = Child(go, "武器槽组");
-            foreach (int id in turretIds)
-            {
-                var slot = Child(mounts, "武器槽");
-                var s = slot.AddComponent<武器槽>();
-                s.初始炮台ID = id;
-                s.部位 = 配件部位.攻击A;
-                EngineHost.SetField(s, "名称显示样式", 名称显示.transform);
-                var aim = slot.AddComponent<自动寻敌>();
-                aim.寻敌Tag = new[] { 寻敌标签.敌人 };
-                EngineHost.SetField(aim, "转向", 自动寻敌.转向类型.固定旋转);
-                EngineHost.SetField(aim, "固定旋转速度", 3600f);
-            }
+            foreach (int id in turretIds) Slot(go, 武器槽类型.主武器, id);
             player = go.transform;
         });
         return player;
+    }
+
+    // A weapon slot two levels under its vehicle (as 武器槽 expects), aiming at enemies, starting with turret `id`.
+    public static 武器槽 Slot(GameObject vehicle, 武器槽类型 type, int id)
+    {
+        var 名称显示 = EngineHost.RegisterPrefab(null, () =>
+        {
+            var go = new GameObject("名称显示样式");
+            Child(go, "名称显示").AddComponent<Text>();
+            Child(Child(go, "芯片"), "芯片图标").AddComponent<Image>();
+            return go;
+        });
+        var mounts = vehicle.transform.Find("武器槽组") ? vehicle.transform.Find("武器槽组").gameObject : Child(vehicle, "武器槽组");
+        var slot = Child(mounts, "武器槽");
+        var s = slot.AddComponent<武器槽>();
+        s.类型 = type;
+        s.初始炮台ID = id;
+        s.部位 = 配件部位.攻击A;
+        EngineHost.SetField(s, "名称显示样式", 名称显示.transform);
+        var aim = slot.AddComponent<自动寻敌>();
+        aim.寻敌Tag = new[] { 寻敌标签.敌人 };
+        EngineHost.SetField(aim, "转向", 自动寻敌.转向类型.固定旋转);
+        EngineHost.SetField(aim, "固定旋转速度", 3600f);
+        return s;
     }
 
     // An enemy the creature list registers (tag 敌人), with a collider and a body that can be pushed.

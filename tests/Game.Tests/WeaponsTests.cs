@@ -383,7 +383,6 @@ public class WeaponsTests : EngineTest
     {
         WeaponsScenes.Turret<炮台_机枪>(11, t => t.子弹 = WeaponsScenes.Bullet());
         WeaponsScenes.Turret<炮台_散射>(21, t => t.子弹 = WeaponsScenes.Bullet());
-        UI管理.是否打开UI = false;
         var list = WeaponsScenes.WeaponList();
         var player = WeaponsScenes.Player(Vector3.zero, 11);
         Frames(2);
@@ -442,5 +441,55 @@ public class WeaponsTests : EngineTest
             Assert.Equal(21, box.GetComponent<道具箱>().ID);
             Assert.InRange(Vector3.Distance(box.position, 玩家状态.Player.position), 0.5f, 2f);
         }
+    }
+
+    [Fact]
+    public void LoadoutPagerPagesFromThePlayerToAnAllyAndBack()
+    {
+        生物登记表.初始化();
+        WeaponsScenes.Turret<炮台_机枪>(11, t => t.子弹 = WeaponsScenes.Bullet());
+        WeaponsScenes.Player(Vector3.zero, 11);
+        装载武器界面切换 pager = null;
+        EngineHost.Build(() =>
+        {
+            var ally = new GameObject("友方");
+            ally.tag = "友方";
+            ally.AddComponent<友方属性>();
+            EngineHost.SetField(ally.AddComponent<生物登记>(), "类型", 生物类型.召唤物);
+            WeaponsScenes.Slot(ally, 武器槽类型.僚机武器, 0);
+            var go = new GameObject("装载武器界面");
+            pager = go.AddComponent<装载武器界面切换>();
+            WeaponsScenes.Child(go, "内容");
+            var bars = WeaponsScenes.Child(go, "载具状态显示");
+            foreach (var bar in new[] { "血量", "能量" })
+            {
+                var b = WeaponsScenes.Child(bars, bar);
+                WeaponsScenes.Child(b, "Image").AddComponent<Image>();
+                WeaponsScenes.Child(b, "Text").AddComponent<Text>();
+                WeaponsScenes.Child(b, "生成").AddComponent<Text>();
+            }
+            EngineHost.SetField(pager, "文本", WeaponsScenes.Child(go, "文本").AddComponent<Text>());
+            EngineHost.SetField(pager, "图标", WeaponsScenes.Child(go, "图标").AddComponent<Image>());
+            EngineHost.SetField(pager, "左按钮", WeaponsScenes.Child(go, "左").AddComponent<Button>());
+            EngineHost.SetField(pager, "右按钮", WeaponsScenes.Child(go, "右").AddComponent<Button>());
+        });
+        Frames(2);
+        UI管理.是否打开UI = true;
+        Frames(1);
+        NoErrors();
+        var text = pager.transform.Find("文本").GetComponent<Text>();
+        var hp = pager.transform.Find("载具状态显示/血量/Text").GetComponent<Text>();
+        var markers = GameObject.Find("Canvas/UI/界面/武器槽显示").transform;
+        Assert.Equal("1/2", text.text);
+        Assert.Equal(玩家状态.生命 + "/" + 玩家状态.最大生命, hp.text);
+        WeaponsScenes.Click(pager.transform.Find("右"), pager.按下_右按钮);
+        Assert.Equal("2/2", text.text);
+        Assert.Equal("100/100", hp.text);
+        Assert.False(markers.GetChild(0).gameObject.activeSelf);
+        Assert.True(markers.GetChild(1).gameObject.activeSelf);
+        WeaponsScenes.Click(pager.transform.Find("右"), pager.按下_右按钮);
+        Assert.Equal("1/2", text.text);
+        Assert.True(markers.GetChild(0).gameObject.activeSelf);
+        Assert.False(markers.GetChild(1).gameObject.activeSelf);
     }
 }
