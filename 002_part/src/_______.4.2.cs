@@ -59,9 +59,7 @@ public class 炮台_修复光线 : 炮台基础
                 if(item.transform.GetComponent<友方属性>())
                 {
                     友方属性 属性 = item.transform.GetComponent<友方属性>();
-                    // If 生命 and 最大生命 are integer types this division truncates to 0 for any
-                    // wounded target; with a zero maximum it is invalid.
-                    float 百分比 = (属性.生命) / (属性.最大生命);
+                    float 百分比 = (float)(属性.生命) / (属性.最大生命);
                     if(百分比 < 最低生命值百分比)
                     {
                         最近目标 = item.transform;

@@ -134,14 +134,18 @@ public class WeaponsTests : EngineTest
     }
 
     [Fact]
-    public void HealBeamHealsTheMostWoundedAlly()
+    public void HealBeamHealsTheMostWoundedFirst()
     {
         WeaponsScenes.Turret<炮台_修复光线>(111);
         var ally = WoundedAllyAndPlayer(111);
         Frames(60 * 4);
         NoErrors();
+        Assert.True(玩家状态.生命 > 100 && 100 < 玩家状态.最大生命 / 2);
+        Assert.Equal(50, ally.生命);
+        玩家状态.生命 = 玩家状态.最大生命;
+        Frames(60 * 5);
+        NoErrors();
         Assert.InRange(ally.生命, 60, 100);
-        Assert.Equal(100, (int)玩家状态.生命);
     }
 
     [Fact]
@@ -491,5 +495,15 @@ public class WeaponsTests : EngineTest
         Assert.Equal("1/2", text.text);
         Assert.True(markers.GetChild(0).gameObject.activeSelf);
         Assert.False(markers.GetChild(1).gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void BounceLimitKeepsBulletsNearTheirSpawn()
+    {
+        var bullet = WeaponsScenes.Bullet(4, 0, go => EngineHost.SetField(go.AddComponent<子弹_弹射子弹限制>(), "弹射范围", 2f));
+        var e = FireAt<炮台_机枪>(11, t => t.子弹 = bullet, 6, 3);
+        Assert.Equal(1000, e.生命);
+        var b = GameObject.Find("子弹(Clone)").transform;
+        Assert.InRange(Vector3.Distance(b.position, Vector3.zero), 0f, 2.5f);
     }
 }
