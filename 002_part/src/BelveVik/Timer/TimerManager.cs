@@ -38,6 +38,7 @@ namespace BelveVik.Timer
         {
             timer = new System.Timers.Timer(10);//执行精度（最小单位）10ms
             timer.Elapsed += Timer_Elapsed;
+            timer.Start();
         }
 
         private void Timer_Elapsed(object sender, ElapsedEventArgs e)
@@ -55,7 +56,9 @@ namespace BelveVik.Timer
 
             foreach (TimerModel model in idModelDict.Values)
             {
-                if (model.Time <= DateTime.Now.Ticks)//当前时间大于等于执行时间
+                TimerModel removed;
+                //当前时间大于等于执行时间; 取出后执行, 只执行一次 (两次计时重叠时也只有一次取得到)
+                if (model.Time <= DateTime.Now.Ticks && idModelDict.TryRemove(model.Id, out removed))
                 {
                     model.Run();
                 }
