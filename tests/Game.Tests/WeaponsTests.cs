@@ -99,7 +99,11 @@ public class WeaponsTests : EngineTest
         }).transform;
         var e = FireAt<炮台_召唤无人机>(1001, t => EngineHost.SetField(t, "召唤物", new[] { drone, drone }), 3, 5);
         Assert.InRange(e.生命, 1, 1000 - 30);
-        Assert.NotNull(GameObject.Find("无人机(Clone)"));
+        var d = GameObject.Find("无人机(Clone)").transform;
+        玩家状态.Player.position = new Vector3(-20, 0, 0);
+        Frames(60 * 3);
+        NoErrors();
+        Assert.InRange(Vector3.Distance(d.position, 玩家状态.Player.position), 0f, 10f);
     }
 
     // A wounded ally (友方属性) beside the player, and the player wounded too.
@@ -485,6 +489,7 @@ public class WeaponsTests : EngineTest
         var hp = pager.transform.Find("载具状态显示/血量/Text").GetComponent<Text>();
         var markers = GameObject.Find("Canvas/UI/界面/武器槽显示").transform;
         Assert.Equal("1/2", text.text);
+        Assert.Equal("机枪Lv1", GameObject.Find("Canvas/UI/界面/已装载炮台名称").transform.GetChild(0).Find("名称显示").GetComponent<Text>().text);
         Assert.Equal(玩家状态.生命 + "/" + 玩家状态.最大生命, hp.text);
         WeaponsScenes.Click(pager.transform.Find("右"), pager.按下_右按钮);
         Assert.Equal("2/2", text.text);
