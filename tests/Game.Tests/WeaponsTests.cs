@@ -73,7 +73,7 @@ public class WeaponsTests : EngineTest
     }
 
     [Fact]
-    public void SawAndWaterGunHurtWhatTouchesThem()
+    public void SawHurtsAndPushesWhatEntersIt()
     {
         var e = FireAt<炮台_横锯>(201, t => t.gameObject.AddComponent<BoxCollider>().isTrigger = true, 0.5f, 0.5f);
         Assert.Equal(1000 - 10, e.生命);
@@ -194,7 +194,7 @@ public class WeaponsTests : EngineTest
     }
 
     [Fact]
-    public void SlowAndStunBulletsHoldTheEnemyBack()
+    public void SlowBulletSlowsTheEnemyForItsTime()
     {
         var slow = WeaponsScenes.Bullet(extra: go => EngineHost.SetField(go.AddComponent<碰撞判定后_减速>(), "减速时间", 3f));
         WeaponsScenes.Turret<炮台_机枪>(11, t => { t.子弹 = slow; t.伤害 = 1; EngineHost.SetField(t, "攻击间隔", 5f); });
