@@ -18,6 +18,9 @@ public abstract class EngineTest : IDisposable
         // The game starts offline and not banned until its online check says otherwise.
         游戏设置.连接状态 = false;
         游戏设置.黑名单 = false;
+        // ... with the in-game panels (Tab) closed and the camera at its first zoom.
+        UI管理.是否打开UI = false;
+        摄像机.当前相机缩放 = 12;
     }
 
     // Runs frames of 1/60 s.
