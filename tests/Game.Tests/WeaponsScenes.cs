@@ -10,7 +10,6 @@ public static class WeaponsScenes
     public static void World()
     {
         游戏设置.伤害显示 = true;
-        UI管理.是否打开UI = false;
         EngineHost.SeedRandom(7);
         加载机型.加载机型ID = 1;
         游戏设置.游戏模式 = 游戏模式.冒险模式;
