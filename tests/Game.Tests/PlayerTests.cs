@@ -199,7 +199,6 @@ public class PlayerTests : EngineTest
     [Fact]
     public void P5_TheCameraFollowsZoomsAndShakes()
     {
-        global::摄像机.当前相机缩放 = 12;
         Start<机型_战车>("战车", 2, 1);
         Transform 摄像机 = GameObject.Find("摄像机").transform, 抖动层 = 摄像机.Find("摄像机抖动层");
         Frames(60);
