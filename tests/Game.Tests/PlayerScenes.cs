@@ -59,6 +59,10 @@ static class PlayerScenes
                 EngineHost.SetField(操作, "显示帧数", MainMenuScene.Ui<Text>(操作.transform, "帧数"));
                 var pc = new GameObject("操作_PC").AddComponent<操作_PC>();
                 EngineHost.SetField(pc, "主摄像机", Camera.main.transform);
+                // Where the weapon slots put their markers and labels.
+                var 界面 = MainMenuScene.Row(MainMenuScene.Row(new GameObject("Canvas").transform, "UI", true).transform, "界面", true).transform;
+                MainMenuScene.Row(界面, "武器槽显示", true);
+                MainMenuScene.Row(界面, "已装载炮台名称", true);
             });
 
         var 显示 = MainMenuScene.Ui<玩家状态显示>(窗口, "玩家状态显示");
@@ -108,6 +112,34 @@ static class PlayerScenes
         EngineHost.SetField(安卓, "非安卓模式下关闭", new GameObject[0]);
         EngineHost.SetField(安卓, "测试_触摸点数", MainMenuScene.Ui<Text>(安卓.transform, "触摸点数"));
         EngineHost.SetField(安卓, "测试_触摸坐标", MainMenuScene.Ui<Text>(安卓.transform, "触摸坐标"));
+    }
+
+    // A main weapon slot of 攻击模块 (auto-aim off) whose first turret is 字典's item `id`, loaded from `path`: a
+    // 炮台基础 with the skill T (`setup` sets its fields). The slot's marker prefab "UI/武器槽显示" comes with it.
+    public static void Slot<T>(Transform 攻击模块, int id, string path, Action<T> setup = null) where T : 技能基础
+    {
+        EngineHost.RegisterPrefab("UI/武器槽显示", () =>
+        {
+            var ui = MainMenuScene.Ui<武器槽UI显示>(null, "武器槽显示");
+            MainMenuScene.Ui<Image>(ui.transform, "武器图标");
+            EngineHost.SetField(ui, "攻击方向", MainMenuScene.Row(ui.transform, "攻击方向", false).transform);
+            return ui.gameObject;
+        });
+        EngineHost.RegisterPrefab(path, () =>
+        {
+            var t = MainMenuScene.Ui<炮台基础>(null, "炮台");
+            T skill = t.gameObject.AddComponent<T>();
+            if (setup != null) setup(skill);
+            return t.gameObject;
+        });
+        var s = MainMenuScene.Ui<武器槽>(攻击模块, "武器槽");
+        s.类型 = 武器槽类型.主武器;
+        s.初始炮台ID = id;
+        s.部位 = 配件部位.攻击A;
+        s.gameObject.AddComponent<自动寻敌>().enabled = false;
+        var 名称 = MainMenuScene.Row(null, "名称显示样式", true, "芯片");
+        MainMenuScene.Ui<Text>(名称.transform, "名称显示");
+        EngineHost.SetField(s, "名称显示样式", 名称.transform);
     }
 
     public static 技能按钮 Button(int slot) { return 技能列表.技能按键[slot].GetComponent<技能按钮>(); }
