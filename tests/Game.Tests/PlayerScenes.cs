@@ -114,9 +114,10 @@ static class PlayerScenes
         EngineHost.SetField(安卓, "测试_触摸坐标", MainMenuScene.Ui<Text>(安卓.transform, "触摸坐标"));
     }
 
-    // A main weapon slot of 攻击模块 (auto-aim off) whose first turret is 字典's item `id`, loaded from `path`: a
+    // A main weapon slot of 攻击模块 (auto-aim off) whose first turret is 字典's item `id` named `name`, loaded from
+    // 物体/道具/炮台/<name>: a
     // 炮台基础 with the skill T (`setup` sets its fields). The slot's marker prefab "UI/武器槽显示" comes with it.
-    public static void Slot<T>(Transform 攻击模块, int id, string path, Action<T> setup = null) where T : 技能基础
+    public static void Slot<T>(Transform 攻击模块, int id, string name, Action<T> setup = null) where T : 技能基础
     {
         EngineHost.RegisterPrefab("UI/武器槽显示", () =>
         {
@@ -125,7 +126,7 @@ static class PlayerScenes
             EngineHost.SetField(ui, "攻击方向", MainMenuScene.Row(ui.transform, "攻击方向", false).transform);
             return ui.gameObject;
         });
-        EngineHost.RegisterPrefab(path, () =>
+        EngineHost.RegisterPrefab("物体/道具/炮台/" + name, () =>
         {
             var t = MainMenuScene.Ui<炮台基础>(null, "炮台");
             T skill = t.gameObject.AddComponent<T>();

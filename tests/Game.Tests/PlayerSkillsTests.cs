@@ -67,4 +67,86 @@ public class PlayerSkillsTests : EngineTest
         Assert.Equal(4, Appear("子弹(Clone)", 60));
         Assert.Equal(0, Errors());
     }
+
+    // The weapon skill T on the turret `id` (named `name`) of the 战车's main slot, and a run of it.
+    static Transform Weapon<T>(int id, string name, System.Action<T> setup) where T : 技能基础
+    {
+        PlayerScenes.Vehicle<机型_战车>("战车", null, 攻击模块 => PlayerScenes.Slot<T>(攻击模块, id, name, setup));
+        PlayerScenes.MainMenu();
+        PlayerScenes.Run(2, 1);
+        Frames(60);
+        Assert.True(PlayerScenes.Button(1).gameObject.activeSelf);
+        return 玩家状态.Player.Find("攻击模块/武器槽/" + id);
+    }
+
+    [Fact]
+    public void P7_TheLaserTogglesItsBeamAndItsCooldownStartsWhenOff()
+    {
+        Transform 炮台 = Weapon<技能_激光>(101, "激光Lv1", s => EngineHost.SetField(s, "技能效果_案例", EngineHost.RegisterPrefab(null, () =>
+        {
+            var e = MainMenuScene.Row(null, "激光", false);
+            e.AddComponent<Animator>();
+            e.AddComponent<BoxCollider>().enabled = false;
+            foreach (string n in new[] { "渲染线", "渲染线2" }) MainMenuScene.Ui<LineRenderer>(e.transform, n);
+            return e;
+        })));
+        玩家状态.能量 = 1000;
+        Key(KeyCode.Alpha1);
+        Assert.Equal(990, (int)玩家状态.能量);
+        Frames(1);
+        Transform 激光 = 炮台.Find("激光(Clone)");
+        Assert.True(激光.gameObject.activeSelf);
+        Assert.True(激光.GetComponent<Animator>().GetBool("激活"));
+        Assert.True(激光.GetComponent<Collider>().enabled);
+        Assert.Equal(炮台.position + 炮台.up * 14, 激光.Find("渲染线2").GetComponent<LineRenderer>().GetPosition(1));
+        Frames(60);
+        Key(KeyCode.Alpha1);
+        Assert.False(激光.gameObject.activeSelf);
+        Assert.False(激光.GetComponent<Animator>().GetBool("激活"));
+        Assert.Equal("9", PlayerScenes.Button(1).transform.Find("text冷却时间显示").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(0, Errors());
+    }
+
+    [Fact]
+    public void P7_TheMissileLauncherPausesItsTurretForABurstUntilItsCooldownEnds()
+    {
+        Transform 子弹 = Bullet();
+        Transform 炮台 = Weapon<技能_导弹发射器>(61, "导弹发射架Lv1", s =>
+        {
+            EngineHost.SetField(s, "子弹", 子弹);
+            EngineHost.SetField(s, "伤害", 50);
+        });
+        玩家状态.能量 = 1000;
+        Key(KeyCode.Alpha1);
+        Assert.Equal(900, (int)玩家状态.能量);
+        Assert.False(炮台.GetComponent<炮台基础>().启用);
+        Frames(50);
+        Assert.Null(GameObject.Find("子弹(Clone)"));
+        Frames(20);
+        var 弹 = GameObject.Find("子弹(Clone)").GetComponent<子弹属性>();
+        Assert.Equal(50, 弹.伤害参数.伤害);
+        Assert.Equal("友方子弹", 弹.tag);
+        玩家状态.能量 = 1000;
+        Key(KeyCode.Alpha1);
+        Assert.Equal(1000, (int)玩家状态.能量);
+        Frames(60 * 9);
+        Assert.True(炮台.GetComponent<炮台基础>().启用);
+        Assert.Equal(0, Errors());
+    }
+
+    [Fact]
+    public void P7_TheDroneSkillSummonsItsDronesOnACharge()
+    {
+        Transform 无人机 = EngineHost.RegisterPrefab(null, () => MainMenuScene.Ui<炮台基础>(null, "无人机").gameObject).transform;
+        Weapon<技能_召唤无人机>(1001, "战斗无人机MK1", s => EngineHost.SetField(s, "召唤目标", new[] { 无人机, 无人机 }));
+        玩家状态.能量 = 1000;
+        Key(KeyCode.Alpha1);
+        Assert.Equal(0, Appear("无人机(Clone)", 60));
+        Frames(60 * 29);
+        玩家状态.能量 = 1000;
+        Key(KeyCode.Alpha1);
+        Assert.Equal(0, (int)玩家状态.能量);
+        Assert.Equal(2, Appear("无人机(Clone)", 90));
+        Assert.Equal(0, Errors());
+    }
 }
