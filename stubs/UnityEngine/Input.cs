@@ -141,7 +141,8 @@ namespace UnityEngine
         // The value GetAxis(name) gives until it is set again, clamped to -1..1.
         public static void SetAxis(string name, float value) { Input.s_Axes[name] = Mathf.Clamp(value, -1f, 1f); }
 
-        public static void SetMousePosition(Vector3 position) { Input.s_MousePosition = position; }
+        // The cursor in screen pixels; like Unity's Input.mousePosition it has no depth (z is 0).
+        public static void SetMousePosition(Vector3 position) { Input.s_MousePosition = new Vector3(position.x, position.y, 0f); }
 
         // A finger touches the screen at `position` (pixels): phase Began for the next frame, then Stationary.
         public static void BeginTouch(int fingerId, Vector2 position)
