@@ -149,4 +149,66 @@ public class PlayerSkillsTests : EngineTest
         Assert.Equal(2, Appear("无人机(Clone)", 90));
         Assert.Equal(0, Errors());
     }
+
+    // A run in 防御模式 (boxes stay put until the player comes near) with a box of item 1 on layer 12, 8 units away;
+    // `pick` clicks or taps it (given its place) once it can be picked up (1.5 s). It flies to the player and is counted.
+    static void PickUp(bool 安卓, System.Action<Vector3> pick)
+    {
+        PlayerScenes.Vehicle<机型_战车>("战车");
+        PlayerScenes.MainMenu(安卓);
+        PlayerScenes.Run(3, 1);
+        GameObject 箱 = null;
+        EngineHost.Build(() =>
+        {
+            箱 = new GameObject("道具箱");
+            箱.tag = "道具箱";
+            箱.layer = 12;
+            箱.AddComponent<SphereCollider>().isTrigger = true;
+            箱.AddComponent<道具箱>();
+            箱.transform.position = new Vector3(0, 8, 0);
+        });
+        Frames(100);
+        Assert.Equal(new Vector3(0, 8, 0), 箱.transform.position);
+        Assert.False(玩家状态.玩家武器.ContainsKey(1));
+        pick(箱.transform.position);
+        Frames(60);
+        Assert.True(箱 == null);
+        Assert.Equal(1, (int)玩家状态.玩家武器[1]);
+        Assert.Equal(0, Errors());
+    }
+
+    [Fact]
+    public void P4_ALeftClickOnABoxPicksItUp()
+    {
+        PickUp(false, at =>
+        {
+            // The camera leads toward the cursor: the cursor stays on the box while the camera settles.
+            for (int i = 0; i < 60; i++)
+            {
+                EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(at));
+                Frames(1);
+            }
+            EngineHost.PressKey(KeyCode.Mouse0);
+            Frames(1);
+            EngineHost.ReleaseKey(KeyCode.Mouse0);
+        });
+    }
+
+    [Fact]
+    public void P4_OnAndroidATapOnABoxPicksItUp()
+    {
+        try
+        {
+            PickUp(true, at =>
+            {
+                EngineHost.BeginTouch(0, Camera.main.WorldToScreenPoint(at));
+                Frames(1);
+                EngineHost.EndTouch(0);
+            });
+        }
+        finally
+        {
+            游戏设置.平台 = 发布平台.PC;
+        }
+    }
 }
