@@ -39,7 +39,7 @@ static class PlayerScenes
     {
         MenusScenes.MainMenu(window: true, run: true);
         游戏设置.伤害显示 = false; // damage numbers are the weapons area's (W4)
-        if (安卓) 游戏设置.平台 = 发布平台.安卓;
+        游戏设置.平台 = 安卓 ? 发布平台.安卓 : 发布平台.PC;
         Transform 窗口 = MenusScenes.窗口.transform;
         if (安卓) Sticks(窗口);
         var 列表 = new GameObject("技能列表").AddComponent<技能列表>();
