@@ -129,7 +129,9 @@ public class PlayerSkillsTests : EngineTest
         玩家状态.能量 = 1000;
         Key(KeyCode.Alpha1);
         Assert.Equal(1000, (int)玩家状态.能量);
-        Frames(60 * 9);
+        Frames(60 * 8);
+        Assert.False(炮台.GetComponent<炮台基础>().启用);
+        Frames(60);
         Assert.True(炮台.GetComponent<炮台基础>().启用);
         Assert.Equal(0, Errors());
     }
