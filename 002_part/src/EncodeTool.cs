@@ -4,8 +4,10 @@
  * message is OpCode and SubCode as int32, then the Value through the BinaryFormatter (absent when
  * the Value is null), so receivers get back the same types they cast to.
  */
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net.Sockets;
 using System.Runtime.Serialization.Formatters.Binary;
 
 public static class EncodeTool
@@ -24,6 +26,31 @@ public static class EncodeTool
                 return ms.ToArray();
             }
         }
+    }
+
+    /// <summary>
+    /// 接收: 读取连接上的数据直到断开或关闭, 每个完整的包交给 收到包
+    /// </summary>
+    public static void Receive(Socket socket, Action<byte[]> 收到包)
+    {
+        List<byte> dataCache = new List<byte>();
+        byte[] buffer = new byte[8192];
+        try
+        {
+            while (true)
+            {
+                int count = socket.Receive(buffer);
+                if (count <= 0)
+                    break;
+                for (int i = 0; i < count; i++)
+                    dataCache.Add(buffer[i]);
+                byte[] packet;
+                while ((packet = DecodePacket(dataCache)) != null)
+                    收到包(packet);
+            }
+        }
+        catch (SocketException) { }
+        catch (ObjectDisposedException) { }
     }
 
     /// <summary>

@@ -27,7 +27,6 @@ namespace BelveVik
 
         private IApplication application;
         //接收数据的缓存
-        private List<byte> dataCache = new List<byte>();
         private object sendLock = new object();
         private bool closed = false;
 
@@ -49,26 +48,7 @@ namespace BelveVik
 
         private void Receive()
         {
-            byte[] buffer = new byte[8192];
-            try
-            {
-                while (true)
-                {
-                    int count = ClientSocket.Receive(buffer);
-                    if (count <= 0)
-                        break;
-                    for (int i = 0; i < count; i++)
-                        dataCache.Add(buffer[i]);
-                    byte[] packet;
-                    while ((packet = EncodeTool.DecodePacket(dataCache)) != null)
-                    {
-                        byte[] data = packet;
-                        Execute(delegate { application.OnReceive(this, EncodeTool.DecodeMsg(data)); });
-                    }
-                }
-            }
-            catch (SocketException) { }
-            catch (ObjectDisposedException) { }
+            EncodeTool.Receive(ClientSocket, data => Execute(delegate { application.OnReceive(this, EncodeTool.DecodeMsg(data)); }));
             Close();
             Execute(delegate { application.OnDisconnect(this); });
         }

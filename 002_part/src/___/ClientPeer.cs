@@ -16,7 +16,6 @@ namespace 客户端
         private string ip;
         private int port;
         //接收数据的缓存
-        private List<byte> dataCache = new List<byte>();
         private object sendLock = new object();
 
         /// <summary>
@@ -50,25 +49,10 @@ namespace 客户端
 
         private void Receive()
         {
-            byte[] buffer = new byte[8192];
             try
             {
-                while (true)
-                {
-                    int count = socket.Receive(buffer);
-                    if (count <= 0)
-                        break;
-                    for (int i = 0; i < count; i++)
-                        dataCache.Add(buffer[i]);
-                    byte[] packet;
-                    while ((packet = EncodeTool.DecodePacket(dataCache)) != null)
-                    {
-                        SocketMsgQueue.Enqueue(EncodeTool.DecodeMsg(packet));
-                    }
-                }
+                EncodeTool.Receive(socket, packet => SocketMsgQueue.Enqueue(EncodeTool.DecodeMsg(packet)));
             }
-            catch (SocketException) { }
-            catch (ObjectDisposedException) { }
             catch (ThreadAbortException) { }
             catch (Exception e)
             {
