@@ -43,6 +43,66 @@ public class EnemiesBossTests : EngineTest
         Assert.Equal(0, 组[4].n);
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
     }
+    // E3: the reaper ship keeps about 10 from the player while circling it (half a turn in 70 s); its shield ring is made at once under it,
+    // heads for the player when its follow target swaps (33-50 s); the plane launcher wakes at
+    // 10 s and the rotating barrage fires its slots between 30 and 60 s.
+    [Fact]
+    public void E3_TheReaperShipCirclesAndRunsItsShieldAndBarrage()
+    {
+        EngineHost.SeedRandom(3);
+        EnemiesScenes.Level();
+        var 环 = EngineHost.RegisterPrefab(null, () =>
+        {
+            var r = new GameObject("防护圈");
+            r.AddComponent<Animator>();
+            return r;
+        }).transform;
+        GameObject 小飞机 = null;
+        var 槽 = new HitCount[2];
+        var boss = EnemiesScenes.Enemy("Boss死神飞船", new Vector3(0, -14, 0), 1000, e =>
+        {
+            var ai = e.AddComponent<敌人AI_Boss_死神飞船>();
+            小飞机 = new GameObject("小飞机发射器");
+            小飞机.transform.SetParent(e.transform, false);
+            小飞机.SetActive(false);
+            for (int k = 0; k < 2; k++)
+            {
+                槽[k] = new GameObject("旋转发射槽").AddComponent<HitCount>();
+                槽[k].transform.SetParent(e.transform, false);
+            }
+            EngineHost.SetField(ai, "防护圈参照", 环);
+            EngineHost.SetField(ai, "小飞机发射器", 小飞机);
+            EngineHost.SetField(ai, "旋转发射槽", new[] { 槽[0].gameObject, 槽[1].gameObject });
+        });
+        Transform first = null, ring = null;
+        float 醒 = -1, 射 = -1, 近 = 99, minD = 99, maxD = 0;
+        var start = boss.transform.position - EnemiesScenes.Player.position;
+        float turn = 0;
+        var prev = start;
+        for (int i = 1; i <= 60 * 70; i++)
+        {
+            Frames(1);
+            float t = i / 60f;
+            ring = boss.transform.Find("防护圈(Clone)");
+            if (first == null && ring != null) first = ring;
+            if (醒 < 0 && 小飞机.activeSelf) 醒 = t;
+            if (射 < 0 && 槽[0].n > 0) 射 = t;
+            if (ring != null) 近 = Mathf.Min(近, Vector3.Distance(ring.position, EnemiesScenes.Player.position));
+            var rel = boss.transform.position - EnemiesScenes.Player.position;
+            turn += (float)System.Math.Abs(System.Math.Atan2(prev.x * rel.y - prev.y * rel.x, prev.x * rel.x + prev.y * rel.y)) * Mathf.Rad2Deg;
+            prev = rel;
+            if (t > 10) { minD = Mathf.Min(minD, rel.magnitude); maxD = System.Math.Max(maxD, rel.magnitude); }
+        }
+        Assert.True(minD > 8 && maxD < 12, "distance " + minD + ".." + maxD);
+        Assert.True(turn > 180, "turned " + turn);
+        Assert.NotNull(first);
+        Assert.True(近 < 1, "ring to player " + 近);
+        Assert.True(ring == first && ring.parent == boss.transform && ring.gameObject.activeSelf);
+        Assert.True(醒 >= 10 && 醒 < 10.1f, "launcher at " + 醒);
+        Assert.True(射 >= 30 && 射 <= 60, "barrage at " + 射);
+        Assert.True(槽[1].n > 0 && 槽[0].n == 槽[1].n);
+        Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
+    }
 }
 
 // A launcher stand-in that counts the "攻击" messages it receives.
