@@ -143,9 +143,9 @@ public class 攻击方式_散射 : 攻击方式
             {
                 散射弹幕_单次();
                 炮台攻击事件 炮台攻击 = new 炮台攻击事件(发射器, this.子弹);
-                if(发射器)
+                if(槽)
                 {
-                    发射器.SendMessage("事件", 炮台攻击, SendMessageOptions.DontRequireReceiver);
+                    槽.SendMessage("事件", 炮台攻击, SendMessageOptions.DontRequireReceiver);
                 }
             }
             
