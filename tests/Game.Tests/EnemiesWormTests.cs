@@ -1,0 +1,54 @@
+using UnityEngine;
+using Xunit;
+
+public class EnemiesWormTests : EngineTest
+{
+    // E2: a devourer worm (head and two segments under one parent) closes on the player, its segments follow the one
+    // in front, and when the head dies the next segment takes over as the head.
+    [Fact]
+    public void E2_TheWormHeadsForThePlayerAndItsSegmentsFollow()
+    {
+        EnemiesScenes.Level();
+        var 头 = new Sprite();
+        var worm = new GameObject("吞噬者").transform;
+        Transform 上级 = null;
+        var parts = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            parts[i] = EnemiesScenes.Enemy("部位" + i, new Vector3(10, -0.6f * i, 0), i == 0 ? 10 : 30, e =>
+            {
+                e.transform.SetParent(worm);
+                var sprite = new GameObject("sprite");
+                sprite.AddComponent<SpriteRenderer>();
+                sprite.transform.SetParent(e.transform);
+                var ai = e.AddComponent<敌人AI_吞噬者>();
+                EngineHost.SetField(ai, "上级", 上级);
+                EngineHost.SetField(ai, "头", 头);
+                ai.加速度 = 360;
+                if (上级 == null) EngineHost.SetField(ai, "部位", 敌人AI_吞噬者.部位类型.头部);
+            });
+            上级 = parts[i].transform;
+        }
+        Frames(2);
+        Assert.Same(头, parts[0].transform.Find("sprite").GetComponent<SpriteRenderer>().sprite);
+        Assert.Null(parts[1].transform.Find("sprite").GetComponent<SpriteRenderer>().sprite);
+
+        float nearest = 10, gap = 0;
+        for (int f = 0; f < 120; f++)
+        {
+            Frames(1);
+            nearest = System.Math.Min(nearest, parts[0].transform.position.magnitude);
+            for (int i = 1; i < 3; i++)
+                gap = System.Math.Max(gap, Vector3.Distance(parts[i].transform.position, parts[i - 1].transform.position));
+        }
+        Assert.True(nearest < 2, "head came no nearer than " + nearest);
+        Assert.True(gap < 1, "a segment fell " + gap + " behind");
+
+        EnemiesScenes.Bullet(parts[0].transform.position, Vector3.right, 10);
+        Frames(3);
+        Assert.True(parts[0] == null);
+        Assert.Same(头, parts[1].transform.Find("sprite").GetComponent<SpriteRenderer>().sprite);
+        Assert.NotNull(parts[1].GetComponent<生物图标显示>());
+        Assert.Equal(2, worm.childCount);
+    }
+}
