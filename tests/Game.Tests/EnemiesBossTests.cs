@@ -44,8 +44,8 @@ public class EnemiesBossTests : EngineTest
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
     }
     // E3: the reaper ship keeps about 10 from the player while circling it (half a turn in 70 s); its shield ring is made at once under it,
-    // heads for the player when its follow target swaps (33-50 s); the plane launcher wakes at
-    // 10 s and the rotating barrage fires its slots between 30 and 60 s.
+    // heads for the player when its follow target swaps (33-50 s), and is remade at 100 s (the old one gets "结束 " and goes
+    // 0.3 s later); the plane launcher wakes at 10 s and the rotating barrage fires its slots between 30 and 60 s.
     [Fact]
     public void E3_TheReaperShipCirclesAndRunsItsShieldAndBarrage()
     {
@@ -75,16 +75,17 @@ public class EnemiesBossTests : EngineTest
             EngineHost.SetField(ai, "旋转发射槽", new[] { 槽[0].gameObject, 槽[1].gameObject });
         });
         Transform first = null, ring = null;
-        float 醒 = -1, 射 = -1, 近 = 99, minD = 99, maxD = 0;
+        float 换 = -1, 醒 = -1, 射 = -1, 近 = 99, minD = 99, maxD = 0;
         var start = boss.transform.position - EnemiesScenes.Player.position;
         float turn = 0;
         var prev = start;
-        for (int i = 1; i <= 60 * 70; i++)
+        for (int i = 1; i <= 60 * 101; i++)
         {
             Frames(1);
             float t = i / 60f;
             ring = boss.transform.Find("防护圈(Clone)");
-            if (first == null && ring != null) first = ring;
+            if ((object)first == null) first = ring;
+            if (换 < 0 && first != null && first.GetComponent<Animator>().GetBool("结束 ")) 换 = t;
             if (醒 < 0 && 小飞机.activeSelf) 醒 = t;
             if (射 < 0 && 槽[0].n > 0) 射 = t;
             if (ring != null) 近 = Mathf.Min(近, Vector3.Distance(ring.position, EnemiesScenes.Player.position));
@@ -97,7 +98,8 @@ public class EnemiesBossTests : EngineTest
         Assert.True(turn > 180, "turned " + turn);
         Assert.NotNull(first);
         Assert.True(近 < 1, "ring to player " + 近);
-        Assert.True(ring == first && ring.parent == boss.transform && ring.gameObject.activeSelf);
+        Assert.True(换 > 100 && 换 < 100.1f, "ring ends at " + 换);
+        Assert.True(first == null && ring != null && ring.parent == boss.transform && ring.gameObject.activeSelf);
         Assert.True(醒 >= 10 && 醒 < 10.1f, "launcher at " + 醒);
         Assert.True(射 >= 30 && 射 <= 60, "barrage at " + 射);
         Assert.True(槽[1].n > 0 && 槽[0].n == 槽[1].n);
