@@ -82,10 +82,8 @@ public class 地图边界限制 : MonoBehaviour
     {
         // Price grows with unlocked zone count: with 4 unlocked and price 1000, unlocking costs
         // 4000 materials.
-        if (玩家状态.材料 >= 区块.已解锁区块.Count * 解锁区块价格)
+        if (玩家状态.材料变化(-区块.已解锁区块.Count * 解锁区块价格))
         {
-            玩家状态.材料 -= 区块.已解锁区块.Count * 解锁区块价格;
-
             var temp = 玩家状态.Player.position;
 
             if (区块.已解锁区块.ContainsKey(区块.获取区块坐标(temp)))

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -325,7 +326,8 @@ public class EnemiesTests : EngineTest
     }
 
     // E5: two generators make blocks named by their block coordinate; the map edge takes them in, and off the map it
-    // slows the player 50% and hurts it more each second, and a 交互 press without the price takes nothing.
+    // slows the player 50% and hurts it more each second; a 交互 press without the price takes nothing, with it a block
+    // that came up under the player is taken in.
     [Fact]
     public void E5_BlocksAreMadeAndLeavingTheMapSlowsAndHurts()
     {
@@ -346,6 +348,20 @@ public class EnemiesTests : EngineTest
         Frames(1);
         EngineHost.ReleaseKey(KeyCode.F);
         Assert.Equal(100, (int)玩家状态.材料);
+
+        // A block that comes up where the player stands is taken in when 交互 pays 已解锁数 × 300, told to 验证系统.
+        玩家状态.材料变化(600);
+        Object.Instantiate(EnemiesScenes.Prefab("生成", g => EngineHost.SetField(g.AddComponent<随机生成区块>(), "区块划分",
+            new[] { new 生成区块方式 { 波峰高度取值 = -1, 生成区块 = EnemiesScenes.Prefab("地块") } })), EnemiesScenes.Player.position, Quaternion.identity);
+        Frames(2);
+        Assert.False(区块.已解锁区块.ContainsKey(new Vector2Int(48, 0)));
+        EngineHost.PressKey(KeyCode.F);
+        Frames(1);
+        EngineHost.ReleaseKey(KeyCode.F);
+        Assert.True(玩家状态.材料变化(-100));
+        Assert.Equal(0, (int)玩家状态.材料);
+        Assert.Equal("(48, 0)", 区块.已解锁区块[new Vector2Int(48, 0)].name);
+        Assert.True((bool)typeof(验证系统).GetField("验证", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
 
         EnemiesScenes.Player.position = new Vector3(17, 0, 0);
         int 生命 = 玩家状态.生命;
@@ -534,6 +550,7 @@ public class EnemiesTests : EngineTest
         玩家状态.玩家属性加成 = new 属性加成类(150, 0, 1, 1, 100, 1);
         玩家状态.生命 = 150;
         玩家状态.材料 = 100;
+        玩家状态.玩家武器 = new Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt>();
         EngineHost.Build(() =>
         {
             new GameObject("区块");
@@ -544,6 +561,7 @@ public class EnemiesTests : EngineTest
                 EngineHost.SetField(g, "区块划分", new[] { new 生成区块方式 { 波峰高度取值 = -1, 生成区块 = 地块 } });
             }
             new GameObject("地图边界限制").AddComponent<地图边界限制>();
+            new GameObject("验证系统").AddComponent<验证系统>();
             new GameObject("区块持续刷新").AddComponent<敌人刷新_区块持续刷新>();
         });
     }
