@@ -63,6 +63,78 @@ public class EnemiesTests : EngineTest
         Assert.Equal(0, EngineHost.ErrorCount);
     }
 
+    // E1: a hit on a part with 敌人_伤害转移 lands on the body it names; an ally (友方属性) shot dead by the enemy side
+    // tells 生物登记 (友方死亡) and goes, without the enemies' 敌人死亡.
+    [Fact]
+    public void E1_APartPassesItsHitsOnAndAnAllyDiesAsAnAlly()
+    {
+        EnemiesScenes.Level();
+        var body = EnemiesScenes.Enemy("本体", new Vector3(5, 5, 0), 40).GetComponent<敌人属性>();
+        GameObject part = null, ally = null, 奖励 = null;
+        EngineHost.Build(() =>
+        {
+            part = new GameObject("护盾") { tag = "敌人护盾" };
+            part.transform.position = new Vector3(5, 0, 0);
+            part.AddComponent<SphereCollider>().isTrigger = true;
+            part.AddComponent<Rigidbody>();
+            EngineHost.SetField(part.AddComponent<敌人_伤害转移>(), "转移目标", body);
+            奖励 = new GameObject("奖励");
+            奖励.SetActive(false);
+            ally = new GameObject("僚机") { tag = "友方" };
+            ally.transform.position = new Vector3(-5, 0, 0);
+            ally.AddComponent<SphereCollider>().isTrigger = true;
+            ally.AddComponent<Rigidbody>();
+            ally.AddComponent<友方属性>().最大生命 = 10;
+            ally.AddComponent<生物登记>();
+            EngineHost.SetField(ally.AddComponent<敌人死亡后>(), "激活物体", new 激活物体方式 { 物体 = new[] { 奖励.transform } });
+        });
+        Frames(2);
+        var 僚机 = ally.transform;
+        Assert.Contains(僚机, 生物列表.脚本.友方列表);
+        Assert.Contains(僚机, 生物登记表.生物表[生物类型.召唤物]);
+
+        EnemiesScenes.Bullet(new Vector3(4, 0, 0), Vector3.right, 10);
+        EnemiesScenes.Bullet(new Vector3(-4, 0, 0), -Vector3.right, 10, 阵营.敌人);
+        Frames(10);
+        Assert.Equal(30, body.生命);
+        Assert.Equal(100, part.GetComponent<敌人属性>().生命);
+        Assert.True(ally == null);
+        Assert.DoesNotContain(僚机, 生物登记表.生物表[生物类型.召唤物]);
+        Assert.False(奖励.activeSelf);
+        Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
+    }
+
+    // E2: an enemy takes an ally within 寻敌半径 over the player (the suicide bug blows up at the ally); one left over
+    // 50 from the player goes at its next check after 5 s, but not in 防御模式.
+    [Fact]
+    public void E2_EnemiesTakeANearAllyAndGoWhenFarFromThePlayer()
+    {
+        EnemiesScenes.Level(new Vector3(3, 2, 0));
+        EngineHost.Build(() =>
+        {
+            var ally = new GameObject("僚机") { tag = "友方" };
+            ally.transform.position = new Vector3(-3, -10, 0);
+            ally.AddComponent<友方属性>();
+        });
+        System.Func<Vector3, float, GameObject> bug = (at, speed) => EnemiesScenes.Enemy("自爆虫", at, 10, e =>
+        {
+            var ai = e.AddComponent<敌人AI_自爆虫>();
+            EngineHost.SetField(ai, "移动速度", speed);
+            EngineHost.SetField(ai, "自爆物体", MainMenuScene.Row(e.transform, "爆炸", false).transform);
+        });
+        var near = bug(new Vector3(3, -10, 0), 5f);
+        var far = bug(new Vector3(3, 70, 0), 0f);
+        游戏设置.游戏模式 = 游戏模式.防御模式;
+        Frames(60 * 6);
+        Assert.True(near == null);
+        Assert.InRange(Vector3.Distance(GameObject.Find("爆炸(Clone)").transform.position, new Vector3(-3, -10, 0)), 0f, 2f);
+        Assert.True(far != null);
+        游戏设置.游戏模式 = 游戏模式.冒险模式;
+        Frames(60 * 3);
+        Assert.True(far == null);
+        Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
+    }
+
     // E2: a tank closes in on the player and, once in range, fires enemy-side bursts at it.
     [Fact]
     public void E2_TheTankClosesInAndFires()
