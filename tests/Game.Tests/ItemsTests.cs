@@ -13,7 +13,7 @@ public class ItemsTests : EngineTest
     static readonly float[] 只有T3 = { 0f, 0f, 0f, 1f, 0f };
 
     // A scene object that drops these items when it starts (物品掉落, 激活时触发), beside the player.
-    static System.Action Drop(params int[] ids)
+    internal static System.Action Drop(params int[] ids)
     {
         return () =>
         {
