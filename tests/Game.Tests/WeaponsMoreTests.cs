@@ -1,0 +1,87 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// W1–W4 parts the first tests did not reach: the reflector's force and homing branches, enemy-side drones,
+// blocked / immune / healing damage numbers, the light bullet at high difficulty.
+public class WeaponsMoreTests : EngineTest
+{
+    public WeaponsMoreTests() { WeaponsScenes.World(); }
+
+    static void NoErrors() { Assert.True(EngineHost.ErrorCount == 0, string.Join("\n", EngineHost.Log.Take(20))); }
+
+    // W3 reflector: a force bullet flies back (velocity negated), a homing one takes a new target on its new side.
+    [Theory]
+    [InlineData("推力"), InlineData("追踪")]
+    public void ReflectorSendsForceAndHomingBulletsBack(string kind)
+    {
+        WeaponsScenes.Player(Vector3.zero);
+        var bullet = kind == "推力"
+            ? WeaponsScenes.Bullet<子弹飞行_推力>(b => EngineHost.SetField(b, "推力", 8f))
+            : WeaponsScenes.Bullet<子弹飞行_追踪>(b => { });
+        var tank = WeaponsScenes.Tank(new Vector3(5, 0, 0), bullet);
+        EngineHost.Build(() =>
+        {
+            var r = new GameObject("反射器") { transform = { position = new Vector3(2, 0, 0) } }.AddComponent<触发物体_子弹处理>();
+            EngineHost.SetField(r, "触发半径", 0.5f);
+            EngineHost.SetField(r, "触发标签", new System.Collections.Generic.List<可交互物体标签> { 可交互物体标签.敌人子弹 });
+        });
+        Frames(1);
+        int before = 玩家状态.生命;
+        Frames(60 * 3);
+        NoErrors();
+        Assert.Equal(before, (int)玩家状态.生命);
+        Assert.InRange(tank.生命, 1, 999);
+    }
+
+    // W2 drones on the enemy side: the launcher a boss calls (攻击无人机控制器.生成) summons one that goes for the
+    // player and fires at it.
+    [Fact]
+    public void EnemySideDroneShootsThePlayer()
+    {
+        WeaponsScenes.Player(Vector3.zero);
+        var bullet = WeaponsScenes.Bullet();
+        var drone = EngineHost.RegisterPrefab(null, () =>
+        {
+            var go = new GameObject("无人机");
+            go.AddComponent<无人机>().子弹 = bullet;
+            return go;
+        }).transform;
+        攻击无人机控制器 launcher = null;
+        EngineHost.Build(() =>
+        {
+            launcher = new GameObject("无人机口") { transform = { position = new Vector3(6, 0, 0) } }.AddComponent<攻击无人机控制器>();
+            EngineHost.SetField(launcher, "无人机", drone);
+        });
+        Frames(60);
+        玩家状态.伤害免疫 = 0f;
+        int before = 玩家状态.生命;
+        launcher.生成();
+        Frames(60 * 3);
+        NoErrors();
+        Assert.InRange(GameObject.Find("无人机(Clone)").transform.position.x, 2f, 5f);
+        Assert.True(玩家状态.生命 < before);
+    }
+
+    // W4 numbers: a hit brought to 0 reads 抵挡 (普通) or 免疫 (other types) in its type's colour; a negative
+    // one (脉冲 on 机械) heals the enemy and shows green.
+    [Theory]
+    [InlineData(伤害参数类型.普通, 0, 500, "抵挡", 255, 255, 0)]
+    [InlineData(伤害参数类型.爆炸, 3, 500, "免疫", 234, 92, 0)]
+    [InlineData(伤害参数类型.脉冲, 30, 530, "<color=#25DD20>30</color>\n ", 37, 211, 32)]
+    public void BlockedImmuneAndHealingHitsShowTheirNumber(伤害参数类型 type, int damage, int hp, string text, byte r, byte g, byte b)
+    {
+        var bullet = WeaponsScenes.Bullet();
+        WeaponsScenes.Turret<炮台_机枪>(11, t => { t.子弹 = bullet; t.伤害 = damage; t.类型 = type; EngineHost.SetField(t, "攻击间隔", 5f); });
+        WeaponsScenes.Player(Vector3.zero, 11);
+        var e = WeaponsScenes.Enemy(new Vector3(4, 0, 0), 1000, "敌人", go => EngineHost.SetField(go.GetComponent<敌人属性>(), "结构", 敌人种类_结构.机械));
+        e.设置生命(500, 1000);
+        Frames(120);
+        NoErrors();
+        Assert.Equal(hp, e.生命);
+        var number = GameObject.Find("Canvas/UI/状态显示/伤害显示").transform.GetChild(0).GetComponent<Text>();
+        Assert.Equal(text, number.text);
+        Assert.Equal((Color)new Color32(r, g, b, 255), number.color);
+    }
+}
