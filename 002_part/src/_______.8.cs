@@ -102,9 +102,9 @@ public class 攻击方式_散射 : 攻击方式
                     偏转角度 = 伤害参数.发射器.eulerAngles + 伤害参数.发射器.forward * Random.Range(-散射半角, 散射半角);
                     break;
                 case 散射方式类型.平均:
-                    // 角度 / 弹幕数 is integer division, e.g. 45 / 4 = 11, so the bullets span -22,
-                    // -11, 0, 11 and never reach the far edge.
-                    偏转角度 = 伤害参数.发射器.eulerAngles + 伤害参数.发射器.forward * (-散射半角 + 角度 / 弹幕数 * i);
+                    // Each bullet takes the middle of its equal share of 角度, so the fan is centred on the
+                    // aim (integer division: 45° and 3 bullets give -15, 0, 15; one bullet flies straight).
+                    偏转角度 = 伤害参数.发射器.eulerAngles + 伤害参数.发射器.forward * (-散射半角 + 角度 / 弹幕数 * i + 角度 / 弹幕数 / 2);
                     break;
                 default:
                     break;

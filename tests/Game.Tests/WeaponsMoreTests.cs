@@ -84,4 +84,40 @@ public class WeaponsMoreTests : EngineTest
         Assert.Equal(text, number.text);
         Assert.Equal((Color)new Color32(r, g, b, 255), number.color);
     }
+
+    // W3 light bullet: from difficulty 10 it flies twice as fast (here 2 → 4 units a second).
+    [Fact]
+    public void LightBulletDoublesItsSpeedAtDifficultyTen()
+    {
+        var bullet = WeaponsScenes.Bullet<子弹_光弹_等级提升>(b => { EngineHost.SetField(b, "速度", 2f); EngineHost.SetField(b, "最大速度", 2f); });
+        WeaponsScenes.Turret<炮台_机枪>(11, t => { t.子弹 = bullet; EngineHost.SetField(t, "攻击间隔", 5f); });
+        WeaponsScenes.Player(Vector3.zero, 11);
+        Frames(1);
+        玩家状态.困难等级 = 10;
+        GameObject shot = null;
+        for (int i = 0; i < 120 && !shot; i++) { Frames(1); shot = GameObject.Find("子弹(Clone)"); }
+        var from = shot.transform.position;
+        Frames(30);
+        NoErrors();
+        Assert.Equal(2f, Vector3.Distance(from, shot.transform.position), 1);
+    }
+
+    // W2 spread, even mode: the fan is centred on the aim, so of three bullets over 45° only the middle one
+    // meets an enemy straight ahead.
+    [Fact]
+    public void EvenSpreadIsCentredOnTheAim()
+    {
+        var bullet = WeaponsScenes.Bullet();
+        WeaponsScenes.Turret<炮台_散射>(21, t =>
+        {
+            t.子弹 = bullet;
+            EngineHost.SetField(t, "散射方式", 散射方式类型.平均);
+            EngineHost.SetField(t, "弹幕数", 3);
+        });
+        WeaponsScenes.Player(Vector3.zero, 21);
+        var e = WeaponsScenes.Enemy(new Vector3(8, 0, 0), 1000);
+        Frames(60 * 2 + 30);
+        NoErrors();
+        Assert.Equal(990, e.生命);
+    }
 }
