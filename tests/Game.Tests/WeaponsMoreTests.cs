@@ -120,4 +120,61 @@ public class WeaponsMoreTests : EngineTest
         NoErrors();
         Assert.Equal(990, e.生命);
     }
+
+    // W3 melee hit-box, always on, with a buff: the enemy inside is hit once and carries the buff.
+    [Fact]
+    public void AlwaysOnMeleeBoxHitsOnceAndAddsItsBuff()
+    {
+        WeaponsScenes.Player(new Vector3(0, -20, 0));
+        var buff = EngineHost.RegisterPrefab(null, () => { var go = new GameObject("灼烧"); go.AddComponent<Buff基础>(); return go; }).transform;
+        var e = WeaponsScenes.Enemy(new Vector3(3, 0, 0));
+        EngineHost.Build(() =>
+        {
+            var box = new GameObject("近战") { transform = { position = new Vector3(3, 0, 0) } };
+            box.AddComponent<BoxCollider>().isTrigger = true;
+            var m = box.AddComponent<近战伤害>();
+            EngineHost.SetField(m, "阵营", 阵营.Player);
+            EngineHost.SetField(m, "伤害", 5);
+            EngineHost.SetField(m, "方式", 近战伤害.触发方式.一直开);
+            EngineHost.SetField(m, "Buff附加", buff);
+        });
+        Frames(60);
+        NoErrors();
+        Assert.Equal(95, e.生命);
+        Assert.NotNull(e.transform.Find("灼烧"));
+    }
+
+    // W4 enemy-side shield: tagged 敌人护盾, it soaks the player's shot, hides at 0 and shows again as it regains.
+    [Fact]
+    public void EnemyShieldSoaksAShotHidesAndComesBack()
+    {
+        var bullet = WeaponsScenes.Bullet();
+        WeaponsScenes.Turret<炮台_机枪>(11, t => { t.子弹 = bullet; t.伤害 = 30; EngineHost.SetField(t, "攻击间隔", 5f); });
+        WeaponsScenes.Player(Vector3.zero, 11);
+        var e = WeaponsScenes.Enemy(new Vector3(5, 0, 0), 1000);
+        Transform ring = null;
+        EngineHost.Build(() =>
+        {
+            var go = new GameObject("护盾") { transform = { position = new Vector3(3, 0, 0) } };
+            go.AddComponent<SphereCollider>().radius = 1;
+            go.AddComponent<Rigidbody>();
+            var s = go.AddComponent<护盾基础>();
+            ring = WeaponsScenes.Child(go, "护盾").transform;
+            EngineHost.SetField(s, "护盾", ring);
+            EngineHost.SetField(s, "阵营", 阵营.敌人);
+            EngineHost.SetField(s, "最大护盾", 30);
+            EngineHost.SetField(s, "护盾回复", 30);
+        });
+        int hid = -1, back = -1;
+        for (int i = 0; i < 60 * 3; i++)
+        {
+            Frames(1);
+            if (hid < 0 && !ring.gameObject.activeSelf) hid = i;
+            if (hid >= 0 && back < 0 && ring.gameObject.activeSelf) back = i;
+        }
+        NoErrors();
+        Assert.Equal("敌人护盾", ring.parent.tag);
+        Assert.Equal(1000, e.生命);
+        Assert.InRange(back - hid, 1, 61);
+    }
 }
