@@ -3,13 +3,19 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// W1–W4 parts the first tests did not reach: the reflector's force and homing branches, enemy-side drones,
-// blocked / immune / healing damage numbers, the light bullet at high difficulty.
+// W2–W4 parts the first tests did not reach.
 public class WeaponsMoreTests : EngineTest
 {
     public WeaponsMoreTests() { WeaponsScenes.World(); }
 
     static void NoErrors() { Assert.True(EngineHost.ErrorCount == 0, string.Join("\n", EngineHost.Log.Take(20))); }
+
+    // The player at the origin with a machine gun that shoots `bullet` once (攻击间隔 5 s) for `damage` of `type`.
+    static void OneShotGun(Transform bullet, int damage = 10, 伤害参数类型 type = 0)
+    {
+        WeaponsScenes.Turret<炮台_机枪>(11, t => { t.子弹 = bullet; t.伤害 = damage; t.类型 = type; EngineHost.SetField(t, "攻击间隔", 5f); });
+        WeaponsScenes.Player(Vector3.zero, 11);
+    }
 
     // W3 reflector: a force bullet flies back (velocity negated), a homing one takes a new target on its new side.
     [Theory]
@@ -72,9 +78,7 @@ public class WeaponsMoreTests : EngineTest
     [InlineData(伤害参数类型.脉冲, 30, 530, "<color=#25DD20>30</color>\n ", 37, 211, 32)]
     public void BlockedImmuneAndHealingHitsShowTheirNumber(伤害参数类型 type, int damage, int hp, string text, byte r, byte g, byte b)
     {
-        var bullet = WeaponsScenes.Bullet();
-        WeaponsScenes.Turret<炮台_机枪>(11, t => { t.子弹 = bullet; t.伤害 = damage; t.类型 = type; EngineHost.SetField(t, "攻击间隔", 5f); });
-        WeaponsScenes.Player(Vector3.zero, 11);
+        OneShotGun(WeaponsScenes.Bullet(), damage, type);
         var e = WeaponsScenes.Enemy(new Vector3(4, 0, 0), 1000, "敌人", go => EngineHost.SetField(go.GetComponent<敌人属性>(), "结构", 敌人种类_结构.机械));
         e.设置生命(500, 1000);
         Frames(120);
@@ -89,9 +93,7 @@ public class WeaponsMoreTests : EngineTest
     [Fact]
     public void LightBulletDoublesItsSpeedAtDifficultyTen()
     {
-        var bullet = WeaponsScenes.Bullet<子弹_光弹_等级提升>(b => { EngineHost.SetField(b, "速度", 2f); EngineHost.SetField(b, "最大速度", 2f); });
-        WeaponsScenes.Turret<炮台_机枪>(11, t => { t.子弹 = bullet; EngineHost.SetField(t, "攻击间隔", 5f); });
-        WeaponsScenes.Player(Vector3.zero, 11);
+        OneShotGun(WeaponsScenes.Bullet<子弹_光弹_等级提升>(b => { EngineHost.SetField(b, "速度", 2f); EngineHost.SetField(b, "最大速度", 2f); }));
         Frames(1);
         玩家状态.困难等级 = 10;
         GameObject shot = null;
@@ -148,9 +150,7 @@ public class WeaponsMoreTests : EngineTest
     [Fact]
     public void EnemyShieldSoaksAShotHidesAndComesBack()
     {
-        var bullet = WeaponsScenes.Bullet();
-        WeaponsScenes.Turret<炮台_机枪>(11, t => { t.子弹 = bullet; t.伤害 = 30; EngineHost.SetField(t, "攻击间隔", 5f); });
-        WeaponsScenes.Player(Vector3.zero, 11);
+        OneShotGun(WeaponsScenes.Bullet(), 30);
         var e = WeaponsScenes.Enemy(new Vector3(5, 0, 0), 1000);
         Transform ring = null;
         EngineHost.Build(() =>
