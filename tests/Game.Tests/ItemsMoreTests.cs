@@ -139,4 +139,21 @@ public class ItemsMoreTests : EngineTest
         Assert.Equal(3, got);
         Assert.Equal(0, EngineHost.ErrorCount);
     }
+
+    // I1 in 防御模式 a box flies in only within 6 of the player: one dropped at 2 comes, one at 6 stays where it fell.
+    [Fact]
+    public void I1_InDefenceModeOnlyABoxNearThePlayerFliesIn()
+    {
+        ItemsScenes.Run(常用, () =>
+        {
+            ItemsTests.Drop(10001)();
+            GameObject.Find("掉落点").transform.position = new Vector3(2, 0, 0);
+            ItemsTests.Drop(10002)();
+        }, 模式: 3);
+        Frames(240);
+        Assert.Equal(1, Boxes());
+        Assert.True(玩家状态.玩家道具.ContainsKey(10001));
+        Assert.False(玩家状态.玩家道具.ContainsKey(10002));
+        Assert.Equal(0, EngineHost.ErrorCount);
+    }
 }

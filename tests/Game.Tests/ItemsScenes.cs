@@ -19,8 +19,9 @@ static class ItemsScenes
     static readonly int[] 价格界 = { 0, 1000, 10000, 30000, 100000, 10000000 };
 
     // The menu, the window with the shop (tier odds `odds`), the prefabs; then 无尽模式 with `scene` built into it.
-    // 材料: what the player brings (the first refill of energy above the start cap adds to it).
-    public static void Run(float[] odds, System.Action scene = null, int 材料 = 100000)
+    // 材料: what the player brings (the first refill of energy above the start cap adds to it); 模式: the menu's mode
+    // button (2 无尽模式, 3 防御模式 ...).
+    public static void Run(float[] odds, System.Action scene = null, int 材料 = 100000, int 模式 = 2)
     {
         // A new process: the first vehicle, damage numbers on, no panel open (the game runs), no slot of the older
         // bar filled.
@@ -32,7 +33,7 @@ static class ItemsScenes
         Prefabs();
         Transform 窗口 = MenusScenes.窗口.transform;
         EngineHost.Build(() => Shop(窗口, odds));
-        EngineHost.RegisterScene(3, "无尽模式", () =>
+        EngineHost.RegisterScene(模式 + 1, MenusScenes.模式场景[模式 - 1], () =>
         {
             // What the player brings to the run (the anti-cheat check takes it as its start).
             玩家状态.材料 = 材料;
@@ -41,7 +42,7 @@ static class ItemsScenes
         });
         // The shop starts in the menu (its first refresh there); the player picks the mode a while later.
         EngineHost.RunFrames(70, 1f / 60f);
-        MainMenuScene.模式按钮[2].onClick.Invoke();
+        MainMenuScene.模式按钮[模式].onClick.Invoke();
         MainMenuScene.开始按钮.onClick.Invoke();
         EngineHost.RunFrames(2, 1f / 60f);
     }
