@@ -1,5 +1,5 @@
-// Audit of I1-I6: the parts the earlier item tests (ItemsTests, ItemsOrbsTests) did not run, in the same 无尽模式 run
-// started from the main menu (ItemsScenes).
+// Audit of I1-I6: the parts the earlier item tests (ItemsTests, ItemsOrbsTests) did not run, in a run started from
+// the main menu (ItemsScenes).
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
