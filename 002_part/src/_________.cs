@@ -32,7 +32,9 @@ public class 机型_战机_穿梭者 : 技能基础
 
     void OnEnable()
     {
-        是否开启技能 = false;
+        // A dash left on when the craft was hidden (防御模式 death) is turned off through its button, which stops the
+        // button's drain and hides the effect.
+        if (是否开启技能) 技能脚本.使用技能();
     }
 
     void Update()
