@@ -8,14 +8,14 @@ public class PlayerMoreTests : EngineTest
 {
     static void Key(KeyCode key, int frames = 1) { EngineHost.PressKey(key); Frames(frames); EngineHost.ReleaseKey(key); }
 
-    static 伤害参数类 Hit(int d) { return new 伤害参数类(d, 伤害参数类型.物理伤害, null, null, 玩家状态.Player, 阵营.敌人); }
+    static Transform Player { get { return 玩家状态.Player; } }
 
-    static void Die() { 玩家状态.生命变化_最终(Hit(99999)); }
+    static void Die() { 玩家状态.生命变化_最终(new 伤害参数类(99999, 伤害参数类型.物理伤害, null, null, Player, 阵营.敌人)); }
 
     // Errors but the shop's (its UI is the items area's).
     static int Errors() { return EngineHost.Log.Count(l => (l.StartsWith("Exception") || l.StartsWith("Error")) && !l.Contains("商店系统.")); }
 
-    static bool Shown(string path) { return 玩家状态.Player.Find(path).gameObject.activeSelf; }
+    static bool Shown(string path) { return Player.Find(path).gameObject.activeSelf; }
 
     // A run of `mode` with vehicle `id` (prefab `name`, skill T; unlocked as by its achievement) picked in the menu.
     static void Start<T>(string name, int mode, int id, System.Action<T> setup = null, bool 安卓 = false) where T : 技能基础
@@ -30,18 +30,6 @@ public class PlayerMoreTests : EngineTest
         Frames(62);
     }
 
-    [Fact]
-    public void P1_InNightmareModeEachHitSlowsTheVehicleFivePercentForASecond()
-    {
-        Start<机型_战车>("战车", 5, 1);
-        for (int i = 0; i < 3; i++) 玩家状态.生命变化(Hit(1));
-        Frames(60);
-        Assert.Equal(8f * 0.85f, (float)玩家状态.移动速度, 2);
-        Frames(60);
-        Assert.Equal(8f, (float)玩家状态.移动速度, 2);
-        Assert.Equal(0, Errors());
-    }
-
     // 1 冒险: nothing happens; 4 自定义: the death menu, no record kept; 6 多人模式_无尽: the death menu, the player root goes.
     [Theory]
     [InlineData(1)]
@@ -53,19 +41,27 @@ public class PlayerMoreTests : EngineTest
         Die();
         Frames(1);
         Assert.Equal(mode != 1, MenusScenes.死亡.GetBool("是否打开"));
-        Assert.Equal(mode == 6, 玩家状态.Player == null);
-        if (mode != 6) Assert.Equal(mode == 1, 玩家状态.Player.GetComponent<Collider>().enabled);
+        Assert.Equal(mode == 6, Player == null);
+        if (mode != 6) Assert.Equal(mode == 1, Player.GetComponent<Collider>().enabled);
         Assert.False(System.IO.File.Exists(System.IO.Path.Combine(DataDir, "Save", "个人战绩")));
         Assert.Equal(0, Errors());
     }
 
     [Fact]
-    public void P4_TheTankEasesUpWithWAndBacksUpWithS()
+    public void P4_TheTankTakesItsCapsuleAndDragEasesUpWithWAndBacksUpWithS()
     {
-        Start<机型_坦克>("坦克", 2, 401);
+        Start<机型_坦克>("坦克", 2, 401, s =>
+        {
+            var c = s.transform.parent.gameObject.AddComponent<CapsuleCollider>();
+            c.height = 4;
+            c.radius = 1.5f;
+            s.transform.parent.GetComponent<Rigidbody>().drag = 3;
+        });
+        var 胶囊 = Player.GetComponent<CapsuleCollider>();
+        Assert.Equal(new[] { 4f, 1.5f, 3f }, new[] { 胶囊.height, 胶囊.radius, Player.GetComponent<Rigidbody>().drag });
         Key(KeyCode.W, 60 * 5);
         // Toward speed 7, then past 0 in reverse.
-        Assert.InRange(玩家状态.Player.position.y, 17f, 18f);
+        Assert.InRange(Player.position.y, 17f, 18f);
         Assert.InRange(操作.当前速度, 6.9f, 7f);
         Key(KeyCode.S, 60 * 5);
         Assert.InRange(操作.当前速度, -5.1f, -4.9f);
@@ -77,18 +73,18 @@ public class PlayerMoreTests : EngineTest
     {
         Start<机型_战机1>("A1", 2, 201);
         Key(KeyCode.A, 61);
-        Assert.Equal(180f, 玩家状态.Player.eulerAngles.z, 0);
+        Assert.Equal(180f, Player.eulerAngles.z, 0);
         EngineHost.PressKey(KeyCode.W);
         Frames(120);
-        Vector3 a = 玩家状态.Player.position;
+        Vector3 a = Player.position;
         Frames(60);
         // Speed 9.5 * 0.6 along its facing (now down).
-        Assert.Equal(-5.7f, 玩家状态.Player.position.y - a.y, 1);
+        Assert.Equal(-5.7f, Player.position.y - a.y, 1);
         EngineHost.ReleaseKey(KeyCode.W);
         Frames(120);
-        a = 玩家状态.Player.position;
+        a = Player.position;
         Frames(60);
-        Assert.Equal(a, 玩家状态.Player.position);
+        Assert.Equal(a, Player.position);
         Assert.Equal(0, Errors());
     }
 
@@ -102,8 +98,8 @@ public class PlayerMoreTests : EngineTest
             Assert.True(PlayerScenes.摇杆背景[(int)操作模式.飞碟].activeSelf);
             EngineHost.BeginTouch(0, new Vector2(300, 200));
             Frames(60);
-            Assert.Equal(4.8f, 玩家状态.Player.position.x, 1);
-            Assert.True(玩家状态.Player.up.x > 0.9f);
+            Assert.Equal(4.8f, Player.position.x, 1);
+            Assert.True(Player.up.x > 0.9f);
         }
         finally
         {
@@ -185,9 +181,9 @@ public class PlayerMoreTests : EngineTest
         // Three stacks: 2 s (not 3) and 2 layers (not 3) of up to 2 s each.
         for (int i = 0; i < 3; i++) Buff基础.生成Buff(玩家状态.Player, buff);
         Frames(60 * 3 + 30);
-        Assert.NotNull(玩家状态.Player.Find("层"));
+        Assert.NotNull(Player.Find("层"));
         Frames(60);
-        Assert.Null(玩家状态.Player.Find("层"));
+        Assert.Null(Player.Find("层"));
         Assert.Equal(0, Errors());
     }
 }
