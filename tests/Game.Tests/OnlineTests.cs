@@ -269,13 +269,15 @@ public class OnlineScoreTests : OnlineTest
 // O4 anti-cheat: 验证系统 mirrors what 玩家状态 reports; a change past 玩家状态 is reported and / or quits the game.
 public class OnlineAntiCheatTests : OnlineTest
 {
-    static void Guard(bool quit, bool report)
+    internal static void Guard(bool quit, bool report)
     {
         玩家状态.材料 = 500;
         玩家状态.困难等级 = 2;
         玩家状态.城市威胁度 = 30f;
         玩家状态.玩家道具 = new Dictionary<int, ObscuredInt>();
         玩家状态.玩家武器 = new Dictionary<int, ObscuredInt> { { 21, 1 } };
+        // A new run: no item object of an earlier test is tracked.
+        typeof(玩家状态).GetField("被动道具追踪", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new Dictionary<int, Transform>());
         武器槽.主武器槽 = new List<武器槽>();
         武器槽.僚机武器槽 = new List<武器槽>();
         字典.道具 = new Dictionary<int, 配件类> { { 21, new 配件类(21, "炮", "", "", 10, 道具种类.炮台) }, { 31, new 配件类(31, "护甲", "", "", 10, 道具种类.被动道具) } };
