@@ -1,5 +1,5 @@
-// Jobs M2-M4, the parts MenusTests leaves: the other modes' scenes, the effect slider and the sounds of each kind, a
-// panel's own key closing it and the death screen over an open panel.
+// Jobs M2-M4 and M9, the parts MenusTests leaves: the other modes' scenes (with the game window's objects), the
+// effect slider and the sounds of each kind, a panel's own key closing it and the death screen over an open panel.
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -8,7 +8,7 @@ using Xunit;
 public class MenusMoreTests : EngineTest
 {
     [Fact]
-    public void M2_EachModeButtonLoadsItsScene_AndTheSettingsMenuGoesBack()
+    public void M2_M9_EachModeLoadsItsSceneWithTheWindowsObjects_AndTheSettingsMenuGoesBack()
     {
         MenusScenes.MainMenu(window: true, run: true);
         foreach (int i in new[] { 1, 3, 4, 5 })
@@ -17,9 +17,11 @@ public class MenusMoreTests : EngineTest
             MainMenuScene.开始按钮.onClick.Invoke();
             Frames(2);
             Assert.Equal(MenusScenes.模式场景[i - 1], EngineHost.ActiveSceneName);
+            Assert.True(MenusScenes.关闭物体.activeSelf);
             MenusScenes.Click("设置_返回菜单");
             Frames(2);
             Assert.Equal(1, EngineHost.ActiveSceneIndex);
+            Assert.False(MenusScenes.关闭物体.activeSelf);
         }
         Assert.Equal(0, EngineHost.ErrorCount);
     }

@@ -11,6 +11,7 @@ static class MenusScenes
     public static 设置菜单 设置;
     public static Animator 内容, 死亡;
     public static CanvasGroup 窗口;
+    public static GameObject 关闭物体;
     public static 调试界面 调试;
     public static Slider 音乐, 音效;
     public static readonly Dictionary<string, Button> 按钮 = new Dictionary<string, Button>();
@@ -70,7 +71,7 @@ static class MenusScenes
         窗口 = root.AddComponent<CanvasGroup>();
         var 控制 = new GameObject("游戏窗口控制").AddComponent<游戏窗口控制>();
         EngineHost.SetField(控制, "游戏窗口", 窗口);
-        EngineHost.SetField(控制, "主菜单关闭物体", new GameObject[0]);
+        EngineHost.SetField(控制, "主菜单关闭物体", new[] { 关闭物体 = new GameObject("主菜单关闭物体") });
         Transform t = root.transform;
         UI = root.AddComponent<UI管理>();
         UI.游戏内容界面 = 内容 = MainMenuScene.Ui<Animator>(t, "游戏内容界面");
