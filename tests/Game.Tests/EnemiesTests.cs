@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -116,14 +115,8 @@ public class EnemiesTests : EngineTest
             ally.transform.position = new Vector3(-3, -10, 0);
             ally.AddComponent<友方属性>();
         });
-        System.Func<Vector3, float, GameObject> bug = (at, speed) => EnemiesScenes.Enemy("自爆虫", at, 10, e =>
-        {
-            var ai = e.AddComponent<敌人AI_自爆虫>();
-            EngineHost.SetField(ai, "移动速度", speed);
-            EngineHost.SetField(ai, "自爆物体", MainMenuScene.Row(e.transform, "爆炸", false).transform);
-        });
-        var near = bug(new Vector3(3, -10, 0), 5f);
-        var far = bug(new Vector3(3, 70, 0), 0f);
+        var near = Bug(new Vector3(3, -10, 0), 5f);
+        var far = Bug(new Vector3(3, 70, 0), 0f);
         游戏设置.游戏模式 = 游戏模式.防御模式;
         Frames(60 * 6);
         Assert.True(near == null);
@@ -212,19 +205,24 @@ public class EnemiesTests : EngineTest
     public void E2_TheSuicideBugRushesInAndBlowsUp()
     {
         EnemiesScenes.Level(new Vector3(3, 2, 0));
-        var bug = EnemiesScenes.Enemy("自爆虫", new Vector3(3, -10, 0), 10, e =>
-        {
-            var 爆炸 = MainMenuScene.Row(e.transform, "爆炸", false).transform;
-            var ai = e.AddComponent<敌人AI_自爆虫>();
-            EngineHost.SetField(ai, "移动速度", 5f);
-            EngineHost.SetField(ai, "自爆物体", 爆炸);
-        });
+        var bug = Bug(new Vector3(3, -10, 0), 5f);
         for (int i = 0; i < 60 * 20 && bug != null; i++) Frames(1);
         Assert.True(bug == null);
         var blast = GameObject.Find("爆炸(Clone)");
         Assert.True(blast.activeSelf);
         Assert.InRange(Vector3.Distance(blast.transform.position, EnemiesScenes.Player.position), 0f, 2f);
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
+    }
+
+    // A suicide bug at `at` running at `speed`, with its blast.
+    static GameObject Bug(Vector3 at, float speed)
+    {
+        return EnemiesScenes.Enemy("自爆虫", at, 10, e =>
+        {
+            var ai = e.AddComponent<敌人AI_自爆虫>();
+            EngineHost.SetField(ai, "移动速度", speed);
+            EngineHost.SetField(ai, "自爆物体", MainMenuScene.Row(e.transform, "爆炸", false).transform);
+        });
     }
 
     // E2: the summoner settles 8 from the player and calls one of its summons under 敌人组 every 冷却时间.
@@ -433,7 +431,7 @@ public class EnemiesTests : EngineTest
         Assert.True(玩家状态.材料变化(-100));
         Assert.Equal(0, (int)玩家状态.材料);
         Assert.Equal("(48, 0)", 区块.已解锁区块[new Vector2Int(48, 0)].name);
-        Assert.True((bool)typeof(验证系统).GetField("验证", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+        Assert.True(ItemsTests.验证通过());
 
         EnemiesScenes.Player.position = new Vector3(17, 0, 0);
         int 生命 = 玩家状态.生命;

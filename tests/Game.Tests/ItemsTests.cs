@@ -39,7 +39,7 @@ public class ItemsTests : EngineTest
     // A hit the player takes (as an enemy's attack hands it to 玩家状态).
     static void Hit() { 玩家状态.生命变化(new 伤害参数类(1, 伤害参数类型.物理伤害, null, null, 玩家状态.Player, 阵营.敌人)); }
 
-    static bool 验证通过()
+    internal static bool 验证通过()
     {
         return (bool)typeof(验证系统).GetField("验证", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
     }

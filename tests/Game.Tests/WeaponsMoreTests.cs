@@ -17,30 +17,6 @@ public class WeaponsMoreTests : EngineTest
         WeaponsScenes.Player(Vector3.zero, 11);
     }
 
-    // W3 reflector: a force bullet flies back (velocity negated), a homing one takes a new target on its new side.
-    [Theory]
-    [InlineData("推力"), InlineData("追踪")]
-    public void ReflectorSendsForceAndHomingBulletsBack(string kind)
-    {
-        WeaponsScenes.Player(Vector3.zero);
-        var bullet = kind == "推力"
-            ? WeaponsScenes.Bullet<子弹飞行_推力>(b => EngineHost.SetField(b, "推力", 8f))
-            : WeaponsScenes.Bullet<子弹飞行_追踪>(b => { });
-        var tank = WeaponsScenes.Tank(new Vector3(5, 0, 0), bullet);
-        EngineHost.Build(() =>
-        {
-            var r = new GameObject("反射器") { transform = { position = new Vector3(2, 0, 0) } }.AddComponent<触发物体_子弹处理>();
-            EngineHost.SetField(r, "触发半径", 0.5f);
-            EngineHost.SetField(r, "触发标签", new System.Collections.Generic.List<可交互物体标签> { 可交互物体标签.敌人子弹 });
-        });
-        Frames(1);
-        int before = 玩家状态.生命;
-        Frames(60 * 3);
-        NoErrors();
-        Assert.Equal(before, (int)玩家状态.生命);
-        Assert.InRange(tank.生命, 1, 999);
-    }
-
     // W2 drones on the enemy side: the launcher a boss calls (攻击无人机控制器.生成) summons one that goes for the
     // player and fires at it.
     [Fact]

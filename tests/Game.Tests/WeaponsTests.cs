@@ -223,11 +223,16 @@ public class WeaponsTests : EngineTest
         Assert.NotEqual(held, tank.transform.position);
     }
 
-    [Fact]
-    public void ReflectorTurnsEnemyBulletsBackOntoTheEnemy()
+    // The reflector sends each kind back: a straight bullet turns, a force bullet flies back (velocity negated), a homing
+    // one takes a new target on its new side.
+    [Theory]
+    [InlineData("直线"), InlineData("推力"), InlineData("追踪")]
+    public void ReflectorTurnsEnemyBulletsBackOntoTheEnemy(string kind)
     {
         WeaponsScenes.Player(Vector3.zero);
-        var tank = WeaponsScenes.Tank(new Vector3(5, 0, 0), WeaponsScenes.Bullet());
+        var bullet = kind == "推力" ? WeaponsScenes.Bullet<子弹飞行_推力>(b => EngineHost.SetField(b, "推力", 8f))
+            : kind == "追踪" ? WeaponsScenes.Bullet<子弹飞行_追踪>(b => { }) : WeaponsScenes.Bullet();
+        var tank = WeaponsScenes.Tank(new Vector3(5, 0, 0), bullet);
         EngineHost.Build(() =>
         {
             var go = new GameObject("反射器");
