@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -32,9 +33,10 @@ public class 离线提醒窗口 : MonoBehaviour
     [SerializeField]
     private Text 错误代码;
     // Start is called before the first frame update
-    void Start()
+    IEnumerator Start()
     {
         transform.localPosition = Vector3.zero;
+        while (连接服务器初始化.连接中) yield return null;
         显示();
     }
 

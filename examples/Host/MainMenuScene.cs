@@ -52,6 +52,7 @@ public static class MainMenuScene
         EngineHost.SetField(提醒, "Bmob", bmob);
         EngineHost.SetField(提醒, "排行榜", Ui<Button>(提醒.transform, "排行榜"));
         EngineHost.SetField(提醒, "状态", Ui<Button>(提醒.transform, "状态"));
+        Ui<Button>(提醒.transform, "重新连接").onClick.AddListener(提醒.按钮_重新连接);
         foreach (string 名 in new[] { "公告", "连接状态", "当前版本", "最新版本", "错误代码" })
             EngineHost.SetField(提醒, 名, Ui<Text>(提醒.transform, 名));
         EngineHost.SetField(提醒, "重连窗口", Row(提醒.transform, "重连窗口", false).transform);

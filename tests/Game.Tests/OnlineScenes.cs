@@ -74,7 +74,8 @@ public abstract class OnlineTest : EngineTest, IDisposable
     protected static bool Logged(string part) { return EngineHost.Log.Any(l => l.Contains(part)); }
 }
 
-// The notice window (离线提醒窗口) of the main menu with its fields; it starts closed, as a menu button opens it.
+// The notice window (离线提醒窗口) of the main menu as the start builds it (MenusScenes.MainMenu), taken in the menu's
+// first frame, and what its fields point at.
 public class NoticeWindow
 {
     public 离线提醒窗口 Window;
@@ -82,36 +83,26 @@ public class NoticeWindow
     public Text Notice, Status, Current, Latest, Error;
     public Transform ReconnectWindow, UpdateWindow;
 
-    public NoticeWindow(cn.bmob.api.BmobUnity bmob)
+    public NoticeWindow()
     {
-        GameObject go = new GameObject("离线提醒窗口");
-        go.SetActive(false);
-        Window = go.AddComponent<离线提醒窗口>();
-        Board = Add<Button>("排行榜");
-        Notice = Add<Text>("公告");
-        ReconnectWindow = Add<Transform>("重连窗口");
-        Status = Add<Text>("连接状态");
-        State = Add<Button>("状态");
-        UpdateWindow = Add<Transform>("更新窗口");
-        Current = Add<Text>("当前版本");
-        Latest = Add<Text>("最新版本");
-        Error = Add<Text>("错误代码");
-        EngineHost.SetField(Window, "Bmob", bmob);
-        Reconnect = new GameObject("重新连接").AddComponent<Button>();
-        Reconnect.transform.SetParent(go.transform);
-        Reconnect.onClick.AddListener(Window.按钮_重新连接);
+        MenusScenes.MainMenu();
+        Window = GameObject.Find("离线提醒窗口").GetComponent<离线提醒窗口>();
+        Board = Field<Button>("排行榜");
+        State = Field<Button>("状态");
+        Notice = Field<Text>("公告");
+        Status = Field<Text>("连接状态");
+        Current = Field<Text>("当前版本");
+        Latest = Field<Text>("最新版本");
+        Error = Field<Text>("错误代码");
+        ReconnectWindow = Field<Transform>("重连窗口");
+        UpdateWindow = Field<Transform>("更新窗口");
+        Reconnect = Window.transform.Find("重新连接").GetComponent<Button>();
     }
 
-    T Add<T>(string field) where T : Component
+    T Field<T>(string name)
     {
-        GameObject go = new GameObject(field);
-        go.transform.SetParent(Window.transform);
-        T part = typeof(T) == typeof(Transform) ? go.transform as T : go.AddComponent<T>();
-        EngineHost.SetField(Window, field, part);
-        return part;
+        return (T)typeof(离线提醒窗口).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Window);
     }
-
-    public void Open() { Window.gameObject.SetActive(true); }
 }
 
 // The death screen's score window (提交战绩 on the death screen's Animator) and the achievement system.
