@@ -51,12 +51,18 @@ public static class MainMenuScene
         var 提醒 = new GameObject("离线提醒窗口").AddComponent<离线提醒窗口>();
         EngineHost.SetField(提醒, "Bmob", bmob);
         EngineHost.SetField(提醒, "排行榜", Ui<Button>(提醒.transform, "排行榜"));
-        EngineHost.SetField(提醒, "状态", Ui<Button>(提醒.transform, "状态"));
         Ui<Button>(提醒.transform, "重新连接").onClick.AddListener(提醒.按钮_重新连接);
-        foreach (string 名 in new[] { "公告", "连接状态", "当前版本", "最新版本", "错误代码" })
+        foreach (string 名 in new[] { "公告", "错误代码" })
             EngineHost.SetField(提醒, 名, Ui<Text>(提醒.transform, 名));
-        EngineHost.SetField(提醒, "重连窗口", Row(提醒.transform, "重连窗口", false).transform);
-        EngineHost.SetField(提醒, "更新窗口", Row(提醒.transform, "更新窗口", false).transform);
+        // The reconnect box and the update prompt stand beside the window, which hides itself once online.
+        var 重连 = Row(提醒.transform.parent, "重连窗口", false).transform;
+        var 更新 = Row(提醒.transform.parent, "更新窗口", false).transform;
+        EngineHost.SetField(提醒, "重连窗口", 重连);
+        EngineHost.SetField(提醒, "更新窗口", 更新);
+        EngineHost.SetField(提醒, "连接状态", Ui<Text>(重连, "连接状态"));
+        EngineHost.SetField(提醒, "状态", Ui<Button>(重连, "状态"));
+        EngineHost.SetField(提醒, "当前版本", Ui<Text>(更新, "当前版本"));
+        EngineHost.SetField(提醒, "最新版本", Ui<Text>(更新, "最新版本"));
 
         // Dialogs and system messages (in the menu and in a run).
         var 确认 = Dialog<确认面板>("确认面板");

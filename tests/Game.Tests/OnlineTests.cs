@@ -27,7 +27,7 @@ public class OnlineCheckTests : OnlineTest
             Assert.False(notice.Window.gameObject.activeSelf);
             Assert.Equal("新版本上线", notice.Notice.text);
             Assert.True(notice.Board.interactable);
-            Assert.Equal(version != "0.4.0.4", notice.UpdateWindow.gameObject.activeSelf);
+            Assert.Equal(version != "0.4.0.4", notice.Latest.gameObject.activeInHierarchy);
             Assert.Equal(version == "0.4.0.4" ? " " : "v0.4.0.4 v0.4.0.5", notice.Current.text + " " + notice.Latest.text);
         }
     }
@@ -101,9 +101,12 @@ public class OnlineCheckTests : OnlineTest
         Frames(4);
         Assert.True(游戏设置.连接状态);
         Assert.False(notice.Window.gameObject.activeSelf);
+        // The box and the update prompt stand beside the hidden window: both show.
+        Assert.True(notice.Status.gameObject.activeInHierarchy);
         Assert.Equal("连接成功,点击关闭", notice.Status.text);
         Assert.Equal("", notice.Error.text);
         Assert.Equal("重连公告", notice.Notice.text);
+        Assert.True(notice.Latest.gameObject.activeInHierarchy);
         Assert.Equal("v0.4.0.5", notice.Latest.text);
         Assert.True(notice.Board.interactable);
     }
