@@ -47,7 +47,7 @@ public class 炮台_激光 : 炮台基础
         音效 = transform.GetComponent<播放音效>();
         寻敌 = new 自动寻敌(攻击半径, this.寻敌标签, base.transform);
         MylineRenderer = transform.GetComponent<LineRenderer>();
-        攻击判定 = new 子弹属性();
+        攻击判定 = gameObject.AddComponent<子弹属性>();
         // The player is set as the source of the beam's damage, so it counts as player damage.
         攻击判定.伤害参数 = new 伤害参数类(伤害, 类型, gameObject.transform, 玩家状态.Player, null ,阵营);
 

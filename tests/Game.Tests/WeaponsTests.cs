@@ -62,14 +62,15 @@ public class WeaponsTests : EngineTest
     }
 
     [Fact]
-    public void LaserBeamsTheEnemyOnLayer11()
+    public void LaserBeamsAndPushesTheEnemyOnLayer11()
     {
-        var e = FireAt<炮台_激光>(101, Laser, 4, 1);
+        var e = FireAt<炮台_激光>(101, t => { Laser(t); EngineHost.SetField(t, "推力", 3f); }, 4, 1);
         Assert.Equal(1000, e.生命);
         e.gameObject.layer = 11;
         Frames(60 * 3);
         NoErrors();
         Assert.InRange(e.生命, 1, 1000 - 20);
+        Assert.True(e.GetComponent<Rigidbody>().velocity.x > 0);
     }
 
     [Fact]
