@@ -131,12 +131,26 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
             {
-                if (mb.m_Live && !mb.m_Started && !mb.m_Destroyed)
+                if (mb.m_Live && !mb.m_Started && !mb.m_Destroyed && !DestroyDue(mb))
                 {
                     mb.m_Started = true;
                     Messages.Call(mb, "Start", Messages.NoArgument);
                 }
             }
+        }
+
+        // As in the engine, a script whose Destroy without delay (its own, its object's or a parent's) waits for the
+        // end of this frame never gets Start, nor Update.
+        static bool DestroyDue(MonoBehaviour mb)
+        {
+            foreach (PendingDestroy p in s_Destroys)
+            {
+                if (p.Due != float.NegativeInfinity) continue;
+                if (ReferenceEquals(p.Target, mb)) return true;
+                for (Transform t = mb.m_GameObject.m_Transform; t != null; t = t.m_Parent)
+                    if (ReferenceEquals(p.Target, t.m_GameObject)) return true;
+            }
+            return false;
         }
 
         static void Each(string message)

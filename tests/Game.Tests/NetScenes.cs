@@ -190,11 +190,11 @@ public abstract class NetTest : EngineTest, IDisposable
         Assert.True(等待(() => 多人游戏控制模块.脚本.玩家ID == 1));
     }
 
-    // A remote player who passes the version check and joins with the test vehicle; returns its 102 reply.
-    protected Protocol.Dto.玩家数据 远程加入(ClientPeer p)
+    // A remote player who passes the version check and joins with the test vehicle (or another); returns its 102 reply.
+    protected Protocol.Dto.玩家数据 远程加入(ClientPeer p, int 载具ID = 载具)
     {
         p.Send(new SocketMsg(11, 1001, new Protocol.Dto.游戏验证信息 { 游戏版本 = 游戏设置.当前版本 }));
-        p.Send(new SocketMsg(11, 102, new Protocol.Dto.玩家数据 { 载具ID = 载具 }));
+        p.Send(new SocketMsg(11, 102, new Protocol.Dto.玩家数据 { 载具ID = 载具ID }));
         return 收到(p, 102).Value as Protocol.Dto.玩家数据;
     }
 

@@ -240,6 +240,29 @@ public class NetTests : NetTest
         Assert.Throws<SocketException>(() => new TcpClient().Connect("127.0.0.1", 6001));
     }
 
+    // N4: the joiner's tank (401) on the host: the copy's skill goes before it starts, so this player's skill bar keeps
+    // his own skill (button 0) and his body is not made kinematic.
+    [Fact]
+    public void 其他玩家的坦克_不接管本方技能栏与车身()
+    {
+        PlayerScenes.Vehicle<机型_坦克>("坦克");
+        字典.机型.Add(401, new 机型参数类(401, "坦克", 5000, 0, 7f, 2f, 操作模式.坦克, 1000, 25));
+        主机进入游戏();
+        EngineHost.Build(() =>
+        {
+            var 列表 = new GameObject("技能列表").AddComponent<技能列表>();
+            MainMenuScene.Row(MainMenuScene.Row(列表.transform, "列表_PC", true).transform, "锚点", true);
+            EngineHost.SetField(列表, "技能栏", 列表.transform);
+            EngineHost.SetField(列表, "技能按键样式", EngineHost.RegisterPrefab(null, PlayerScenes.SkillButton).transform);
+            MainMenuScene.Row(玩家, "模型", true).AddComponent<机型_战车>();
+        });
+        远程加入(远程玩家(), 401);
+        Assert.True(等待(() => 物体网络同步组件.工具_寻找网络物体(new 物体信息 { 玩家ID = 2, 物体类型 = 1 }) != null));
+        Frames(1);
+        Assert.Equal("500", PlayerScenes.Button(0).transform.Find("消耗").GetComponent<Text>().text);
+        Assert.False(玩家.GetComponent<Rigidbody>().isKinematic);
+    }
+
     // N6 on the joiner: the host (ID 1) sends its objects through the server; they are created here.
     [Fact]
     public void 后加入的玩家_创建主机的物体()

@@ -153,7 +153,7 @@ static class PlayerScenes
 
     // The skill button prefab: icon, cooldown fill and time, key, charges, charge fill and background, the sustained
     // mark, the cost and the button.
-    static GameObject SkillButton()
+    public static GameObject SkillButton()
     {
         var b = new GameObject("技能按钮");
         var s = b.AddComponent<技能按钮>();
