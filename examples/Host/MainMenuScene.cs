@@ -32,8 +32,8 @@ public static class MainMenuScene
         系统.AddComponent<字典>();
         系统.AddComponent<生物列表>();
         var 成就 = 系统.AddComponent<成就系统>();
-        EngineHost.SetField(成就, "样板", Row(null, "成就样板", false, "Text", "图标").transform);
-        EngineHost.SetField(成就, "列表", new GameObject("成就列表").transform);
+        EngineHost.SetField(成就, "样板", Row(系统.transform, "成就样板", false, "Text", "图标").transform);
+        EngineHost.SetField(成就, "列表", Row(系统.transform, "成就列表", true).transform);
         var 成就定义 = new List<成就类>();
         foreach (成就类.成就名称类型 名 in Enum.GetValues(typeof(成就类.成就名称类型)))
             成就定义.Add(new 成就类 { 成就名称 = 名, 描述 = 名.ToString(), 图标 = Resources.Load<Sprite>("Texture/UI/成就/" + (int)名) });

@@ -275,11 +275,13 @@ public class MenusTests : EngineTest
     }
 
     [Fact]
-    public void M6_AnAchievementUnlocksItsVehicleOnceAndBothSurviveARestart()
+    public void M6_AnAchievementInARunShowsAndUnlocksItsVehicleOnceAndBothSurviveARestart()
     {
-        MenusScenes.MainMenu();
+        MenusScenes.MainMenu(window: true, run: true);
         MainMenuScene.模式按钮[5].onClick.Invoke();
         MainMenuScene.机型菜单.transform.Find("机型组101").GetComponent<Button>().onClick.Invoke();
+        MainMenuScene.开始按钮.onClick.Invoke();
+        Frames(2);
         for (int i = 1; i < 20; i++) 玩家状态.城市威胁度变化(100);
         玩家状态.城市威胁度变化(-100);
         玩家状态.城市威胁度变化(100);
