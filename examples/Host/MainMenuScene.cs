@@ -1,6 +1,6 @@
-// Scene 1, the main menu: the objects a scene file would hold, with the scripts the game expects there and the
-// plainest UI objects for the fields those scripts read; buttons call what the scene's buttons call. Compiled into
-// examples/Host and tests/Game.Tests.
+// Scenes 0 (LoginStart and the kept objects) and 1 (the main menu): the objects a scene file would hold, with the
+// scripts the game expects there and the plainest UI objects for the fields those scripts read; buttons call what the
+// scene's buttons call. Compiled into examples/Host and tests/Game.Tests.
 using System;
 using System.Collections.Generic;
 using cn.bmob.api;
@@ -20,12 +20,15 @@ public static class MainMenuScene
     // The build list: scene 0 holds LoginStart, the game's first scene, which loads scene 1.
     public static void Register()
     {
-        EngineHost.RegisterScene(0, "LoginStart", () => new GameObject("LoginStart").AddComponent<客户端.LoginStart>());
+        EngineHost.RegisterScene(0, "LoginStart", Login);
         EngineHost.RegisterScene(1, "主菜单", Build);
     }
 
-    public static void Build()
+    // Scene 0, loaded once: LoginStart and the objects kept across loads, so back to the menu makes no copies.
+    public static void Login()
     {
+        new GameObject("LoginStart").AddComponent<客户端.LoginStart>();
+
         // The game's systems, kept across loads by 加载系统不销毁物体 (Awake order: settings, dictionary, achievements).
         var 系统 = new GameObject("游戏系统");
         设置 = 系统.AddComponent<游戏设置>();
@@ -39,6 +42,34 @@ public static class MainMenuScene
             成就定义.Add(new 成就类 { 成就名称 = 名, 描述 = 名.ToString(), 图标 = Resources.Load<Sprite>("Texture/UI/成就/" + (int)名) });
         EngineHost.SetField(成就, "成就定义列表", 成就定义);
 
+        // Dialogs and system messages (in the menu and in a run).
+        var 确认 = Dialog<确认面板>("确认面板");
+        var 输入 = Dialog<输入消息面板>("输入消息面板");
+        输入.inputField = Ui<InputField>(输入.transform, "InputField");
+        var 消息 = new GameObject("系统消息面板").AddComponent<系统消息面板>();
+        EngineHost.SetField(消息, "样板", Row(消息.transform, "消息样板", false, "Text").transform);
+        EngineHost.SetField(消息, "列表", Row(消息.transform, "列表", true).transform);
+
+        // The persistent player root (the chosen vehicle is loaded into it) and the camera that follows it.
+        var 玩家 = new GameObject("加载机型");
+        玩家.tag = "Player";
+        玩家.AddComponent<Rigidbody>();
+        玩家.AddComponent<加载机型>();
+        玩家.AddComponent<玩家状态>();
+        玩家.AddComponent(typeof(玩家状态).Assembly.GetType("客户端.多人游戏控制模块"));
+        var 摄像机 = new GameObject("摄像机").AddComponent<摄像机>();
+        var 镜头 = new GameObject("Main Camera");
+        镜头.tag = "MainCamera";
+        镜头.transform.SetParent(Row(摄像机.transform, "摄像机抖动层", true).transform);
+        EngineHost.SetField(摄像机, "camera_cam", 镜头.AddComponent<Camera>());
+
+        new GameObject("加载系统不销毁物体").AddComponent<加载系统不销毁物体>().不销毁物体 =
+            new[] { 系统, 确认.gameObject, 输入.gameObject, 消息.gameObject, 玩家, 摄像机.gameObject };
+    }
+
+    // Scene 1, the main menu.
+    public static void Build()
+    {
         // Networking: the client connection, LAN discovery (after the client, which it hands the found IP).
         var 网络 = new GameObject("NetManager");
         网络.AddComponent<客户端.NetManager>();
@@ -56,14 +87,6 @@ public static class MainMenuScene
             EngineHost.SetField(提醒, 名, Ui<Text>(提醒.transform, 名));
         EngineHost.SetField(提醒, "重连窗口", Row(提醒.transform, "重连窗口", false).transform);
         EngineHost.SetField(提醒, "更新窗口", Row(提醒.transform, "更新窗口", false).transform);
-
-        // Dialogs and system messages (in the menu and in a run).
-        var 确认 = Dialog<确认面板>("确认面板");
-        var 输入 = Dialog<输入消息面板>("输入消息面板");
-        输入.inputField = Ui<InputField>(输入.transform, "InputField");
-        var 消息 = new GameObject("系统消息面板").AddComponent<系统消息面板>();
-        EngineHost.SetField(消息, "样板", Row(消息.transform, "消息样板", false, "Text").transform);
-        EngineHost.SetField(消息, "列表", Row(消息.transform, "列表", true).transform);
 
         退出按钮 = Ui<Button>(null, "退出游戏");
         退出按钮.onClick.AddListener(游戏设置.退出游戏);
@@ -114,22 +137,6 @@ public static class MainMenuScene
             模式按钮[i].onClick.AddListener(() => 模式菜单.按钮_选择模式(模式));
             模式按钮[i].onClick.AddListener(() => 机型菜单.打开UI(1));
         }
-
-        // The persistent player root (the chosen vehicle is loaded into it) and the camera that follows it.
-        var 玩家 = new GameObject("加载机型");
-        玩家.tag = "Player";
-        玩家.AddComponent<Rigidbody>();
-        玩家.AddComponent<加载机型>();
-        玩家.AddComponent<玩家状态>();
-        玩家.AddComponent(typeof(玩家状态).Assembly.GetType("客户端.多人游戏控制模块"));
-        var 摄像机 = new GameObject("摄像机").AddComponent<摄像机>();
-        var 镜头 = new GameObject("Main Camera");
-        镜头.tag = "MainCamera";
-        镜头.transform.SetParent(Row(摄像机.transform, "摄像机抖动层", true).transform);
-        EngineHost.SetField(摄像机, "camera_cam", 镜头.AddComponent<Camera>());
-
-        new GameObject("加载系统不销毁物体").AddComponent<加载系统不销毁物体>().不销毁物体 =
-            new[] { 系统, 确认.gameObject, 输入.gameObject, 消息.gameObject, 玩家, 摄像机.gameObject };
     }
 
     // An object named `name` under `parent`, with a child per name in `children`.

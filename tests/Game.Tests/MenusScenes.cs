@@ -19,7 +19,8 @@ static class MenusScenes
     // The mode scenes, in the order of 游戏模式 from build index 2 (自定义模式 loads 测试模式).
     public static readonly string[] 模式场景 = { "冒险模式", "无尽模式", "防御模式", "测试模式", "无尽梦魇", "多人模式_无尽" };
 
-    // Registers the build list and vehicles 1 and 101, then loads the main menu (scene 1) and runs its first frame.
+    // Registers the build list and vehicles 1 and 101, then loads scene 0 (with the window, kept) and the main menu it
+    // loads (scene 1), and runs the menu's first frame.
     // `run`: the window holds the shop a run start resets (its first refresh, 1 s later, needs the shop's own UI).
     public static void MainMenu(bool window = false, bool debug = false, bool run = false)
     {
@@ -36,14 +37,15 @@ static class MenusScenes
         Vehicle("战车");
         Vehicle("战机");
         MainMenuScene.Register();
-        EngineHost.RegisterScene(1, "主菜单", () =>
+        EngineHost.RegisterScene(0, "LoginStart", () =>
         {
-            MainMenuScene.Build();
+            MainMenuScene.Login();
             EngineHost.SetField(MainMenuScene.设置, "调试模式", debug);
             if (window) Window(debug, run);
         });
         for (int i = 0; i < 模式场景.Length; i++) EngineHost.RegisterScene(i + 2, 模式场景[i], () => new GameObject("敌人组"));
-        EngineHost.LoadScene(1);
+        EngineHost.LoadScene(0);
+        EngineHost.Frame(1f / 60f);
         EngineHost.Frame(1f / 60f);
     }
 

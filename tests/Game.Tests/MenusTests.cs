@@ -208,6 +208,23 @@ public class MenusTests : EngineTest
     }
 
     [Fact]
+    public void M2_M4_BackToTheMenuKeepsOnePlayerAndOneWindow_SoTheDeathScreenStaysOnEsc()
+    {
+        MenusScenes.MainMenu(window: true, run: true);
+        StartRun(2);
+        MenusScenes.Click("设置_返回菜单");
+        Frames(2);
+        StartRun(2);
+        Assert.Same(GameObject.Find("加载机型").transform, 玩家状态.Player);
+        MenusScenes.Click("自杀");
+        确认面板.脚本.确认按钮.onClick.Invoke();
+        Frames(1);
+        Key(KeyCode.Escape);
+        Assert.True(MenusScenes.死亡.GetBool("是否打开"));
+        Assert.Equal(0, EngineHost.ErrorCount);
+    }
+
+    [Fact]
     public void M4_DeathMenuRestartsOrGoesBackToTheMenu()
     {
         MenusScenes.MainMenu(window: true, run: true);
