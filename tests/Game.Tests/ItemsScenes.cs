@@ -89,7 +89,7 @@ static class ItemsScenes
         }
     }
 
-    static void Shop(Transform 窗口, float[] odds)
+    public static void Shop(Transform 窗口, float[] odds)
     {
         商店 = MainMenuScene.Ui<商店系统>(窗口, "商店");
         商店.gameObject.AddComponent<Animator>();

@@ -20,7 +20,8 @@ static class MenusScenes
     public static readonly string[] 模式场景 = { "冒险模式", "无尽模式", "防御模式", "测试模式", "无尽梦魇", "多人模式_无尽" };
 
     // Registers the build list and vehicles 1 and 101, then loads the main menu (scene 1) and runs its first frame.
-    // `run`: the window holds the shop a run start resets (its first refresh, 1 s later, needs the shop's own UI).
+    // `run`: the window holds the shop a run start resets, with the UI its refresh writes (ItemsScenes.Shop; all odds
+    // on its cheapest tier).
     public static void MainMenu(bool window = false, bool debug = false, bool run = false)
     {
         按钮.Clear();
@@ -131,7 +132,7 @@ static class MenusScenes
             EngineHost.SetField(调试, "怪物列表", 怪物列表);
             EngineHost.SetField(调试, "刷怪", new[] { new 刷怪内容 { 新名称 = "", 目标 = Creature("怪物").transform } });
         }
-        if (run) EngineHost.SetField(MainMenuScene.Ui<商店系统>(t, "商店"), "等级划分", new 道具等级划分[0]);
+        if (run) ItemsScenes.Shop(t, new[] { 1f, 0, 0, 0, 0 });
         var 保留 = GameObject.Find("加载系统不销毁物体").GetComponent<加载系统不销毁物体>();
         保留.不销毁物体 = new List<GameObject>(保留.不销毁物体) { root }.ToArray();
     }

@@ -1,5 +1,4 @@
 // Jobs P1-P8, parts PlayerTests / PlayerSkillsTests leave, run from the main menu's start of a run (PlayerScenes).
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -11,9 +10,6 @@ public class PlayerMoreTests : EngineTest
     static Transform Player { get { return 玩家状态.Player; } }
 
     static void Die() { 玩家状态.生命变化_最终(new 伤害参数类(99999, 伤害参数类型.物理伤害, null, null, Player, 阵营.敌人)); }
-
-    // Errors but the shop's (its UI is the items area's).
-    static int Errors() { return EngineHost.Log.Count(l => (l.StartsWith("Exception") || l.StartsWith("Error")) && !l.Contains("商店系统.")); }
 
     static bool Shown(string path) { return Player.Find(path).gameObject.activeSelf; }
 
@@ -44,7 +40,7 @@ public class PlayerMoreTests : EngineTest
         Assert.Equal(mode == 6, Player == null);
         if (mode != 6) Assert.Equal(mode == 1, Player.GetComponent<Collider>().enabled);
         Assert.False(System.IO.File.Exists(System.IO.Path.Combine(DataDir, "Save", "个人战绩")));
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -65,7 +61,7 @@ public class PlayerMoreTests : EngineTest
         Assert.InRange(操作.当前速度, 6.9f, 7f);
         Key(KeyCode.S, 60 * 5);
         Assert.InRange(操作.当前速度, -5.1f, -4.9f);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -85,7 +81,7 @@ public class PlayerMoreTests : EngineTest
         a = Player.position;
         Frames(60);
         Assert.Equal(a, Player.position);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -105,7 +101,7 @@ public class PlayerMoreTests : EngineTest
         {
             游戏设置.平台 = 发布平台.PC;
         }
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -122,7 +118,7 @@ public class PlayerMoreTests : EngineTest
         Key(KeyCode.Tab, 120);
         Assert.Equal(12f, Camera.main.orthographicSize, 0);
         Assert.True(cam.position.x > 2);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -137,7 +133,7 @@ public class PlayerMoreTests : EngineTest
         Assert.Equal(0, 操作.是否旋转);
         Assert.False(Shown("模型/技能特效"));
         Assert.Equal("19", PlayerScenes.Button(0).transform.Find("text冷却时间显示").GetComponent<Text>().text);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -162,7 +158,7 @@ public class PlayerMoreTests : EngineTest
         Assert.True(玩家状态.能量 > 800);
         Key(KeyCode.Space);
         Assert.True(Shown("模型/技能特效"));
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -184,7 +180,7 @@ public class PlayerMoreTests : EngineTest
         Assert.NotNull(Player.Find("层"));
         Frames(60);
         Assert.Null(Player.Find("层"));
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 }
 

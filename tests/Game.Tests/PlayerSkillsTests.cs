@@ -1,6 +1,5 @@
 // Jobs P4 and P7 continued: the 猎手's salvo, the weapon-mounted skills (a turret in a main slot of 攻击模块) and
 // picking up a box by click or tap, each run from the main menu's start of a run (PlayerScenes).
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -11,11 +10,6 @@ public class PlayerSkillsTests : EngineTest
         EngineHost.PressKey(key);
         Frames(1);
         EngineHost.ReleaseKey(key);
-    }
-
-    static int Errors()
-    {
-        return EngineHost.Log.Count(l => (l.StartsWith("Exception") || l.StartsWith("Error")) && !l.Contains("商店系统."));
     }
 
     // A bullet prefab: 子弹属性 takes the damage the attack hands it.
@@ -65,7 +59,7 @@ public class PlayerSkillsTests : EngineTest
         Key(KeyCode.Space);
         Assert.Equal(920, (int)玩家状态.能量);
         Assert.Equal(4, Appear("子弹(Clone)", 60));
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     // The weapon skill T on the turret `id` (named `name`) of the 战车's main slot, and a run of it.
@@ -104,7 +98,7 @@ public class PlayerSkillsTests : EngineTest
         Assert.False(激光.gameObject.activeSelf);
         Assert.False(激光.GetComponent<Animator>().GetBool("激活"));
         Assert.Equal("9", PlayerScenes.Button(1).transform.Find("text冷却时间显示").GetComponent<UnityEngine.UI.Text>().text);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -133,7 +127,7 @@ public class PlayerSkillsTests : EngineTest
         Assert.False(炮台.GetComponent<炮台基础>().启用);
         Frames(60);
         Assert.True(炮台.GetComponent<炮台基础>().启用);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -149,7 +143,7 @@ public class PlayerSkillsTests : EngineTest
         Key(KeyCode.Alpha1);
         Assert.Equal(0, (int)玩家状态.能量);
         Assert.Equal(2, Appear("无人机(Clone)", 90));
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     // A run in 防御模式 (boxes stay put until the player comes near) with a box of item 1 on layer 12, 8 units away;
@@ -176,7 +170,7 @@ public class PlayerSkillsTests : EngineTest
         Frames(60);
         Assert.True(箱 == null);
         Assert.Equal(1, (int)玩家状态.玩家武器[1]);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]

@@ -1,6 +1,5 @@
 // Jobs P1-P8: the player's state, vehicles, controls, camera, skills and buffs, run from the main menu's start of a
 // run (PlayerScenes) on the stand-in.
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -27,12 +26,6 @@ public class PlayerTests : EngineTest
         PlayerScenes.MainMenu();
         PlayerScenes.Run(mode, group);
         Frames(60);
-    }
-
-    // Errors but the shop's: its refresh a second into a run needs the shop's own UI (items area), not built here.
-    static int Errors()
-    {
-        return EngineHost.Log.Count(l => (l.StartsWith("Exception") || l.StartsWith("Error")) && !l.Contains("商店系统."));
     }
 
     [Fact]
@@ -63,7 +56,7 @@ public class PlayerTests : EngineTest
         玩家状态.回复_生命(-50);
         Assert.Equal(2000, (int)玩家状态.生命);
         玩家状态.生命回复率 = 1f;
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -78,7 +71,7 @@ public class PlayerTests : EngineTest
         Assert.False(玩家状态.Player.GetComponent<Collider>().enabled);
         Assert.True(System.IO.File.Exists(System.IO.Path.Combine(DataDir, "Save", "个人战绩")));
         Assert.Equal(0f, PlayerScenes.血量.fillAmount);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -112,7 +105,7 @@ public class PlayerTests : EngineTest
         Assert.True(玩家状态.能量 > 能量);
         Key(KeyCode.Space);
         Assert.Equal(1, 操作.是否旋转);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -150,7 +143,7 @@ public class PlayerTests : EngineTest
         Assert.Equal("2级", PlayerScenes.难度.text);
         Assert.Equal("1000 / 1000", PlayerScenes.能量.transform.parent.Find("Text").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Equal(0.5f, PlayerScenes.血量.fillAmount, 1);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -172,7 +165,7 @@ public class PlayerTests : EngineTest
         Assert.True(玩家状态.Player.up.x > 0.9f);
         Vector3 cursor = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         Assert.Equal((p.x + cursor.x) / 2, 摄像机.摄像机方向.x, 2);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -193,7 +186,7 @@ public class PlayerTests : EngineTest
         Vector3 c = 玩家状态.Player.position;
         Frames(60);
         Assert.Equal(4.8f, (玩家状态.Player.position - c).magnitude, 1);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -219,7 +212,7 @@ public class PlayerTests : EngineTest
         Assert.True(抖动层.localPosition.magnitude <= 0.02f * 1.4142f);
         Frames(30);
         Assert.Equal(Vector3.zero, 抖动层.localPosition);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -250,7 +243,7 @@ public class PlayerTests : EngineTest
         // 20 ticks of 2000 * 0.5 / 20 over 10 s.
         Assert.Equal(1500, (int)玩家状态.生命);
         Assert.False(玩家状态.Player.Find("模型/技能特效").gameObject.activeSelf);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -275,7 +268,7 @@ public class PlayerTests : EngineTest
         // A kick of 15 + 9.5 / 2 along its facing.
         Assert.Equal(19.75f, 玩家状态.Player.GetComponent<Rigidbody>().velocity.magnitude, 1);
         Assert.NotNull(GameObject.Find("闪现阶段一(Clone)"));
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -305,7 +298,7 @@ public class PlayerTests : EngineTest
         Assert.Equal("19", PlayerScenes.Button(0).transform.Find("text冷却时间显示").GetComponent<Text>().text);
         Key(KeyCode.Space);
         Assert.Equal(0, 操作.是否旋转);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -322,7 +315,7 @@ public class PlayerTests : EngineTest
         Frames(60 * 10);
         Assert.Equal(1f, (float)玩家状态.攻击速度, 2);
         Assert.False(玩家状态.Player.Find("模型/技能特效").gameObject.activeSelf);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     // A body segment or tail prefab of the worm: it keeps 1 unit behind the one before it.
@@ -371,7 +364,7 @@ public class PlayerTests : EngineTest
         玩家状态.生命 = 10000;
         玩家状态.生命变化_最终(Hit(100));
         Assert.Equal(9950, (int)玩家状态.生命);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     static Transform Buff()
@@ -431,7 +424,7 @@ public class PlayerTests : EngineTest
         Object.Destroy(玩家状态.Player.Find("攻击模块/维修站").gameObject);
         Frames(1);
         Assert.False(PlayerScenes.Button(1).gameObject.activeSelf);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -463,7 +456,7 @@ public class PlayerTests : EngineTest
         Frames(1);
         Assert.Same(怪.GetComponent<敌人属性>(), 怪.transform.Find("护甲").GetComponent<Buff基础>().目标属性);
         Assert.Null(箱子.transform.Find("护甲"));
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -495,7 +488,7 @@ public class PlayerTests : EngineTest
             Frames(30);
             Assert.Equal(x, 玩家状态.Player.position.x);
             Assert.True(玩家状态.Player.up.x > 0.9f);
-            Assert.Equal(0, Errors());
+            Assert.Equal(0, EngineHost.ErrorCount);
         }
         finally
         {
@@ -542,7 +535,7 @@ public class PlayerTests : EngineTest
         int 伤害 = 1000 - 敌人.生命;
         Assert.InRange(伤害, 150, 190);
         Assert.True(Vector3.Distance(敌人.transform.position, 玩家状态.Player.position) > 8);
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
@@ -572,6 +565,6 @@ public class PlayerTests : EngineTest
         Assert.Equal(900, (int)玩家状态.能量);
         Frames(61);
         Assert.False(anim.GetBool("攻击_火炮"));
-        Assert.Equal(0, Errors());
+        Assert.Equal(0, EngineHost.ErrorCount);
     }
 }
