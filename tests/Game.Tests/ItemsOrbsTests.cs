@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -21,16 +20,7 @@ public class ItemsOrbsTests : EngineTest
     [Fact]
     public void I6_AKillSpawnsOrbsThatFlyToThePlayerAndHealOrGiveEnergy()
     {
-        ItemsScenes.Run(new[] { 0.5f, 0.3f, 0.1f, 0.1f, 0f }, () =>
-        {
-            var d = new GameObject("掉落点");
-            d.transform.position = new Vector3(6, 0, 0);
-            var s = d.AddComponent<物品掉落>();
-            EngineHost.SetField(s, "掉落方式", System.Enum.ToObject(typeof(物品掉落).GetNestedType("掉落方式类型", BindingFlags.NonPublic), 1));
-            EngineHost.SetField(s, "掉落内容", new 掉落物品参数[0]);
-            EngineHost.SetField(s, "额外掉落", new[] { new 额外掉落参数 { 物品ID = 10216, 数量 = 1, 掉落概率 = 1 },
-                                                      new 额外掉落参数 { 物品ID = 10217, 数量 = 1, 掉落概率 = 1 } });
-        });
+        ItemsScenes.Run(new[] { 0.5f, 0.3f, 0.1f, 0.1f, 0f }, ItemsTests.Drop(10216, 10217));
         Transform 血包 = Orb<血包>("血包"), 能量包 = Orb<能量包>("能量包");
         // The items' prefabs (their slot) carry their own class and orb.
         foreach (var p in new[] { new { id = 10216, t = typeof(道具_血包), f = "血包", orb = 血包 },

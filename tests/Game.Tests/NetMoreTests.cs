@@ -10,15 +10,7 @@ public class NetMoreTests : NetTest
 {
     static GameObject 生成(string 路径, short 类型, Action<GameObject> 组件)
     {
-        EngineHost.RegisterPrefab(路径, () =>
-        {
-            var go = new GameObject(路径);
-            组件(go);
-            var 同步 = go.AddComponent<物体网络同步组件>();
-            同步.路径 = 路径;
-            同步.类型 = 类型;
-            return go;
-        });
+        网络物体(路径, 类型, 组件);
         GameObject o = null;
         EngineHost.Build(() => o = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(路径)));
         return o;

@@ -118,6 +118,20 @@ public abstract class NetTest : EngineTest, IDisposable
         return b;
     }
 
+    // A networked object's prefab at `路径`: `组件`'s scripts, then its 物体网络同步组件 of `类型`.
+    protected static void 网络物体(string 路径, short 类型, Action<GameObject> 组件)
+    {
+        EngineHost.RegisterPrefab(路径, () =>
+        {
+            var go = new GameObject(路径);
+            组件(go);
+            var 同步 = go.AddComponent<物体网络同步组件>();
+            同步.路径 = 路径;
+            同步.类型 = 类型;
+            return go;
+        });
+    }
+
     protected static GameObject Child(GameObject parent, string name)
     {
         var go = new GameObject(name);

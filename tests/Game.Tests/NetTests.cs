@@ -24,34 +24,9 @@ public class NetTests : NetTest
 
     public NetTests()
     {
-        EngineHost.RegisterPrefab(箱子, () =>
-        {
-            var go = new GameObject("测试箱");
-            go.AddComponent<网络测试物体>();
-            go.AddComponent<生物移动>();
-            var 同步 = go.AddComponent<物体网络同步组件>();
-            同步.路径 = 箱子;
-            同步.类型 = 5;
-            return go;
-        });
-        EngineHost.RegisterPrefab(激光, () =>
-        {
-            var go = new GameObject("测试激光");
-            go.AddComponent<炮台_激光>().启用 = false;
-            var 同步 = go.AddComponent<物体网络同步组件>();
-            同步.路径 = 激光;
-            同步.类型 = 2;
-            return go;
-        });
-        EngineHost.RegisterPrefab(子弹, () =>
-        {
-            var go = new GameObject("测试弹");
-            go.AddComponent<子弹飞行_推力>();
-            var 同步 = go.AddComponent<物体网络同步组件>();
-            同步.路径 = 子弹;
-            同步.类型 = 4;
-            return go;
-        });
+        网络物体(箱子, 5, go => { go.AddComponent<网络测试物体>(); go.AddComponent<生物移动>(); });
+        网络物体(激光, 2, go => go.AddComponent<炮台_激光>().启用 = false);
+        网络物体(子弹, 4, go => go.AddComponent<子弹飞行_推力>());
     }
 
     // N2: the host button broadcasts on UDP 6002, starts the server on 6001 and connects to it (version check → 101).

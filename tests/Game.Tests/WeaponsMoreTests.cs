@@ -17,29 +17,28 @@ public class WeaponsMoreTests : EngineTest
         WeaponsScenes.Player(Vector3.zero, 11);
     }
 
-    // W2 drones on the enemy side: the launcher a boss calls (攻击无人机控制器.生成) summons one that goes for the
-    // player and fires at it.
+    // W2 drones on the enemy side: the carrier boss's drone attack (its 攻击无人机控制器) summons drones that go for
+    // the player and fire at it.
     [Fact]
     public void EnemySideDroneShootsThePlayer()
     {
         WeaponsScenes.Player(Vector3.zero);
-        var bullet = WeaponsScenes.Bullet();
-        var drone = EngineHost.RegisterPrefab(null, () =>
-        {
-            var go = new GameObject("无人机");
-            go.AddComponent<无人机>().子弹 = bullet;
-            return go;
-        }).transform;
-        攻击无人机控制器 launcher = null;
-        EngineHost.Build(() =>
-        {
-            launcher = new GameObject("无人机口") { transform = { position = new Vector3(6, 0, 0) } }.AddComponent<攻击无人机控制器>();
-            EngineHost.SetField(launcher, "无人机", drone);
-        });
+        var drone = WeaponsScenes.Drone();
         Frames(60);
         玩家状态.伤害免疫 = 0f;
         int before = 玩家状态.生命;
-        launcher.生成();
+        EngineHost.SeedRandom(2); // the carrier's first pick is its drones
+        WeaponsScenes.Enemy(new Vector3(6, 0, 0), 1000, "敌人", go =>
+        {
+            new GameObject("敌人组");
+            go.GetComponent<敌人属性>().移速 = 0;
+            var boss = go.AddComponent<敌人AI_Boss_航母>();
+            var launcher = go.AddComponent<攻击无人机控制器>();
+            EngineHost.SetField(launcher, "无人机", drone);
+            EngineHost.SetField(boss, "无人机控制器", launcher);
+            EngineHost.SetField(boss, "召唤大飞机参数", new 固定点刷新参数());
+            EngineHost.SetField(boss, "导弹发射器", new Transform[0]);
+        });
         Frames(60 * 3);
         NoErrors();
         Assert.InRange(GameObject.Find("无人机(Clone)").transform.position.x, 2f, 5f);

@@ -146,6 +146,18 @@ public static class WeaponsScenes
         return enemy;
     }
 
+    // A drone prefab (无人机) that fires a straight bullet.
+    public static Transform Drone()
+    {
+        var bullet = Bullet();
+        return EngineHost.RegisterPrefab(null, () =>
+        {
+            var go = new GameObject("无人机");
+            go.AddComponent<无人机>().子弹 = bullet;
+            return go;
+        }).transform;
+    }
+
     // A turret prefab under the path the dictionary gives item `id`: a T with its fields set by `setup`.
     public static void Turret<T>(int id, Action<T> setup = null) where T : 炮台基础
     {

@@ -90,13 +90,7 @@ public class WeaponsTests : EngineTest
     [Fact]
     public void SummonTurretsDronesFollowAndFire()
     {
-        var bullet = WeaponsScenes.Bullet();
-        var drone = EngineHost.RegisterPrefab(null, () =>
-        {
-            var go = new GameObject("无人机");
-            go.AddComponent<无人机>().子弹 = bullet;
-            return go;
-        }).transform;
+        var drone = WeaponsScenes.Drone();
         var e = FireAt<炮台_召唤无人机>(1001, t => EngineHost.SetField(t, "召唤物", new[] { drone, drone }), 3, 5);
         Assert.InRange(e.生命, 1, 1000 - 30);
         var d = GameObject.Find("无人机(Clone)").transform;
