@@ -1,6 +1,6 @@
-// What the enemy tests build as the engine would: a level with its camera, the player, the targeting registry, the
-// canvas the creature icons join, the drop container, and enemies, bullets and item boxes as prefabs.
-using System.Collections.Generic;
+// What the enemy tests build as the engine would: a 冒险模式 run started from the main menu (MenusScenes), whose scene
+// holds the canvas the creature icons join, the drop container, the item pools and 敌人组; enemies, bullets (fired by
+// a launcher) and item boxes as prefabs.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -8,15 +8,13 @@ static class EnemiesScenes
 {
     public static Transform Player, 掉落物;
 
-    // A level around the player at `at`; damage numbers off; fresh registries (a new process).
+    // The menu's 冒险模式 started as a player starts it (开始游戏 resets the registries and the score pool), damage
+    // numbers off; the player root (加载机型, vehicle 1 with a 2 × 2 body) then stands at `at`.
     public static void Level(Vector3 at = default(Vector3))
     {
+        MenusScenes.Vehicle("战车", 2);
+        MenusScenes.MainMenu(window: true, run: true);
         游戏设置.伤害显示 = false;
-        游戏设置.游戏模式 = 游戏模式.冒险模式;
-        生物列表.脚本 = null;
-        生物登记表.初始化();
-        触发事件.初始化();
-        敌人死亡后.积分池 = new Dictionary<string, int>();
         EngineHost.RegisterPrefab("UI/生物图标显示", () =>
         {
             var icon = new GameObject("生物图标显示");
@@ -24,27 +22,27 @@ static class EnemiesScenes
             MainMenuScene.Ui<Image>(MainMenuScene.Row(icon.transform, "遮罩", true).transform, "图标");
             return icon;
         });
-        EngineHost.Build(() =>
+        EngineHost.RegisterScene(2, "冒险模式", () =>
         {
-            var cam = new GameObject("Main Camera") { tag = "MainCamera" };
-            cam.AddComponent<Camera>();
-            cam.transform.position = new Vector3(at.x, at.y, -10);
             var canvas = new GameObject("Canvas").transform;
             MainMenuScene.Row(MainMenuScene.Row(MainMenuScene.Row(canvas, "UI", true).transform, "状态显示", true).transform,
                 "生物图标显示", true);
             var 画面 = MainMenuScene.Row(canvas, "画面", true);
             画面.AddComponent<RectTransform>();
             画面.AddComponent<自适应分辨率>();
-            new GameObject("生物列表").AddComponent<生物列表>();
             new GameObject("敌人组");
+            new GameObject("物品池").AddComponent<物品池>();
             掉落物 = new GameObject("掉落物").transform;
-            var p = new GameObject("玩家") { tag = "Player" };
-            p.transform.position = at;
-            p.AddComponent<SphereCollider>().radius = 1;
-            p.AddComponent<Rigidbody>();
-            p.AddComponent(typeof(玩家状态).Assembly.GetType("客户端.多人游戏控制模块"));
-            玩家状态.Player = Player = p.transform;
         });
+        // The player picks the mode a while later: the camera has zoomed out to its view (the level's 自适应分辨率 reads
+        // it); with the menu's first frame and the load's two, a whole number of fixed steps (6 frames, 5 steps), so the
+        // level's first frame has no fixed step, as a level built in the first frame has none.
+        EngineHost.RunFrames(129, 1f / 60f);
+        MainMenuScene.模式按钮[1].onClick.Invoke();
+        MainMenuScene.开始按钮.onClick.Invoke();
+        EngineHost.RunFrames(2, 1f / 60f);
+        Player = 玩家状态.Player;
+        Player.position = at;
     }
 
     // An enemy with 生命 health and a trigger body; `add` puts more scripts on it before Awake.
@@ -63,24 +61,34 @@ static class EnemiesScenes
         return e;
     }
 
-    // A player-side straight bullet of `伤害` fired at `at` along `up`.
-    public static 子弹飞行 Bullet(Vector3 at, Vector3 up, int 伤害, 阵营 side = 阵营.Player)
+    // A launcher (攻击方式_连射) at `at` facing `up` that fires one straight bullet of `伤害` for `side` on its next frame;
+    // riding on `on` if given (a shot at a moving target's centre).
+    public static void Bullet(Vector3 at, Vector3 up, int 伤害, 阵营 side = 阵营.Player, Transform on = null)
     {
-        子弹飞行 b = null;
-        EngineHost.Build(() =>
+        var 弹 = EngineHost.RegisterPrefab(null, () =>
         {
             var go = new GameObject("子弹");
-            go.transform.position = at;
-            go.transform.rotation = Quaternion.FromToRotation(Vector3.up, up);
             go.AddComponent<SphereCollider>().radius = 0.2f;
-            b = go.AddComponent<子弹飞行>();
+            go.AddComponent<子弹飞行>();
+            return go;
+        }).transform;
+        EngineHost.Build(() =>
+        {
+            var l = new GameObject("发射器").AddComponent<攻击方式_连射>();
+            l.transform.position = at;
+            l.transform.rotation = Quaternion.FromToRotation(Vector3.up, up);
+            if (on) l.transform.SetParent(on);
+            l.子弹 = 弹;
+            l.弹幕数 = 1;
+            l.伤害 = 伤害;
+            l.阵营 = side;
+            l.持续 = true;
+            l.攻击间隔 = 1000;
         });
-        b.设置子弹伤害(new 伤害参数类(伤害, 伤害参数类型.普通, null, Player, null, side));
-        return b;
     }
 
-    // The item box prefab (物体/道具箱) and item `id` in the dictionary and in the lowest drop pool.
-    public static void ItemBox(int id)
+    // The item box prefab (物体/道具箱) that 物品掉落 drops.
+    public static void ItemBox()
     {
         EngineHost.RegisterPrefab("物体/道具箱", () =>
         {
@@ -91,9 +99,6 @@ static class EnemiesScenes
             MainMenuScene.Row(box.transform, "颜色背景", true).AddComponent<SpriteRenderer>();
             return box;
         });
-        字典.道具 = new Dictionary<int, 配件类> { { id, new 配件类(id, "零件", "", "图片", 100, 道具种类.炮台) } };
-        商店系统.道具等级划分 = new 道具等级划分[0];
-        物品池.池 = new Dictionary<物品池类型, List<int>> { { 物品池类型.最低级, new List<int> { id } } };
     }
 
     // A prefab `name` with a trigger sphere and a rigidbody, and `add`'s scripts.

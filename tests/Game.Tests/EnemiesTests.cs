@@ -5,27 +5,18 @@ using Xunit;
 public class EnemiesTests : EngineTest
 {
     // E1: two 10-damage bullets kill a 20-health enemy; its receivers (icon, registry, drop in the 怪物死亡 mode,
-    // 敌人死亡后) and the kill event's listeners answer, and it leaves 生物列表.
+    // 敌人死亡后) answer, and it leaves 生物列表. (The kill event's item listeners: ItemsOrbsTests, whose items the
+    // player picks up.)
     [Fact]
     public void E1_AnEnemyHitUntilDeadTellsItsReceiversAndLeaves()
     {
         EnemiesScenes.Level();
-        EnemiesScenes.ItemBox(7);
-        GameObject 奖励 = null, 能量包 = null;
+        EnemiesScenes.ItemBox();
+        GameObject 奖励 = null;
         EngineHost.Build(() =>
         {
             奖励 = new GameObject("奖励");
             奖励.SetActive(false);
-            var item = new GameObject("道具_能量包").AddComponent<道具_能量包>();
-            能量包 = EngineHost.RegisterPrefab(null, () =>
-            {
-                var pack = new GameObject("能量包");
-                pack.AddComponent<Rigidbody>();
-                pack.AddComponent<能量包>();
-                return pack;
-            });
-            EngineHost.SetField(item, "能量包", 能量包.transform);
-            触发事件.注册道具事件(item.transform);
         });
         var 模型 = new GameObject("模型").transform;
         var enemy = EnemiesScenes.Enemy("敌人", new Vector3(5, 0, 0), 20, e =>
@@ -57,7 +48,6 @@ public class EnemiesTests : EngineTest
         Assert.DoesNotContain(模型, 生物登记表.生物表[生物类型.召唤物]);
         Assert.Equal(1, EnemiesScenes.掉落物.childCount);
         Assert.True(奖励.activeSelf);
-        Assert.NotNull(GameObject.Find("能量包(Clone)"));
         Assert.All(生物列表.脚本.敌人列表, t => Assert.True(t == null));
         Assert.Equal(0, EngineHost.ErrorCount);
     }
@@ -406,14 +396,14 @@ public class EnemiesTests : EngineTest
         Frames(120);
         Assert.Equal("(16, 0)", 区块.已解锁区块[new Vector2Int(16, 0)].name);
         Assert.Equal(2, 区块.已解锁区块.Count);
-        Assert.Equal(0f, 玩家状态.玩家属性加成.移动速度_减少_百分百);
-        Assert.Equal(150, (int)玩家状态.生命);
+        float 全速 = 玩家状态.移动速度;
+        int 满 = 玩家状态.生命;
 
         EnemiesScenes.Player.position = new Vector3(40, 0, 0);
         Frames(60 * 4 + 30);
-        // Five ticks, each one more whole second out: 0 + 1 + 2 + 3 + 4.
-        Assert.Equal(250f, 玩家状态.玩家属性加成.移动速度_减少_百分百);
-        Assert.Equal(140, (int)玩家状态.生命);
+        // Five ticks, each one more whole second out: 0 + 1 + 2 + 3 + 4; each tick's slow holds until the next.
+        Assert.Equal(全速 / 2, (float)玩家状态.移动速度);
+        Assert.Equal(满 - 10, (int)玩家状态.生命);
         EngineHost.PressKey(KeyCode.F);
         Frames(1);
         EngineHost.ReleaseKey(KeyCode.F);
@@ -485,8 +475,8 @@ public class EnemiesTests : EngineTest
         bool right = false, left = false, up = false, down = false;
         for (int i = 0; i < 24; i++)
         {
-            EnemiesScenes.Bullet(egg.transform.position, Vector3.up, 1);
-            Frames(2);
+            EnemiesScenes.Bullet(egg.transform.position, Vector3.up, 1, on: egg.transform);
+            Frames(3);
             var ball = GameObject.Find("小冰球(Clone)");
             Assert.NotNull(ball);
             ball.name = "已发射";
@@ -612,15 +602,13 @@ public class EnemiesTests : EngineTest
         Assert.True(刷新 == null);
     }
 
-    // Blocks made at x = 0 and 16 from `地块`, and the map edge; the player's stats and keys as a run sets them.
+    // Blocks made at x = 0 and 16 from `地块`, and the map edge; the player has 100 材料 and no energy (a refill above
+    // the cap would add 材料).
     static void Map(Transform 地块, params Component[] more)
     {
-        区块.已解锁区块 = new Dictionary<Vector2Int, Transform>();
-        字典.自定义按键组 = new Dictionary<自定义按键, KeyCode> { { 自定义按键.交互, KeyCode.F } };
-        玩家状态.玩家属性加成 = new 属性加成类(150, 0, 1, 1, 100, 1);
-        玩家状态.生命 = 150;
+        区块.已解锁区块 = new Dictionary<Vector2Int, Transform>(); // as a new process has it
         玩家状态.材料 = 100;
-        玩家状态.玩家武器 = new Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt>();
+        玩家状态.能量 = 0;
         EngineHost.Build(() =>
         {
             new GameObject("区块");

@@ -28,7 +28,7 @@ public class EnemiesWormTests : EngineTest
         Assert.True(gap < 1, "a segment fell " + gap + " behind");
 
         EnemiesScenes.Bullet(parts[0].transform.position, Vector3.right, 10);
-        Frames(3);
+        Frames(4);
         Assert.True(parts[0] == null);
         Assert.Same(头, parts[1].transform.Find("sprite").GetComponent<SpriteRenderer>().sprite);
         Assert.NotNull(parts[1].GetComponent<生物图标显示>());

@@ -46,7 +46,7 @@ public class ItemsOrbsTests : EngineTest
         Frames(2);
         EnemiesScenes.Bullet(at - new Vector3(1, 0, 0), Vector3.right, 10);
         // The orbs are out a few frames after the kill; the health orb closes faster.
-        Frames(4);
+        Frames(5);
         Assert.True(enemy == null);
         Assert.NotNull(GameObject.Find("能量包(Clone)"));
         // The energy orb: the frame it is picked up gives 11 (the ship's own refill runs beside it).

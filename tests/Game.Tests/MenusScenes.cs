@@ -50,14 +50,14 @@ static class MenusScenes
 
     public static void Click(string name) { 按钮[name].onClick.Invoke(); }
 
-    // A vehicle prefab under 物体/机型/<name>: a box collider, a rigidbody, its model and an empty weapon module.
-    public static void Vehicle(string name)
+    // A vehicle prefab under 物体/机型/<name>: a box collider (2 wide), a rigidbody, its model and an empty weapon module.
+    public static void Vehicle(string name, float height = 3)
     {
         if (Resources.Load("物体/机型/" + name)) return; // a test's own prefab stays
         EngineHost.RegisterPrefab("物体/机型/" + name, () =>
         {
             var v = new GameObject(name);
-            v.AddComponent<BoxCollider>().size = new Vector3(2, 3, 1);
+            v.AddComponent<BoxCollider>().size = new Vector3(2, height, 1);
             v.AddComponent<Rigidbody>();
             MainMenuScene.Row(v.transform, "模型", true);
             MainMenuScene.Row(v.transform, "攻击模块", true);

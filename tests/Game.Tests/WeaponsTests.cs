@@ -450,12 +450,15 @@ public class WeaponsTests : EngineTest
         }
     }
 
+    // In a run started from the menu (its start readies the creature registry the ally joins), the 战车 with turret
+    // 11 in a main slot.
     [Fact]
     public void LoadoutPagerPagesFromThePlayerToAnAllyAndBack()
     {
-        生物登记表.初始化();
         WeaponsScenes.Turret<炮台_机枪>(11, t => t.子弹 = WeaponsScenes.Bullet());
-        WeaponsScenes.Player(Vector3.zero, 11);
+        PlayerScenes.Vehicle<机型_战车>("战车", null, 攻击模块 => WeaponsScenes.Slot(攻击模块.parent.gameObject, 武器槽类型.主武器, 11));
+        PlayerScenes.MainMenu();
+        PlayerScenes.Run(2, 1);
         装载武器界面切换 pager = null;
         EngineHost.Build(() =>
         {
