@@ -21,7 +21,8 @@ static class MenusScenes
 
     // Registers the build list and vehicles 1 and 101, then loads scene 0 (with the window, kept) and the main menu it
     // loads (scene 1), and runs the menu's first frame.
-    // `run`: the window holds the shop a run start resets (its first refresh, 1 s later, needs the shop's own UI).
+    // `run`: the window holds the shop a run start resets, with the UI its refresh writes (ItemsScenes.Shop; all odds
+    // on its cheapest tier).
     public static void MainMenu(bool window = false, bool debug = false, bool run = false)
     {
         按钮.Clear();
@@ -52,14 +53,14 @@ static class MenusScenes
 
     public static void Click(string name) { 按钮[name].onClick.Invoke(); }
 
-    // A vehicle prefab under 物体/机型/<name>: a box collider, a rigidbody, its model and an empty weapon module.
-    public static void Vehicle(string name)
+    // A vehicle prefab under 物体/机型/<name>: a box collider (2 wide), a rigidbody, its model and an empty weapon module.
+    public static void Vehicle(string name, float height = 3)
     {
         if (Resources.Load("物体/机型/" + name)) return; // a test's own prefab stays
         EngineHost.RegisterPrefab("物体/机型/" + name, () =>
         {
             var v = new GameObject(name);
-            v.AddComponent<BoxCollider>().size = new Vector3(2, 3, 1);
+            v.AddComponent<BoxCollider>().size = new Vector3(2, height, 1);
             v.AddComponent<Rigidbody>();
             MainMenuScene.Row(v.transform, "模型", true);
             MainMenuScene.Row(v.transform, "攻击模块", true);
@@ -134,7 +135,7 @@ static class MenusScenes
             EngineHost.SetField(调试, "怪物列表", 怪物列表);
             EngineHost.SetField(调试, "刷怪", new[] { new 刷怪内容 { 新名称 = "", 目标 = Creature("怪物").transform } });
         }
-        if (run) EngineHost.SetField(MainMenuScene.Ui<商店系统>(t, "商店"), "等级划分", new 道具等级划分[0]);
+        if (run) ItemsScenes.Shop(t, new[] { 1f, 0, 0, 0, 0 });
         var 保留 = GameObject.Find("加载系统不销毁物体").GetComponent<加载系统不销毁物体>();
         保留.不销毁物体 = new List<GameObject>(保留.不销毁物体) { root }.ToArray();
     }
