@@ -127,10 +127,12 @@ namespace UnityEngine
             catch (Exception e) { Debug.LogException(e); }
         }
 
+        // Scripts made by another script's Start get theirs in the same pass, before any physics step or Update.
         static void RunStarts()
         {
-            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+            for (int done = 0; done < s_Behaviours.Count; )
             {
+                MonoBehaviour mb = s_Behaviours[done++];
                 if (mb.m_Live && !mb.m_Started && !mb.m_Destroyed && !DestroyDue(mb))
                 {
                     mb.m_Started = true;

@@ -34,9 +34,8 @@ static class EnemiesScenes
             new GameObject("物品池").AddComponent<物品池>();
             掉落物 = new GameObject("掉落物").transform;
         });
-        // The player picks the mode a while later: the camera has zoomed out to its view (the level's 自适应分辨率 reads
-        // it); with the menu's first frame and the load's two, a whole number of fixed steps (6 frames, 5 steps), so the
-        // level's first frame has no fixed step, as a level built in the first frame has none.
+        // The player picks the mode a while later, once the camera has zoomed out to its view (the level's 自适应分辨率
+        // reads it; a little over 2 s).
         EngineHost.RunFrames(129, 1f / 60f);
         MainMenuScene.模式按钮[1].onClick.Invoke();
         MainMenuScene.开始按钮.onClick.Invoke();

@@ -59,8 +59,9 @@ public class EnemiesWormTests : EngineTest
         {
             Assert.True(null == GameObject.Find("奖励(Clone)"), "made before part " + i);
             var at = parts[i].transform.position;
-            EnemiesScenes.Bullet(at, Vector3.right, 30);
-            Frames(3);
+            // The launcher rides on the part, so its shot starts inside it wherever it has moved.
+            EnemiesScenes.Bullet(at, Vector3.right, 30, on: parts[i].transform);
+            Frames(4);
             Assert.True(parts[i] == null, "part " + i + " lives");
             Assert.Equal(--left, worm.childCount);
             if (left == 0) Assert.True(Vector3.Distance(at, worm.position) < 1, "worm at " + worm.position);

@@ -18,9 +18,10 @@ public abstract class EngineTest : IDisposable
         // The game starts offline and not banned until its online check says otherwise.
         游戏设置.连接状态 = false;
         游戏设置.黑名单 = false;
-        // ... with the in-game panels (Tab) closed and the camera at its first zoom.
+        // ... with the in-game panels (Tab) closed and the camera at its first zoom, following the player.
         UI管理.是否打开UI = false;
         摄像机.当前相机缩放 = 12;
+        摄像机.摄像机方向 = Vector3.zero;
     }
 
     // Runs frames of 1/60 s.
