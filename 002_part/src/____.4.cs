@@ -589,6 +589,7 @@ public class 玩家状态 : MonoBehaviour {
         if (玩家武器.ContainsKey(ID))
         {
             玩家武器[ID] += count;
+            验证系统.验证武器(ID, count);
             // Six of a weapon merge into one of ID+1 when that ID exists, recursively: 13 of ID
             // gives 1 left plus 2 of ID+1.
             if (玩家武器[ID] >= 6 && 字典.道具.ContainsKey(ID+1))
@@ -596,12 +597,14 @@ public class 玩家状态 : MonoBehaviour {
                 int 临时 = 玩家武器[ID] / 6;
                 玩家武器[ID] %= 6;
                 if (玩家武器[ID] == 0) 玩家武器.Remove(ID);
+                验证系统.验证武器(ID, -临时 * 6);
                 获取武器(ID + 1, 临时);
             }
         }
         else
         {
             玩家武器.Add(ID, count);
+            验证系统.验证武器(ID, count);
         }
         刷新当前道具数量();
         
@@ -614,6 +617,7 @@ public class 玩家状态 : MonoBehaviour {
         if (玩家武器.ContainsKey(ID))
         {
             玩家武器[ID] += count;
+            验证系统.验证武器(ID, count);
             if (玩家武器[ID] <= 0) 玩家武器.Remove(ID);
         }
         刷新当前道具数量();
@@ -649,7 +653,6 @@ public class 玩家状态 : MonoBehaviour {
                     {
                         减少武器(ID, count);
                     }
-                    验证系统.验证武器(ID,count);
                     break;
 
                 }

@@ -157,8 +157,10 @@ public class ItemsTests : EngineTest
     [Fact]
     public void I4_TheUpgradeMenuCombinesATargetWithEnoughMaterials()
     {
-        ItemsScenes.Run(常用, Drop(2, 12, 11, 21));
+        ItemsScenes.Run(常用, Drop(2, 12, 11, 21, 3, 3, 3, 3, 3));
+        游戏设置.连接状态 = true; // online: 验证系统 mirrors each turret change
         Frames(240);
+        Assert.Equal(5, Count(3));
         道具升级菜单 menu = ItemsScenes.升级菜单;
         Transform rows = ItemsScenes.武器行列表;
         Text 进度 = ItemsScenes.合成.transform.Find("概率/Text").GetComponent<Text>();
@@ -173,9 +175,11 @@ public class ItemsTests : EngineTest
         Assert.Equal("升级", 进度.text);
         Assert.True(ItemsScenes.合成.interactable);
 
+        // The sixth 3 merges into a 4, and the anti-cheat mirror follows the merge.
         menu.按钮_合成();
-        Assert.Equal(1, Count(3));
-        foreach (int id in new[] { 2, 12, 11, 21 }) Assert.Equal(0, Count(id));
+        Assert.Equal(1, Count(4));
+        foreach (int id in new[] { 2, 12, 11, 21, 3 }) Assert.Equal(0, Count(id));
+        Assert.True(验证通过());
         Assert.Equal("不可用", 进度.text);
         Assert.Equal(0, EngineHost.ErrorCount);
     }
