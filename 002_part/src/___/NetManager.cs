@@ -8,6 +8,7 @@
 using UnityEngine;
 using System.Net.Sockets;
 using Protocol;
+using Protocol.Code;
 
 namespace 客户端
 {
@@ -52,7 +53,7 @@ namespace 客户端
             //验证游戏版本是否一致
             Protocol.Dto.游戏验证信息 破色豆 = new Protocol.Dto.游戏验证信息();
             破色豆.游戏版本 = 游戏设置.当前版本;
-            SocketMsg 色豆 = new SocketMsg((int)OpCode.GAME, (int)AccountCode.GAMEVERIFICATION, 破色豆);
+            SocketMsg 色豆 = new SocketMsg(OpCode.游戏模块, 系统操作.游戏验证, 破色豆);
             // The version check goes out right after Connect, so it is always the first message
             // this method sends.
             Instance.Execute((int)Event_Code.SEND_MESSAGE, 色豆);
@@ -83,11 +84,11 @@ namespace 客户端
             //验证游戏版本是否一致
             Protocol.Dto.游戏验证信息 b = new Protocol.Dto.游戏验证信息();
             b.游戏版本 = 游戏设置.当前版本;
-            SocketMsg 帐号验证信息 = new SocketMsg((int)OpCode.GAME, (int)AccountCode.GAMEVERIFICATION, b);
+            SocketMsg 帐号验证信息 = new SocketMsg(OpCode.游戏模块, 系统操作.游戏验证, b);
             Instance.Execute((int)Event_Code.SEND_MESSAGE, 帐号验证信息);
             // The room request has no payload and is sent after the version check, so the server
             // receives them in that order.
-            SocketMsg 创建房间信息 = new SocketMsg((int)OpCode.GAME, (int)AccountCode.CREATETIMIND, null);
+            SocketMsg 创建房间信息 = new SocketMsg(OpCode.游戏模块, 玩家操作.创建服务器房间, null);
             Instance.Execute((int)Event_Code.SEND_MESSAGE, 创建房间信息);
         }
 
@@ -126,16 +127,16 @@ namespace 客户端
         void processSocketMsg(SocketMsg msg)
         {
 
-            // GAMEONE (the user module, op 1) and OpCode.GAME reach a handler; Account and unknown
+            // GAMEONE (the user module, op 1) and OpCode.游戏模块 reach a handler; Account and unknown
             // codes are taken off the queue and dropped.
             switch (msg.OpCode)
             {
                 case (int)Event_Code.GAMEONE:
                     userHandler.OnReceive(msg.SubCode, msg.Value);//用户模块 (GameInit)
                     break;
-                case (int)OpCode.Account:
+                case OpCode.账号模块:
                     break;
-                case (int)OpCode.GAME:
+                case OpCode.游戏模块:
                     _游戏模块.接收信息(msg.SubCode, msg.Value);
                     break;
                 default:

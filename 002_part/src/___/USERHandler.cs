@@ -6,7 +6,7 @@
  */
 using System.Collections.Generic;
 using UnityEngine;
-using Protocol;
+using Protocol.Code;
 
 
 namespace 客户端
@@ -18,13 +18,13 @@ namespace 客户端
             // Sub-codes other than these three fall through with no action.
             switch (subCode)
             {         
-                case (int)UserCode.USER_MOVE:
+                case USERCode.MoveUser:
                     MoveUser((List<object>)value);
                     break;
-                case (int)UserCode.USER_GET:
+                case USERCode.GetUser:
                     GetUser((Dictionary<string, Protocol.Dto.RoleTransformDto>)value);
                     break;
-                case (int)UserCode.USER_CREAT:
+                case USERCode.CreatUser:
                     CreatUser((string)value);                  
                     break;
             }
