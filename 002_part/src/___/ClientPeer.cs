@@ -62,12 +62,10 @@ namespace 客户端
         }
 
         /// <summary>
-        /// 发送消息; 消息为 null 或没有连接时什么也不做
+        /// 发送消息; 没有连接时什么也不做
         /// </summary>
         public void Send(SocketMsg msg)
         {
-            if (msg == null)
-                return;
             lock (sendLock)
             {
                 if (!socket.Connected)
