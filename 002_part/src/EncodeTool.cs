@@ -61,7 +61,7 @@ public static class EncodeTool
         if (dataCache.Count < 4)
             return null;
         int length = dataCache[0] | dataCache[1] << 8 | dataCache[2] << 16 | dataCache[3] << 24;
-        if (length < 0 || dataCache.Count - 4 < length)
+        if (dataCache.Count - 4 < length)
             return null;
         byte[] data = dataCache.GetRange(4, length).ToArray();
         dataCache.RemoveRange(0, 4 + length);
