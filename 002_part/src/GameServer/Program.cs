@@ -13,30 +13,22 @@ namespace GameServer
         public const int 端口 = 6001;
 
         private static ServerPeer server = null;
-        private static object o = new object();
 
         public static void 启动服务器()
         {
-            lock (o)
+            if (server != null)
             {
-                if (server != null)
-                {
-                    return;//已经在运行
-                }
-                ServerPeer peer = new ServerPeer();
-                peer.Start(端口, new JWNetMsgCenter());
-                server = peer;
+                return;//已经在运行
             }
+            ServerPeer peer = new ServerPeer();
+            peer.Start(端口, new JWNetMsgCenter());
+            server = peer;
         }
 
         public static void 关闭服务端()
         {
-            ServerPeer peer;
-            lock (o)
-            {
-                peer = server;
-                server = null;
-            }
+            ServerPeer peer = server;
+            server = null;
             if (peer != null)
             {
                 peer.Shutdown();
