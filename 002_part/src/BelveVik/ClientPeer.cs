@@ -26,7 +26,7 @@ namespace BelveVik
         public Socket ClientSocket { get; private set; }
 
         private IApplication application;
-        //接收数据的缓存
+        //发送与关闭共用的锁
         private object sendLock = new object();
         private bool closed = false;
 

@@ -15,7 +15,7 @@ namespace 客户端
         public Socket socket;
         private string ip;
         private int port;
-        //接收数据的缓存
+        //发送与关闭共用的锁
         private object sendLock = new object();
 
         /// <summary>
