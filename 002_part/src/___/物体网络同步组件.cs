@@ -254,7 +254,7 @@ namespace 客户端
         /// </summary>
         public static void 网络_同步数据(物体基础数据 数据)
         {
-            if (数据 == null || 数据.玩家ID == 本方玩家ID())
+            if (数据.玩家ID == 本方玩家ID())
             {
                 return;
             }
@@ -270,16 +270,11 @@ namespace 客户端
         /// </summary>
         public static void 网络_创建物体(物体创建数据 数据)
         {
-            if (数据 == null || 数据.物体ID < 0 || string.IsNullOrEmpty(数据.路径) || 工具_寻找网络物体(数据) != null)
+            if (数据.物体ID < 0 || string.IsNullOrEmpty(数据.路径) || 工具_寻找网络物体(数据) != null)
             {
                 return;
             }
             Transform 预制体 = Resources.Load(数据.路径, typeof(Transform)) as Transform;
-            if (预制体 == null)
-            {
-                Debug.LogError("网络物体资源不存在:" + 数据.路径);
-                return;
-            }
             Transform 物体 = Instantiate(预制体);
             物体网络同步组件 组件 = 物体.GetComponent<物体网络同步组件>();
             if (组件 == null)
@@ -304,10 +299,6 @@ namespace 客户端
         /// </summary>
         public static void 网络_销毁物体(物体基础数据 数据)
         {
-            if (数据 == null)
-            {
-                return;
-            }
             Transform 物体 = 工具_寻找网络物体(数据);
             if (物体 != null)
             {
@@ -335,15 +326,7 @@ namespace 客户端
         /// </summary>
         public static void 调用物体函数(物体函数数据 数据)
         {
-            if (数据 == null || string.IsNullOrEmpty(数据.函数名称))
-            {
-                return;
-            }
             Transform 物体 = 工具_寻找网络物体(数据);
-            if (物体 == null)
-            {
-                return;
-            }
             设置位置(物体, 数据);
             if (数据.数据 == null)
             {
@@ -360,10 +343,6 @@ namespace 客户端
         /// </summary>
         public static void 伤害显示(伤害显示数据 数据)
         {
-            if (数据 == null)
-            {
-                return;
-            }
             Transform 物体 = 工具_寻找网络物体(数据);
             Vector3 坐标 = 物体 != null ? 物体.position : Vector3.zero;
             if (数据.位置 != null)
