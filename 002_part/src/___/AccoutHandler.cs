@@ -13,11 +13,7 @@ namespace 客户端
             {
                 case AccountCode.LOGIN:
                 case AccountCode.REGIST:
-                    string 信息 = value as string;
-                    if (信息 != null && TipPanel.instance != null)
-                    {
-                        TipPanel.instance.OpenTip(信息);
-                    }
+                    TipPanel.instance.OpenTip((string)value);
                     break;
             }
         }
