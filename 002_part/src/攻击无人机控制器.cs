@@ -14,10 +14,6 @@ public class 攻击无人机控制器 : MonoBehaviour
 
     public void 生成()
     {
-        if (!无人机)
-        {
-            return;
-        }
         if (召唤 == null)
         {
             召唤 = new 攻击方式_召唤(new Transform[] { 无人机 }, transform, 阵营);

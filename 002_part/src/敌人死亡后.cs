@@ -48,20 +48,13 @@ public class 敌人死亡后 : MonoBehaviour
         {
             foreach (Transform 物体 in 激活物体.物体)
             {
-                if (物体)
-                {
-                    物体.gameObject.SetActive(true);
-                }
+                物体.gameObject.SetActive(true);
             }
         }
         if (实例化物体 != null)
         {
             foreach (实例化物体方式 方式 in 实例化物体)
             {
-                if (!方式.物体)
-                {
-                    continue;
-                }
                 Transform 参照 = 方式.坐标参照 ? 方式.坐标参照 : transform;
                 Transform 新物体 = Instantiate(方式.物体, 参照.position, 参照.rotation);
                 新物体.gameObject.SetActive(true);

@@ -11,9 +11,6 @@ public class 敌人死亡后_运行物体指定函数
 
     public void 运行()
     {
-        if (物体 && !string.IsNullOrEmpty(函数名))
-        {
-            物体.SendMessage(函数名, SendMessageOptions.DontRequireReceiver);
-        }
+        物体.SendMessage(函数名, SendMessageOptions.DontRequireReceiver);
     }
 }
