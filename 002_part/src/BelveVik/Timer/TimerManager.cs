@@ -56,10 +56,12 @@ namespace BelveVik.Timer
 
             foreach (TimerModel model in idModelDict.Values)
             {
-                TimerModel removed;
-                //当前时间大于等于执行时间; 取出后执行, 只执行一次 (两次计时重叠时也只有一次取得到)
-                if (model.Time <= DateTime.Now.Ticks && idModelDict.TryRemove(model.Id, out removed))
+                if (model.Time <= DateTime.Now.Ticks)//当前时间大于等于执行时间
                 {
+                    lock (removeList)
+                    {
+                        removeList.Add(model.Id);//只执行一次: 下次计时开始时移除
+                    }
                     model.Run();
                 }
             }
