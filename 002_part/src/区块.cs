@@ -33,15 +33,7 @@ public static class 区块
     /// </summary>
     public static float 计算波峰(Vector3 坐标)
     {
-        float x = 坐标.x / (游戏设置.区块大小 * 波长);
-        float y = 坐标.y / (游戏设置.区块大小 * 波长);
-        int x0 = (int)System.Math.Floor(x);
-        int y0 = (int)System.Math.Floor(y);
-        float u = 平滑(x - x0);
-        float v = 平滑(y - y0);
-        float 下 = 随机值(x0, y0) + (随机值(x0 + 1, y0) - 随机值(x0, y0)) * u;
-        float 上 = 随机值(x0, y0 + 1) + (随机值(x0 + 1, y0 + 1) - 随机值(x0, y0 + 1)) * u;
-        return 下 + (上 - 下) * v;
+        return Mathf.PerlinNoise(坐标.x / (游戏设置.区块大小 * 波长), 坐标.y / (游戏设置.区块大小 * 波长));
     }
 
     /// <summary>
@@ -82,24 +74,5 @@ public static class 区块
             }
         }
         return null;
-    }
-
-    static float 平滑(float t)
-    {
-        return t * t * (3 - 2 * t);
-    }
-
-    /// <summary>
-    /// 格点上固定的 0~1 随机值
-    /// </summary>
-    static float 随机值(int x, int y)
-    {
-        unchecked
-        {
-            uint h = (uint)(x * 374761393 + y * 668265263 + 1013904223);
-            h = (h ^ (h >> 13)) * 1274126177;
-            h ^= h >> 16;
-            return (h & 0xFFFFFF) / (float)0xFFFFFF;
-        }
     }
 }
