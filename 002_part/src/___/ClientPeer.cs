@@ -15,7 +15,7 @@ namespace 客户端
         public Socket socket;
         private string ip;
         private int port;
-        //接收数据的缓存
+        //发送与关闭共用的锁
         private object sendLock = new object();
 
         /// <summary>
@@ -62,12 +62,10 @@ namespace 客户端
         }
 
         /// <summary>
-        /// 发送消息; 消息为 null 或没有连接时什么也不做
+        /// 发送消息; 没有连接时什么也不做
         /// </summary>
         public void Send(SocketMsg msg)
         {
-            if (msg == null)
-                return;
             lock (sendLock)
             {
                 if (!socket.Connected)
