@@ -13,9 +13,7 @@ namespace UnityEngine
         public static void RegisterScene(int buildIndex, string name, Action build) { SceneManager.Register(buildIndex, name, build); }
 
         // Loads a registered scene at once (the host's first scene); the scripts' own loads wait for the next frame.
-        public static bool LoadScene(int buildIndex) { return SceneManager.LoadNow(buildIndex, null); }
-
-        public static bool LoadScene(string name) { return SceneManager.LoadNow(0, name); }
+        public static bool LoadScene(int buildIndex) { return SceneManager.LoadNow(buildIndex); }
 
         public static int ActiveSceneIndex { get { return SceneManager.Active.buildIndex; } }
 

@@ -4,18 +4,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    // The progress of a scene load; it completes on the next frame.
-    public class AsyncOperation : YieldInstruction
-    {
-        internal bool m_Done;
-        bool m_Allow = true;
-
-        public bool isDone { get { return m_Done; } }
-
-        public float progress { get { return m_Done ? 1f : 0.9f; } }
-
-        public bool allowSceneActivation { get { return m_Allow; } set { m_Allow = value; } }
-    }
+    // What LoadSceneAsync returns; the load happens on the next frame.
+    public class AsyncOperation : YieldInstruction { }
 }
 
 namespace UnityEngine.SceneManagement
@@ -39,14 +29,8 @@ namespace UnityEngine.SceneManagement
             internal Action Build;
         }
 
-        sealed class Pending
-        {
-            internal Entry Scene;
-            internal AsyncOperation Operation;
-        }
-
         static readonly List<Entry> s_Scenes = new List<Entry>();
-        static readonly List<Pending> s_Pending = new List<Pending>();
+        static readonly List<Entry> s_Pending = new List<Entry>();
         static Scene s_Active = new Scene { m_Index = -1, m_Name = "" };
 
         internal static Scene Active { get { return s_Active; } }
@@ -68,23 +52,14 @@ namespace UnityEngine.SceneManagement
         {
             foreach (Entry e in s_Scenes)
             {
-                if (name == null ? e.Index == index : (e.Name == name || ShortName(e.Name) == name)) return e;
+                if (name == null ? e.Index == index : e.Name == name) return e;
             }
             Debug.LogError("Scene '" + (name ?? index.ToString()) + "' couldn't be loaded because it has not been added to the build settings.");
             return null;
         }
 
-        // "Assets/Scenes/Menu.unity" is the scene "Menu".
-        static string ShortName(string path)
-        {
-            string n = path.Substring(path.LastIndexOf('/') + 1);
-            return n.EndsWith(".unity") ? n.Substring(0, n.Length - 6) : n;
-        }
-
         // The load happens at the start of the next frame, as in the engine.
         public static void LoadScene(int sceneBuildIndex) { Queue(Find(sceneBuildIndex, null)); }
-
-        public static void LoadScene(string sceneName) { Queue(Find(0, sceneName)); }
 
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Queue(Find(sceneBuildIndex, null)); }
 
@@ -93,25 +68,23 @@ namespace UnityEngine.SceneManagement
         static AsyncOperation Queue(Entry scene)
         {
             if (scene == null) return null;
-            AsyncOperation op = new AsyncOperation();
-            s_Pending.Add(new Pending { Scene = scene, Operation = op });
-            return op;
+            s_Pending.Add(scene);
+            return new AsyncOperation();
         }
 
         internal static void ProcessPending()
         {
-            while (s_Pending.Count > 0 && s_Pending[0].Operation.allowSceneActivation)
+            while (s_Pending.Count > 0)
             {
-                Pending p = s_Pending[0];
+                Entry e = s_Pending[0];
                 s_Pending.RemoveAt(0);
-                Load(p.Scene.Index, p.Scene.Name, p.Scene.Build);
-                p.Operation.m_Done = true;
+                Load(e.Index, e.Name, e.Build);
             }
         }
 
-        internal static bool LoadNow(int index, string name)
+        internal static bool LoadNow(int index)
         {
-            Entry e = Find(index, name);
+            Entry e = Find(index, null);
             if (e == null) return false;
             Load(e.Index, e.Name, e.Build);
             return true;
@@ -133,7 +106,7 @@ namespace UnityEngine.SceneManagement
                 }
                 if (!any) break;
             }
-            s_Active = new Scene { m_Index = index, m_Name = ShortName(name ?? "") };
+            s_Active = new Scene { m_Index = index, m_Name = name ?? "" };
             PlayerLoop.BeginDefer();
             try
             {
