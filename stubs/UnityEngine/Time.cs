@@ -4,7 +4,7 @@ namespace UnityEngine
     public static class Time
     {
         internal static float s_Time, s_UnscaledTime, s_DeltaTime, s_UnscaledDeltaTime;
-        internal static float s_FixedDeltaTime = 0.02f;
+        internal static readonly float s_FixedDeltaTime = 0.02f;
         internal static float s_TimeScale = 1f;
         internal static int s_FrameCount;
         internal static bool s_InFixedStep;
@@ -12,27 +12,13 @@ namespace UnityEngine
         internal static void Reset()
         {
             s_Time = s_UnscaledTime = s_DeltaTime = s_UnscaledDeltaTime = 0f;
-            s_FixedDeltaTime = 0.02f;
             s_TimeScale = 1f;
             s_FrameCount = 0;
             s_InFixedStep = false;
         }
 
-        // Scaled seconds since the start.
-        public static float time { get { return s_Time; } }
-
-        public static float unscaledTime { get { return s_UnscaledTime; } }
-
         // Inside FixedUpdate this is the fixed step, as in the engine.
         public static float deltaTime { get { return s_InFixedStep ? s_FixedDeltaTime : s_DeltaTime; } }
-
-        public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
-
-        public static float fixedDeltaTime
-        {
-            get { return s_FixedDeltaTime; }
-            set { s_FixedDeltaTime = value > 0.0001f ? value : 0.0001f; }
-        }
 
         public static float timeScale
         {
