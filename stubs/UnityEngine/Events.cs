@@ -20,8 +20,6 @@ namespace UnityEngine.Events
             m_Calls.Add(call);
         }
 
-        internal void Remove(Delegate call) { m_Calls.RemoveAll(c => c.Equals(call)); }
-
         // A listener added or removed during Invoke takes effect from the next Invoke.
         internal Delegate[] Snapshot() { return m_Calls.ToArray(); }
 
@@ -33,8 +31,6 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction call) { Add(call); }
 
-        public void RemoveListener(UnityAction call) { Remove(call); }
-
         public void Invoke()
         {
             foreach (Delegate call in Snapshot()) ((UnityAction)call)();
@@ -45,8 +41,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { Add(call); }
-
-        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
 
         public void Invoke(T0 arg0)
         {
