@@ -95,8 +95,8 @@ namespace UnityEngine
         // Kept only: every touch the host gives is reported.
         public static bool multiTouchEnabled { get { return s_MultiTouch; } set { s_MultiTouch = value; } }
 
-        // After each frame: presses and releases are old news; a touch that began or moved now stands still; an
-        // ended touch goes.
+        // After each frame: presses and releases are old news; a touch that began now stands still; an ended touch
+        // goes.
         internal static void EndFrame()
         {
             s_Down.Clear();
@@ -149,17 +149,6 @@ namespace UnityEngine
         {
             Input.s_Touches.RemoveAll(t => t.m_FingerId == fingerId);
             Input.s_Touches.Add(new Touch { m_FingerId = fingerId, m_Position = position, m_Phase = TouchPhase.Began });
-        }
-
-        // The finger moves: phase Moved for the next frame (a touch that began this frame stays Began).
-        public static void MoveTouch(int fingerId, Vector2 position)
-        {
-            int i = Input.s_Touches.FindIndex(t => t.m_FingerId == fingerId && t.m_Phase != TouchPhase.Ended);
-            if (i < 0) return;
-            Touch touch = Input.s_Touches[i];
-            touch.m_Position = position;
-            if (touch.m_Phase != TouchPhase.Began) touch.m_Phase = TouchPhase.Moved;
-            Input.s_Touches[i] = touch;
         }
 
         // The finger lifts: phase Ended for the next frame, then the touch is gone.
