@@ -6,17 +6,15 @@
 //   static partial void ResetInput(); ResetPhysics(); ResetDisplay();
 //                                               called by EngineHost.Reset, to clear that part's static state.
 // Enumerating the world:
-//   PlayerLoop.AllGameObjects()     every scene GameObject not destroyed, active or not, in creation order.
-//   PlayerLoop.AllLiveComponents()  every component (not destroyed) of an active scene GameObject; check enabled yourself.
-// Prefabs and other assets (GameObject.m_IsAsset) are in neither.
+//   PlayerLoop.AllGameObjects()     every scene GameObject not destroyed, active or not, in creation order; prefabs
+//                                   and other assets (GameObject.m_IsAsset) are not in it.
 // Messages:
 //   PlayerLoop.SendToObject(go, "OnTriggerEnter", collider)  every script of the object, enabled or not (as the
 //                                   engine sends collision messages); an exception is logged, the caller goes on.
 //   Messages.Call(script, name, arg) one script; Messages.NoArgument for a message without argument.
 //
-// One frame (Step): pending scene loads; time; fixed steps (Start, FixedUpdate, StepPhysics, WaitForFixedUpdate
-// coroutines); Start; Update; Invoke timers; coroutines; Start; LateUpdate; Destroy due; OnApplicationQuit once
-// after Application.Quit; EndOfFrame.
+// One frame (Step): pending scene loads; time; fixed steps (Start, FixedUpdate, StepPhysics); Start; Update; Invoke
+// timers; coroutines; Start; LateUpdate; Destroy due; OnApplicationQuit once after Application.Quit; EndOfFrame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -67,16 +65,6 @@ namespace UnityEngine
                 if (!go.m_Destroyed) yield return go;
         }
 
-        internal static IEnumerable<Component> AllLiveComponents()
-        {
-            foreach (GameObject go in AllGameObjects())
-            {
-                if (!go.activeInHierarchy) continue;
-                foreach (Component c in go.m_Components.ToArray())
-                    if (!c.m_Destroyed) yield return c;
-            }
-        }
-
         internal static void Register(GameObject go)
         {
             if (!go.m_IsAsset) s_Objects.Add(go);
@@ -106,7 +94,6 @@ namespace UnityEngine
                     Each("FixedUpdate");
                     try { StepPhysics(Time.s_FixedDeltaTime); }
                     catch (Exception e) { Debug.LogException(e); }
-                    ResumeCoroutines(true);
                 }
                 finally
                 {
@@ -117,7 +104,7 @@ namespace UnityEngine
             RunStarts();
             Each("Update");
             RunInvokes();
-            ResumeCoroutines(false);
+            ResumeCoroutines();
             RunStarts();
             Each("LateUpdate");
             RunDestroys();
@@ -471,10 +458,6 @@ namespace UnityEngine
                     co.m_WaitKind = 1;
                     co.m_ResumeAt = Time.s_Time + ((WaitForSeconds)y).m_Seconds;
                 }
-                else if (y is WaitForFixedUpdate)
-                {
-                    co.m_WaitKind = 2;
-                }
                 else if (child != null)
                 {
                     if (child.m_Done) continue;
@@ -494,7 +477,7 @@ namespace UnityEngine
             }
         }
 
-        static void ResumeCoroutines(bool fixedStep)
+        static void ResumeCoroutines()
         {
             foreach (Coroutine co in s_Coroutines.ToArray())
             {
@@ -506,8 +489,7 @@ namespace UnityEngine
                     continue;
                 }
                 bool resume;
-                if (fixedStep) resume = co.m_WaitKind == 2;
-                else if (co.m_WaitKind == 0) resume = Time.s_FrameCount > co.m_YieldFrame;
+                if (co.m_WaitKind == 0) resume = Time.s_FrameCount > co.m_YieldFrame;
                 else if (co.m_WaitKind == 1) resume = Time.s_FrameCount > co.m_YieldFrame && Time.s_Time + TimeEpsilon >= co.m_ResumeAt;
                 else resume = false;
                 if (resume) Advance(co);

@@ -1,4 +1,4 @@
-// Stand-in for the engine: what a coroutine may yield (Coroutine, WaitForSeconds, WaitForFixedUpdate).
+// Stand-in for the engine: what a coroutine may yield (Coroutine, WaitForSeconds).
 using System.Collections;
 
 namespace UnityEngine
@@ -11,7 +11,7 @@ namespace UnityEngine
         internal MonoBehaviour m_Owner;
         internal IEnumerator m_Routine;
         internal bool m_Done;
-        internal int m_WaitKind;          // 0 next frame, 1 seconds, 2 fixed step, 3 another coroutine
+        internal int m_WaitKind;          // 0 next frame, 1 seconds, 3 another coroutine
         internal float m_ResumeAt;
         internal int m_YieldFrame;
         internal Coroutine m_WaitFor;
@@ -24,6 +24,4 @@ namespace UnityEngine
         internal readonly float m_Seconds;
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 }
