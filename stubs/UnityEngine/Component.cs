@@ -27,11 +27,7 @@ namespace UnityEngine
             set { Owner("tag").tag = value; }
         }
 
-        public bool CompareTag(string tag) { return Owner("CompareTag").CompareTag(tag); }
-
         public T GetComponent<T>() { return Owner("GetComponent").GetComponent<T>(); }
-
-        public Component GetComponent(Type type) { return Owner("GetComponent").GetComponent(type); }
 
         public T[] GetComponentsInChildren<T>() { return Owner("GetComponentsInChildren").GetComponentsInChildren<T>(false); }
 
@@ -84,15 +80,11 @@ namespace UnityEngine
             PlayerLoop.AddInvoke(this, methodName, time, repeatRate);
         }
 
-        public void CancelInvoke() { PlayerLoop.CancelInvoke(this, null); }
-
         public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
 
         public void StopCoroutine(Coroutine routine) { PlayerLoop.StopCoroutine(routine); }
-
-        public void StopAllCoroutines() { PlayerLoop.StopAllCoroutines(this); }
 
         public static void print(object message) { Debug.Log(message); }
     }
