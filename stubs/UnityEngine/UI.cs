@@ -17,9 +17,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public abstract class MaskableGraphic : Graphic { }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         [SerializeField] string m_Text = "";
         [SerializeField] int m_FontSize = 14;
@@ -38,7 +36,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         [SerializeField] Sprite m_Sprite;
         Sprite m_OverrideSprite;
@@ -106,24 +104,10 @@ namespace UnityEngine.UI
         [Serializable]
         public class SliderEvent : UnityEvent<float> { }
 
-        [SerializeField] float m_MinValue;
-        [SerializeField] float m_MaxValue = 1f;
         [SerializeField] float m_Value;
         SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set { m_MinValue = value; Set(m_Value); }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set { m_MaxValue = value; Set(m_Value); }
-        }
-
-        // Kept within [minValue, maxValue]; a change calls onValueChanged (how the UI calls the scripts' handlers).
+        // Kept within [0, 1], the default range; a change calls onValueChanged (how the UI calls the scripts' handlers).
         public float value
         {
             get { return m_Value; }
@@ -138,7 +122,7 @@ namespace UnityEngine.UI
 
         void Set(float input)
         {
-            float v = Mathf.Clamp(input, m_MinValue, m_MaxValue);
+            float v = Mathf.Clamp01(input);
             if (v == m_Value) return;
             m_Value = v;
             m_OnValueChanged.Invoke(v);
@@ -150,20 +134,11 @@ namespace UnityEngine.UI
         [Serializable]
         public class DropdownEvent : UnityEvent<int> { }
 
+        // An option only counts here (its text is never read).
         [Serializable]
         public class OptionData
         {
-            [SerializeField] string m_Text;
-
-            public OptionData() { }
-
-            public OptionData(string text) { m_Text = text; }
-
-            public string text
-            {
-                get { return m_Text; }
-                set { m_Text = value; }
-            }
+            public OptionData(string text) { }
         }
 
         [SerializeField] List<OptionData> m_Options = new List<OptionData>();
