@@ -13,18 +13,8 @@ namespace UnityEngine.EventSystems
         void OnPointerExit(PointerEventData eventData);
     }
 
-    // The scene's event system; current is the one enabled last.
-    public class EventSystem : MonoBehaviour
-    {
-        public static EventSystem current { get; set; }
-
-        void OnEnable() { current = this; }
-
-        void OnDisable()
-        {
-            if (current == this) current = null;
-        }
-    }
+    // The scene's event system (what a PointerEventData is made for).
+    public class EventSystem : MonoBehaviour { }
 
     public class BaseEventData
     {
