@@ -82,31 +82,20 @@ namespace UnityEngine
         }
     }
 
+    // Nothing is drawn, so playing changes nothing the scripts read.
     public sealed class ParticleSystem : Component
     {
-        bool m_Playing;
-
-        public bool isPlaying { get { return m_Playing; } }
-
-        // Plays (or stops) this system and the systems on its children, as the engine does by default.
-        public void Play() { SetPlaying(true); }
-
-        public void Stop() { SetPlaying(false); }
-
-        void SetPlaying(bool playing)
-        {
-            foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>(true)) ps.m_Playing = playing;
-        }
+        public void Play() { }
     }
 
     public static class QualitySettings
     {
         // The engine's six default levels; the player starts at the highest.
-        static readonly string[] s_Names = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
-        static int s_Level = s_Names.Length - 1;
+        const int Levels = 6;
+        static int s_Level = Levels - 1;
 
         public static int GetQualityLevel() { return s_Level; }
 
-        public static void SetQualityLevel(int index) { s_Level = Math.Max(0, Math.Min(index, s_Names.Length - 1)); }
+        public static void SetQualityLevel(int index) { s_Level = Math.Max(0, Math.Min(index, Levels - 1)); }
     }
 }
