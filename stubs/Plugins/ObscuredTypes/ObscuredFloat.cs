@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredFloat : IEquatable<ObscuredFloat>
+    public struct ObscuredFloat
     {
         private int key;
         private int hiddenBits;
@@ -30,21 +30,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static implicit operator float(ObscuredFloat value)
         {
             return value.Value;
-        }
-
-        public bool Equals(ObscuredFloat other)
-        {
-            return Value.Equals(other.Value);
-        }
-
-        public override bool Equals(object obj)
-        {
-            return obj is ObscuredFloat && Equals((ObscuredFloat)obj);
-        }
-
-        public override int GetHashCode()
-        {
-            return Value.GetHashCode();
         }
 
         public override string ToString()

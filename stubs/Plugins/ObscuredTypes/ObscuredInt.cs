@@ -5,7 +5,7 @@ using System;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredInt : IEquatable<ObscuredInt>
+    public struct ObscuredInt
     {
         private int key;
         private int hiddenValue;
@@ -39,21 +39,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static ObscuredInt operator --(ObscuredInt value)
         {
             return new ObscuredInt(value.Value - 1);
-        }
-
-        public bool Equals(ObscuredInt other)
-        {
-            return Value == other.Value;
-        }
-
-        public override bool Equals(object obj)
-        {
-            return obj is ObscuredInt && Equals((ObscuredInt)obj);
-        }
-
-        public override int GetHashCode()
-        {
-            return Value.GetHashCode();
         }
 
         public override string ToString()
