@@ -1,4 +1,4 @@
-// Replacement for the cloud back end's query (cn.bmob.io): equality filters on column values and the columns to select.
+// Replacement for the cloud back end's query (cn.bmob.io): equality filters on column values.
 using System.Collections.Generic;
 using cn.bmob.json;
 using LitJson;
@@ -8,7 +8,6 @@ namespace cn.bmob.io
     public class BmobQuery
     {
         private readonly Dictionary<string, JsonData> equalTo = new Dictionary<string, JsonData>();
-        private readonly List<string> selected = new List<string>();
 
         /// <summary>Keeps only rows whose column key holds value (same type and value).</summary>
         public BmobQuery WhereEqualTo(string key, object value)
@@ -17,10 +16,9 @@ namespace cn.bmob.io
             return this;
         }
 
-        /// <summary>Reads only these columns (objectId always); with none, every column.</summary>
+        /// <summary>The scripts call it with no column: every column is read.</summary>
         public BmobQuery Select(params string[] columns)
         {
-            selected.AddRange(columns);
             return this;
         }
 
@@ -31,7 +29,6 @@ namespace cn.bmob.io
             {
                 copy.equalTo[condition.Key] = condition.Value;
             }
-            copy.selected.AddRange(selected);
             return copy;
         }
 
@@ -45,24 +42,6 @@ namespace cn.bmob.io
                 }
             }
             return true;
-        }
-
-        internal JsonData Project(JsonData row)
-        {
-            if (selected.Count == 0)
-            {
-                return row;
-            }
-            JsonData projected = new JsonData();
-            projected.SetJsonType(JsonType.Object);
-            foreach (string column in row.Keys)
-            {
-                if (column == BmobTable.ObjectIdColumn || selected.Contains(column))
-                {
-                    projected[column] = row[column];
-                }
-            }
-            return projected;
         }
     }
 }

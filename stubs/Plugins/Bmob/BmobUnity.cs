@@ -30,7 +30,7 @@ namespace cn.bmob.api
                     if (asked.Matches(rows[i]))
                     {
                         T row = new T();
-                        row.readFields(new BmobInput(asked.Project(rows[i])));
+                        row.readFields(new BmobInput(rows[i]));
                         results.Add(row);
                     }
                 }
