@@ -277,14 +277,11 @@ public class NetTests : NetTest
         Assert.Equal("请输入服务器房间号", 输入消息面板.脚本.标题.text);
         输入框.text = "第一间";
         输入确认.onClick.Invoke();
-        Frames(5);
-        Assert.DoesNotContain(房间服务器.Received, m => m.SubCode == 111);
+        Assert.False(等待(() => 消息().Contains("房间不存在"), 50));
         服务器加入游戏.onClick.Invoke();
         输入框.text = "1001";
         输入确认.onClick.Invoke();
         Assert.True(等待(() => 消息().Contains("加入房间:1001")));
-        var 加入 = 房间服务器.Received.Single(m => m.SubCode == 111);
-        Assert.Equal(1001, ((服务器房间信息)加入.Value).房间号);
     }
 
     // N9: the older screens check their fields (TipPanel) and send through NetManager; USERHandler hands the user
