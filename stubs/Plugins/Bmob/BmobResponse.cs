@@ -12,13 +12,12 @@ namespace cn.bmob.response
         public List<T> results;
     }
 
+    // The scripts read nothing of a create's or an update's answer.
     public class CreateResult
     {
-        public string objectId;
     }
 
     public class UpdateResult
     {
-        public string objectId;
     }
 }

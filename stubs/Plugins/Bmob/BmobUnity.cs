@@ -53,7 +53,7 @@ namespace cn.bmob.api
                 }
                 rows.Add(row);
                 BmobStore.Save(tableName, rows);
-                return new CreateResult { objectId = (string)row[BmobTable.ObjectIdColumn] };
+                return new CreateResult();
             }, callback);
         }
 
@@ -81,7 +81,7 @@ namespace cn.bmob.api
                     row[column] = columns[column];
                 }
                 BmobStore.Save(tableName, rows);
-                return new UpdateResult { objectId = objectId };
+                return new UpdateResult();
             }, callback);
         }
 
