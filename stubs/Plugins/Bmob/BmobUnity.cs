@@ -30,7 +30,7 @@ namespace cn.bmob.api
                     if (asked.Matches(rows[i]))
                     {
                         T row = new T();
-                        row.readFields(new BmobInput(asked.Project(rows[i])));
+                        row.readFields(new BmobInput(rows[i]));
                         results.Add(row);
                     }
                 }
@@ -53,7 +53,7 @@ namespace cn.bmob.api
                 }
                 rows.Add(row);
                 BmobStore.Save(tableName, rows);
-                return new CreateResult { objectId = (string)row[BmobTable.ObjectIdColumn] };
+                return new CreateResult();
             }, callback);
         }
 
@@ -81,7 +81,7 @@ namespace cn.bmob.api
                     row[column] = columns[column];
                 }
                 BmobStore.Save(tableName, rows);
-                return new UpdateResult { objectId = objectId };
+                return new UpdateResult();
             }, callback);
         }
 
