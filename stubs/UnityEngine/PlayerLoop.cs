@@ -77,8 +77,6 @@ namespace UnityEngine
             if (dt < 0f) dt = 0f;
             SceneManagement.SceneManager.ProcessPending();
             Time.s_FrameCount++;
-            Time.s_UnscaledDeltaTime = dt;
-            Time.s_UnscaledTime += dt;
             // As in the engine, one frame counts at most a third of a second of game time.
             Time.s_DeltaTime = Math.Min(dt, 1f / 3f) * Time.s_TimeScale;
             Time.s_Time += Time.s_DeltaTime;
@@ -383,7 +381,7 @@ namespace UnityEngine
         {
             foreach (InvokeEntry e in s_Invokes)
             {
-                if (ReferenceEquals(e.Target, target) && (method == null || e.Method == method)) e.Dead = true;
+                if (ReferenceEquals(e.Target, target) && e.Method == method) e.Dead = true;
             }
         }
 
@@ -477,7 +475,7 @@ namespace UnityEngine
                 else if (child != null)
                 {
                     if (child.m_Done) continue;
-                    co.m_WaitKind = 3;
+                    co.m_WaitKind = 2;
                     co.m_WaitFor = child;
                 }
                 return;
@@ -489,7 +487,7 @@ namespace UnityEngine
             co.m_Done = true;
             foreach (Coroutine waiter in s_Coroutines.ToArray())
             {
-                if (!waiter.m_Done && waiter.m_WaitKind == 3 && ReferenceEquals(waiter.m_WaitFor, co)) Advance(waiter);
+                if (!waiter.m_Done && waiter.m_WaitKind == 2 && ReferenceEquals(waiter.m_WaitFor, co)) Advance(waiter);
             }
         }
 

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static float s_Time, s_UnscaledTime, s_DeltaTime, s_UnscaledDeltaTime;
+        internal static float s_Time, s_DeltaTime;
         internal static readonly float s_FixedDeltaTime = 0.02f;
         internal static float s_TimeScale = 1f;
         internal static int s_FrameCount;
@@ -11,7 +11,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            s_Time = s_UnscaledTime = s_DeltaTime = s_UnscaledDeltaTime = 0f;
+            s_Time = s_DeltaTime = 0f;
             s_TimeScale = 1f;
             s_FrameCount = 0;
             s_InFixedStep = false;

@@ -11,7 +11,7 @@ namespace UnityEngine
         internal MonoBehaviour m_Owner;
         internal IEnumerator m_Routine;
         internal bool m_Done;
-        internal int m_WaitKind;          // 0 next frame, 1 seconds, 3 another coroutine
+        internal int m_WaitKind;          // 0 next frame, 1 seconds, 2 another coroutine
         internal float m_ResumeAt;
         internal int m_YieldFrame;
         internal Coroutine m_WaitFor;
