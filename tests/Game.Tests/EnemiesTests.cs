@@ -496,8 +496,7 @@ public class EnemiesTests : EngineTest
         EnemiesScenes.Level(new Vector3(3, 2, 0));
         var 大飞机 = EnemiesScenes.Prefab("大飞机");
         var 导弹 = EnemiesScenes.Prefab("空对地导弹", b => { b.GetComponent<Collider>().isTrigger = false; b.AddComponent<子弹_空对地导弹>(); });
-        // The drone's own script is the weapons' part; this one takes the side it is given.
-        var 无人机 = EnemiesScenes.Prefab("无人机", b => b.AddComponent<Drone>());
+        var 无人机 = WeaponsScenes.Drone();
         var 点 = new GameObject("航母点").transform;
         var boss = EnemiesScenes.Enemy("航母", new Vector3(3, -40, 0), 100000, e =>
         {
@@ -518,8 +517,9 @@ public class EnemiesTests : EngineTest
         {
             Frames(1);
             飞机 |= GameObject.Find("大飞机(Clone)") != null;
-            var d = GameObject.Find("无人机(Clone)");
-            无人机出 |= d != null && d.GetComponent<Drone>().side == 阵营.敌人;
+            // A drone on the enemy side fires enemy bullets.
+            var d = GameObject.Find("子弹(Clone)");
+            无人机出 |= GameObject.Find("无人机(Clone)") != null && d != null && d.tag == "敌人子弹";
             var m = GameObject.Find("空对地导弹(Clone)");
             if (m != null && !导弹出)
             {
@@ -657,11 +657,4 @@ public class EnemiesTests : EngineTest
         }
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
     }
-}
-
-public class Drone : MonoBehaviour
-{
-    public 阵营 side = 阵营.Player;
-
-    public void 初始化(阵营 阵营) { side = 阵营; }
 }
