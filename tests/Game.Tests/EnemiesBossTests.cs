@@ -11,7 +11,8 @@ public class EnemiesBossTests : EngineTest
     {
         EngineHost.SeedRandom(7);
         EnemiesScenes.Level();
-        var 组 = new HitCount[5];
+        // Each group's launcher fires its own shot.
+        var 用过 = new bool[5];
         var boss = EnemiesScenes.Enemy("Boss爬行者", new Vector3(0, -14, 0), 1000, e =>
         {
             var ai = e.AddComponent<敌人AI_Boss_爬行者>();
@@ -19,8 +20,7 @@ public class EnemiesBossTests : EngineTest
             {
                 var parent = new GameObject("发射器组" + (g + 1)).transform;
                 parent.SetParent(e.transform, false);
-                组[g] = new GameObject("发射器").AddComponent<HitCount>();
-                组[g].transform.SetParent(parent, false);
+                EnemiesTests.Launcher(parent, "发射器", EnemiesScenes.Shot("弹" + g));
                 EngineHost.SetField(ai, "发射器组" + (g + 1) + "_父物体", parent);
             }
         });
@@ -29,6 +29,7 @@ public class EnemiesBossTests : EngineTest
         for (int i = 0; i < 60 * 40; i++)
         {
             Frames(1);
+            for (int g = 0; g < 5; g++) 用过[g] |= GameObject.Find("弹" + g + "(Clone)") != null;
             float d = Vector3.Distance(boss.transform.position, EnemiesScenes.Player.position);
             // A distance held for a frame is a stop; each new held distance is a new cycle after a move.
             if (d == last && (stops.Count == 0 || stops[stops.Count - 1] != d)) stops.Add(d);
@@ -38,9 +39,9 @@ public class EnemiesBossTests : EngineTest
         Assert.True(stops[0] < 5 && stops[0] > 4, "stopped at " + stops[0]);
         for (int k = 1; k < stops.Count; k++) Assert.True(stops[k] < stops[k - 1]);
         int used = 0;
-        for (int g = 0; g < 4; g++) if (组[g].n > 0) used++;
+        for (int g = 0; g < 4; g++) if (用过[g]) used++;
         Assert.True(used >= 2, "groups used " + used);
-        Assert.Equal(0, 组[4].n);
+        Assert.False(用过[4]);
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
     }
     // E3: the reaper ship keeps about 10 from the player while circling it (half a turn in 70 s); its shield ring is made at once under it,
@@ -58,7 +59,9 @@ public class EnemiesBossTests : EngineTest
             return r;
         }).transform;
         GameObject 小飞机 = null;
-        var 槽 = new HitCount[2];
+        // Each barrage slot's launcher fires its own shot; the shots are counted as they come out.
+        var 槽 = new GameObject[2];
+        var 发 = new int[2];
         var boss = EnemiesScenes.Enemy("Boss死神飞船", new Vector3(0, -14, 0), 1000, e =>
         {
             var ai = e.AddComponent<敌人AI_Boss_死神飞船>();
@@ -67,12 +70,11 @@ public class EnemiesBossTests : EngineTest
             小飞机.SetActive(false);
             for (int k = 0; k < 2; k++)
             {
-                槽[k] = new GameObject("旋转发射槽").AddComponent<HitCount>();
-                槽[k].transform.SetParent(e.transform, false);
+                槽[k] = EnemiesTests.Launcher(e.transform, "旋转发射槽", EnemiesScenes.Shot("槽弹" + k)).gameObject;
             }
             EngineHost.SetField(ai, "防护圈参照", 环);
             EngineHost.SetField(ai, "小飞机发射器", 小飞机);
-            EngineHost.SetField(ai, "旋转发射槽", new[] { 槽[0].gameObject, 槽[1].gameObject });
+            EngineHost.SetField(ai, "旋转发射槽", 槽);
         });
         Transform first = null, ring = null;
         float 换 = -1, 醒 = -1, 射 = -1, 近 = 99, minD = 99, maxD = 0;
@@ -83,11 +85,16 @@ public class EnemiesBossTests : EngineTest
         {
             Frames(1);
             float t = i / 60f;
+            for (int k = 0; k < 2; k++)
+            {
+                var 弹 = GameObject.Find("槽弹" + k + "(Clone)");
+                if (弹 != null) { 弹.name = "已发"; 发[k]++; }
+            }
             ring = boss.transform.Find("防护圈(Clone)");
             if ((object)first == null) first = ring;
             if (换 < 0 && first != null && first.GetComponent<Animator>().GetBool("结束 ")) 换 = t;
             if (醒 < 0 && 小飞机.activeSelf) 醒 = t;
-            if (射 < 0 && 槽[0].n > 0) 射 = t;
+            if (射 < 0 && 发[0] > 0) 射 = t;
             if (ring != null) 近 = Mathf.Min(近, Vector3.Distance(ring.position, EnemiesScenes.Player.position));
             var rel = boss.transform.position - EnemiesScenes.Player.position;
             turn += (float)System.Math.Abs(System.Math.Atan2(prev.x * rel.y - prev.y * rel.x, prev.x * rel.x + prev.y * rel.y)) * Mathf.Rad2Deg;
@@ -102,15 +109,7 @@ public class EnemiesBossTests : EngineTest
         Assert.True(first == null && ring != null && ring.parent == boss.transform && ring.gameObject.activeSelf);
         Assert.True(醒 >= 10 && 醒 < 10.1f, "launcher at " + 醒);
         Assert.True(射 >= 30 && 射 <= 60, "barrage at " + 射);
-        Assert.True(槽[1].n > 0 && 槽[0].n == 槽[1].n);
+        Assert.True(发[1] > 0 && 发[0] == 发[1]);
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
     }
-}
-
-// A launcher stand-in that counts the "攻击" messages it receives.
-public class HitCount : MonoBehaviour
-{
-    public int n;
-
-    void 攻击() { n++; }
 }

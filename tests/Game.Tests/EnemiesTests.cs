@@ -331,7 +331,7 @@ public class EnemiesTests : EngineTest
     }
 
     // A launcher child: one enemy-side shot of `弹` on "攻击".
-    static Transform Launcher(Transform boss, string name, Transform 弹)
+    internal static Transform Launcher(Transform boss, string name, Transform 弹)
     {
         var l = new GameObject(name).AddComponent<攻击方式_连射>();
         l.transform.SetParent(boss, false);
