@@ -11,20 +11,13 @@ using UnityEngine.UI;
 using Xunit;
 using 客户端;
 
-// A networked object's script, as a prefab of the game would carry one: it counts the calls a peer makes on it.
-public class 网络测试物体 : MonoBehaviour
-{
-    public int 调用次数;
-    void 标记() { 调用次数++; }
-}
-
 public class NetTests : NetTest
 {
     const string 箱子 = "物体/道具/测试箱", 子弹 = "物体/子弹/测试弹", 激光 = "物体/炮台/测试激光";
 
     public NetTests()
     {
-        网络物体(箱子, 5, go => { go.AddComponent<网络测试物体>(); go.AddComponent<生物移动>(); });
+        网络物体(箱子, 5, go => go.AddComponent<生物移动>());
         网络物体(激光, 2, go => go.AddComponent<炮台_激光>().启用 = false);
         网络物体(子弹, 4, go => go.AddComponent<子弹飞行_推力>());
     }
@@ -153,16 +146,17 @@ public class NetTests : NetTest
         Assert.Equal(new[] { 1, 150, 21 }, new[] { 显示.玩家ID, 显示.当前生命值, 显示.伤害 });
         Assert.Equal(129, (int)玩家状态.生命);
 
-        // 105 / 107 / 502 / 106 on the joiner's object; 503 for an object nobody has changes nothing.
+        // 105 / 502 / 106 on the joiner's object; 503 for an object nobody has changes nothing.
         远程.Send(new SocketMsg(11, 105, new 物体创建数据 { 玩家ID = 2, 物体类型 = 5, 物体ID = 1, 路径 = 箱子, 位置 = new 坐标数据 { x = 100, y = 200, z = 0 } }));
         var 信息 = new 物体信息 { 玩家ID = 2, 物体类型 = 5, 物体ID = 1 };
         Transform 他的箱子 = null;
         Assert.True(等待(() => (他的箱子 = 物体网络同步组件.工具_寻找网络物体(信息)) != null));
         Assert.Equal(new Vector3(1, 2, 0), 他的箱子.position);
         远程.Send(new SocketMsg(11, 503, new 动作数据 { 玩家ID = 9, 物体类型 = 3, 物体ID = 1 }));
-        远程.Send(new SocketMsg(11, 107, new 物体函数数据 { 玩家ID = 2, 物体类型 = 5, 物体ID = 1, 函数名称 = "标记" }));
-        var 脚本 = 他的箱子.GetComponent<网络测试物体>();
-        Assert.True(等待(() => 脚本.调用次数 == 1));
+        // 107: a method called on his vehicle's copy (its health restored by 20).
+        int 生命 = 副本.GetComponent<敌人属性>().生命;
+        远程.Send(new SocketMsg(11, 107, new 物体函数数据 { 玩家ID = 2, 物体类型 = 1, 函数名称 = "生命回复", 数据 = 20f }));
+        Assert.True(等待(() => 副本.GetComponent<敌人属性>().生命 == 生命 + 20));
         // 502: his laser turret's copy takes his target (this player's box) and his turret's place.
         远程.Send(new SocketMsg(11, 105, new 物体创建数据 { 玩家ID = 2, 物体类型 = 2, 物体ID = 3, 路径 = 激光 }));
         远程.Send(new SocketMsg(11, 502, new 激光类攻击数据
