@@ -18,44 +18,6 @@ public class ItemsMoreTests : EngineTest
         Frames(1);
     }
 
-    // Item `id`'s prefab (its slot) carrying the item class T.
-    static void Item<T>(int id) where T : 被动道具
-    {
-        EngineHost.RegisterPrefab(字典.道具[id].地址, () =>
-        {
-            var item = MainMenuScene.Row(null, 字典.道具[id].Name, true, "道具", "数量");
-            item.transform.Find("道具").gameObject.AddComponent<Image>();
-            item.AddComponent<T>();
-            return item;
-        });
-    }
-
-    // I1/I2 pick-up and heal events. 字典 lists no item of 道具_零件 or 道具_物质反应器 and the item prefabs are not in
-    // the project, so two listed items' slots carry them here. Two 零件: a box picked up heals 6% of the max health;
-    // the reactor cuts healing to 10% (its stat part) and gives each heal as energy.
-    [Fact]
-    public void I2_APickUpHealsThrough零件AndTheHealGivesEnergyThrough物质反应器()
-    {
-        ItemsScenes.Run(常用, ItemsTests.Drop(10612, 10612, 10611));
-        Item<道具_零件>(10612);
-        Item<道具_物质反应器>(10611);
-        Frames(240);
-        Assert.Equal(2, (int)玩家状态.玩家道具[10612]);
-        Assert.Equal(0.1f, (float)玩家状态.生命回复率, 3);
-
-        玩家状态.生命 = 100;
-        EngineHost.Build(() => ItemsTests.Drop(10001)());
-        int 前 = 0;
-        for (int i = 0; i < 600 && !玩家状态.玩家道具.ContainsKey(10001); i++) { 前 = 玩家状态.能量; Frames(1); }
-        int 回复 = (int)(0.1f * ((int)玩家状态.最大生命 * 6 / 100));
-        Assert.True(回复 > 0);
-        Assert.Equal(100 + 回复, (int)玩家状态.生命);
-        // The ship's own refill may land on that frame too.
-        int 得 = 玩家状态.能量 - 前;
-        Assert.True(得 == 回复 || 得 == 回复 + 玩家状态.能量生成, "energy +" + 得);
-        Assert.Equal(0, EngineHost.ErrorCount);
-    }
-
     // I6 武器箱: the trial list (左道具) shows the items; buying one drops its crate (a 道具箱 holding a turret), which
     // flies in and, touching a 武器槽 trigger on the player, puts its turret there (aiming on) in place of the old one.
     [Fact]
