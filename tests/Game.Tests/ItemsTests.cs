@@ -263,8 +263,8 @@ public class ItemsTests : EngineTest
         Assert.Equal(1, par.childCount);
         Transform n = par.GetChild(0);
         Assert.NotEqual("", n.Find("Text").GetComponent<Text>().text);
-        // Its animation ends: back to the pool, and the next hit takes it again.
-        n.GetComponent<伤害显示>().结束();
+        // Its rise (1 s) ends: back to the pool, and the next hit takes it again.
+        Frames(90);
         Assert.False(n.gameObject.activeSelf);
         Hit();
         Frames(1);

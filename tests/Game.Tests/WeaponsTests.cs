@@ -339,24 +339,6 @@ public class WeaponsTests : EngineTest
     }
 
     [Fact]
-    public void DamageNumbersGoBackToThePoolAndAreReused()
-    {
-        var bullet = WeaponsScenes.Bullet();
-        WeaponsScenes.Turret<炮台_机枪>(11, t => { t.子弹 = bullet; EngineHost.SetField(t, "攻击间隔", 2f); });
-        WeaponsScenes.Player(Vector3.zero, 11);
-        WeaponsScenes.Enemy(new Vector3(4, 0, 0), 1000);
-        var shown = GameObject.Find("Canvas/UI/状态显示/伤害显示").transform;
-        Frames(120);
-        Assert.Equal(1, shown.childCount);
-        Assert.True(shown.GetChild(0).gameObject.activeSelf);
-        Frames(60);
-        Assert.False(shown.GetChild(0).gameObject.activeSelf);
-        Frames(60 * 4);
-        NoErrors();
-        Assert.Equal(1, shown.childCount);
-    }
-
-    [Fact]
     public void ShieldSoaksEnemyShotsUntilItBreaksThenHides()
     {
         WeaponsScenes.Player(Vector3.zero, 131);
