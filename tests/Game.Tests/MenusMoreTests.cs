@@ -1,8 +1,12 @@
 // Jobs M2-M4 and M9, the parts MenusTests leaves: the other modes' scenes (with the game window's objects), the
-// effect slider and the sounds of each kind, a panel's own key closing it and the death screen over an open panel.
+// volume sliders (saved, read back at the next launch, followed by the sounds of each kind), a panel's own key
+// closing it and the death screen over an open panel.
 using System;
+using System.IO;
 using System.Reflection;
+using LitJson;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class MenusMoreTests : EngineTest
@@ -41,8 +45,12 @@ public class MenusMoreTests : EngineTest
         MenusScenes.MainMenu(window: true);
         AudioSource 音效 = null, 音乐 = null;
         EngineHost.Build(() => { 音效 = Sound(0); 音乐 = Sound(1); });
+        Frames(1);
+        Assert.Equal(1f, MenusScenes.音乐.value);
         MenusScenes.音效.value = 0.25f;
         MenusScenes.音乐.value = 0.5f;
+        Assert.Equal("50%", MenusScenes.音乐.transform.parent.Find("进度显示/Text").GetComponent<Text>().text);
+        Assert.Equal(0.5, (double)JsonMapper.ToObject(File.ReadAllText(Path.Combine(DataDir, "Config", "config")))["音乐音量"], 3);
         Frames(40);
         Assert.Equal(0.15f, 音效.volume, 3);
         Assert.Equal(0.3f, 音乐.volume, 3);
@@ -54,6 +62,7 @@ public class MenusMoreTests : EngineTest
         Assert.Equal(0.25f, 游戏设置.音效音量, 3);
         Assert.Equal(0.25f, MenusScenes.音效.value, 3);
         Assert.Equal(0.5f, 游戏设置.音乐音量, 3);
+        Assert.Equal(0.5f, MenusScenes.音乐.value, 3);
     }
 
     [Fact]

@@ -23,11 +23,11 @@ public class MenusTests : EngineTest
     }
 
     // The next launch: the player stops, a new process starts with the statics' defaults, the menu loads again.
-    static void Restart(bool window = false)
+    static void Restart()
     {
         EngineHost.Quit();
         EngineHost.Reset();
-        MenusScenes.MainMenu(window);
+        MenusScenes.MainMenu();
     }
 
     string Saved(string folder, string file) { return File.ReadAllText(Path.Combine(DataDir, folder, file)); }
@@ -95,23 +95,6 @@ public class MenusTests : EngineTest
         Assert.Equal(1f, MenusScenes.窗口.alpha);
         Assert.NotNull(成就系统.脚本);
         Assert.Equal(0, EngineHost.ErrorCount);
-    }
-
-    [Fact]
-    public void M3_VolumeIsSavedAndReadBackAtTheNextLaunch()
-    {
-        MenusScenes.MainMenu(window: true);
-        Frames(1);
-        Assert.Equal(1f, MenusScenes.音乐.value);
-        MenusScenes.音乐.value = 0.3f;
-        Assert.Equal("30%", MenusScenes.音乐.transform.parent.Find("进度显示/Text").GetComponent<Text>().text);
-        Assert.Equal(0.3, (double)JsonMapper.ToObject(Saved("Config", "config"))["音乐音量"], 3);
-
-        Restart(window: true);
-        Frames(1);
-        Assert.Equal(0.3f, 游戏设置.音乐音量, 3);
-        Assert.Equal(1f, 游戏设置.音效音量);
-        Assert.Equal(0.3f, MenusScenes.音乐.value, 3);
     }
 
     [Fact]
