@@ -50,21 +50,3 @@ public class NetMoreTests : NetTest
         Assert.Equal(new[] { 1, 4, 创建.物体ID }, new[] { 销毁.玩家ID, 销毁.物体类型, 销毁.物体ID });
     }
 }
-
-// N1: a move's kind, acceleration and top speed and a turn's acceleration count in 判断一致 too.
-public class ObjectSyncMoreTests
-{
-    [Fact]
-    public void EveryFieldOfAMoveOrATurnCounts()
-    {
-        foreach (var 改 in new Action<移动数据>[] { m => m.类型 = 移动数据.移动类型.插值, m => m.set加速度(2), m => m.set最大速度(3) })
-        {
-            var b = new 移动数据();
-            改(b);
-            Assert.False(移动数据.判断一致(new 移动数据(), b));
-        }
-        var r = new 旋转数据();
-        r.set加速度(2);
-        Assert.False(旋转数据.判断一致(new 旋转数据(), r));
-    }
-}

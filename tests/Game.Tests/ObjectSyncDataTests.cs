@@ -35,6 +35,16 @@ public class ObjectSyncDataTests
         turned.动作_移动.移动方向.setX(-1f);
         Assert.False(动作数据.判断一致(a, turned));
         Assert.False(动作数据.判断一致(a, null));
+        // A move's kind, acceleration and top speed and a turn's acceleration count too.
+        foreach (var 改 in new System.Action<移动数据>[] { m => m.类型 = 移动数据.移动类型.插值, m => m.set加速度(2), m => m.set最大速度(3) })
+        {
+            var b = new 移动数据();
+            改(b);
+            Assert.False(移动数据.判断一致(new 移动数据(), b));
+        }
+        var r = new 旋转数据();
+        r.set加速度(2);
+        Assert.False(旋转数据.判断一致(new 旋转数据(), r));
     }
 
     static 动作数据 动作(float speed, float turn)
