@@ -234,7 +234,7 @@ public class MenusTests : EngineTest
     public void M5_ConfirmCancelAndInputDialogs()
     {
         MenusScenes.MainMenu(window: true, run: true);
-        // The input dialog hands the typed text to its caller: a room number that is no number joins nothing.
+        // The input dialog hands the typed text to its caller: a room number that is no number joins nothing (N8).
         MainMenuScene.模式菜单.transform.Find("服务器_加入游戏").GetComponent<Button>().onClick.Invoke();
         Assert.Equal("请输入服务器房间号", 输入消息面板.脚本.标题.text);
         Assert.Equal(Vector3.zero, 输入消息面板.脚本.transform.localPosition);

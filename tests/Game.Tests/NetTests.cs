@@ -265,12 +265,9 @@ public class NetTests : NetTest
         Assert.Contains("连接服务器成功~~~~~~", 消息());
         Assert.Equal(游戏模式.多人模式_无尽, 游戏设置.游戏模式);
 
+        // (A non-number joins nothing: MenusTests.M5_ConfirmCancelAndInputDialogs.)
         服务器加入游戏.onClick.Invoke();
         Assert.Equal("请输入服务器房间号", 输入消息面板.脚本.标题.text);
-        输入框.text = "第一间";
-        输入确认.onClick.Invoke();
-        Assert.False(等待(() => 消息().Contains("房间不存在"), 50));
-        服务器加入游戏.onClick.Invoke();
         输入框.text = "1001";
         输入确认.onClick.Invoke();
         Assert.True(等待(() => 消息().Contains("加入房间:1001")));
