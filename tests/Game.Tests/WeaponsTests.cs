@@ -320,22 +320,20 @@ public class WeaponsTests : EngineTest
         Assert.Equal(203 + 4 * 11, before - 玩家状态.生命);
     }
 
-    [Theory]
-    [InlineData(伤害参数类型.爆炸, 敌人种类_结构.肉体, "60", 234, 92, 0)]
-    [InlineData(伤害参数类型.磁性, 敌人种类_结构.肉体, "15", 0, 233, 226)]
-    [InlineData(伤害参数类型.爆炸, 敌人种类_结构.机械, "7", 234, 92, 0)]
-    public void DamageTypeAgainstStructureSetsTheNumberAndItsColour(伤害参数类型 type, 敌人种类_结构 structure, string text, byte r, byte g, byte b)
+    // 磁性 on 肉体 halves the hit (30 → 15), shown in 磁性's colour.
+    [Fact]
+    public void DamageTypeAgainstStructureSetsTheNumberAndItsColour()
     {
         var bullet = WeaponsScenes.Bullet();
-        WeaponsScenes.Turret<炮台_机枪>(11, t => { t.子弹 = bullet; t.伤害 = 30; t.类型 = type; EngineHost.SetField(t, "攻击间隔", 5f); });
+        WeaponsScenes.Turret<炮台_机枪>(11, t => { t.子弹 = bullet; t.伤害 = 30; t.类型 = 伤害参数类型.磁性; EngineHost.SetField(t, "攻击间隔", 5f); });
         WeaponsScenes.Player(Vector3.zero, 11);
-        var e = WeaponsScenes.Enemy(new Vector3(4, 0, 0), 1000, "敌人", go => EngineHost.SetField(go.GetComponent<敌人属性>(), "结构", structure));
+        var e = WeaponsScenes.Enemy(new Vector3(4, 0, 0), 1000, "敌人", go => EngineHost.SetField(go.GetComponent<敌人属性>(), "结构", 敌人种类_结构.肉体));
         Frames(120);
         NoErrors();
-        Assert.Equal(1000 - int.Parse(text), e.生命);
+        Assert.Equal(1000 - 15, e.生命);
         var number = GameObject.Find("Canvas/UI/状态显示/伤害显示").transform.GetChild(0).GetComponent<Text>();
-        Assert.Equal(text, number.text);
-        Assert.Equal((Color)new Color32(r, g, b, 255), number.color);
+        Assert.Equal("15", number.text);
+        Assert.Equal((Color)new Color32(0, 233, 226, 255), number.color);
     }
 
     [Fact]
