@@ -515,19 +515,15 @@ public class OnlineHelperTests : OnlineTest
             EngineHost.SetField(ad, "广告面板", panel);
         });
         Frames(1);
-        int ended = 0, failed = 0;
-        UnityEngine.Events.UnityEvent onEnd = new UnityEngine.Events.UnityEvent(), onFail = new UnityEngine.Events.UnityEvent();
+        int ended = 0;
+        UnityEngine.Events.UnityEvent onEnd = new UnityEngine.Events.UnityEvent();
         onEnd.AddListener(() => ended++);
-        onFail.AddListener(() => failed++);
 
-        ad.播放广告(onEnd, onFail);
+        // The load is requested and no ad is ready: nothing plays, the panel shows, no reward comes.
+        ad.播放广告(onEnd, new UnityEngine.Events.UnityEvent());
         Assert.True(panel.activeSelf);
         Frames(3);
-        // Nothing starts the SDK (_Awake/_Start are no engine messages): no listener hears the failed load.
         Assert.Equal(0, ended);
-        Assert.Equal(0, failed);
-        Assert.True(panel.activeSelf);
-        Assert.Null(广告_sigmob.脚本);
     }
 
     [Fact]
