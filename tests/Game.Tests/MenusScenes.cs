@@ -116,11 +116,9 @@ static class MenusScenes
         Button("设置_重新开始", t).onClick.AddListener(设置.按钮_重新开始);
         Button("设置_返回菜单", t).onClick.AddListener(设置.按钮_返回菜单);
 
-        // The death screen: its animator, the score window (offline here) and its buttons.
-        var 死亡菜单 = MainMenuScene.Ui<死亡菜单>(t, "死亡菜单");
-        死亡 = 死亡菜单.gameObject.AddComponent<Animator>();
-        UI.死亡界面 = 死亡;
-        死亡菜单.gameObject.AddComponent<提交战绩>();
+        // The death screen and its buttons.
+        var 死亡菜单 = DeathScreen(t);
+        UI.死亡界面 = 死亡 = 死亡菜单.GetComponent<Animator>();
         Button("返回菜单", t).onClick.AddListener(死亡菜单.返回菜单);
         Button("重新开始", t).onClick.AddListener(死亡菜单.重新开始);
         EngineHost.SetField(GameObject.Find("加载机型").GetComponent<玩家状态>(), "死亡界面", 死亡);
@@ -138,6 +136,25 @@ static class MenusScenes
         if (run) ItemsScenes.Shop(t, new[] { 1f, 0, 0, 0, 0 });
         var 保留 = GameObject.Find("加载系统不销毁物体").GetComponent<加载系统不销毁物体>();
         保留.不销毁物体 = new List<GameObject>(保留.不销毁物体) { root }.ToArray();
+    }
+
+    // The death screen under `parent`: 死亡菜单, its animator, and 提交战绩 with what its fields point at: the score
+    // window (closed) holding the score, the name and the submit button, the record check and the cloud store.
+    public static 死亡菜单 DeathScreen(Transform parent)
+    {
+        var 菜单 = MainMenuScene.Ui<死亡菜单>(parent, "死亡菜单");
+        菜单.gameObject.AddComponent<Animator>();
+        var 战绩 = 菜单.gameObject.AddComponent<提交战绩>();
+        var 窗口 = MainMenuScene.Row(菜单.transform, "刷新记录窗口", false).transform;
+        var 提交 = MainMenuScene.Row(窗口, "提交按钮", true, "Text");
+        提交.AddComponent<Button>().onClick.AddListener(战绩.写入新记录);
+        EngineHost.SetField(战绩, "刷新记录窗口", 窗口);
+        EngineHost.SetField(战绩, "分数text", MainMenuScene.Ui<Text>(窗口, "分数text"));
+        EngineHost.SetField(战绩, "输入名称", MainMenuScene.Ui<InputField>(窗口, "输入名称"));
+        EngineHost.SetField(战绩, "提交按钮", 提交.transform);
+        EngineHost.SetField(战绩, "检测纪录", MainMenuScene.Row(菜单.transform, "检测纪录", true, "Text").transform);
+        EngineHost.SetField(战绩, "Bmob脚本", MainMenuScene.Ui<cn.bmob.api.BmobUnity>(菜单.transform, "Bmob"));
+        return 菜单;
     }
 
     static GameObject Creature(string name)

@@ -105,65 +105,19 @@ public class NoticeWindow
     }
 }
 
-// The death screen's score window (提交战绩 on the death screen's Animator) and the achievement system.
+// The score window of the death screen (MenusScenes.DeathScreen), as 提交战绩's fields hold it.
 public class ScoreWindow
 {
-    public 提交战绩 Script;
-    public Transform Window, Check;
+    public Transform Window;
     public InputField Name;
     public Button Submit;
     public Text Score;
-    public 成就系统 Achievements;
 
-    public ScoreWindow(cn.bmob.api.BmobUnity bmob)
+    public ScoreWindow()
     {
-        GameObject screen = new GameObject("死亡界面");
-        screen.AddComponent<Animator>();
-        Script = screen.AddComponent<提交战绩>();
-        Window = Part<Transform>(screen, "刷新记录窗口");
-        Window.gameObject.SetActive(false);
-        Name = Part<InputField>(screen, "输入名称");
-        Submit = Part<Transform>(screen, "提交按钮").gameObject.AddComponent<Button>();
-        new GameObject("Text").AddComponent<Text>().transform.SetParent(Submit.transform);
-        Submit.onClick.AddListener(Script.写入新记录);
-        Check = Part<Transform>(screen, "检测纪录");
-        Score = Part<Text>(screen, "分数text");
-        EngineHost.SetField(Script, "Bmob脚本", bmob);
-
-        GameObject system = new GameObject("成就系统");
-        Transform sample = new GameObject("样板").transform;
-        sample.SetParent(system.transform);
-        sample.gameObject.SetActive(false);
-        new GameObject("Text").AddComponent<Text>().transform.SetParent(sample);
-        new GameObject("图标").AddComponent<Image>().transform.SetParent(sample);
-        Achievements = system.AddComponent<成就系统>();
-        EngineHost.SetField(Achievements, "样板", sample);
-        EngineHost.SetField(Achievements, "列表", system.transform);
-        EngineHost.SetField(Achievements, "成就定义列表", new System.Collections.Generic.List<成就类> { new 成就类 { 成就名称 = 成就类.成就名称类型.冠军 } });
-    }
-
-    T Part<T>(GameObject screen, string field) where T : Component
-    {
-        GameObject go = new GameObject(field);
-        go.transform.SetParent(screen.transform);
-        T part = typeof(T) == typeof(Transform) ? go.transform as T : go.AddComponent<T>();
-        EngineHost.SetField(Script, field, part);
-        return part;
-    }
-
-    public bool Champion { get { return Achievements.成就列表[成就类.成就名称类型.冠军].完成状态; } }
-
-    // The player of the run: 玩家状态 with its collider and this death screen; the craft it flies is in 字典.机型.
-    public 玩家状态 Player()
-    {
-        加载机型.加载机型ID = 7;
-        字典.机型[7] = new 机型参数类(7, "测试机", 150, 80, 1f, 1f, 操作模式.经典, 100, 10);
-        UI管理.是否打开UI = false;
-        new GameObject("生物列表").AddComponent<生物列表>();
-        GameObject player = new GameObject("Player");
-        player.AddComponent<BoxCollider>();
-        玩家状态 state = player.AddComponent<玩家状态>();
-        EngineHost.SetField(state, "死亡界面", Script.GetComponent<Animator>());
-        return state;
+        Window = 提交战绩.脚本.transform.Find("刷新记录窗口");
+        Name = Window.Find("输入名称").GetComponent<InputField>();
+        Submit = Window.Find("提交按钮").GetComponent<Button>();
+        Score = Window.Find("分数text").GetComponent<Text>();
     }
 }

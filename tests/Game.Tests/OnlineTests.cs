@@ -127,27 +127,38 @@ public class OnlineScoreTests : OnlineTest
     }
 
     ScoreWindow window;
-    玩家状态 player;
 
-    void Run(游戏模式 mode, bool withPlayer = true)
+    static bool Champion { get { return 成就系统.脚本.成就列表[成就类.成就名称类型.冠军].完成状态; } }
+
+    // A new launch: the main menu with the in-game window (MenusScenes), its online check answered, then a run of the
+    // mode behind menu button `mode` (1 冒险, 2 无尽, 3 防御, 4 自定义, 5 无尽梦魇) on the first vehicle; the player
+    // reaches difficulty 3, threat 45.7 and 20000 materials.
+    void Run(int mode)
     {
-        游戏设置.游戏模式 = mode;
-        BmobUnity bmob = NewBmob();
-        EngineHost.Build(() => { window = new ScoreWindow(bmob); if (withPlayer) player = window.Player(); });
-        Frames(1);
+        EngineHost.Quit();
+        EngineHost.Reset();
+        MenusScenes.MainMenu(window: true, run: true);
+        游戏设置.伤害显示 = false; // damage numbers are the weapons area's (W4)
+        Frames(3);
+        MainMenuScene.模式按钮[mode].onClick.Invoke();
+        MainMenuScene.开始按钮.onClick.Invoke();
+        Frames(2);
+        window = new ScoreWindow();
         玩家状态.困难等级 = 3;
         玩家状态.城市威胁度 = 45.7f;
         玩家状态.材料 = 20000;
     }
 
+    // An enemy's hit that kills the player.
+    static void Die() { 玩家状态.生命变化(new 伤害参数类(99999, 伤害参数类型.物理伤害, null, null, 玩家状态.Player, 阵营.敌人)); }
+
     [Fact]
     public void DeathInEndlessMode_ShowsTheScore_SubmitAddsTheRow_AndBeatingTheTopCompletesChampion()
     {
-        游戏设置.连接状态 = true;
         Table("zhanche_04", Row("a", 300), Row("b", 900, "0.3.0.0"));
-        Run(游戏模式.无尽模式);
+        Run(2);
 
-        player.玩家死亡();
+        Die();
         Assert.Equal("当前分数:347", window.Score.text);
         Assert.True(window.Window.gameObject.activeSelf);
         Assert.True(window.Submit.interactable);
@@ -165,27 +176,28 @@ public class OnlineScoreTests : OnlineTest
         Assert.Equal("玩家A", (string)rows[2]["playerName"]);
         Assert.Equal("0.4.0.4", (string)rows[2]["versions"]);
         Assert.Equal(本机IP.GetIP(), (string)rows[2]["IP"]);
-        Assert.Equal(7, (int)rows[2]["载具"]);
+        Assert.Equal(1, (int)rows[2]["载具"]);
         Assert.Equal(3, (int)rows[2]["困难"]);
         Assert.Equal(45, (int)rows[2]["威胁"]);
-        Assert.True(window.Champion); // the row of another version doesn't count
+        // The row of another version doesn't count: 冠军 is completed, shown and unlocks its vehicle.
+        Assert.True(Champion);
+        Assert.Equal("冠军", GameObject.Find("成就列表").transform.GetChild(0).Find("Text").GetComponent<Text>().text);
+        Assert.True(字典.机型[202].解锁);
         Assert.Equal(0, EngineHost.ErrorCount);
     }
 
     [Fact]
     public void Submit_GoesToTheBoardOfTheMode_AnonymousWithoutName_AndRetriesWhereTheModeHasNone()
     {
-        游戏设置.连接状态 = true;
-        foreach (var mode in new[] { 游戏模式.无尽梦魇, 游戏模式.防御模式, 游戏模式.冒险模式 })
+        foreach (int mode in new[] { 5, 3, 1 })
         {
-            EngineHost.Reset();
             Table("zhanche_04");
             Table("wujin_mengyan");
             Table("fangyu");
-            Run(mode, false);
+            Run(mode);
             window.Submit.onClick.Invoke();
             Frames(4);
-            string board = mode == 游戏模式.无尽梦魇 ? "wujin_mengyan" : mode == 游戏模式.防御模式 ? "fangyu" : null;
+            string board = mode == 5 ? "wujin_mengyan" : mode == 3 ? "fangyu" : null;
             Assert.Equal(board == null ? "重试" : "成功", Label(window.Submit));
             Assert.Equal(board == null, window.Submit.interactable);
             foreach (string table in new[] { "zhanche_04", "wujin_mengyan", "fangyu" })
@@ -199,19 +211,17 @@ public class OnlineScoreTests : OnlineTest
     [Fact]
     public void FullBoard_ReplacesTheLowestRowWhenBeaten_ElseKeepsIt()
     {
-        游戏设置.连接状态 = true;
         Table("zhanche_04", Board(350));
-        Run(游戏模式.无尽模式, false);
+        Run(2);
         string before = Rows("zhanche_04").ToJson();
         window.Submit.onClick.Invoke();
         Frames(4);
         Assert.Equal(before, Rows("zhanche_04").ToJson());
         Assert.Equal("成功", Label(window.Submit));
-        Assert.False(window.Champion);
+        Assert.False(Champion);
 
-        EngineHost.Reset();
         Table("zhanche_04", Board(297)); // the top, 346, is beaten by 345 and the material bonus
-        Run(游戏模式.无尽模式, false);
+        Run(2);
         window.Submit.onClick.Invoke();
         Frames(4);
         var rows = Rows("zhanche_04");
@@ -219,11 +229,10 @@ public class OnlineScoreTests : OnlineTest
         Assert.Equal(347, (int)rows[0]["分数"]); // r0 held the lowest, 297
         Assert.Equal("r0", (string)rows[0]["objectId"]);
         Assert.Equal("成功", Label(window.Submit));
-        Assert.True(window.Champion);
+        Assert.True(Champion);
 
-        EngineHost.Reset(); // the next launch reads the completed achievement back (M6)
-        Run(游戏模式.无尽模式, false);
-        Assert.True(window.Champion);
+        Run(2); // the next launch reads the completed achievement back (M6)
+        Assert.True(Champion);
     }
 
     [Fact]
@@ -231,12 +240,17 @@ public class OnlineScoreTests : OnlineTest
     {
         foreach (int i in new[] { 0, 1, 2 })
         {
-            EngineHost.Reset();
+            Run(i == 2 ? 4 : 5);
             游戏设置.连接状态 = i != 0;
             游戏设置.黑名单 = i == 1;
-            Run(i == 2 ? 游戏模式.自定义模式 : 游戏模式.无尽梦魇);
             window.Window.gameObject.SetActive(i == 2);
-            if (i == 2) player.游戏结束(); else player.玩家死亡();
+            if (i == 2)
+            {
+                // Suicide from the settings menu ends the run.
+                MenusScenes.Click("自杀");
+                确认面板.脚本.确认按钮.onClick.Invoke();
+            }
+            else Die();
             Assert.False(window.Window.gameObject.activeSelf);
             Assert.Equal("", window.Score.text);
         }
@@ -422,9 +436,10 @@ public class OnlineReplyTests : OnlineTest
             record = Ui<Text>("战绩显示");
             EngineHost.SetField(screen, "战绩显示", record);
             EngineHost.SetField(new GameObject("赞助").AddComponent<客户端.获取赞助列表>(), "列表", sponsors);
-            score = new ScoreWindow(NewBmob());
+            MenusScenes.DeathScreen(null);
         });
         Frames(1);
+        score = new ScoreWindow();
         客户端.游戏模块 module = new 客户端.游戏模块();
 
         module.接收信息(1003, new 公告 { 内容 = "服务器公告" });
