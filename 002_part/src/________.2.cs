@@ -36,6 +36,7 @@ public class 连接服务器初始化 : MonoBehaviour
     /// </summary>
     public void 连接服务器()
     {
+        连接中 = true;
         BmobQuery MyQuery = new BmobQuery();
 
         MyQuery.WhereEqualTo("IP", 本机IP.GetIP());

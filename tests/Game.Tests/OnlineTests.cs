@@ -79,6 +79,23 @@ public class OnlineCheckTests : OnlineTest
         Assert.Equal("错误:029", notice.Error.text);
     }
 
+    // Back at the menu after a failed check, the check runs again and the menu's new window waits for its answer.
+    [Fact]
+    public void StartupCheck_AfterAFailedOne_RunsAgainAtTheMenuAndTheWindowWaitsForIt()
+    {
+        DropTable("server_date");
+        var first = new NoticeWindow();
+        Frames(3);
+        Assert.Equal("错误:001", first.Error.text);
+        Table("server_date", "{\"objectId\":\"s1\",\"versions\":\"0.4.0.4\",\"gonggao\":\"x\"}");
+        游戏设置.返回主菜单();
+        Frames(1);
+        var window = GameObject.Find("离线提醒窗口");
+        Frames(3);
+        Assert.True(游戏设置.连接状态);
+        Assert.False(window.activeSelf);
+    }
+
     [Fact]
     public void NoticeWindow_Reconnect_FailsThenConnects()
     {
