@@ -156,6 +156,7 @@ public class 游戏设置 : MonoBehaviour {
         商店系统.脚本.初始化();
 
         敌人死亡后.积分池 = new Dictionary<string, int>();
+        区块.已解锁区块 = new Dictionary<Vector2Int, Transform>();
 
         // Listeners run before the scene load starts, with players, shop and score pool already
         // reset.

@@ -91,7 +91,9 @@ public static class MainMenuScene
         EngineHost.SetField(提醒, "重连窗口", 重连);
         EngineHost.SetField(提醒, "更新窗口", 更新);
         EngineHost.SetField(提醒, "连接状态", Ui<Text>(重连, "连接状态"));
-        EngineHost.SetField(提醒, "状态", Ui<Button>(重连, "状态"));
+        var 状态 = Ui<Button>(重连, "状态");
+        状态.onClick.AddListener(() => 重连.gameObject.SetActive(false));
+        EngineHost.SetField(提醒, "状态", 状态);
         EngineHost.SetField(提醒, "当前版本", Ui<Text>(更新, "当前版本"));
         EngineHost.SetField(提醒, "最新版本", Ui<Text>(更新, "最新版本"));
 

@@ -387,7 +387,7 @@ public class EnemiesTests : EngineTest
 
     // E5: two generators make blocks named by their block coordinate; the map edge takes them in, and off the map it
     // slows the player 50% and hurts it more each second; a 交互 press without the price takes nothing, with it a block
-    // that came up under the player is taken in.
+    // that came up under the player is taken in; a restart lists none of the last run's blocks.
     [Fact]
     public void E5_BlocksAreMadeAndLeavingTheMapSlowsAndHurts()
     {
@@ -427,6 +427,16 @@ public class EnemiesTests : EngineTest
         int 生命 = 玩家状态.生命;
         Frames(120);
         Assert.Equal(生命, (int)玩家状态.生命);
+
+        // 重新开始 from the settings menu: the new run lists no block of the last, so (48, 0) is off its map again.
+        MenusScenes.Click("设置_重新开始");
+        Frames(2);
+        Assert.Empty(区块.已解锁区块);
+        Map(EnemiesScenes.Prefab("地块"));
+        EnemiesScenes.Player.position = new Vector3(48, 0, 0);
+        生命 = 玩家状态.生命;
+        Frames(120);
+        Assert.True(玩家状态.生命 < 生命);
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
     }
 
@@ -606,7 +616,6 @@ public class EnemiesTests : EngineTest
     // the cap would add 材料).
     static void Map(Transform 地块, params Component[] more)
     {
-        区块.已解锁区块 = new Dictionary<Vector2Int, Transform>(); // as a new process has it
         玩家状态.材料 = 100;
         玩家状态.能量 = 0;
         EngineHost.Build(() =>

@@ -126,6 +126,11 @@ public class OnlineCheckTests : OnlineTest
         Assert.True(notice.Latest.gameObject.activeInHierarchy);
         Assert.Equal("v0.4.0.5", notice.Latest.text);
         Assert.True(notice.Board.interactable);
+        // 状态 closes the box; 重新连接 shows it again.
+        notice.State.onClick.Invoke();
+        Assert.False(notice.ReconnectWindow.gameObject.activeSelf);
+        notice.Reconnect.onClick.Invoke();
+        Assert.True(notice.ReconnectWindow.gameObject.activeSelf);
     }
 }
 
