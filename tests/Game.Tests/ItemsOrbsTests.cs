@@ -20,6 +20,7 @@ public class ItemsOrbsTests : EngineTest
     [Fact]
     public void I6_AKillSpawnsOrbsThatFlyToThePlayerAndHealOrGiveEnergy()
     {
+        EngineHost.SeedRandom(1); // the orbs' random push: picked up between two of the ship's own refills
         ItemsScenes.Run(new[] { 0.5f, 0.3f, 0.1f, 0.1f, 0f }, ItemsTests.Drop(10216, 10217));
         Transform 血包 = Orb<血包>("血包"), 能量包 = Orb<能量包>("能量包");
         // The items' prefabs (their slot) carry their own class and orb.
