@@ -194,8 +194,12 @@ public class 武器列表 : MonoBehaviour {
         int num = 1;
         玩家状态.道具数量变化(丢弃物品ID, -num);
         物品掉落.掉落物品(丢弃物品ID, 玩家状态.Player.position + 玩家状态.Player.up * 1, 20);
-        // Redraws only the weapon set, unlike 丢弃全部, which merges weapons with items.
-        刷新显示(玩家状态.玩家武器, 玩家状态.最大道具数量);
+        Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt> dic = new Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt>(玩家状态.玩家武器);
+        foreach (var item in 玩家状态.玩家道具.Keys)
+        {
+            dic.Add(item, 玩家状态.玩家道具[item]);
+        }
+        刷新显示(dic, 玩家状态.最大道具数量);
         按钮_取消丢弃();
     }
 

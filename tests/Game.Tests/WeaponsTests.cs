@@ -410,12 +410,16 @@ public class WeaponsTests : EngineTest
         WeaponsScenes.Player(new Vector3(3, 3, 0));
         Frames(2);
         玩家状态.玩家武器[21] = 3;
+        玩家状态.玩家道具[10001] = 2;
         list.刷新武器列表_默认数据();
         var row = list.transform.Find("内容列表/21");
         WeaponsScenes.Click(row, () => list.物品按钮(row));
         Assert.True(list.transform.Find("丢弃窗口").gameObject.activeSelf);
         WeaponsScenes.Click(list, list.按钮_丢弃一个);
         Assert.Equal(2, (int)玩家状态.玩家武器[21]);
+        // The list still shows the held item, and the loss recounted the items.
+        Assert.True(list.transform.Find("内容列表/10001").gameObject.activeSelf);
+        Assert.Equal(2, (int)玩家状态.当前道具数量);
         Assert.False(list.transform.Find("丢弃窗口").gameObject.activeSelf);
         WeaponsScenes.Click(row, () => list.物品按钮(row));
         WeaponsScenes.Click(list, list.按钮_丢弃全部);
