@@ -85,6 +85,7 @@ public class 装载武器界面切换 : MonoBehaviour
 
         文本.text = "1/" + 物体组.Count;
         图标.overrideSprite = 物体组[玩家状态.Player];
+        if (当前物体) 刷新武器槽UI(当前物体, false);
         当前物体 = 玩家状态.Player;
         number = 0;
         界面切换();
@@ -122,7 +123,7 @@ public class 装载武器界面切换 : MonoBehaviour
 
         文本.text = (number + 1) + "/" + 物体组.Count;
         图标.overrideSprite = 物体组[物体目录[number]];
-        刷新武器槽UI(当前物体, false);
+        if (当前物体) 刷新武器槽UI(当前物体, false);
         当前物体 = 物体目录[number];
         刷新武器槽UI(当前物体, true);
         刷新载具状态显示(当前物体);

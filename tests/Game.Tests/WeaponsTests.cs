@@ -487,6 +487,15 @@ public class WeaponsTests : EngineTest
         Assert.Equal("1/2", text.text);
         Assert.True(markers.GetChild(0).gameObject.activeSelf);
         Assert.False(markers.GetChild(1).gameObject.activeSelf);
+        // Closed on the ally and opened again, it shows the player's markers alone.
+        WeaponsScenes.Click(pager.transform.Find("右"), pager.按下_右按钮);
+        UI管理.是否打开UI = false;
+        Frames(1);
+        UI管理.是否打开UI = true;
+        Frames(1);
+        Assert.Equal("1/2", text.text);
+        Assert.True(markers.GetChild(0).gameObject.activeSelf);
+        Assert.False(markers.GetChild(1).gameObject.activeSelf);
     }
 
     [Fact]
