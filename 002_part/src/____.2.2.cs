@@ -161,8 +161,9 @@ public class 技能按钮 : MonoBehaviour {
                     当前冷却时间 = 冷却时间;
                 持续模式开关 = !持续模式开关;
                 玩家状态.能量 -= 能量消耗;
-                // Every press schedules a drain tick, but a tick does nothing once the switch is
-                // off, so the chain dies on its own.
+                // Every press restarts the drain chain: a pending tick is cancelled, so one chain
+                // runs while the switch is on, and a tick does nothing once it is off.
+                CancelInvoke("持续模式_持续消耗");
                 Invoke("持续模式_持续消耗", 1f);
                 break;
         }

@@ -136,6 +136,26 @@ public class PlayerMoreTests : EngineTest
         Assert.Equal(0, EngineHost.ErrorCount);
     }
 
+    // Off and on again within a second (cooldown 0.2 s): the tick the off press left pending must not start a
+    // second drain beside the new one.
+    [Fact]
+    public void P6_ASustainedSkillTurnedOffAndOnAgainDrainsOnceASecond()
+    {
+        Start<机型_战机>("战机", 2, 101, s => { EngineHost.SetField(s, "持续消耗", 100); EngineHost.SetField(s, "冷却时间", 0.2f); });
+        玩家状态.能量 = 1000;
+        Key(KeyCode.Space);
+        Frames(10);
+        Key(KeyCode.Space);
+        Frames(20);
+        Key(KeyCode.Space);
+        Assert.Equal(1, 操作.是否旋转);
+        Assert.Equal(940, (int)玩家状态.能量);
+        // Two ticks of 100 and three refills of 20 later (three drains would leave 300).
+        Frames(150);
+        Assert.Equal(800, (int)玩家状态.能量);
+        Assert.Equal(0, EngineHost.ErrorCount);
+    }
+
     [Fact]
     public void P3_P7_TheSwiftsDashLeftOnAtADefenceDeathIsOffAfterTheRespawn()
     {
