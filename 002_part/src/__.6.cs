@@ -47,9 +47,10 @@ public class 技能_激光 : 技能基础
 
     public override void 使用技能()
     {
-        // Each use toggles the beam; turning it on creates a new effect object as a child.
+        // Each use toggles the beam; turning it on replaces the last effect object with a new child.
         if (!是否开启技能)
         {
+            if (技能效果) Destroy(技能效果);
             技能效果 = Instantiate(技能效果_案例, transform.position, transform.rotation, transform);
             线渲染 = 技能效果.transform.Find("渲染线").GetComponent<LineRenderer>();
             线渲染2 = 技能效果.transform.Find("渲染线2").GetComponent<LineRenderer>();

@@ -81,9 +81,9 @@ public class 玩家状态显示 : MonoBehaviour
     void 状态显示刷新()
     {
         难度.text = 玩家状态.困难等级 + "级";
-        // Each difficulty level fades green and blue by 5. The byte cast wraps once the level
-        // passes 51.
+        // Each difficulty level fades green and blue by 5, down to red from level 51 on.
         int color = 255 - 玩家状态.困难等级 * 5;
+        if (color < 0) color = 0;
         难度.color = new Color32(0xff, (byte)color, (byte)color, 0xff);
 
         威胁.fillAmount = 玩家状态.城市威胁度 / 100f;
