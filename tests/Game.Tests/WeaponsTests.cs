@@ -410,12 +410,16 @@ public class WeaponsTests : EngineTest
         WeaponsScenes.Player(new Vector3(3, 3, 0));
         Frames(2);
         玩家状态.玩家武器[21] = 3;
+        玩家状态.玩家道具[10001] = 2;
         list.刷新武器列表_默认数据();
         var row = list.transform.Find("内容列表/21");
         WeaponsScenes.Click(row, () => list.物品按钮(row));
         Assert.True(list.transform.Find("丢弃窗口").gameObject.activeSelf);
         WeaponsScenes.Click(list, list.按钮_丢弃一个);
         Assert.Equal(2, (int)玩家状态.玩家武器[21]);
+        // The list still shows the held item, and the loss recounted the items.
+        Assert.True(list.transform.Find("内容列表/10001").gameObject.activeSelf);
+        Assert.Equal(2, (int)玩家状态.当前道具数量);
         Assert.False(list.transform.Find("丢弃窗口").gameObject.activeSelf);
         WeaponsScenes.Click(row, () => list.物品按钮(row));
         WeaponsScenes.Click(list, list.按钮_丢弃全部);
@@ -480,6 +484,15 @@ public class WeaponsTests : EngineTest
         Assert.False(markers.GetChild(0).gameObject.activeSelf);
         Assert.True(markers.GetChild(1).gameObject.activeSelf);
         WeaponsScenes.Click(pager.transform.Find("右"), pager.按下_右按钮);
+        Assert.Equal("1/2", text.text);
+        Assert.True(markers.GetChild(0).gameObject.activeSelf);
+        Assert.False(markers.GetChild(1).gameObject.activeSelf);
+        // Closed on the ally and opened again, it shows the player's markers alone.
+        WeaponsScenes.Click(pager.transform.Find("右"), pager.按下_右按钮);
+        UI管理.是否打开UI = false;
+        Frames(1);
+        UI管理.是否打开UI = true;
+        Frames(1);
         Assert.Equal("1/2", text.text);
         Assert.True(markers.GetChild(0).gameObject.activeSelf);
         Assert.False(markers.GetChild(1).gameObject.activeSelf);
