@@ -155,7 +155,7 @@ public class 敌人AI_Boss_坦克 : 敌人AI_基础
             {
                 移动状态 = true;
                 火炮攻击 = true;
-                yield return null;
+                yield break;
             }
             yield return new WaitForSeconds(Time.deltaTime);
         }

@@ -330,6 +330,39 @@ public class EnemiesTests : EngineTest
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
     }
 
+    // E3: the player gone while the boss tank turns to fire its cannon: the turn ends there; an ally that comes near
+    // later is turned to and fired at with one shell.
+    [Fact]
+    public void E3_TheBossTankDropsItsCannonTurnWhenThePlayerGoes()
+    {
+        EnemiesScenes.Level(new Vector3(3, 2, 0));
+        var 炮弹 = EnemiesScenes.Shot("炮弹");
+        // Facing up, away from the player 4 below it.
+        EnemiesScenes.Enemy("Boss坦克", new Vector3(3, 6, 0), 1000, e =>
+        {
+            e.AddComponent<Animator>();
+            var ai = e.AddComponent<敌人AI_Boss_坦克>();
+            EngineHost.SetField(ai, "火炮发射器", Launcher(e.transform, "火炮", 炮弹));
+            EngineHost.SetField(ai, "导弹发射器", Launcher(e.transform, "导弹", EnemiesScenes.Shot("导弹")));
+        });
+        Frames(10);
+        Object.Destroy(EnemiesScenes.Player.gameObject);
+        Frames(60);
+        EngineHost.Build(() =>
+        {
+            var ally = new GameObject("僚机") { tag = "友方" };
+            ally.transform.position = new Vector3(3, 2, 0);
+            ally.AddComponent<友方属性>();
+        });
+        int 炮弹数 = 0;
+        for (int i = 0; i < 60 * 2; i++)
+        {
+            Frames(1);
+            for (var 弹 = GameObject.Find("炮弹(Clone)"); 弹 != null; 弹 = GameObject.Find("炮弹(Clone)")) { 弹.name = "已发"; 炮弹数++; }
+        }
+        Assert.Equal(1, 炮弹数);
+    }
+
     // A launcher child: one enemy-side shot of `弹` on "攻击".
     internal static Transform Launcher(Transform boss, string name, Transform 弹)
     {
