@@ -143,7 +143,7 @@ public class 敌人AI_Boss_爬行者 : 敌人AI_基础
         if (发射器组.Length == 0)
         {
             是否移动 = true;
-            yield return null;
+            yield break;
         }
         yield return new WaitForSeconds(0.5f);
         // Faces the target instantly so the whole group fires along the current heading.
@@ -158,7 +158,7 @@ public class 敌人AI_Boss_爬行者 : 敌人AI_基础
         if (发射器组3.Length == 0)
         {
             是否移动 = true;
-            yield return null;
+            yield break;
         }
         yield return new WaitForSeconds(3);
         发射器组攻击(发射器组3);
@@ -171,7 +171,7 @@ public class 敌人AI_Boss_爬行者 : 敌人AI_基础
         if (发射器组4.Length == 0)
         {
             是否移动 = true;
-            yield return null;
+            yield break;
         }
         // Fires the launchers one after another, 0.2 s apart, then waits 3 s before moving again.
         for (int i = 0; i < 发射器组4.Length; i++)
@@ -188,7 +188,7 @@ public class 敌人AI_Boss_爬行者 : 敌人AI_基础
         if (发射器组5.Length == 0)
         {
             是否移动 = true;
-            yield return null;
+            yield break;
         }
         发射器组攻击(发射器组5);
         yield return new WaitForSeconds(5);

@@ -44,6 +44,37 @@ public class EnemiesBossTests : EngineTest
         Assert.False(用过[4]);
         Assert.True(0 == EngineHost.ErrorCount, string.Join("\n", EngineHost.Log));
     }
+    // E3: a crawler whose launcher groups 2-4 are empty rolls again at once when it picks one of them, and never moves
+    // while group 1 runs its spin (from 0.4 s before its first shot to 1.6 s after its last).
+    [Fact]
+    public void E3_TheCrawlerPassesOverAnEmptyGroupWithoutAnAttackRunningOn()
+    {
+        EngineHost.SeedRandom(7);
+        EnemiesScenes.Level();
+        var boss = EnemiesScenes.Enemy("Boss爬行者", new Vector3(0, -14, 0), 1000, e =>
+        {
+            var ai = e.AddComponent<敌人AI_Boss_爬行者>();
+            for (int g = 0; g < 5; g++)
+            {
+                var parent = new GameObject("发射器组" + (g + 1)).transform;
+                parent.SetParent(e.transform, false);
+                if (g == 0) EnemiesTests.Launcher(parent, "发射器", EnemiesScenes.Shot("弹"));
+                EngineHost.SetField(ai, "发射器组" + (g + 1) + "_父物体", parent);
+            }
+        });
+        var 动 = new List<int>();
+        var 射 = new List<int>();
+        var last = boss.transform.position;
+        for (int i = 0; i < 60 * 40; i++)
+        {
+            Frames(1);
+            if (boss.transform.position != last) 动.Add(i);
+            last = boss.transform.position;
+            for (var 弹 = GameObject.Find("弹(Clone)"); 弹 != null; 弹 = GameObject.Find("弹(Clone)")) { 弹.name = "已发"; 射.Add(i); }
+        }
+        Assert.True(射.Count > 50, "shots " + 射.Count);
+        foreach (int s in 射) Assert.DoesNotContain(动, m => m > s - 25 && m < s + 100);
+    }
     // E3: the reaper ship keeps about 10 from the player while circling it (half a turn in 70 s); its shield ring is made at once under it,
     // heads for the player when its follow target swaps (33-50 s), and is remade at 100 s (the old one gets "结束 " and goes
     // 0.3 s later); the plane launcher wakes at 10 s and the rotating barrage fires its slots between 30 and 60 s.
