@@ -193,9 +193,8 @@ public class 敌人刷新_生成 : MonoBehaviour
                 yield return new WaitForSeconds(0.1f * (1f + Random.Range(-0.1f, 0.1f)));
             }
             刷新次数--;
-            // Wave gap is 1 + f·(1 + r) with r in ±0.3f: for f=2, r is in ±0.6, so the gap runs
-            // from 1.8 to 4.2 s.
-            yield return new WaitForSeconds(1f + 刷新频率 * (1f + Random.Range(-刷新频率 * 0.3f, 刷新频率 * 0.3f)));
+            // Wave gap is 1 + f·(1 + r) with r in ±0.3: for f=2 the gap runs from 2.4 to 3.6 s.
+            yield return new WaitForSeconds(1f + 刷新频率 * (1f + Random.Range(-0.3f, 0.3f)));
         }
         yield return null;
     }
@@ -231,7 +230,7 @@ public class 敌人刷新_生成 : MonoBehaviour
                 transform.gameObject.SetActive(value: true);
                 yield return new WaitForSeconds(0.1f * (1f + Random.Range(-0.1f, 0.1f)));
             }
-            yield return new WaitForSeconds(1f + 刷新频率 * (1f + Random.Range(-刷新频率 * 0.3f, 刷新频率 * 0.3f)));
+            yield return new WaitForSeconds(1f + 刷新频率 * (1f + Random.Range(-0.3f, 0.3f)));
         }
     }
 }

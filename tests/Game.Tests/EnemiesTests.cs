@@ -380,6 +380,7 @@ public class EnemiesTests : EngineTest
     [Fact]
     public void E4_EnteringAnAreaSpawnsItsWavesOnce()
     {
+        EngineHost.SeedRandom(1);
         EnemiesScenes.Level(new Vector3(0, 0, 0));
         var 兵 = EnemiesScenes.Prefab("兵");
         var 点 = new GameObject("点").transform;
@@ -411,6 +412,9 @@ public class EnemiesTests : EngineTest
             var s = Camera.main.WorldToScreenPoint(off);
             Assert.True(s.x > Screen.width || s.y > Screen.height, "in view: " + off);
         }
+        // Its next wave comes 8 to 14 s after the first (刷新频率 10).
+        Frames(60 * 6);
+        Assert.Equal(4, 组.childCount);
 
         EnemiesScenes.Player.position = new Vector3(-10, 0, 0);
         Frames(30);
