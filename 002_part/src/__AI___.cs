@@ -94,8 +94,7 @@ public class 敌人AI_冰球 : 敌人AI_基础
     /// </summary>
     IEnumerator 集体攻击()
     {
-        // This ball is in its own overlap result, so the count must exceed 1 for there to be any
-        // partner.
+        // This ball is in its own overlap result and is left out of the group.
         Collider[] 碰撞 = Physics.OverlapSphere(this.transform.position, 集体攻击半径);
         List<Transform> 集体 = new List<Transform>();
         自动修改大小 = false;
@@ -105,13 +104,13 @@ public class 敌人AI_冰球 : 敌人AI_基础
             if (碰撞[i])
             {
                 碰撞物体 = 碰撞[i].transform;
-                if (碰撞物体.name == this.transform.name)
+                if (碰撞物体.name == this.transform.name && 碰撞物体 != this.transform)
                 {
                     集体.Add(碰撞物体);
                 }
             }
         }
-        if (集体.Count > 1)
+        if (集体.Count > 0)
         {
             for (int i = 0; i < 集体.Count; i++)
             {
@@ -133,7 +132,7 @@ public class 敌人AI_冰球 : 敌人AI_基础
                     }
                     this.transform.localScale += Vector3.one * Time.deltaTime;
                 }
-                else if (time < 5.5f)
+                else if (time < 5.5f && 目标)
                 {
                     this.transform.position = Vector3.Lerp(this.transform.position, 目标.position, 0.02f);
                 }
@@ -141,7 +140,7 @@ public class 敌人AI_冰球 : 敌人AI_基础
                 {
                     for (int i = 0; i < 集体.Count; i++)
                     {
-                        if (集体[i])
+                        if (集体[i] && 目标)
                         {
                             集体[i].GetComponent<Rigidbody>().velocity = ((目标.position + new Vector3(UnityEngine.Random.Range(-2f, 2f), UnityEngine.Random.Range(-2f, 2f))) - this.transform.position).normalized * 集体攻击推力;
                         }
