@@ -99,7 +99,7 @@ public class 敌人AI_Boss_航母 : 敌人AI_基础
             foreach (var item in 导弹发射器)
             {
                 伤害参数.发射器 = item;
-                Transform go = Instantiate(导弹, item.position, new Quaternion(0f, 0f, 0f, 0f));
+                Transform go = Instantiate(导弹, item.position, Quaternion.identity);
                 go.gameObject.SetActive(true);
                 go.SendMessage("设置子弹伤害", 伤害参数, SendMessageOptions.DontRequireReceiver);
                 go.GetComponent<子弹_空对地导弹>().目标 = 玩家状态.Player;

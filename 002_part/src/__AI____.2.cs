@@ -37,8 +37,7 @@ public class 敌人AI_投射手 : 敌人AI_基础
             if (攻击中)
             {
                 攻击中 = false;
-                // The all-zero quaternion is passed as the rotation.
-                Instantiate(召唤, transform.position, new Quaternion(0, 0, 0, 0)).SetParent(par);
+                Instantiate(召唤, transform.position, Quaternion.identity).SetParent(par);
                 StartCoroutine(攻击冷却());
             }
         }
