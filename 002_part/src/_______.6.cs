@@ -25,9 +25,9 @@ public class 敌人刷新_条件 : MonoBehaviour
     [SerializeField]
     private 固定点刷新参数[] 固定;
 
-    private 敌人刷新_生成[] 刷新_随机;
+    private 敌人刷新_生成[] 刷新_随机 = new 敌人刷新_生成[0];
 
-    private 敌人刷新_生成[] 刷新_固定;
+    private 敌人刷新_生成[] 刷新_固定 = new 敌人刷新_生成[0];
 
     /// <summary>
     /// Holds continuous-mode coroutines so OnTriggerExit can stop them; single-mode coroutines are
@@ -60,8 +60,7 @@ public class 敌人刷新_条件 : MonoBehaviour
     }
 
     /// <summary>
-    /// Relies on Start having built both generator arrays; each call starts another set of
-    /// coroutines, so repeated entries add more spawners.
+    /// Each call starts another set of coroutines, so repeated entries add more spawners.
     /// </summary>
     public void 刷怪()
     {
