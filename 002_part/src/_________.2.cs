@@ -49,12 +49,9 @@ public class 机型_虫王身体移动 : MonoBehaviour
             transform.position += transform.up*物体相关处理.数值取值倍率(0, 保持距离 * 0.9f, 距离,false) * 操作.当前速度* Time.deltaTime;
             物体相关处理.立刻转向(transform, 上一节身体);
         }
-        else
+        if (距离 > 保持距离*2)
         {
-            if (距离 > 保持距离*2)
-            {
-                transform.position = Vector3.Lerp(transform.position, 上级.position, 0.5f);
-            }
+            transform.position = Vector3.Lerp(transform.position, 上级.position, 0.5f);
         }
     }
 }
