@@ -33,7 +33,7 @@ public class 敌人AI_自爆虫 : 敌人AI_基础
     }
     void 攻击()
     {
-        if (Vector3.Distance(transform.position, 目标.position) < 攻击距离)
+        if (目标 && Vector3.Distance(transform.position, 目标.position) < 攻击距离)
         {
             // Clearing the flag stops the Update loop, so the explosion starts only once.
             是否自由移动 = false;
