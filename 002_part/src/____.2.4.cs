@@ -84,8 +84,7 @@ public class 调试界面 : MonoBehaviour
     {
         if (!靶子)
             return;
-        // All-zero quaternion components are passed as the rotation.
-        Transform 单位 = Instantiate(靶子, 玩家状态.Player.position + Vector3.up * 5f, new Quaternion(0f, 0f, 0f, 0f));
+        Transform 单位 = Instantiate(靶子, 玩家状态.Player.position + Vector3.up * 5f, Quaternion.identity);
         生物列表.脚本.添加生物(单位);
         单位.gameObject.SetActive(true);
     }

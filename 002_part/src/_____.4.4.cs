@@ -84,7 +84,7 @@ public class 道具_逃脱 : 被动道具
             使用.gameObject.SetActive(true);
             玩家状态.移动速度 *= (1 + 提速百分比 / 100);
             //生成特效
-            Transform T = Instantiate(特效, 玩家状态.Player.position, new Quaternion(0, 0, 0, 0)) as Transform;
+            Transform T = Instantiate(特效, 玩家状态.Player.position, Quaternion.identity) as Transform;
             T.gameObject.SetActive(true);
             T.SetParent(玩家状态.Player);
         }

@@ -154,7 +154,7 @@ public class 敌人刷新 : MonoBehaviour
                     梯队Y += 1;
                     梯队X = 0;
                 }
-                Instantiate(敌人, pos + 偏移, new Quaternion(0, 0, 0, 0)).SetParent(敌人组);
+                Instantiate(敌人, pos + 偏移, Quaternion.identity).SetParent(敌人组);
                 // Abs keeps delays non-negative when 随机幅度 exceeds 1.
                 yield return new WaitForSeconds(Mathf.Abs(0.1f * (1 + Random.Range(-随机幅度, 随机幅度))));
             }

@@ -166,7 +166,7 @@ public class 敌人刷新_生成 : MonoBehaviour
         Vector3[] 坐标 = 计算坐标();
         for (int i = 0; i < 坐标.Length; i++)
         {
-            Transform obj = Object.Instantiate(敌人, 坐标[i], new Quaternion(0f, 0f, 0f, 0f));
+            Transform obj = Object.Instantiate(敌人, 坐标[i], Quaternion.identity);
             obj.SetParent(敌人组);
             yield return new WaitForSeconds(0.1f * (1f + Random.Range(-0.1f, 0.1f)));
         }
@@ -187,7 +187,7 @@ public class 敌人刷新_生成 : MonoBehaviour
             Vector3[] 坐标 = 计算坐标();
             for (int i = 0; i < 坐标.Length; i++)
             {
-                Transform transform = Object.Instantiate(敌人, 坐标[i], new Quaternion(0f, 0f, 0f, 0f));
+                Transform transform = Object.Instantiate(敌人, 坐标[i], Quaternion.identity);
                 transform.SetParent(敌人组);
                 transform.gameObject.SetActive(value: true);
                 yield return new WaitForSeconds(0.1f * (1f + Random.Range(-0.1f, 0.1f)));
@@ -210,7 +210,7 @@ public class 敌人刷新_生成 : MonoBehaviour
         Vector3[] 坐标 = 计算坐标();
         for (int i = 0; i < 数量; i++)
         {
-            Transform transform = Object.Instantiate(item, 坐标[i], new Quaternion(0f, 0f, 0f, 0f));
+            Transform transform = Object.Instantiate(item, 坐标[i], Quaternion.identity);
             transform.SetParent(敌人组);
             transform.gameObject.SetActive(value: true);
             yield return new WaitForSeconds(0.1f * (1f + Random.Range(-0.1f, 0.1f)));
@@ -225,7 +225,7 @@ public class 敌人刷新_生成 : MonoBehaviour
             Vector3[] 生成坐标 = 计算坐标();
             for (int i = 0; i < 生成坐标.Length; i++)
             {
-                Transform transform = Object.Instantiate(敌人, 生成坐标[i], new Quaternion(0f, 0f, 0f, 0f));
+                Transform transform = Object.Instantiate(敌人, 生成坐标[i], Quaternion.identity);
                 transform.SetParent(敌人组);
                 transform.gameObject.SetActive(value: true);
                 yield return new WaitForSeconds(0.1f * (1f + Random.Range(-0.1f, 0.1f)));

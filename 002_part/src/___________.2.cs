@@ -56,7 +56,7 @@ public class 敌人刷新_固定数量刷新 : MonoBehaviour
         {
             vector2 = 玩家状态.Player.position - b;
         }
-        Transform obj = Object.Instantiate(怪物, vector2, new Quaternion(0f, 0f, 0f, 0f));
+        Transform obj = Object.Instantiate(怪物, vector2, Quaternion.identity);
         Transform parent = GameObject.Find("敌人组").transform;
         obj.SetParent(parent);
         return obj;
@@ -130,7 +130,7 @@ public class 敌人刷新_固定数量刷新 : MonoBehaviour
                 {
                     vector2 = 固定刷新位置[Random.Range(0, 固定刷新位置.Length)].position;
                 }
-                Transform transform = Object.Instantiate(内容.刷新目标, vector2, new Quaternion(0f, 0f, 0f, 0f));
+                Transform transform = Object.Instantiate(内容.刷新目标, vector2, Quaternion.identity);
                 transform.SetParent(敌人组);
                 // Spreads 时间内刷完 evenly over all spawns: 10 s for 20 enemies waits 0.5 s after each
                 // one.
