@@ -11,7 +11,7 @@ public class 加载机型 : MonoBehaviour
     public static 加载机型 脚本;
 
     /// <summary>
-    /// Shown again on any level past 1; 加载 hides it while rebuilding.
+    /// Shown again on any level past 1; 加载 hides it while rebuilding and shows it when done.
     /// </summary>
     private void OnLevelWasLoaded(int level)
     {
@@ -86,6 +86,7 @@ public class 加载机型 : MonoBehaviour
 
         // Only the empty shell is destroyed, after its children have moved.
         Destroy(加载体.gameObject);
+        gameObject.SetActive(true);
     }
 
     private void Awake()

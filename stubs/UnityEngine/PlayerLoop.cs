@@ -148,13 +148,13 @@ namespace UnityEngine
             }
         }
 
-        // The engine's own message to every script that has woken (OnLevelWasLoaded, OnApplicationQuit), disabled or
-        // on an inactive object too: 加载机型 hides its object before a load and shows it again from OnLevelWasLoaded.
-        internal static void SendToAll(string message, object arg)
+        // The engine's own message to every script that has woken, disabled too (OnLevelWasLoaded, OnApplicationQuit);
+        // activeOnly (OnLevelWasLoaded) leaves out the scripts of inactive objects, as the engine does.
+        internal static void SendToAll(string message, object arg, bool activeOnly = false)
         {
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
             {
-                if (mb.m_Awoken && !mb.m_Destroyed) Messages.Call(mb, message, arg);
+                if (mb.m_Awoken && !mb.m_Destroyed && (!activeOnly || mb.m_GameObject.activeInHierarchy)) Messages.Call(mb, message, arg);
             }
         }
 

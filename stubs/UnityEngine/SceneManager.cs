@@ -91,7 +91,7 @@ namespace UnityEngine.SceneManagement
         }
 
         // Destroys every root object not kept by DontDestroyOnLoad, runs the builder (Awake and OnEnable after it),
-        // then sends OnLevelWasLoaded(index) to every script that has woken (see PlayerLoop.SendToAll).
+        // then sends OnLevelWasLoaded(index) to every script that has woken on an active object (see PlayerLoop.SendToAll).
         static void Load(int index, string name, Action build)
         {
             // Objects an OnDestroy makes while the old scene goes belong to it and go too.
@@ -120,7 +120,7 @@ namespace UnityEngine.SceneManagement
             {
                 PlayerLoop.EndDefer();
             }
-            PlayerLoop.SendToAll("OnLevelWasLoaded", index);
+            PlayerLoop.SendToAll("OnLevelWasLoaded", index, true);
         }
     }
 }
