@@ -49,11 +49,13 @@ public class 确认面板 : MonoBehaviour
         // Confirm closes before invoking, so the callback may reopen the panel. Cancel invokes
         // first and then closes.
         关闭UI();
-        // Callbacks fire once and are then cleared, so a second click does nothing.
+        // The callback is cleared before it fires, so a second click does nothing and the one a
+        // reopening sets stays.
         if (确认事件 != null)
         {
-            确认事件.Invoke();
+            UnityEvent 事件 = 确认事件;
             确认事件 = null;
+            事件.Invoke();
         }
     }
 

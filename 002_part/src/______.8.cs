@@ -49,9 +49,11 @@ public class 输入消息面板 : 确认面板
         关闭UI();
         if (确认事件 != null)
         {       
-            确认事件(inputField.text);
-            // Callback is cleared after one use so a second confirm press does nothing.
+            // Callback is cleared before its one use so a second confirm press does nothing and
+            // the one a reopening sets stays.
+            Action<string> 事件 = 确认事件;
             确认事件 = null;     
+            事件(inputField.text);
         }
     }
 }

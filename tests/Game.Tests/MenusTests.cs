@@ -2,6 +2,7 @@
 using System.IO;
 using LitJson;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using Xunit;
 
@@ -243,6 +244,23 @@ public class MenusTests : EngineTest
         Assert.Equal(游戏模式.多人模式_无尽, 游戏设置.游戏模式);
         Assert.Null(客户端.NetManager.Instance.client);
         Assert.Equal(new Vector3(3000, 3000, 0), 输入消息面板.脚本.transform.position);
+
+        // A confirm callback may open its dialog again: the reopened dialog's confirm runs the new callback.
+        int 再次 = 0;
+        UnityEvent 第一个 = new UnityEvent(), 第二个 = new UnityEvent();
+        第一个.AddListener(() => 确认面板.打开("再次", "", 确认面板.面板类型.确认, 第二个));
+        第二个.AddListener(() => 再次++);
+        确认面板.打开("首次", "", 确认面板.面板类型.确认, 第一个);
+        确认面板.脚本.确认按钮.onClick.Invoke();
+        Assert.Equal(Vector3.zero, 确认面板.脚本.transform.localPosition);
+        确认面板.脚本.确认按钮.onClick.Invoke();
+        Assert.Equal(1, 再次);
+        string 房间号 = null;
+        输入消息面板.脚本.打开面板("首次", "", 确认面板.面板类型.确认, t => 输入消息面板.脚本.打开面板("再次", "", 确认面板.面板类型.确认, t2 => 房间号 = t2));
+        输入消息面板.脚本.确认按钮.onClick.Invoke();
+        输入消息面板.脚本.inputField.text = "42";
+        输入消息面板.脚本.确认按钮.onClick.Invoke();
+        Assert.Equal("42", 房间号);
 
         // Cancel: nothing happens and the dialog leaves the screen.
         StartRun(2);
