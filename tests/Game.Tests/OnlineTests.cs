@@ -228,6 +228,12 @@ public class OnlineScoreTests : OnlineTest
             }
             if (board != null) Assert.Equal("匿名", (string)Rows(board)[0]["playerName"]);
         }
+
+        // A record check that the store fails is not sent again and again.
+        DropTable("zhanche_04");
+        提交战绩.脚本.检测新记录();
+        Frames(10);
+        Assert.Equal(1, EngineHost.Log.Count(l => l.Contains("Find in zhanche_04: failed")));
     }
 
     [Fact]
