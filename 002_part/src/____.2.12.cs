@@ -219,7 +219,8 @@ public class 验证系统 : MonoBehaviour
             bmobPlayer.威胁 = (int)玩家状态.城市威胁度;
             {
                 string time = "";
-                int hh = (int)gameTime / 3600;
+                float 计时 = gameTime;
+                int hh = (int)计时 / 3600;
                 if (hh < 10)
                 {
                     time = time + "0";
@@ -227,17 +228,17 @@ public class 验证系统 : MonoBehaviour
                 time = time + hh + ":";
 
                 // Formats the play time as hh:mm:ss. 3725.4 seconds gives 01:02:05. The modulo
-                // steps leave gameTime holding only the leftover seconds.
-                gameTime %= 3600;
-                int mm = (int)gameTime / 60;
+                // steps work on a copy, so gameTime keeps the whole play time.
+                计时 %= 3600;
+                int mm = (int)计时 / 60;
                 if (mm < 10)
                 {
                     time = time + "0";
                 }
                 time = time + mm + ":";
 
-                gameTime %= 60;
-                int ss = (int)gameTime;
+                计时 %= 60;
+                int ss = (int)计时;
                 if (ss < 10)
                 {
                     time = time + "0";
@@ -279,9 +280,7 @@ public class 验证系统 : MonoBehaviour
             {
                 if (exception1 != null)
                 {
-                    // A failed create calls this method again at once, so the record is resent
-                    // until a request succeeds.
-                    写入新记录();
+                    // A failed create is not resent: as when offline, 上传中 stays true.
                     return;
 
                 }

@@ -414,20 +414,23 @@ public class OnlineAntiCheatTests : OnlineTest
         }
     }
 
+    // Offline, blacklisted, or online with a report the store fails (sent once, not again and again).
     [Fact]
-    public void OfflineOrBlacklisted_NothingIsReportedAndTheGameGoesOn()
+    public void OfflineBlacklistedOrAFailedReport_NothingIsReportedAndTheGameGoesOn()
     {
-        foreach (bool banned in new[] { false, true })
+        foreach (int i in new[] { 0, 1, 2 })
         {
             EngineHost.Reset();
-            游戏设置.连接状态 = banned;
-            游戏设置.黑名单 = banned;
+            if (i == 2) DropTable("Ban_04");
+            游戏设置.连接状态 = i != 0;
+            游戏设置.黑名单 = i == 1;
             Guard(true, true);
             玩家状态.材料 = 99999;
             玩家状态.材料变化(1);
-            Frames(4);
-            Assert.Equal(0, Rows("Ban_04").Count);
+            Frames(10);
+            Assert.Equal(i == 2 ? 1 : 0, EngineHost.Log.Count(l => l.Contains("数据异常处理:上传数据")));
             Assert.False(EngineHost.QuitRequested);
+            if (i < 2) Assert.Equal(0, Rows("Ban_04").Count);
         }
     }
 }
