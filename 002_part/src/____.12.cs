@@ -85,7 +85,7 @@ public class 提交战绩 : MonoBehaviour
             bmobBrick = new List<Bmob数据表>(resp.results);
             if (bmobBrick.Count > 20)
             {
-                int 分数 = (int)((int)玩家状态.困难等级 * 100 + (float)玩家状态.城市威胁度);
+                int 分数 = (int)((int)玩家状态.困难等级 * 100 + (float)玩家状态.城市威胁度) + (int)玩家状态.材料 / 10000;
                 int 记录低分 = 0;
                 foreach (var item in bmobBrick)
                 {
