@@ -79,7 +79,7 @@ public class 提交战绩 : MonoBehaviour
         {
             if (exception != null)
             {
-                // A failed check is not sent again; the window stays as 计算成绩 left it.
+                Invoke("检测新记录", 1f);//失败: 1秒后再检测
                 return;
             }
             bmobBrick = new List<Bmob数据表>(resp.results);

@@ -280,7 +280,7 @@ public class 验证系统 : MonoBehaviour
             {
                 if (exception1 != null)
                 {
-                    // A failed create is not resent: as when offline, 上传中 stays true.
+                    Invoke("写入新记录", 1f);//失败: 1秒后再上传
                     return;
 
                 }

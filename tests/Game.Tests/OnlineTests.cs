@@ -229,11 +229,13 @@ public class OnlineScoreTests : OnlineTest
             if (board != null) Assert.Equal("匿名", (string)Rows(board)[0]["playerName"]);
         }
 
-        // A record check that the store fails is not sent again and again.
+        // A record check that the store fails is sent again a second later, not at once and again and again.
         DropTable("zhanche_04");
         提交战绩.脚本.检测新记录();
         Frames(10);
         Assert.Equal(1, EngineHost.Log.Count(l => l.Contains("Find in zhanche_04: failed")));
+        Frames(60);
+        Assert.Equal(2, EngineHost.Log.Count(l => l.Contains("Find in zhanche_04: failed")));
     }
 
     [Fact]
@@ -414,7 +416,7 @@ public class OnlineAntiCheatTests : OnlineTest
         }
     }
 
-    // Offline, blacklisted, or online with a report the store fails (sent once, not again and again).
+    // Offline, blacklisted, or online with a report the store fails (sent again a second later, not at once).
     [Fact]
     public void OfflineBlacklistedOrAFailedReport_NothingIsReportedAndTheGameGoesOn()
     {
@@ -429,6 +431,8 @@ public class OnlineAntiCheatTests : OnlineTest
             玩家状态.材料变化(1);
             Frames(10);
             Assert.Equal(i == 2 ? 1 : 0, EngineHost.Log.Count(l => l.Contains("数据异常处理:上传数据")));
+            Frames(60);
+            Assert.Equal(i == 2 ? 2 : 0, EngineHost.Log.Count(l => l.Contains("数据异常处理:上传数据")));
             Assert.False(EngineHost.QuitRequested);
             if (i < 2) Assert.Equal(0, Rows("Ban_04").Count);
         }
