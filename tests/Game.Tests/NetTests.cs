@@ -209,6 +209,15 @@ public class NetTests : NetTest
         Assert.Throws<SocketException>(() => new TcpClient().Connect("127.0.0.1", 6001));
     }
 
+    // The server runs each message through SingleExecute: after a handler there throws, the next player still joins.
+    [Fact]
+    public void 处理出错后_服务器照常处理下一条消息()
+    {
+        主机进入游戏();
+        Assert.Throws<System.InvalidOperationException>(() => BelveVik.SingleExecute.Instance.Execute(delegate { throw new System.InvalidOperationException(); }));
+        Assert.Equal(2, 远程加入(远程玩家()).玩家ID);
+    }
+
     // N4: the joiner's tank (401) on the host: the copy's skill goes before it starts, so this player's skill bar keeps
     // his own skill (button 0) and his body is not made kinematic.
     [Fact]

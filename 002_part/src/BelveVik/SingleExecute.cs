@@ -38,10 +38,14 @@ namespace BelveVik
             lock (this)
             {
                 mutex.WaitOne();
-
-                executeDelegate();
-
-                mutex.ReleaseMutex();
+                try
+                {
+                    executeDelegate();
+                }
+                finally
+                {
+                    mutex.ReleaseMutex();
+                }
             }
         }
 
