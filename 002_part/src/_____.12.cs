@@ -111,11 +111,13 @@ public class 局域网广播 : MonoBehaviour
         {
             //new本地IPEndPoint, 参数一要用本地的任意IP,如果参数为null,则无法找到与地址族不匹配的地址 ,参数端口要设置为0,当设置为0时由系统为其分配端口号，因为我们不需要监听，只要有端口可以用来发送数据就行了
             UdpClient send = new UdpClient(new IPEndPoint(IPAddress.Any, 0));
+            send.EnableBroadcast = true;
             //广播地址要为你本机的IP加后缀255,端口号为发送端的端口号
             IPEndPoint endPoint = new IPEndPoint(IPAddress.Parse(ipList[i] + "255"), port);
             //广播消息
             byte[] buffer = System.Text.Encoding.UTF8.GetBytes(mes);
             send.Send(buffer, buffer.Length, endPoint);
+            send.Close();
         }
     }
     public IEnumerator SendMsg()

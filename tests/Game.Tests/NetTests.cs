@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -31,8 +32,9 @@ public class NetTests : NetTest
         Assert.True(等待(() => 消息().Contains("连接服务器成功~~~~~~")));
         Assert.Equal(游戏模式.多人模式_无尽, 游戏设置.游戏模式);
         Assert.Equal("127.0.0.1", NetManager.Instance.IP);
-        // The first broadcast went out with the click; the next comes a second later.
+        // The first broadcast went out with the click; the next comes a second later, and its socket is closed after it.
         Thread.Sleep(100);
+        int 套接字 = IPGlobalProperties.GetIPGlobalProperties().GetActiveUdpListeners().Length;
         using (var 其他机器 = new UdpClient(6002))
         {
             其他机器.Client.ReceiveTimeout = 3000;
@@ -40,6 +42,7 @@ public class NetTests : NetTest
             Frames(90);
             Assert.Equal("信息", Encoding.UTF8.GetString(其他机器.Receive(ref 来自)));
         }
+        Assert.Equal(套接字, IPGlobalProperties.GetIPGlobalProperties().GetActiveUdpListeners().Length);
     }
 
     // N2/N3: no LAN room found → the join button asks for an IP; a server of another version → "版本错误", back to the menu.
