@@ -16,7 +16,7 @@ public class RoomServer : IApplication
     public const int 端口 = 6001;
 
     // Every message received, in order: what the older account and chat screens send shows nowhere in the game
-    // (NetManager drops account replies), so a test reads it here.
+    // (this stand-in answers no account request), so a test reads it here.
     public readonly List<SocketMsg> Received = new List<SocketMsg>();
 
     readonly ServerPeer server = new ServerPeer();

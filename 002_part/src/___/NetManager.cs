@@ -47,6 +47,8 @@ namespace 客户端
         public void 连接服务器()
         {
             Debug.Log("连接服务器IP:" + IP);
+            if (client != null)
+                client.Close();
             client = new ClientPeer(IP, port);
             Add((int)Event_Code.SEND_MESSAGE, this);
             client.Connect();
@@ -78,6 +80,8 @@ namespace 客户端
             // 设置IP.
             IP = 服务器IP;           
             Debug.Log("连接服务器IP:" + IP);
+            if (client != null)
+                client.Close();
             client = new ClientPeer(IP, port);
             Add((int)Event_Code.SEND_MESSAGE, this);
             client.Connect();
@@ -127,7 +131,7 @@ namespace 客户端
         void processSocketMsg(SocketMsg msg)
         {
 
-            // GAMEONE (the user module, op 1) and OpCode.游戏模块 reach a handler; Account and unknown
+            // GAMEONE (the user module, op 1), OpCode.账号模块 and OpCode.游戏模块 reach a handler; unknown
             // codes are taken off the queue and dropped.
             switch (msg.OpCode)
             {
@@ -135,6 +139,7 @@ namespace 客户端
                     userHandler.OnReceive(msg.SubCode, msg.Value);//用户模块 (GameInit)
                     break;
                 case OpCode.账号模块:
+                    accountHandler.OnReceive(msg.SubCode, msg.Value);//账号模块 (登录, 注册)
                     break;
                 case OpCode.游戏模块:
                     _游戏模块.接收信息(msg.SubCode, msg.Value);
