@@ -73,8 +73,9 @@ public class 局域网广播 : MonoBehaviour
                 client = new UdpClient(port);
                 byte[] revData = client.Receive(ref remotePoint);
                 // Unity objects cannot be touched from this thread, so the text is left for Update
-                // to pick up on the main thread.
-                receiveString = Encoding.UTF8.GetString(revData);
+                // to pick up on the main thread; one that arrives once hosting began (its own) is not kept.
+                if (广播状态 == 状态.客户端)
+                    receiveString = Encoding.UTF8.GetString(revData);
                 client.Close();
             }
         }

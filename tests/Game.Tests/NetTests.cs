@@ -43,6 +43,13 @@ public class NetTests : NetTest
             Assert.Equal("信息", Encoding.UTF8.GetString(其他机器.Receive(ref 来自)));
         }
         Assert.Equal(套接字, IPGlobalProperties.GetIPGlobalProperties().GetActiveUdpListeners().Length);
+        // The host plays and leaves (the server stops): back at the menu, its own broadcast is no room to join.
+        EngineHost.LoadScene(2);
+        Assert.True(等待(() => 多人游戏控制模块.脚本.玩家ID == 1));
+        EngineHost.LoadScene(1);
+        Frames(2);
+        Assert.Equal("搜索不到局域网房间,可手动输入IP", 描述文字);
+        Assert.False(加入游戏.interactable);
     }
 
     // N2/N3: no LAN room found → the join button asks for an IP; a server of another version → "版本错误", back to the menu.
