@@ -73,8 +73,9 @@ public class 局域网广播 : MonoBehaviour
                 client = new UdpClient(port);
                 byte[] revData = client.Receive(ref remotePoint);
                 // Unity objects cannot be touched from this thread, so the text is left for Update
-                // to pick up on the main thread.
-                receiveString = Encoding.UTF8.GetString(revData);
+                // to pick up on the main thread; one that arrives once hosting began (its own) is not kept.
+                if (广播状态 == 状态.客户端)
+                    receiveString = Encoding.UTF8.GetString(revData);
                 client.Close();
             }
         }
@@ -111,11 +112,13 @@ public class 局域网广播 : MonoBehaviour
         {
             //new本地IPEndPoint, 参数一要用本地的任意IP,如果参数为null,则无法找到与地址族不匹配的地址 ,参数端口要设置为0,当设置为0时由系统为其分配端口号，因为我们不需要监听，只要有端口可以用来发送数据就行了
             UdpClient send = new UdpClient(new IPEndPoint(IPAddress.Any, 0));
+            send.EnableBroadcast = true;
             //广播地址要为你本机的IP加后缀255,端口号为发送端的端口号
             IPEndPoint endPoint = new IPEndPoint(IPAddress.Parse(ipList[i] + "255"), port);
             //广播消息
             byte[] buffer = System.Text.Encoding.UTF8.GetBytes(mes);
             send.Send(buffer, buffer.Length, endPoint);
+            send.Close();
         }
     }
     public IEnumerator SendMsg()

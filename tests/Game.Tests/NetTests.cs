@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -31,8 +32,9 @@ public class NetTests : NetTest
         Assert.True(等待(() => 消息().Contains("连接服务器成功~~~~~~")));
         Assert.Equal(游戏模式.多人模式_无尽, 游戏设置.游戏模式);
         Assert.Equal("127.0.0.1", NetManager.Instance.IP);
-        // The first broadcast went out with the click; the next comes a second later.
+        // The first broadcast went out with the click; the next comes a second later, and its socket is closed after it.
         Thread.Sleep(100);
+        int 套接字 = IPGlobalProperties.GetIPGlobalProperties().GetActiveUdpListeners().Length;
         using (var 其他机器 = new UdpClient(6002))
         {
             其他机器.Client.ReceiveTimeout = 3000;
@@ -40,6 +42,14 @@ public class NetTests : NetTest
             Frames(90);
             Assert.Equal("信息", Encoding.UTF8.GetString(其他机器.Receive(ref 来自)));
         }
+        Assert.Equal(套接字, IPGlobalProperties.GetIPGlobalProperties().GetActiveUdpListeners().Length);
+        // The host plays and leaves (the server stops): back at the menu, its own broadcast is no room to join.
+        EngineHost.LoadScene(2);
+        Assert.True(等待(() => 多人游戏控制模块.脚本.玩家ID == 1));
+        EngineHost.LoadScene(1);
+        Frames(2);
+        Assert.Equal("搜索不到局域网房间,可手动输入IP", 描述文字);
+        Assert.False(加入游戏.interactable);
     }
 
     // N2/N3: no LAN room found → the join button asks for an IP; a server of another version → "版本错误", back to the menu.
@@ -207,6 +217,15 @@ public class NetTests : NetTest
         Assert.NotNull(收到(三, 106, m => ((物体基础数据)m.Value).玩家ID == 1));
         Thread.Sleep(100);
         Assert.Throws<SocketException>(() => new TcpClient().Connect("127.0.0.1", 6001));
+    }
+
+    // The server runs each message through SingleExecute: after a handler there throws, the next player still joins.
+    [Fact]
+    public void 处理出错后_服务器照常处理下一条消息()
+    {
+        主机进入游戏();
+        Assert.Throws<System.InvalidOperationException>(() => BelveVik.SingleExecute.Instance.Execute(delegate { throw new System.InvalidOperationException(); }));
+        Assert.Equal(2, 远程加入(远程玩家()).玩家ID);
     }
 
     // N4: the joiner's tank (401) on the host: the copy's skill goes before it starts, so this player's skill bar keeps
