@@ -78,6 +78,8 @@ public class 局域网广播 : MonoBehaviour
                     receiveString = Encoding.UTF8.GetString(revData);
                 client.Close();
             }
+            else
+                Thread.Sleep(100);//作为主机时不接收: 等待而不空转
         }
     }
     void SendMsg(IPAddress ip, string _msg)
