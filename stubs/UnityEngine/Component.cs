@@ -11,7 +11,15 @@ namespace UnityEngine
         // Null for a script made with `new` (it has no object).
         public GameObject gameObject { get { return m_GameObject; } }
 
-        public Transform transform { get { return m_GameObject != null ? m_GameObject.m_Transform : null; } }
+        // A destroyed component's transform throws, as in the engine.
+        public Transform transform
+        {
+            get
+            {
+                if (m_Destroyed) throw new NullReferenceException("transform: the " + GetType().Name + " was destroyed.");
+                return m_GameObject != null ? m_GameObject.m_Transform : null;
+            }
+        }
 
         internal override string GetName() { return m_GameObject != null ? m_GameObject.name : base.GetName(); }
 

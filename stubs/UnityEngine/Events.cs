@@ -20,6 +20,8 @@ namespace UnityEngine.Events
             m_Calls.Add(call);
         }
 
+        internal void Remove(Delegate call) { m_Calls.RemoveAll(c => c.Equals(call)); }
+
         // A listener added or removed during Invoke takes effect from the next Invoke.
         internal Delegate[] Snapshot() { return m_Calls.ToArray(); }
 
@@ -30,6 +32,8 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { Add(call); }
+
+        public void RemoveListener(UnityAction call) { Remove(call); }
 
         public void Invoke()
         {
