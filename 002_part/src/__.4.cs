@@ -71,8 +71,8 @@ public class 宝箱 : MonoBehaviour
         {
             GetComponent<Transform>().GetComponent<SpriteRenderer>().sprite = 宝箱图片;
         }
-        // Every chest adds a listener to the one shared button. 解锁 therefore checks 进入的物体 so that
-        // only the current chest acts.
+        // Every chest adds a listener to the one shared button, and removes it in OnDestroy. 解锁 therefore
+        // checks 进入的物体 so that only the current chest acts.
         按钮.onClick.AddListener(解锁);
         // The collider is switched on only after one second.
         Invoke("延迟启用", 1.0f);
@@ -143,6 +143,7 @@ public class 宝箱 : MonoBehaviour
 
     private void OnDestroy()
     {
+        按钮.onClick.RemoveListener(解锁);
         if (进入的物体 != null && 信息显示 != null && 进入的物体 == transform)
         {
             信息显示.localPosition = new Vector3(5000, 5000, 0);

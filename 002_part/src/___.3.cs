@@ -88,10 +88,15 @@ public class 抽奖机 : MonoBehaviour
         }
         需求图片渲染器.gameObject.SetActive(false);
         获得图片渲染器.sprite = Resources.Load(字典.道具[获得道具ID].图片, typeof(Sprite)) as Sprite;
-        // Every machine adds this listener to the one shared button, so 交换 checks the current
-        // machine and the 正在使用 flag.
+        // Every machine adds this listener to the one shared button (removed in OnDestroy), so 交换
+        // checks the current machine and the 正在使用 flag.
         按钮.onClick.AddListener(交换);
         Invoke("延迟启用", 1.0f);
+    }
+
+    private void OnDestroy()
+    {
+        按钮.onClick.RemoveListener(交换);
     }
 
     private void 延迟启用()

@@ -36,6 +36,15 @@ public class ItemsTests : EngineTest
         return 玩家状态.玩家武器.ContainsKey(id) ? (int)玩家状态.玩家武器[id] : 0;
     }
 
+    // How many items the player holds priced at `min` or more.
+    static int Held(int min)
+    {
+        int n = 0;
+        foreach (var e in 玩家状态.玩家道具) if (字典.道具[e.Key].所需材料数 >= min) n += e.Value;
+        foreach (var e in 玩家状态.玩家武器) if (字典.道具[e.Key].所需材料数 >= min) n += e.Value;
+        return n;
+    }
+
     // A hit the player takes (as an enemy's attack hands it to 玩家状态).
     static void Hit() { 玩家状态.生命变化(new 伤害参数类(1, 伤害参数类型.物理伤害, null, null, 玩家状态.Player, 阵营.敌人)); }
 
@@ -212,7 +221,7 @@ public class ItemsTests : EngineTest
     public void I5_AChestPaidWithMaterialsDropsItsPoolsItems()
     {
         宝箱 chest = null;
-        ItemsScenes.Run(常用, () => chest = ItemsScenes.Chest(宝箱等级类型.低级, new Vector3(1, 0, 0)));
+        ItemsScenes.Run(常用, () => chest = ItemsScenes.Chest(宝箱等级类型.低级, new Vector3(1, 0, 0)), 250000);
         Frames(70);
         int cost = int.Parse(ItemsScenes.宝箱按钮.transform.Find("花费").GetComponent<Text>().text);
         Assert.InRange(cost, 720, 879);
@@ -226,6 +235,15 @@ public class ItemsTests : EngineTest
         foreach (int id in new[] { 1, 2, 11, 21 }) got += Count(id);
         Assert.Equal(2, got);
 
+        // A legendary chest in its place opens by the same button and drops from the top pools (武器_高级 = T2, 最高级 = T4).
+        chest = ItemsScenes.Chest(宝箱等级类型.传说, new Vector3(1, 0, 0));
+        Frames(70);
+        ItemsScenes.宝箱按钮.onClick.Invoke();
+        Frames(240);
+        Assert.False(chest);
+        Assert.Equal(2, Held(10000));
+        Assert.Equal(1, Held(100000));
+
         // The anti-cheat check agrees with the payment at the next honest change.
         ItemsScenes.商店.按钮_刷新();
         Assert.True(验证通过());
@@ -238,7 +256,7 @@ public class ItemsTests : EngineTest
         ItemsScenes.Run(常用, () =>
         {
             Drop(10214)();
-            ItemsScenes.Machine(物品池类型.低级, new Vector3(1, 0, 0));
+            EngineHost.SetField(ItemsScenes.Machine(物品池类型.低级, new Vector3(1, 0, 0)), "使用次数区间", new Vector2Int(1, 2));
         });
         Frames(200);
         Assert.Equal(1, Count(10214));
@@ -249,6 +267,13 @@ public class ItemsTests : EngineTest
 
         Frames(400);
         Assert.Equal(1, Count(10001) + Count(10002) + Count(10004));
+
+        // Its one use done, it is gone; at the next machine in its place the same button takes the prize.
+        Assert.Null(GameObject.Find("抽奖机"));
+        ItemsScenes.Machine(物品池类型.低级, new Vector3(1, 0, 0));
+        Frames(70);
+        ItemsScenes.抽奖按钮.onClick.Invoke();
+        Assert.Equal(0, Count(10001) + Count(10002) + Count(10004));
         Assert.True(验证通过());
         Assert.Equal(0, EngineHost.ErrorCount);
     }
