@@ -137,9 +137,9 @@ public class 字典 : MonoBehaviour {
 
     /// <summary>
     /// Links ID i to i+1 with 数量 3. The first run of loops shares i, so it covers 1–109 without a
-    /// gap; later runs reset i to 121, 201, 211, 221, 231, 1001, 9001 and 9021. 配置配件升级 throws away
-    /// links whose target is not an item, so each chain stops at the last level defined. Example:
-    /// 1→2, 2→3 and 3→4 are kept, while 4→5 is dropped because item 5 does not exist.
+    /// gap; later runs reset i to 121, 131, 201, 211, 221, 231, 1001, 9001 and 9021. 配置配件升级
+    /// throws away links whose target is not an item, so each chain stops at the last level defined.
+    /// Example: 1→2, 2→3 and 3→4 are kept, while 4→5 is dropped because item 5 does not exist.
     /// </summary>
     void 加载配件升级() {
         //轨道炮
@@ -182,6 +182,11 @@ public class 字典 : MonoBehaviour {
         // IDs 110–120 are skipped; in this range only 121→122 survives the item check.
         i = 121;
         for (; i < 130; i++) {
+            配置配件升级(new 配件升级类(i, 3, i + 1));
+        }
+        i = 131;
+        //能量护盾
+        for (; i < 140; i++) {
             配置配件升级(new 配件升级类(i, 3, i + 1));
         }
         i = 201;
@@ -289,7 +294,7 @@ public class 字典 : MonoBehaviour {
         配置道具(new 配件类(122, "维修站Lv2", "123", "13", 510000, 道具种类.炮台, 配件部位.医疗));
         //能量护盾
         配置道具(new 配件类(131, "能量护盾Lv1", "123", "14", 25000, 道具种类.炮台, 配件部位.通用));
-        配置道具(new 配件类(132, "能量护盾Lv2", "123", "45", 150000, 道具种类.炮台, 配件部位.通用));
+        配置道具(new 配件类(132, "能量护盾Lv2", "123", "14", 150000, 道具种类.炮台, 配件部位.通用));
 
         //喷火
         配置道具(new 配件类(201, "喷火器Lv1", "123", "21", 6000, 道具种类.炮台, 配件部位.攻击A));

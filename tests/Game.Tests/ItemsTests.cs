@@ -166,7 +166,7 @@ public class ItemsTests : EngineTest
     [Fact]
     public void I4_TheUpgradeMenuCombinesATargetWithEnoughMaterials()
     {
-        ItemsScenes.Run(常用, Drop(2, 12, 11, 21, 3, 3, 3, 3, 3));
+        ItemsScenes.Run(常用, Drop(2, 12, 11, 21, 3, 3, 3, 3, 3, 131));
         游戏设置.连接状态 = true; // online: 验证系统 mirrors each turret change
         Frames(240);
         Assert.Equal(5, Count(3));
@@ -174,7 +174,9 @@ public class ItemsTests : EngineTest
         Transform rows = ItemsScenes.武器行列表;
         Text 进度 = ItemsScenes.合成.transform.Find("概率/Text").GetComponent<Text>();
         menu.打开UI();
-        // The weapon list offers what can be upgraded; a row's click picks the target (2 → 3, 3600).
+        // The weapon list offers what can be upgraded (the level-1 shield 131 too); a row's click picks the target
+        // (2 → 3, 3600).
+        Assert.True(rows.Find("131").gameObject.activeSelf);
         武器列表.脚本.物品按钮(rows.Find("2"));
         武器列表.脚本.物品按钮(rows.Find("12"));
         武器列表.脚本.物品按钮(rows.Find("11"));
