@@ -188,8 +188,7 @@ public class 商店系统 : MonoBehaviour
                     {
                         level.当前刷新概率 -= 右移百分比;
                         右移百分比 = 0.0f;
-                        // Tiers from here on receive the moved odds; the tier that gave the last
-                        // share is included.
+                        // The tiers above the one that gave the last share receive the moved odds.
                         回退到什么等级 = i + 1;
                     }
                     else
@@ -203,11 +202,17 @@ public class 商店系统 : MonoBehaviour
                     剩余为0 += level.当前刷新概率;
                 }
             }
+            if (剩余为0 <= 0)
+            {
+                // No tier above the one that gave holds any odds (or it is the top): it keeps the share.
+                回退到什么等级 -= 1;
+                剩余为0 = 等级划分[回退到什么等级].当前刷新概率;
+            }
             for (int i = 回退到什么等级; i < 等级划分.Length; i++)
             {
                 var level = 等级划分[i];
                 // Hands out 0.01 in proportion to each tier's share of 剩余为0, which sums only the
-                // tiers after the one that gave.
+                // tiers after the one that gave (or the giver alone, when it keeps the share).
                 level.当前刷新概率 += (float)level.当前刷新概率 / 剩余为0 * 0.01f;
             }
 
@@ -256,7 +261,9 @@ public class 商店系统 : MonoBehaviour
             }
             if (游戏设置.游戏模式 == 游戏模式.防御模式)
             {
-                // Defense mode pins the first two slots, which needs at least two items drawn.
+                // Defense mode pins the first two slots; a draw of fewer than two items gets them
+                // added first.
+                while (商店物品.Count < 2) 商店物品.Add(0);
                 商店物品[0] = 10611;
                 商店物品[1] = 10612;
             }

@@ -102,6 +102,18 @@ public class ItemsMoreTests : EngineTest
         Assert.Equal(0, EngineHost.ErrorCount);
     }
 
+    // I3 in 防御模式 the shop pins 固定炮台 and 零件回收机 to its first two slots, also when its odds (all 0) draw nothing.
+    [Fact]
+    public void I3_InDefenceModeTheShopPinsItsTwoItemsWhenTheOddsDrawNone()
+    {
+        ItemsScenes.Run(new float[5], 模式: 3);
+        Frames(70);
+        Assert.Equal("2/3", ItemsScenes.容量数.text);
+        Assert.Equal("10611", ItemsScenes.商店列表.GetChild(0).name);
+        Assert.Equal("10612", ItemsScenes.商店列表.GetChild(1).name);
+        Assert.Equal(0, EngineHost.ErrorCount);
+    }
+
     // I1 in 防御模式 a box flies in only within 6 of the player: one dropped at 2 comes, one at 6 stays where it fell.
     [Fact]
     public void I1_InDefenceModeOnlyABoxNearThePlayerFliesIn()

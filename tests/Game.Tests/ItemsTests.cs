@@ -129,6 +129,12 @@ public class ItemsTests : EngineTest
         武器列表.脚本.物品按钮(ItemsScenes.武器行列表.Find(id.ToString()));
         Assert.Equal(m0, (int)玩家状态.材料);
         Assert.Equal(0, Count(id));
+
+        // An upgrade: T0-T2 rise to the 10% floor from T3, which keeps the 1% share, as no tier above it has odds.
+        shop.按钮_升级();
+        float[] 升级后 = { 10f, 10f, 10f, 70f, 0f };
+        for (int i = 0; i < 5; i++)
+            Assert.InRange(float.Parse(shop.transform.Find("概率" + i).GetComponent<Text>().text.TrimEnd('%')), 升级后[i] - 0.15f, 升级后[i] + 0.15f);
         Assert.True(验证通过());
         Assert.Equal(0, EngineHost.ErrorCount);
     }
