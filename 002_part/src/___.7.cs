@@ -62,8 +62,8 @@ public class 配件类
     }
 
     /// <summary>
-    /// The picture path for the non-turret kinds is built from ID, so the icon file must be named
-    /// by the item ID.
+    /// The picture path is built from ID (turret icons in their own folder), so the icon file must
+    /// be named by the item ID.
     /// </summary>
     public 配件类(int ID, string Name, 道具种类 道具种类 = 道具种类.被动道具)
     {
@@ -74,9 +74,7 @@ public class 配件类
         {
             case 道具种类.炮台:
                 this.地址 = "物体/道具/炮台/" + Name;
-                // 图片 has not been set yet in this constructor, so this concatenates the prefix
-                // with null.
-                this.图片 = "Texture/UI/炮台图片/" + 图片;
+                this.图片 = "Texture/UI/炮台图片/" + ID;
                 this.部位 = 配件部位.攻击A;
                 break;
             case 道具种类.主动道具:

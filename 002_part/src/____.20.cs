@@ -49,7 +49,7 @@ public class 箱子刷新 : MonoBehaviour
             数量--;
             int index = 工具.计算概率(ls.ToArray());
             var dir = 工具.随机方向();
-            Transform go = Instantiate(宝箱刷新[index].宝箱, dir * 范围.玩家范围限制, new Quaternion(0f, 0f, 0f, 0f), 父物体);
+            Transform go = Instantiate(宝箱刷新[index].宝箱, dir * 范围.玩家范围限制, Quaternion.identity, 父物体);
             go.transform.gameObject.SetActive(true);
         }
     }

@@ -33,6 +33,7 @@ public class 道具_僚机 : 被动道具 {
             tf.position = 玩家状态.Player.position;
             tf.gameObject.SetActive(true);
             tf.SetParent(null);
+            僚机组.Add(tf);
 
             玩家状态.道具数量变化(ID,-1);
             刷新道具数量();

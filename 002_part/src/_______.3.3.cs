@@ -44,8 +44,8 @@ public class 道具_成长属性 : 被动道具//成长属性是指击杀怪物�
     void 提升玩家属性()
     {
         // Passive gain converts 每10秒获得积分 per 10 s into this tick's interval. For example, 5 per 10
-        // s at a 0.5 s refresh with 1 item adds 0.25.
-        当前积分 += 每10秒获得积分/10*游戏设置.属性刷新频率*(int)道具数量;
+        // s at a 0.5 s refresh with 1 item adds 0.25. It has the same 100-per-item cap as kill points.
+        当前积分 = Mathf.Min(当前积分 + 每10秒获得积分/10*游戏设置.属性刷新频率*(int)道具数量, 100 * (int)道具数量);
         switch (类型)
         {
             case 成长类型.攻击力:
