@@ -36,6 +36,15 @@ public class ItemsTests : EngineTest
         return 玩家状态.玩家武器.ContainsKey(id) ? (int)玩家状态.玩家武器[id] : 0;
     }
 
+    // How many items the player holds priced at `min` or more.
+    static int Held(int min)
+    {
+        int n = 0;
+        foreach (var e in 玩家状态.玩家道具) if (字典.道具[e.Key].所需材料数 >= min) n += e.Value;
+        foreach (var e in 玩家状态.玩家武器) if (字典.道具[e.Key].所需材料数 >= min) n += e.Value;
+        return n;
+    }
+
     // A hit the player takes (as an enemy's attack hands it to 玩家状态).
     static void Hit() { 玩家状态.生命变化(new 伤害参数类(1, 伤害参数类型.物理伤害, null, null, 玩家状态.Player, 阵营.敌人)); }
 
@@ -120,6 +129,12 @@ public class ItemsTests : EngineTest
         武器列表.脚本.物品按钮(ItemsScenes.武器行列表.Find(id.ToString()));
         Assert.Equal(m0, (int)玩家状态.材料);
         Assert.Equal(0, Count(id));
+
+        // An upgrade: T0-T2 rise to the 10% floor from T3, which keeps the 1% share, as no tier above it has odds.
+        shop.按钮_升级();
+        float[] 升级后 = { 10f, 10f, 10f, 70f, 0f };
+        for (int i = 0; i < 5; i++)
+            Assert.InRange(float.Parse(shop.transform.Find("概率" + i).GetComponent<Text>().text.TrimEnd('%')), 升级后[i] - 0.15f, 升级后[i] + 0.15f);
         Assert.True(验证通过());
         Assert.Equal(0, EngineHost.ErrorCount);
     }
@@ -157,7 +172,7 @@ public class ItemsTests : EngineTest
     [Fact]
     public void I4_TheUpgradeMenuCombinesATargetWithEnoughMaterials()
     {
-        ItemsScenes.Run(常用, Drop(2, 12, 11, 21, 3, 3, 3, 3, 3));
+        ItemsScenes.Run(常用, Drop(2, 12, 11, 21, 3, 3, 3, 3, 3, 131));
         游戏设置.连接状态 = true; // online: 验证系统 mirrors each turret change
         Frames(240);
         Assert.Equal(5, Count(3));
@@ -165,7 +180,9 @@ public class ItemsTests : EngineTest
         Transform rows = ItemsScenes.武器行列表;
         Text 进度 = ItemsScenes.合成.transform.Find("概率/Text").GetComponent<Text>();
         menu.打开UI();
-        // The weapon list offers what can be upgraded; a row's click picks the target (2 → 3, 3600).
+        // The weapon list offers what can be upgraded (the level-1 shield 131 too); a row's click picks the target
+        // (2 → 3, 3600).
+        Assert.True(rows.Find("131").gameObject.activeSelf);
         武器列表.脚本.物品按钮(rows.Find("2"));
         武器列表.脚本.物品按钮(rows.Find("12"));
         武器列表.脚本.物品按钮(rows.Find("11"));
@@ -212,7 +229,7 @@ public class ItemsTests : EngineTest
     public void I5_AChestPaidWithMaterialsDropsItsPoolsItems()
     {
         宝箱 chest = null;
-        ItemsScenes.Run(常用, () => chest = ItemsScenes.Chest(宝箱等级类型.低级, new Vector3(1, 0, 0)));
+        ItemsScenes.Run(常用, () => chest = ItemsScenes.Chest(宝箱等级类型.低级, new Vector3(1, 0, 0)), 250000);
         Frames(70);
         int cost = int.Parse(ItemsScenes.宝箱按钮.transform.Find("花费").GetComponent<Text>().text);
         Assert.InRange(cost, 720, 879);
@@ -226,6 +243,15 @@ public class ItemsTests : EngineTest
         foreach (int id in new[] { 1, 2, 11, 21 }) got += Count(id);
         Assert.Equal(2, got);
 
+        // A legendary chest in its place opens by the same button and drops from the top pools (武器_高级 = T2, 最高级 = T4).
+        chest = ItemsScenes.Chest(宝箱等级类型.传说, new Vector3(1, 0, 0));
+        Frames(70);
+        ItemsScenes.宝箱按钮.onClick.Invoke();
+        Frames(240);
+        Assert.False(chest);
+        Assert.Equal(2, Held(10000));
+        Assert.Equal(1, Held(100000));
+
         // The anti-cheat check agrees with the payment at the next honest change.
         ItemsScenes.商店.按钮_刷新();
         Assert.True(验证通过());
@@ -238,7 +264,7 @@ public class ItemsTests : EngineTest
         ItemsScenes.Run(常用, () =>
         {
             Drop(10214)();
-            ItemsScenes.Machine(物品池类型.低级, new Vector3(1, 0, 0));
+            EngineHost.SetField(ItemsScenes.Machine(物品池类型.低级, new Vector3(1, 0, 0)), "使用次数区间", new Vector2Int(1, 2));
         });
         Frames(200);
         Assert.Equal(1, Count(10214));
@@ -249,6 +275,13 @@ public class ItemsTests : EngineTest
 
         Frames(400);
         Assert.Equal(1, Count(10001) + Count(10002) + Count(10004));
+
+        // Its one use done, it is gone; at the next machine in its place the same button takes the prize.
+        Assert.Null(GameObject.Find("抽奖机"));
+        ItemsScenes.Machine(物品池类型.低级, new Vector3(1, 0, 0));
+        Frames(70);
+        ItemsScenes.抽奖按钮.onClick.Invoke();
+        Assert.Equal(0, Count(10001) + Count(10002) + Count(10004));
         Assert.True(验证通过());
         Assert.Equal(0, EngineHost.ErrorCount);
     }
