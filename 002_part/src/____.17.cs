@@ -190,15 +190,15 @@ public class 自动寻敌 : MonoBehaviour
             {
                 case 寻敌标签.友方:
                     群体 = 生物列表.脚本.友方列表;
-                    // The list's priority entry is the starting result. It is returned even when
-                    // it lies outside the radius, as long as nothing in the list is nearer. A
-                    // later tag overwrites it.
-                    目标 = 生物列表.脚本.友方最优先;
+                    // The list's priority entry is the starting result when no earlier tag gave
+                    // one. It is returned even when it lies outside the radius, as long as nothing
+                    // in the list is nearer.
+                    if (目标 == null) { 目标 = 生物列表.脚本.友方最优先; }
                     break;
                 // Player uses the same friendly list and priority entry as 友方.
                 case 寻敌标签.Player:
                     群体 = 生物列表.脚本.友方列表;
-                    目标 = 生物列表.脚本.友方最优先;
+                    if (目标 == null) { 目标 = 生物列表.脚本.友方最优先; }
                     break;
                 // Buildings have no priority entry, so whatever result came from an earlier tag
                 // carries over.
@@ -207,7 +207,7 @@ public class 自动寻敌 : MonoBehaviour
                     break;
                 case 寻敌标签.敌人:
                     群体 = 生物列表.脚本.敌人列表;
-                    目标 = 生物列表.脚本.敌人最优先;
+                    if (目标 == null) { 目标 = 生物列表.脚本.敌人最优先; }
                     break;
                 default:
                     break;

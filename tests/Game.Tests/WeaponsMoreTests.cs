@@ -45,6 +45,19 @@ public class WeaponsMoreTests : EngineTest
         Assert.True(玩家状态.生命 < before);
     }
 
+    // W2 aim over several tags ([建筑, 敌人]): the building in range stays the target when the enemy tag finds none.
+    [Fact]
+    public void ASlotAimingAtBuildingsThenEnemiesShootsTheBuildingInRange()
+    {
+        WeaponsScenes.Turret<炮台_机枪>(11, t => { t.子弹 = WeaponsScenes.Bullet(); t.伤害 = 30; });
+        var player = WeaponsScenes.Player(Vector3.zero, 11);
+        player.Find("武器槽组/武器槽").GetComponent<自动寻敌>().寻敌Tag = new[] { 寻敌标签.建筑, 寻敌标签.敌人 };
+        var building = WeaponsScenes.Enemy(new Vector3(2.5f, 0, 0), 1000, "建筑");
+        Frames(60 * 3);
+        NoErrors();
+        Assert.InRange(building.生命, 1, 1000 - 30);
+    }
+
     // W4 numbers: a hit brought to 0 reads 抵挡 (普通) or 免疫 (other types) in its type's colour; a negative
     // one (脉冲 on 机械) heals the enemy and shows green.
     [Theory]
