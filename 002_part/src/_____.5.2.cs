@@ -87,8 +87,7 @@ public class 炮台_激光 : 炮台基础
             else if (目标 && Vector3.Distance(目标.position, transform.position) < 攻击半径)
             {
                 
-                // time starts at 0 and only grows, so the time < 0 charge branch below is never
-                // taken from this code.
+                // time starts at 0 and only grows: the first 准备时间 seconds charge, then the beam fires.
                 time += Time.deltaTime * 攻击速度;
 
                 b = true;
@@ -99,7 +98,7 @@ public class 炮台_激光 : 炮台基础
                     攻击冷却 = 攻击频率;
                 }
 
-                if (time < 0)
+                if (time < 准备时间)
                 {
                     // 准备
 

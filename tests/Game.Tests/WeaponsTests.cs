@@ -66,6 +66,7 @@ public class WeaponsTests : EngineTest
     {
         var e = FireAt<炮台_激光>(101, t => { Laser(t); EngineHost.SetField(t, "推力", 3f); }, 4, 1);
         Assert.Equal(1000, e.生命);
+        Assert.True(玩家状态.Player.Find("武器槽组/武器槽/101/obj准备").gameObject.activeSelf); // charging for 2 s first
         e.gameObject.layer = 11;
         Frames(60 * 3);
         NoErrors();
