@@ -170,6 +170,11 @@ public class 炮台_修复光线 : 炮台基础
                 结束治疗();
             }
         }
+        else if ((object)目标 != null)
+        {
+            // The held target was destroyed; the rescan stopped while it was held.
+            结束治疗();
+        }
     }
 
     public new void 初始化()

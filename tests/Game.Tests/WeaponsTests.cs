@@ -148,6 +148,23 @@ public class WeaponsTests : EngineTest
         Assert.InRange(ally.生命, 60, 100);
     }
 
+    // The held ally goes while healed (the rescan stopped while it was held): the beam takes the next wounded.
+    [Fact]
+    public void HealBeamTurnsToTheNextWoundedWhenItsTargetGoes()
+    {
+        WeaponsScenes.Turret<炮台_修复光线>(111);
+        var ally = WoundedAllyAndPlayer(111);
+        玩家状态.生命 = 玩家状态.最大生命;
+        ally.设置生命(10, 1000);
+        Frames(60 * 5);
+        Assert.InRange(ally.生命, 20, 999);
+        Object.Destroy(ally.gameObject);
+        玩家状态.生命 = 100;
+        Frames(60 * 3);
+        NoErrors();
+        Assert.True(玩家状态.生命 > 100);
+    }
+
     [Fact]
     public void EveryInstalledTurretChargesItsEnergyAgainstThePlayer()
     {
