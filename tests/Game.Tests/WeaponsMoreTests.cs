@@ -58,13 +58,13 @@ public class WeaponsMoreTests : EngineTest
         Assert.InRange(building.生命, 1, 1000 - 30);
     }
 
-    // W4 numbers: a hit brought to 0 reads 抵挡 (普通) or 免疫 (other types) in its type's colour; a negative
-    // one (脉冲 on 机械) heals the enemy and shows green.
+    // W4 numbers: a hit brought to 0 reads 抵挡 (普通) or 免疫 (other types) in its type's colour; 脉冲 on 机械
+    // takes the plain hit, in 脉冲's colour.
     [Theory]
     [InlineData(伤害参数类型.普通, 0, 500, "抵挡", 255, 255, 0)]
     [InlineData(伤害参数类型.爆炸, 3, 500, "免疫", 234, 92, 0)]
-    [InlineData(伤害参数类型.脉冲, 30, 530, "<color=#25DD20>30</color>\n ", 37, 211, 32)]
-    public void BlockedImmuneAndHealingHitsShowTheirNumber(伤害参数类型 type, int damage, int hp, string text, byte r, byte g, byte b)
+    [InlineData(伤害参数类型.脉冲, 30, 470, "30", 0, 0, 255)]
+    public void BlockedImmuneAndPulseHitsShowTheirNumber(伤害参数类型 type, int damage, int hp, string text, byte r, byte g, byte b)
     {
         OneShotGun(WeaponsScenes.Bullet(), damage, type);
         var e = WeaponsScenes.Enemy(new Vector3(4, 0, 0), 1000, "敌人", go => EngineHost.SetField(go.GetComponent<敌人属性>(), "结构", 敌人种类_结构.机械));
