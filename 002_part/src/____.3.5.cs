@@ -15,11 +15,10 @@ public class 自动销毁 : MonoBehaviour {
     private float 当前时间 = 1;
 
     /// <summary>
-    /// Schedules an extra destroy. Start still schedules one after the field value, so whichever
-    /// timer is shorter wins.
+    /// Sets the lifetime that Start schedules the destroy after.
     /// </summary>
     public void 设置生命周期(float val) {
-        Invoke("销毁", val);
+        生命周期 = val;
     }
 
     private void Start() {

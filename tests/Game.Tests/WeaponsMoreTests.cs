@@ -58,6 +58,19 @@ public class WeaponsMoreTests : EngineTest
         Assert.InRange(building.生命, 1, 1000 - 30);
     }
 
+    // M9 auto-destroy added by code: the object lives the 3 s it is given, not the field's 1 s.
+    [Fact]
+    public void AutoDestroyAddedByCodeKeepsTheGivenLifetime()
+    {
+        GameObject go = null;
+        EngineHost.Build(() => go = new GameObject("特效"));
+        自动销毁.添加自动销毁脚本(go.transform, 3);
+        Frames(60 * 2);
+        Assert.True(go);
+        Frames(60 + 5);
+        Assert.False(go);
+    }
+
     // W4 numbers: a hit brought to 0 reads 抵挡 (普通) or 免疫 (other types) in its type's colour; 脉冲 on 机械
     // takes the plain hit, in 脉冲's colour.
     [Theory]
