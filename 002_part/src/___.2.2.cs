@@ -90,9 +90,8 @@ public class 武器槽 : MonoBehaviour
                 else
                 {
                     Destroy(this.gameObject);
+                    break;
                 }
-                // Runs even after Destroy above, since Destroy is deferred to frame end. 自身载具 may
-                // still be null, which throws.
                 if (自身载具.GetComponent<友方属性>())
                 {
                     属性 = 自身载具.GetComponent<友方属性>();
@@ -259,6 +258,9 @@ public class 武器槽 : MonoBehaviour
             物品掉落.掉落物品(int.Parse(芯片组[0].name), this.transform.position, 3f);
             Transform 被安装的芯片 = 芯片组[0];
             芯片组.RemoveAt(0);
+            // It may have registered in this period already: the next tick must not publish it or its bonus.
+            芯片组_收集.Remove(被安装的芯片);
+            芯片强化参数.克隆(修改中参数, 基础参数);
             Destroy(被安装的芯片.gameObject);
         }
         Transform 芯片 = Instantiate(Resources.Load(字典.道具[ID].地址, typeof(Transform))) as Transform;
