@@ -65,10 +65,10 @@ public class 护盾基础 : MonoBehaviour {
     }
     void 大小调整() {
         if (当前护盾 > 0) {
-            // Example: 500 of 1000 gives 0.5, target 默认大小 × 0.65; each frame closes 1% of the
-            // remaining gap.
+            // Example: 500 of 1000 gives 0.5; with 尺寸最小 0.3 the target is 默认大小 × 0.65. Each
+            // frame closes 1% of the remaining gap.
             var 百分比 = (float)当前护盾 / 最大护盾;
-            transform.localScale = Vector3.Lerp(transform.localScale, 默认大小 * (0.3f + 0.7f * 百分比), 0.01f);
+            transform.localScale = Vector3.Lerp(transform.localScale, 默认大小 * (尺寸最小 + (1 - 尺寸最小) * 百分比), 0.01f);
             护盾.gameObject.SetActive(true);
             coll.enabled = true;
         } else {
