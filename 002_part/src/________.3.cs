@@ -39,10 +39,14 @@ public class 子弹阵营颜色修正 : MonoBehaviour
 		{
 			c = 玩家颜色;
 		}
-		Material[] array = 材质组;
-		foreach (Material material in array)
+		// Each renderer drawing with one of these materials is given its own copy to colour, so the shared
+		// asset and the other side's bullets keep theirs.
+		foreach (Renderer renderer in GetComponentsInChildren<Renderer>())
 		{
-			material.color = c;
+			if (System.Array.IndexOf(材质组, renderer.sharedMaterial) >= 0)
+			{
+				renderer.material.color = c;
+			}
 		}
 		SpriteRenderer[] array2 = 图片组;
 		foreach (SpriteRenderer spriteRenderer in array2)

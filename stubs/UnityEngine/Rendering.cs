@@ -21,6 +21,7 @@ namespace UnityEngine
     {
         bool m_Enabled = true;
         Material m_Material;
+        bool m_OwnMaterial;
 
         public bool enabled
         {
@@ -28,10 +29,22 @@ namespace UnityEngine
             set { m_Enabled = value; }
         }
 
-        public Material material
+        // The material asset as assigned, shared with every renderer that draws with it.
+        public Material sharedMaterial
         {
             get { return m_Material; }
-            set { m_Material = value; }
+            set { m_Material = value; m_OwnMaterial = false; }
+        }
+
+        // As in the engine, the first read gives the renderer its own copy of the shared material.
+        public Material material
+        {
+            get
+            {
+                if (!m_OwnMaterial && m_Material != null) { m_Material = Instantiate(m_Material); m_OwnMaterial = true; }
+                return m_Material;
+            }
+            set { m_Material = value; m_OwnMaterial = false; }
         }
     }
 

@@ -90,6 +90,31 @@ public class WeaponsMoreTests : EngineTest
         Assert.Equal((Color)new Color32(r, g, b, 255), number.color);
     }
 
+    // W3 side colours: a player bullet and an enemy bullet drawn with one material asset each show their side's
+    // colour on their own copy of it; the asset keeps its own.
+    [Fact]
+    public void BulletsSharingAMaterialEachShowTheirSidesColour()
+    {
+        var mat = new Material();
+        System.Func<string, Transform> bullet = name => WeaponsScenes.Bullet(2, 0, go =>
+        {
+            go.name = name;
+            go.AddComponent<LineRenderer>().sharedMaterial = mat;
+            var fix = go.AddComponent<子弹阵营颜色修正>();
+            EngineHost.SetField(fix, "材质组", new[] { mat });
+            EngineHost.SetField(fix, "图片组", new SpriteRenderer[0]);
+            EngineHost.SetField(fix, "敌人颜色", new Color32(255, 0, 0, 255));
+            EngineHost.SetField(fix, "友方颜色", new Color32(0, 0, 255, 255));
+        });
+        OneShotGun(bullet("玩家弹"));
+        WeaponsScenes.Tank(new Vector3(8, 0, 0), bullet("敌弹"), 10);
+        Frames(90);
+        NoErrors();
+        Assert.Equal(new Color(0, 0, 1, 1), GameObject.Find("玩家弹(Clone)").GetComponent<LineRenderer>().material.color);
+        Assert.Equal(new Color(1, 0, 0, 1), GameObject.Find("敌弹(Clone)").GetComponent<LineRenderer>().material.color);
+        Assert.Equal(new Color(1, 1, 1, 1), mat.color);
+    }
+
     // W3 light bullet: from difficulty 10 it flies twice as fast (here 2 → 4 units a second).
     [Fact]
     public void LightBulletDoublesItsSpeedAtDifficultyTen()
