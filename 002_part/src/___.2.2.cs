@@ -90,7 +90,7 @@ public class 武器槽 : MonoBehaviour
                 else
                 {
                     Destroy(this.gameObject);
-                    break;
+                    return;
                 }
                 if (自身载具.GetComponent<友方属性>())
                 {
