@@ -45,13 +45,39 @@ public class WeaponsMoreTests : EngineTest
         Assert.True(玩家状态.生命 < before);
     }
 
-    // W4 numbers: a hit brought to 0 reads 抵挡 (普通) or 免疫 (other types) in its type's colour; a negative
-    // one (脉冲 on 机械) heals the enemy and shows green.
+    // W2 aim over several tags ([建筑, 敌人]): the building in range stays the target when the enemy tag finds none.
+    [Fact]
+    public void ASlotAimingAtBuildingsThenEnemiesShootsTheBuildingInRange()
+    {
+        WeaponsScenes.Turret<炮台_机枪>(11, t => { t.子弹 = WeaponsScenes.Bullet(); t.伤害 = 30; });
+        var player = WeaponsScenes.Player(Vector3.zero, 11);
+        player.Find("武器槽组/武器槽").GetComponent<自动寻敌>().寻敌Tag = new[] { 寻敌标签.建筑, 寻敌标签.敌人 };
+        var building = WeaponsScenes.Enemy(new Vector3(2.5f, 0, 0), 1000, "建筑");
+        Frames(60 * 3);
+        NoErrors();
+        Assert.InRange(building.生命, 1, 1000 - 30);
+    }
+
+    // M9 auto-destroy added by code: the object lives the 3 s it is given, not the field's 1 s.
+    [Fact]
+    public void AutoDestroyAddedByCodeKeepsTheGivenLifetime()
+    {
+        GameObject go = null;
+        EngineHost.Build(() => go = new GameObject("特效"));
+        自动销毁.添加自动销毁脚本(go.transform, 3);
+        Frames(60 * 2);
+        Assert.True(go);
+        Frames(60 + 5);
+        Assert.False(go);
+    }
+
+    // W4 numbers: a hit brought to 0 reads 抵挡 (普通) or 免疫 (other types) in its type's colour; 脉冲 on 机械
+    // takes the plain hit, in 脉冲's colour.
     [Theory]
     [InlineData(伤害参数类型.普通, 0, 500, "抵挡", 255, 255, 0)]
     [InlineData(伤害参数类型.爆炸, 3, 500, "免疫", 234, 92, 0)]
-    [InlineData(伤害参数类型.脉冲, 30, 530, "<color=#25DD20>30</color>\n ", 37, 211, 32)]
-    public void BlockedImmuneAndHealingHitsShowTheirNumber(伤害参数类型 type, int damage, int hp, string text, byte r, byte g, byte b)
+    [InlineData(伤害参数类型.脉冲, 30, 470, "30", 0, 0, 255)]
+    public void BlockedImmuneAndPulseHitsShowTheirNumber(伤害参数类型 type, int damage, int hp, string text, byte r, byte g, byte b)
     {
         OneShotGun(WeaponsScenes.Bullet(), damage, type);
         var e = WeaponsScenes.Enemy(new Vector3(4, 0, 0), 1000, "敌人", go => EngineHost.SetField(go.GetComponent<敌人属性>(), "结构", 敌人种类_结构.机械));
@@ -62,6 +88,31 @@ public class WeaponsMoreTests : EngineTest
         var number = GameObject.Find("Canvas/UI/状态显示/伤害显示").transform.GetChild(0).GetComponent<Text>();
         Assert.Equal(text, number.text);
         Assert.Equal((Color)new Color32(r, g, b, 255), number.color);
+    }
+
+    // W3 side colours: a player bullet and an enemy bullet drawn with one material asset each show their side's
+    // colour on their own copy of it; the asset keeps its own.
+    [Fact]
+    public void BulletsSharingAMaterialEachShowTheirSidesColour()
+    {
+        var mat = new Material();
+        System.Func<string, Transform> bullet = name => WeaponsScenes.Bullet(2, 0, go =>
+        {
+            go.name = name;
+            go.AddComponent<LineRenderer>().sharedMaterial = mat;
+            var fix = go.AddComponent<子弹阵营颜色修正>();
+            EngineHost.SetField(fix, "材质组", new[] { mat });
+            EngineHost.SetField(fix, "图片组", new SpriteRenderer[0]);
+            EngineHost.SetField(fix, "敌人颜色", new Color32(255, 0, 0, 255));
+            EngineHost.SetField(fix, "友方颜色", new Color32(0, 0, 255, 255));
+        });
+        OneShotGun(bullet("玩家弹"));
+        WeaponsScenes.Tank(new Vector3(8, 0, 0), bullet("敌弹"), 10);
+        Frames(90);
+        NoErrors();
+        Assert.Equal(new Color(0, 0, 1, 1), GameObject.Find("玩家弹(Clone)").GetComponent<LineRenderer>().material.color);
+        Assert.Equal(new Color(1, 0, 0, 1), GameObject.Find("敌弹(Clone)").GetComponent<LineRenderer>().material.color);
+        Assert.Equal(new Color(1, 1, 1, 1), mat.color);
     }
 
     // W3 light bullet: from difficulty 10 it flies twice as fast (here 2 → 4 units a second).

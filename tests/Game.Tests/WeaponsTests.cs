@@ -66,6 +66,7 @@ public class WeaponsTests : EngineTest
     {
         var e = FireAt<炮台_激光>(101, t => { Laser(t); EngineHost.SetField(t, "推力", 3f); }, 4, 1);
         Assert.Equal(1000, e.生命);
+        Assert.True(玩家状态.Player.Find("武器槽组/武器槽/101/obj准备").gameObject.activeSelf); // charging for 2 s first
         e.gameObject.layer = 11;
         Frames(60 * 3);
         NoErrors();
@@ -145,6 +146,23 @@ public class WeaponsTests : EngineTest
         Frames(60 * 5);
         NoErrors();
         Assert.InRange(ally.生命, 60, 100);
+    }
+
+    // The held ally goes while healed (the rescan stopped while it was held): the beam takes the next wounded.
+    [Fact]
+    public void HealBeamTurnsToTheNextWoundedWhenItsTargetGoes()
+    {
+        WeaponsScenes.Turret<炮台_修复光线>(111);
+        var ally = WoundedAllyAndPlayer(111);
+        玩家状态.生命 = 玩家状态.最大生命;
+        ally.设置生命(10, 1000);
+        Frames(60 * 5);
+        Assert.InRange(ally.生命, 20, 999);
+        Object.Destroy(ally.gameObject);
+        玩家状态.生命 = 100;
+        Frames(60 * 3);
+        NoErrors();
+        Assert.True(玩家状态.生命 > 100);
     }
 
     [Fact]
