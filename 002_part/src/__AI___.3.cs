@@ -46,7 +46,7 @@ public class 敌人AI_基础 : MonoBehaviour
             boss距离 = 999;
         }
         // A distance of 0 or less turns the despawn check off.
-        if (过远自动销毁 > 0 && Vector3.Distance(transform.position, 玩家状态.Player.position) > 过远自动销毁 + boss距离)
+        if (过远自动销毁 > 0 && 玩家状态.Player && Vector3.Distance(transform.position, 玩家状态.Player.position) > 过远自动销毁 + boss距离)
         {
             Destroy(gameObject);
         }

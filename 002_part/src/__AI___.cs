@@ -204,6 +204,7 @@ public class 敌人AI_冰球 : 敌人AI_基础
         if (!目标)
         {
             目标 = 玩家状态.Player;
+            if (!目标) return;
         }
         // The charge point lies 攻击长度 toward the target in the XY plane, plus a random offset of up
         // to 攻击长度*体型/2 on each axis.
