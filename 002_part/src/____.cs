@@ -11,7 +11,8 @@ public class 加载机型 : MonoBehaviour
     public static 加载机型 脚本;
 
     /// <summary>
-    /// Shown again on any level past 1; 加载 hides it while rebuilding and shows it when done.
+    /// Shown again on any level past 1; 加载 hides it while rebuilding. Hidden, it hears of the load through
+    /// 游戏设置.切换场景事件, as the engine sends OnLevelWasLoaded to active objects only.
     /// </summary>
     private void OnLevelWasLoaded(int level)
     {
@@ -86,11 +87,11 @@ public class 加载机型 : MonoBehaviour
 
         // Only the empty shell is destroyed, after its children have moved.
         Destroy(加载体.gameObject);
-        gameObject.SetActive(true);
     }
 
     private void Awake()
     {
         脚本 = this;
+        游戏设置.切换场景事件.AddListener(OnLevelWasLoaded);
     }
 }

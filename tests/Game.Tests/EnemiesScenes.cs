@@ -36,9 +36,9 @@ static class EnemiesScenes
         });
         // The player picks the mode a while later, once the camera has zoomed out to its view (the level's 自适应分辨率
         // reads it; a little over 2 s).
-        EngineHost.RunFrames(129, 1f / 60f);
+        EngineHost.RunFrames(128, 1f / 60f);
         MainMenuScene.模式按钮[1].onClick.Invoke();
-        MainMenuScene.开始按钮.onClick.Invoke();
+        MenusScenes.ClickInFrame(MainMenuScene.开始按钮);
         EngineHost.RunFrames(2, 1f / 60f);
         Player = 玩家状态.Player;
         Player.position = at;

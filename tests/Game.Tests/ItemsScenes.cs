@@ -43,7 +43,7 @@ static class ItemsScenes
         // The shop starts in the menu (its first refresh there); the player picks the mode a while later.
         EngineHost.RunFrames(70, 1f / 60f);
         MainMenuScene.模式按钮[模式].onClick.Invoke();
-        MainMenuScene.开始按钮.onClick.Invoke();
+        MenusScenes.ClickInFrame(MainMenuScene.开始按钮);
         EngineHost.RunFrames(2, 1f / 60f);
     }
 

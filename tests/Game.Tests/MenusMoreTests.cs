@@ -18,7 +18,7 @@ public class MenusMoreTests : EngineTest
         foreach (int i in new[] { 1, 3, 4, 5 })
         {
             MainMenuScene.模式按钮[i].onClick.Invoke();
-            MainMenuScene.开始按钮.onClick.Invoke();
+            MenusScenes.ClickInFrame(MainMenuScene.开始按钮);
             Frames(2);
             Assert.Equal(MenusScenes.模式场景[i - 1], EngineHost.ActiveSceneName);
             Assert.True(MenusScenes.关闭物体.activeSelf);
@@ -70,7 +70,7 @@ public class MenusMoreTests : EngineTest
     {
         MenusScenes.MainMenu(window: true, run: true);
         MainMenuScene.模式按钮[2].onClick.Invoke();
-        MainMenuScene.开始按钮.onClick.Invoke();
+        MenusScenes.ClickInFrame(MainMenuScene.开始按钮);
         Frames(2);
         foreach (var key in new[] { KeyCode.Tab, KeyCode.Tab, KeyCode.Escape })
         {

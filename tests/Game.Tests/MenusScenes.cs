@@ -53,6 +53,24 @@ static class MenusScenes
 
     public static void Click(string name) { 按钮[name].onClick.Invoke(); }
 
+    // The event system's part: `button` is clicked during the next frame, from an Update, as the engine delivers a click.
+    public static void ClickInFrame(Button button)
+    {
+        EngineHost.Build(() => new GameObject("EventSystem").AddComponent<FrameClick>().按钮 = button);
+        EngineHost.Frame(1f / 60f);
+    }
+
+    class FrameClick : MonoBehaviour
+    {
+        public Button 按钮;
+
+        void Update()
+        {
+            按钮.onClick.Invoke();
+            Destroy(gameObject);
+        }
+    }
+
     // A vehicle prefab under 物体/机型/<name>: a box collider (2 wide), a rigidbody, its model and an empty weapon module.
     public static void Vehicle(string name, float height = 3)
     {

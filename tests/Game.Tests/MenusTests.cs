@@ -15,11 +15,11 @@ public class MenusTests : EngineTest
         EngineHost.ReleaseKey(key);
     }
 
-    // The mode button, the first vehicle, the start button; the mode's scene loads on the next frame.
+    // The mode button, the first vehicle, the start button clicked during a frame; the mode's scene loads on the next.
     static void StartRun(int mode)
     {
         MainMenuScene.模式按钮[mode].onClick.Invoke();
-        MainMenuScene.开始按钮.onClick.Invoke();
+        MenusScenes.ClickInFrame(MainMenuScene.开始按钮);
         Frames(2);
     }
 
@@ -81,7 +81,7 @@ public class MenusTests : EngineTest
 
         菜单.Find("机型组101").GetComponent<Button>().onClick.Invoke();
         Assert.Equal(101, 加载机型.加载机型ID);
-        MainMenuScene.开始按钮.onClick.Invoke();
+        MenusScenes.ClickInFrame(MainMenuScene.开始按钮);
         Frames(2);
 
         Assert.Equal("无尽模式", EngineHost.ActiveSceneName);
@@ -298,7 +298,7 @@ public class MenusTests : EngineTest
         MenusScenes.MainMenu(window: true, run: true);
         MainMenuScene.模式按钮[5].onClick.Invoke();
         MainMenuScene.机型菜单.transform.Find("机型组101").GetComponent<Button>().onClick.Invoke();
-        MainMenuScene.开始按钮.onClick.Invoke();
+        MenusScenes.ClickInFrame(MainMenuScene.开始按钮);
         Frames(2);
         for (int i = 1; i < 20; i++) 玩家状态.城市威胁度变化(100);
         玩家状态.城市威胁度变化(-100);

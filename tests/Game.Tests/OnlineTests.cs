@@ -163,7 +163,7 @@ public class OnlineScoreTests : OnlineTest
         游戏设置.伤害显示 = false; // damage numbers are the weapons area's (W4)
         Frames(3);
         MainMenuScene.模式按钮[mode].onClick.Invoke();
-        MainMenuScene.开始按钮.onClick.Invoke();
+        MenusScenes.ClickInFrame(MainMenuScene.开始按钮);
         Frames(2);
         window = new ScoreWindow();
         玩家状态.困难等级 = 3;

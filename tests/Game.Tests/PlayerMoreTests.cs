@@ -22,7 +22,7 @@ public class PlayerMoreTests : EngineTest
         MainMenuScene.模式按钮[mode].onClick.Invoke();
         MainMenuScene.机型菜单.transform.Find("机型组" + (id / 100 * 100 + 1)).GetComponent<Button>().onClick.Invoke();
         MainMenuScene.机型菜单.选择机型(MainMenuScene.机型菜单.transform.Find("列表/" + id));
-        MainMenuScene.开始按钮.onClick.Invoke();
+        MenusScenes.ClickInFrame(MainMenuScene.开始按钮);
         Frames(62);
     }
 

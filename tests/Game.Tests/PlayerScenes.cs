@@ -77,12 +77,13 @@ static class PlayerScenes
         EngineHost.Frame(1f / 60f);
     }
 
-    // Starts a run: the mode's button, the vehicle group's tab (its first vehicle), the start button; two frames load it.
+    // Starts a run: the mode's button, the vehicle group's tab (its first vehicle), the start button clicked during a
+    // frame; two more frames load it.
     public static void Run(int mode, int group)
     {
         MainMenuScene.模式按钮[mode].onClick.Invoke();
         MainMenuScene.机型菜单.transform.Find("机型组" + group).GetComponent<Button>().onClick.Invoke();
-        MainMenuScene.开始按钮.onClick.Invoke();
+        MenusScenes.ClickInFrame(MainMenuScene.开始按钮);
         EngineHost.RunFrames(2, 1f / 60f);
     }
 

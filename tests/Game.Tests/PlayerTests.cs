@@ -512,7 +512,7 @@ public class PlayerTests : EngineTest
         MainMenuScene.模式按钮[2].onClick.Invoke();
         MainMenuScene.机型菜单.transform.Find("机型组101").GetComponent<Button>().onClick.Invoke();
         MainMenuScene.机型菜单.选择机型(MainMenuScene.机型菜单.transform.Find("列表/102"));
-        MainMenuScene.开始按钮.onClick.Invoke();
+        MenusScenes.ClickInFrame(MainMenuScene.开始按钮);
         Frames(2);
         Assert.Equal(102, 加载机型.加载机型ID);
         EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(Vector3.up * 5));
