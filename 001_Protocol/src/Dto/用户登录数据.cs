@@ -20,10 +20,6 @@ namespace Protocol.Dto
 
         }
 
-        /// <summary>
-        /// UID comes first so its argument order differs from the field meanings, and callers must
-        /// match it.
-        /// </summary>
         public 用户登录数据(int UID, string 账号, string 密码)
         {
             this.UID = UID;
