@@ -16,9 +16,9 @@ public class 道具_备用能源 : 被动道具
 
     bool 使用中;
     bool 冷却中;
-    float t;
-    float t2;
-    float t3;
+    float 剩余冷却;
+    float 剩余持续;
+    float 回血计时;
     int 回血次数=60;
     float 回血量;
     float 回盾量;
@@ -35,29 +35,29 @@ public class 道具_备用能源 : 被动道具
     {
         if (冷却中)
         {
-            t -= Time.deltaTime;
-            if (t <= 0)
+            剩余冷却 -= Time.deltaTime;
+            if (剩余冷却 <= 0)
             {
-                t = 0;
+                剩余冷却 = 0;
                 冷却中 = false;
                 冷却.fillAmount = 0;
             }
-            冷却.fillAmount = t / 被动冷却时间;
-            数值.text = ((int)t).ToString();
+            冷却.fillAmount = 剩余冷却 / 被动冷却时间;
+            数值.text = ((int)剩余冷却).ToString();
         }
         else if (使用中)
         {
-            t2 -= Time.deltaTime;
-            t3+= Time.deltaTime;
-            数值.text = ((int)t2).ToString();
-            使用.fillAmount = t2/持续时间;
-            if (t2 <= 0)
+            剩余持续 -= Time.deltaTime;
+            回血计时+= Time.deltaTime;
+            数值.text = ((int)剩余持续).ToString();
+            使用.fillAmount = 剩余持续/持续时间;
+            if (剩余持续 <= 0)
             {
-                t2 = 0;
-                t3 = 0;
+                剩余持续 = 0;
+                回血计时 = 0;
                 使用中 = false;
                 冷却中 = true;
-                t = 被动冷却时间;
+                剩余冷却 = 被动冷却时间;
                 // Consumes one item when the heal window ends.
                 玩家状态.道具数量变化(ID, -1);
                 使用.fillAmount = 0;
@@ -65,9 +65,9 @@ public class 道具_备用能源 : 被动道具
             }
             // Heals in 回血次数 equal ticks across 持续时间. For example, 10 s / 60 gives one tick every
             // 0.167 s.
-            if (t3 >= 持续时间 / 回血次数)
+            if (回血计时 >= 持续时间 / 回血次数)
             {
-                t3 = 0;
+                回血计时 = 0;
                 回血();
             }
         }
@@ -91,7 +91,7 @@ public class 道具_备用能源 : 被动道具
             if (玩家状态.生命 - e.参数.伤害 < 玩家状态.最大生命 * 0.2f)
             {
                 使用中 = true;
-                t2 = 持续时间;
+                剩余持续 = 持续时间;
                 使用.gameObject.SetActive(true);
             }
         }

@@ -20,9 +20,9 @@ public class 道具_逃脱 : 被动道具
 
     bool 使用中 ;
     bool 冷却中;
-    float t;
-    float t2;
-    float t3;
+    float 剩余冷却;
+    float 剩余持续;
+    float 已持续;
 
     // Start is called before the first frame update
     void Start()
@@ -34,29 +34,29 @@ public class 道具_逃脱 : 被动道具
         // Cooldown is checked before use, so only one countdown advances per frame.
         if (冷却中)
         {
-            t -= Time.deltaTime;
-            if (t <= 0)
+            剩余冷却 -= Time.deltaTime;
+            if (剩余冷却 <= 0)
             {
-                t = 0;
+                剩余冷却 = 0;
                 冷却中 = false;
                 冷却.fillAmount = 0;
             }
-            冷却.fillAmount = t / 被动冷却时间;
-            数值.text = ((int)t).ToString();
+            冷却.fillAmount = 剩余冷却 / 被动冷却时间;
+            数值.text = ((int)剩余冷却).ToString();
         }
         else if (使用中)
         {
-            t2 -= Time.deltaTime;
-            t3 += Time.deltaTime;
-            数值.text = ((int)t2).ToString();
-            使用.fillAmount = t2 / (持续时间+(int)道具数量);
-            if (t2 <= 0)
+            剩余持续 -= Time.deltaTime;
+            已持续 += Time.deltaTime;
+            数值.text = ((int)剩余持续).ToString();
+            使用.fillAmount = 剩余持续 / (持续时间+(int)道具数量);
+            if (剩余持续 <= 0)
             {
-                t2 = 0;
-                t3 = 0;
+                剩余持续 = 0;
+                已持续 = 0;
                 使用中 = false;
                 冷却中 = true;
-                t = 被动冷却时间;
+                剩余冷却 = 被动冷却时间;
                 使用.fillAmount = 0;
                 使用.gameObject.SetActive(false);
                 // Consumes one item when the speed boost ends.
@@ -80,13 +80,13 @@ public class 道具_逃脱 : 被动道具
         {
             使用中 = true;
             // Lasts 持续时间 plus one second per item. For example, 3 with 2 items lasts 5 s.
-            t2 = 持续时间 + (int)道具数量;
+            剩余持续 = 持续时间 + (int)道具数量;
             使用.gameObject.SetActive(true);
             玩家状态.移动速度 *= (1 + 提速百分比 / 100);
             //生成特效
-            Transform T = Instantiate(特效, 玩家状态.Player.position, Quaternion.identity) as Transform;
-            T.gameObject.SetActive(true);
-            T.SetParent(玩家状态.Player);
+            Transform 特效物体 = Instantiate(特效, 玩家状态.Player.position, Quaternion.identity);
+            特效物体.gameObject.SetActive(true);
+            特效物体.SetParent(玩家状态.Player);
         }
     }
 
