@@ -17,7 +17,7 @@ public class 道具_M : 被动道具
 
     private int 当前积分;
 
-    private float t;
+    private float 断开计时;
 
     private void Start()
     {
@@ -26,13 +26,13 @@ public class 道具_M : 被动道具
 
     private void Update()
     {
-        if (t <= 0)
+        if (断开计时 <= 0)
         {
             当前积分 = 0;
         }
-        if (t > 0)
+        if (断开计时 > 0)
         {
-            t -= Time.deltaTime;
+            断开计时 -= Time.deltaTime;
         }
     }
 
@@ -44,41 +44,41 @@ public class 道具_M : 被动道具
         {
             当前积分++;
         }
-        // Each hit restarts the window. Update clears the points once t reaches zero.
-        t = 最大断开时间;
+        // Each hit restarts the window. Update clears the points once 断开计时 reaches zero.
+        断开计时 = 最大断开时间;
     }
 
     private void 提升玩家属性()
     {
         // Integer division, then a cap. For example, 23 points / 5 = 4%, and the result is capped
         // at 最大免伤 (30).
-        int val = (int)(当前积分 / 每提升一所需积分);
+        int 免伤 = 当前积分 / 每提升一所需积分;
 
-        if (val > 最大免伤)
+        if (免伤 > 最大免伤)
         {
-            val = 最大免伤;
+            免伤 = 最大免伤;
         }
 
-        玩家状态.玩家属性加成.伤害免疫 += val;
+        玩家状态.玩家属性加成.伤害免疫 += 免伤;
     }
 
     public void 刷新描述()
     {
         // Shows the cap for the current count, limited by 最大免伤. For example, 100 * 3 / 5 = 60,
         // which becomes 30.
-        int max = (int)(最大积分 * (int)道具数量 / (int)每提升一所需积分);
-        int val = (int)(当前积分 / (int)每提升一所需积分);
+        int max = 最大积分 * (int)道具数量 / 每提升一所需积分;
+        int 免伤 = 当前积分 / 每提升一所需积分;
 
         if (max > 最大免伤)
         {
             max = 最大免伤;
         }
-        if(val > 最大免伤)
+        if(免伤 > 最大免伤)
         {
-            val = 最大免伤;
+            免伤 = 最大免伤;
         }
-        描述 = "  持续受到伤害提升伤害免疫,最大提升: <color=#FF0000>" + max + "%</color> (" + 最大积分 / (int)每提升一所需积分 + " * 道具数量)\n" +
-            " ·当前提升伤害免疫: <color=#FF0000>" + val + "%</color> \n" +
+        描述 = "  持续受到伤害提升伤害免疫,最大提升: <color=#FF0000>" + max + "%</color> (" + 最大积分 / 每提升一所需积分 + " * 道具数量)\n" +
+            " ·当前提升伤害免疫: <color=#FF0000>" + 免伤 + "%</color> \n" +
             " ·当前被击数: " + 当前积分;
     }
 

@@ -12,18 +12,18 @@ public class 道具_S : 被动道具
 
     private int 当前积分;
 
-    private float t;
+    private float 断开计时;
 
     private void Start() {
         InvokeRepeating("提升玩家属性", 0, 游戏设置.属性刷新频率);
     }
 
     private void Update() {
-        if(t <= 0) {
+        if(断开计时 <= 0) {
             当前积分 = 0;
         }
-        if(t > 0) {
-            t -= Time.deltaTime;
+        if(断开计时 > 0) {
+            断开计时 -= Time.deltaTime;
         }
     }
 
@@ -34,7 +34,7 @@ public class 道具_S : 被动道具
         if(当前积分 < 最大积分 * (int)道具数量) {
             当前积分++;
         }
-        t = 最大断开时间;
+        断开计时 = 最大断开时间;
     }
 
     private void 提升玩家属性() {
