@@ -9,55 +9,55 @@ public class 物品缓存 : MonoBehaviour
     }
 
     //缓存进池中
-    public static void 存_普通缓存组(Transform val) {
+    public static void 存_普通缓存组(Transform 物体) {
         // Objects are grouped by their current name, so a pooled instance must keep its prefab's
         // name to be found again.
-        val.gameObject.SetActive(false);
-        string name = val.name;
+        物体.gameObject.SetActive(false);
+        string name = 物体.name;
         if (普通缓存组.ContainsKey(name))
         {
-            普通缓存组[name].Add(val);
+            普通缓存组[name].Add(物体);
         }
         else
         {
             //创建一个组
-            普通缓存组.Add(name, new List<Transform>() { val });
+            普通缓存组.Add(name, new List<Transform>() { 物体 });
         }
     }
 
     //从缓存组中取出
     public static Transform 取_普通缓存组(string name) {
-        Transform obj = null;
+        Transform 物体 = null;
         if (普通缓存组.ContainsKey(name) && 普通缓存组[name].Count > 0)
         {
-            obj = 普通缓存组[name][0];
-            普通缓存组[name].Remove(obj);
-            obj.gameObject.SetActive(true);
+            物体 = 普通缓存组[name][0];
+            普通缓存组[name].Remove(物体);
+            物体.gameObject.SetActive(true);
             //特殊识别
-            obj.SendMessage("初始化", SendMessageOptions.DontRequireReceiver);
+            物体.SendMessage("初始化", SendMessageOptions.DontRequireReceiver);
         }
 
-        return obj;
+        return 物体;
     }
 
     //从缓存组中取出
-    public static Transform 取_普通缓存组(Transform val) {
-        Transform obj = null;
-        if (普通缓存组.ContainsKey(val.name))
+    public static Transform 取_普通缓存组(Transform 预制体) {
+        Transform 物体 = null;
+        if (普通缓存组.ContainsKey(预制体.name))
         {
-            obj = 取_普通缓存组(val.name);
+            物体 = 取_普通缓存组(预制体.name);
         }
 
         //当物体为空时，直接创建物体
         //当缓存组中不存在物体时，创建物体并与物体同名
-        if (obj == null)
+        if (物体 == null)
         {
             // On a cache miss a new instance is made and renamed to drop Unity's "(Clone)" suffix,
             // so it will return to the same group.
-            obj = Instantiate(val) as Transform;
-            obj.name = val.name;
+            物体 = Instantiate(预制体);
+            物体.name = 预制体.name;
         }
-        return obj;
+        return 物体;
     }
 
     private static Dictionary<string, List<Transform>> 普通缓存组 = new Dictionary<string, List<Transform>>();
