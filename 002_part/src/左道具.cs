@@ -17,30 +17,30 @@ public class 左道具 : MonoBehaviour {
 
 	void 显示()
 	{
-		int num = 0;
+		int 序号 = 0;
 		foreach (int ID in 字典.道具.Keys) 
 		{ 
 			//装备
 			if (ID > 10000) { 
-				显示道具 (ID, num);
-				num++;
+				显示道具 (ID, 序号);
+				序号++;
 			}
 			//炮台
 			else if (ID % 10 == 1) { 
-				显示道具 (ID, num);
-				num++;
+				显示道具 (ID, 序号);
+				序号++;
 			}
 		}
 	}
 
-	void 显示道具(int ID , int num)
+	void 显示道具(int ID , int 序号)
 	{
 		配件类 数据 = 字典.道具 [ID];
 		Transform btn;
 		// Reuses an existing child row when there is one; otherwise clones the first child, so the
 		// container must always hold at least one template row.
-		if (transform.childCount >= num + 1) {
-			btn = transform.GetChild (num);
+		if (transform.childCount >= 序号 + 1) {
+			btn = transform.GetChild (序号);
 		} else {
 			btn = Instantiate (transform.GetChild (0));
 			btn.SetParent (transform);
@@ -53,17 +53,17 @@ public class 左道具 : MonoBehaviour {
 		btn.name = 数据.ID.ToString ();
 	}
 
-	public void 购买配件(Transform val)
+	public void 购买配件(Transform 按钮)
 	{
-		int ID = int.Parse (val.name);
+		int ID = int.Parse (按钮.name);
 		// Drops the crate at a random whole-number offset around the player; int Random.Range
 		// excludes the upper bound, so x is -6..5 and y is -4..3.
 		Vector3 pos = new Vector3 (Random.Range (-6, 6), Random.Range (-4, 4), 0) + 玩家状态.Player.position;
-		Transform b = Instantiate (武器箱);
-		b.position = pos;
-		b.SetParent (GameObject.Find ("掉落物").transform);
+		Transform 箱子 = Instantiate (武器箱);
+		箱子.position = pos;
+		箱子.SetParent (GameObject.Find ("掉落物").transform);
 		// The button's name holds the item ID (set in 显示道具), so it must stay a plain integer
 		// string or int.Parse throws.
-		b.GetComponent<道具箱> ().设置ID (ID,字典.道具[ID].道具种类);
+		箱子.GetComponent<道具箱> ().设置ID (ID,字典.道具[ID].道具种类);
 	}
 }

@@ -102,22 +102,22 @@ public class 道具升级菜单 : MonoBehaviour
     /// <summary>
     /// 按钮单个材料
     /// </summary>
-    /// <param name="item"></param>
-    public void 按钮_单个材料(Transform item)
+    /// <param name="格子"></param>
+    public void 按钮_单个材料(Transform 格子)
     {
         // An item not found falls back to index 0, removing the first material.
-        int num = 0;
+        int 位置 = 0;
         for (int i = 0; i < 材料槽.childCount; i++)
         {
-            if (材料槽.GetChild(i) == item)
+            if (材料槽.GetChild(i) == 格子)
             {
-                num = i;
+                位置 = i;
                 break;
             }
         }
 
         // Slot order matches list order because 刷新显示 fills slots from index 0.
-        材料.RemoveAt(num);
+        材料.RemoveAt(位置);
 
         刷新显示();
     }
@@ -283,9 +283,9 @@ public class 道具升级菜单 : MonoBehaviour
     /// <summary>
     /// 剔除已经添加的物品
     /// </summary>
-    /// <param name="item"></param>
+    /// <param name="物品表"></param>
     /// <returns></returns>
-    Dictionary<int, ObscuredInt> 剔除已添加(Dictionary<int, ObscuredInt> item)
+    Dictionary<int, ObscuredInt> 剔除已添加(Dictionary<int, ObscuredInt> 物品表)
     {
         // Reduces shown counts by what is already placed; for example 2 owned with 1 used as a
         // material shows 1, and a count that reaches 0 removes the entry.
@@ -294,15 +294,15 @@ public class 道具升级菜单 : MonoBehaviour
 
         foreach (var itemKey in 已添加)
         {
-            if (item.ContainsKey(itemKey))
+            if (物品表.ContainsKey(itemKey))
             {
-                item[itemKey]--;
-                if (item[itemKey] <= 0)
+                物品表[itemKey]--;
+                if (物品表[itemKey] <= 0)
                 {
-                    item.Remove(itemKey);
+                    物品表.Remove(itemKey);
                 }
             }
         }
-        return item;
+        return 物品表;
     }
 }
