@@ -116,11 +116,10 @@ public class 抽奖机 : MonoBehaviour
         }
         // Keys are copied into a list so that a random index can be taken. With no items owned the
         // swap does nothing.
-        System.Collections.Generic.Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt> 临时 = new Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt>(玩家状态.玩家道具);
         List<int> 集合 = new List<int>();
-        foreach (int o in 临时.Keys)
+        foreach (int 道具ID in 玩家状态.玩家道具.Keys)
         {
-            集合.Add(o);
+            集合.Add(道具ID);
         }
 
         if (集合.Count <= 0)
@@ -148,7 +147,7 @@ public class 抽奖机 : MonoBehaviour
         需求图片渲染器.localPosition = new Vector3(0, 3, 0);
         特效.Play();
         // The extra 0.001 per step keeps the 3-second loop ending even if deltaTime is zero.
-        for (float o = 0; o < 3; o += (Time.deltaTime + 0.001f))
+        for (float 计时 = 0; 计时 < 3; 计时 += (Time.deltaTime + 0.001f))
         {
             // The factor is scaled by 标准帧率 and deltaTime so the spin-up feels about the same at
             // any frame rate.
