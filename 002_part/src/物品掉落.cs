@@ -29,25 +29,24 @@ public class 物品掉落 : MonoBehaviour
     // 依据种类掉落单个物品
     public static void 掉落物品(物品池类型 掉落物品池, Vector3 坐标, float 推力 = 3){
         List<int> 池 = 物品池.池[掉落物品池];
-        List<int> 池索引 = 物品池.池[掉落物品池];
         // An empty pool gives Random.Range(0,0) = 0, which this check turns into no drop.
         int index = Random.Range(0, 池.Count);
         if(index >= 池.Count){
             return ;
         }
         //取其中的物品ID
-        掉落物品(池索引[index], 坐标, 推力);
+        掉落物品(池[index], 坐标, 推力);
     }
 
     #region 物品掉落
     //依据ID掉落单个物品
     public static void 掉落物品(int ID, Vector3 坐标, float 推力 = 3){
-        Transform 道具temp = Instantiate(Resources.Load("物体/道具箱", typeof(Transform))) as Transform;
-        道具temp.position = 坐标;
+        Transform 箱子 = Instantiate(Resources.Load("物体/道具箱", typeof(Transform))) as Transform;
+        箱子.position = 坐标;
         // Requires a scene object named 掉落物; 掉落处理 checks for it, but this static entry point does
         // not.
-        道具temp.SetParent(GameObject.Find("掉落物").transform);
-        道具temp.GetComponent<道具箱>().设置ID(ID, 字典.道具[ID].道具种类);
+        箱子.SetParent(GameObject.Find("掉落物").transform);
+        箱子.GetComponent<道具箱>().设置ID(ID, 字典.道具[ID].道具种类);
         //随机散开速度
         Vector3 randomV = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0);
         // Items are pushed away from the player plus up to ±2 of random scatter per axis; the
@@ -55,7 +54,7 @@ public class 物品掉落 : MonoBehaviour
         Vector3 dV = 坐标 - 玩家状态.Player.position;
         dV -= new Vector3(0, 0, dV.z);
         //设置掉落物品的初始速度
-        道具temp.GetComponent<Rigidbody>().velocity = dV.normalized * 推力 + randomV * 2;
+        箱子.GetComponent<Rigidbody>().velocity = dV.normalized * 推力 + randomV * 2;
     }
     #endregion
     private void Start()
