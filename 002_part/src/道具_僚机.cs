@@ -26,14 +26,14 @@ public class 道具_僚机 : 被动道具 {
     public void 生成僚机() {
         // Spawns only while the player holds at least one. Each spawn consumes one.
         if (玩家状态.玩家道具.ContainsKey(ID)&&玩家状态.玩家道具[ID] > 0) {
-            Transform tf = Instantiate(僚机, player.position + Vector3.up * 10, player.rotation);
+            Transform 新僚机 = Instantiate(僚机, player.position + Vector3.up * 10, player.rotation);
             // Passes this item's transform to the wingman's 初始化 before it is moved onto the player
             // and activated.
-            tf.SendMessage("初始化", transform, SendMessageOptions.DontRequireReceiver);
-            tf.position = 玩家状态.Player.position;
-            tf.gameObject.SetActive(true);
-            tf.SetParent(null);
-            僚机组.Add(tf);
+            新僚机.SendMessage("初始化", transform, SendMessageOptions.DontRequireReceiver);
+            新僚机.position = 玩家状态.Player.position;
+            新僚机.gameObject.SetActive(true);
+            新僚机.SetParent(null);
+            僚机组.Add(新僚机);
 
             玩家状态.道具数量变化(ID,-1);
             刷新道具数量();
@@ -48,20 +48,19 @@ public class 道具_僚机 : 被动道具 {
             玩家状态.道具数量变化(ID, -1);
         }
         else {
-            Transform tf = 僚机组[0];
+            Transform 最早僚机 = 僚机组[0];
             僚机组.RemoveAt(0);
-            Destroy(tf.gameObject);
+            Destroy(最早僚机.gameObject);
         }
     }
 
-    public void 已坠毁僚机(int i) {
-        已坠毁 += i;
+    public void 已坠毁僚机(int 数量) {
+        已坠毁 += 数量;
     }
 
     public void 销毁() {
         // Empties 僚机组 before the base method destroys the slot.
         while(僚机组.Count > 0) {
-            Transform tf = 僚机组[0];
             僚机组.RemoveAt(0);
         }
         base.销毁();
