@@ -45,10 +45,10 @@ public class 拾取武器 : MonoBehaviour
             {
                 if (hit.transform.tag == "道具箱")
                 {
-                    var a = hit.transform.GetComponent<道具箱>().属性();
+                    var 属性 = hit.transform.GetComponent<道具箱>().属性();
                     // The box is destroyed only when the player accepts the item, so a refused
                     // pickup leaves it in place.
-                    if (transform.GetComponent<玩家属性>().获得道具(a))
+                    if (transform.GetComponent<玩家属性>().获得道具(属性))
                     {
                         Destroy(hit.transform.gameObject);
                     }

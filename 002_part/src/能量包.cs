@@ -41,14 +41,14 @@ public class 能量包 : MonoBehaviour
 
     void 跟随玩家()
     {
-        var a = Vector3.Distance(transform.position, player.position);
+        var 距离 = Vector3.Distance(transform.position, player.position);
 
         // Aims at a point 5 units past the player, so the pull keeps moving fast near the player;
         // the lerp factor scales with 标准帧率 to stay framerate-independent.
         transform.position = Vector3.Lerp(transform.position, player.position - (transform.position - player.position).normalized * 5, 0.02f * Time.deltaTime * 游戏设置.标准帧率);
 
         // Uses the distance from before this frame's move; pickup happens under 2 units.
-        if (a < 2)
+        if (距离 < 2)
         {
             跟随 = false;
             拾取();

@@ -40,14 +40,14 @@ public class 血包 : MonoBehaviour
 
     void 跟随玩家()
     {
-        var a = Vector3.Distance(transform.position, player.position);
+        var 距离 = Vector3.Distance(transform.position, player.position);
 
         // Overshoots toward a point 8 units beyond the player with a faster 0.1 factor than the
         // energy pack, scaled by 标准帧率.
         transform.position = Vector3.Lerp(transform.position, player.position - (transform.position - player.position).normalized * 8, 0.1f * Time.deltaTime * 游戏设置.标准帧率);
 
         // Distance is measured before the move; under 2 units it heals and destroys itself.
-        if (a < 2)
+        if (距离 < 2)
         {
             跟随 = false;
             拾取();

@@ -3,14 +3,14 @@ using UnityEngine;
 public class 道具_绝对抗性 : 被动道具//免疫击退
 {
     Transform player;
-    bool b;
+    bool 原设置;
 
     public enum 抗性类型 { 免疫击退, 免疫碰撞 }
     [SerializeField]
     抗性类型 类型;
 
     /// <summary>
-    /// Saves the player's original flag in b before overriding it, so 销毁 can put it back.
+    /// Saves the player's original flag in 原设置 before overriding it, so 销毁 can put it back.
     /// </summary>
     private void Start()
     {
@@ -18,12 +18,12 @@ public class 道具_绝对抗性 : 被动道具//免疫击退
         switch (类型)
         {
             case 抗性类型.免疫击退:
-                b = player.GetComponent<Rigidbody>().isKinematic;
+                原设置 = player.GetComponent<Rigidbody>().isKinematic;
                 // A kinematic Rigidbody is not moved by physics forces, which blocks knockback.
                 player.GetComponent<Rigidbody>().isKinematic = true;
                 break;
             case 抗性类型.免疫碰撞:
-                b = player.GetComponent<Collider>().isTrigger;
+                原设置 = player.GetComponent<Collider>().isTrigger;
                 // A trigger collider produces no physical collision response.
                 player.GetComponent<Collider>().isTrigger = true;
                 break;
@@ -57,10 +57,10 @@ public class 道具_绝对抗性 : 被动道具//免疫击退
         switch (类型)
         {
             case 抗性类型.免疫击退:
-                player.GetComponent<Rigidbody>().isKinematic = b;
+                player.GetComponent<Rigidbody>().isKinematic = 原设置;
                 break;
             case 抗性类型.免疫碰撞:
-                player.GetComponent<Collider>().isTrigger = b;
+                player.GetComponent<Collider>().isTrigger = 原设置;
                 break;
             default:
                 break;
