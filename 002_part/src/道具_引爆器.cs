@@ -22,14 +22,14 @@ public class 道具_引爆器 : 被动道具
     /// </summary>
     public void 事件(事件_buff_火种 e)
     {
-        Buff基础 b = e.buff.GetComponent<Buff基础>();
-        if (b)
+        Buff基础 buff = e.buff.GetComponent<Buff基础>();
+        if (buff)
         {
-            b.初始化时间和层数();
-            Transform t =Instantiate(特效,e.目标.position,transform.rotation) as Transform;
+            buff.初始化时间和层数();
+            Transform 爆炸 =Instantiate(特效,e.目标.position,transform.rotation);
             // The explosion grows 20% per item, so 3 items give a scale of 1.6.
-            t.localScale = Vector3.one * (1 + (int)道具数量 * 0.2f);
-            t.gameObject.SetActive(true);
+            爆炸.localScale = Vector3.one * (1 + (int)道具数量 * 0.2f);
+            爆炸.gameObject.SetActive(true);
         }
     }
 

@@ -13,9 +13,9 @@ public class 道具_能量包 : 被动道具
     {
         // Each kill spawns one pack worth 基础 + 增加 × items at the death position. For example, 10 +
         // 1 × 3 = 13.
-        Transform t = Instantiate(能量包) as Transform;
-        t.gameObject.SetActive(true);
-        t.GetComponent<能量包>().初始化(基础 + 增加 * (int)道具数量, e.坐标);
+        Transform 新能量包 = Instantiate(能量包);
+        新能量包.gameObject.SetActive(true);
+        新能量包.GetComponent<能量包>().初始化(基础 + 增加 * (int)道具数量, e.坐标);
     }
 
     public void 刷新描述()

@@ -13,9 +13,9 @@ public class 道具_血包 : 被动道具
     {
         // Each kill spawns one pack healing 基础回血 + 回血增加 × items at the death position. For
         // example, 10 + 1 × 2 = 12.
-        Transform t = Instantiate(血包) as Transform;
-        t.gameObject.SetActive(true);
-        t.GetComponent<血包>().初始化(基础回血 + 回血增加 * (int)道具数量, e.坐标);
+        Transform 新血包 = Instantiate(血包);
+        新血包.gameObject.SetActive(true);
+        新血包.GetComponent<血包>().初始化(基础回血 + 回血增加 * (int)道具数量, e.坐标);
     }
 
     public void 刷新描述()
