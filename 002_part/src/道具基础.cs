@@ -71,13 +71,13 @@ public class 道具基础 : MonoBehaviour , IPointerEnterHandler , IPointerExitH
             return;
         }
         // A count of zero or below removes the slot.
-        if (玩家状态.玩家道具[ID] <= (ObscuredInt)0)
+        if (玩家状态.玩家道具[ID] <= 0)
         {
             删除道具();
             return;
         }
         道具数量 = 玩家状态.玩家道具[ID];
-        if(道具数量 > (ObscuredInt)0)
+        if(道具数量 > 0)
         {
             道具数量 = 玩家状态.玩家道具[ID];
             刷新数量();
