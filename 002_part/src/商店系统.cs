@@ -17,16 +17,16 @@ using System;
     /// <summary>
     /// Shallow copy: 物品组 and the UI references stay shared with the source entry.
     /// </summary>
-    public 道具等级划分(道具等级划分 val)
+    public 道具等级划分(道具等级划分 源)
     {
-        this.等级名称 = val.等级名称;
-        this.颜色 = val.颜色;
-        this.最低价格 = val.最低价格;
-        this.最高价格 = val.最高价格;
-        this.当前刷新概率 = val.当前刷新概率;
-        this.物品组 = val.物品组;
-        this.等级显示 = val.等级显示;
-        this.概率显示 = val.概率显示;
+        this.等级名称 = 源.等级名称;
+        this.颜色 = 源.颜色;
+        this.最低价格 = 源.最低价格;
+        this.最高价格 = 源.最高价格;
+        this.当前刷新概率 = 源.当前刷新概率;
+        this.物品组 = 源.物品组;
+        this.等级显示 = 源.等级显示;
+        this.概率显示 = 源.概率显示;
     }
 }
 public class 商店系统 : MonoBehaviour
@@ -278,12 +278,12 @@ public class 商店系统 : MonoBehaviour
         刷新概率显示();
 
         // Adding item keys to weapon keys throws if an ID appears in both.
-        var temps = new Dictionary<int, AntiCheatTK.ObscuredInt>(玩家状态.玩家武器);
+        var 全部物品 = new Dictionary<int, AntiCheatTK.ObscuredInt>(玩家状态.玩家武器);
         foreach (int key in 玩家状态.玩家道具.Keys)
         {
-            temps.Add(key, 玩家状态.玩家道具[key]);
+            全部物品.Add(key, 玩家状态.玩家道具[key]);
         }
-        武器列表.武器列表物体.GetComponent<武器列表>().刷新显示(temps, 0);
+        武器列表.武器列表物体.GetComponent<武器列表>().刷新显示(全部物品, 0);
     }
     private void 刷新商店物品显示()
     {
@@ -345,10 +345,10 @@ public class 商店系统 : MonoBehaviour
     {
         材料数.text = 玩家状态.材料.ToString();
         int 实际容量 = 0;
-        foreach (AntiCheatTK.ObscuredInt num in 商店物品)
+        foreach (AntiCheatTK.ObscuredInt e in 商店物品)
         {
-            int n = num;
-            if (字典.道具.ContainsKey(n)) 实际容量++;
+            int ID = e;
+            if (字典.道具.ContainsKey(ID)) 实际容量++;
         }
         容量数.text = "" + 实际容量 + "/" + 当前商店容量;
 
