@@ -144,9 +144,9 @@ public class 道具_僚机_僚机行动 : MonoBehaviour {
         }
     }
 
-    void 朝向(Transform val)
+    void 朝向(Transform 对象)
     {
-        Vector3 dir = (val.position - transform.position).normalized;
+        Vector3 dir = (对象.position - transform.position).normalized;
         dir = new Vector3(dir.x, dir.y, 0);
         // The lerp t is scaled by dt * 标准帧率, so the wingman turns about 0.5 of the way per frame
         // at the standard frame rate, and at a similar speed at other rates.

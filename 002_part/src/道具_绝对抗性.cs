@@ -34,19 +34,19 @@ public class 道具_绝对抗性 : 被动道具//免疫击退
 
     public void 刷新描述()
     {
-        string s = "";
+        string 结果 = "";
         switch (类型)
         {
             case 抗性类型.免疫击退:
-                s = "<color=#FF0000>免疫击退</color> \n ";
+                结果 = "<color=#FF0000>免疫击退</color> \n ";
                 break;
             case 抗性类型.免疫碰撞:
-                s = "<color=#FF0000>免疫碰撞</color>\n ";
+                结果 = "<color=#FF0000>免疫碰撞</color>\n ";
                 break;
             default:
                 break;
         }
-        描述 = s;
+        描述 = 结果;
     }
 
     /// <summary>
