@@ -69,7 +69,7 @@ public class 宝箱 : MonoBehaviour
         }
         if (宝箱图片)
         {
-            GetComponent<Transform>().GetComponent<SpriteRenderer>().sprite = 宝箱图片;
+            GetComponent<SpriteRenderer>().sprite = 宝箱图片;
         }
         // Every chest adds a listener to the one shared button, and removes it in OnDestroy. 解锁 therefore
         // checks 进入的物体 so that only the current chest acts.
@@ -80,7 +80,7 @@ public class 宝箱 : MonoBehaviour
 
     private void 延迟启用()
     {
-        GetComponent<Transform>().GetComponent<Collider>().enabled = true;
+        GetComponent<Collider>().enabled = true;
     }
 
     private void Update()

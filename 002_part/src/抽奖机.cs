@@ -24,7 +24,7 @@ public class 抽奖机 : MonoBehaviour
     private static Transform 进入的物体;
     private static Transform 信息显示;
     private static Button 按钮;
-    private static Image 需求Iamge;
+    private static Image 需求Image;
     private static Image 获得Image;
     private static Transform 被动道具组;
     private int 需求道具ID;
@@ -55,7 +55,7 @@ public class 抽奖机 : MonoBehaviour
             信息显示 = GameObject.Find("Canvas").transform.Find("UI").Find("界面").Find("抽奖机信息UI");
             被动道具组 = GameObject.Find("Canvas").transform.Find("UI").Find("界面").Find("道具显示").Find("被动道具");
             按钮 = 信息显示.GetComponent<Button>();
-            需求Iamge = 信息显示.Find("需求").GetComponent<Image>();
+            需求Image = 信息显示.Find("需求").GetComponent<Image>();
             获得Image = 信息显示.Find("获得").GetComponent<Image>();
 
             switch (游戏设置.平台)
@@ -101,7 +101,7 @@ public class 抽奖机 : MonoBehaviour
 
     private void 延迟启用()
     {
-        GetComponent<Transform>().GetComponent<Collider>().enabled = true;
+        GetComponent<Collider>().enabled = true;
     }
 
     public void 交换()
@@ -189,7 +189,7 @@ public class 抽奖机 : MonoBehaviour
         {
             进入的物体 = transform;
             获得Image.overrideSprite = Resources.Load(字典.道具[获得道具ID].图片, typeof(Sprite)) as Sprite;
-            需求Iamge.overrideSprite = 默认需求道具图片;
+            需求Image.overrideSprite = 默认需求道具图片;
             是否启用 = true;
             信息显示.position = Camera.main.WorldToScreenPoint(transform.position);
         }

@@ -112,7 +112,7 @@ public class 物品掉落 : MonoBehaviour
             物品类型 = 掉落内容[i].物品池;
             // Mode scaling: 0.02 becomes about 0.0133 in 无尽模式 and 0.01 in 无尽梦魇; in 防御模式 only
             // 触发-type drops keep their chance.
-            掉落概率 = 掉落概率 = 掉落内容[i].掉落概率;
+            掉落概率 = 掉落内容[i].掉落概率;
             //依据游戏模式调整掉落概率
             switch (游戏设置.游戏模式)
             {
