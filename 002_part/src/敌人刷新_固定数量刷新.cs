@@ -37,9 +37,9 @@ public class 敌人刷新_固定数量刷新 : MonoBehaviour
     /// </summary>
     public static Transform 刷新敌人_随机(Transform 怪物)
     {
-        Vector2 vector = 自适应分辨率.摄像机比例 * Camera.main.orthographicSize;
-        Vector3 vector2 = Vector3.zero;
-        Vector3 b = new Vector3(vector.x, vector.y, 0f) + new Vector3(2f, 2f, 0f) * 2f / 3f;
+        Vector2 取值范围 = 自适应分辨率.摄像机比例 * Camera.main.orthographicSize;
+        Vector3 坐标 = Vector3.zero;
+        Vector3 b = new Vector3(取值范围.x, 取值范围.y, 0f) + new Vector3(2f, 2f, 0f) * 2f / 3f;
         if (Random.Range(0, 2) == 0)
         {
             b -= new Vector3(Random.Range(0f, b.x * 2f), 0f, 0f);
@@ -50,29 +50,29 @@ public class 敌人刷新_固定数量刷新 : MonoBehaviour
         }
         if (Random.Range(0, 2) == 0)
         {
-            vector2 = 玩家状态.Player.position + b;
+            坐标 = 玩家状态.Player.position + b;
         }
         else
         {
-            vector2 = 玩家状态.Player.position - b;
+            坐标 = 玩家状态.Player.position - b;
         }
-        Transform obj = Object.Instantiate(怪物, vector2, Quaternion.identity);
+        Transform 敌人实例 = Object.Instantiate(怪物, 坐标, Quaternion.identity);
         Transform parent = GameObject.Find("敌人组").transform;
-        obj.SetParent(parent);
-        return obj;
+        敌人实例.SetParent(parent);
+        return 敌人实例;
     }
 
     private void Start()
     {
-        int num = 客户端.多人游戏控制模块.脚本.玩家ID;
+        int id = 客户端.多人游戏控制模块.脚本.玩家ID;
         // -1 means no ID has been assigned yet, so Start is re-invoked every second; only IDs 0
         // and 1 go on to spawn.
-        if (num == -1)
+        if (id == -1)
         {
             Invoke("Start", 1f);
             return;
         }
-        if (num != 0 && num != 1)
+        if (id != 0 && id != 1)
         {
             return;
         }
@@ -98,17 +98,15 @@ public class 敌人刷新_固定数量刷新 : MonoBehaviour
             yield return new WaitForSeconds(1f);
         }
 
-        int num = 总数;
-        敌人刷新内容[] array2 = 内容;
-        foreach (敌人刷新内容 内容 in array2)
+        foreach (敌人刷新内容 内容 in this.内容)
         {
             for (int i = 0; i < 内容.刷新数量; i++)
             {
-                Vector2 vector = 自适应分辨率.摄像机比例 * Camera.main.orthographicSize;
-                Vector3 vector2 = Vector3.zero;
+                Vector2 取值范围 = 自适应分辨率.摄像机比例 * Camera.main.orthographicSize;
+                Vector3 坐标 = Vector3.zero;
                 if (方式 == 敌人刷新方式.随机位置)
                 {
-                    Vector3 b = new Vector3(vector.x, vector.y, 0f) + new Vector3(2f, 2f, 0f);
+                    Vector3 b = new Vector3(取值范围.x, 取值范围.y, 0f) + new Vector3(2f, 2f, 0f);
                     if (Random.Range(0, 2) == 0)
                     {
                         b -= new Vector3(Random.Range(0f, b.x * 2f), 0f, 0f);
@@ -119,22 +117,22 @@ public class 敌人刷新_固定数量刷新 : MonoBehaviour
                     }
                     if (Random.Range(0, 2) == 0)
                     {
-                        vector2 = 玩家状态.Player.position + b;
+                        坐标 = 玩家状态.Player.position + b;
                     }
                     else
                     {
-                        vector2 = 玩家状态.Player.position - b;
+                        坐标 = 玩家状态.Player.position - b;
                     }
                 }
                 if (方式 == 敌人刷新方式.固定位置)
                 {
-                    vector2 = 固定刷新位置[Random.Range(0, 固定刷新位置.Length)].position;
+                    坐标 = 固定刷新位置[Random.Range(0, 固定刷新位置.Length)].position;
                 }
-                Transform transform = Object.Instantiate(内容.刷新目标, vector2, Quaternion.identity);
-                transform.SetParent(敌人组);
+                Transform 敌人实例 = Object.Instantiate(内容.刷新目标, 坐标, Quaternion.identity);
+                敌人实例.SetParent(敌人组);
                 // Spreads 时间内刷完 evenly over all spawns: 10 s for 20 enemies waits 0.5 s after each
                 // one.
-                yield return new WaitForSeconds(时间内刷完 / num);
+                yield return new WaitForSeconds(时间内刷完 / 总数);
             }
         }
         Object.Destroy(gameObject);

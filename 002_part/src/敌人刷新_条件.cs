@@ -37,13 +37,13 @@ public class 敌人刷新_条件 : MonoBehaviour
 
     protected void Start()
     {
-        int num = 客户端.多人游戏控制模块.脚本.玩家ID;
-        if (num == -1)
+        int id = 客户端.多人游戏控制模块.脚本.玩家ID;
+        if (id == -1)
         {
             Invoke("Start", 1f);
             return;
         }
-        if (num != 0 && num != 1)
+        if (id != 0 && id != 1)
         {
             return;
         }

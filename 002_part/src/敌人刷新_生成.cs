@@ -112,8 +112,8 @@ public class 敌人刷新_生成 : MonoBehaviour
 
     public Vector3[] 计算坐标()
     {
-        Vector2 vector = 自适应分辨率.摄像机比例;
-        Vector3[] array = new Vector3[每波数量];
+        Vector2 取值范围 = 自适应分辨率.摄像机比例;
+        Vector3[] 坐标组 = new Vector3[每波数量];
         if (刷新坐标 != null)
         {
             pos = 刷新坐标.position;
@@ -128,7 +128,7 @@ public class 敌人刷新_生成 : MonoBehaviour
                     // 摄像机比例 plus 2 units and centred on the camera. One axis slides across the
                     // full box and the other stays at the edge. Example: ratio (8,4.5) gives
                     // b=(10,6.5), so a slid x lands in (-10,10] with y=6.5.
-                    Vector3 b = new Vector3(vector.x, vector.y, 0f) + new Vector3(2f, 2f, 0f);
+                    Vector3 b = new Vector3(取值范围.x, 取值范围.y, 0f) + new Vector3(2f, 2f, 0f);
                     if (Random.Range(0, 2) == 0)
                     {
                         b -= new Vector3(Random.Range(0f, b.x * 2f), 0f, 0f);
@@ -141,24 +141,24 @@ public class 敌人刷新_生成 : MonoBehaviour
                     break;
                 }
         }
-        // Fills a triangle: num2 is both the row number and its length, and num is the slot within
+        // Fills a triangle: 梯队Y is both the row number and its length, and 梯队X is the slot within
         // the row. Row r sits at y=r-1 and starts at x=-r, with slots 0.5 apart. For 4 enemies the
         // offsets are (-1,0), (-2,1), (-1.5,1) and (-3,2), each added to pos.
-        int num = 0;
-        int num2 = 1;
+        int 梯队X = 0;
+        int 梯队Y = 1;
         for (int i = 0; i < 每波数量; i++)
         {
-            Vector3 vector2 = new Vector3((float)(-num2) + (float)num * 0.5f, num2 - 1, 0f);
-            num++;
-            if (num == num2)
+            Vector3 偏移 = new Vector3(-梯队Y + 梯队X * 0.5f, 梯队Y - 1, 0f);
+            梯队X++;
+            if (梯队X == 梯队Y)
             {
-                num2++;
-                num = 0;
+                梯队Y++;
+                梯队X = 0;
             }
 
-            array[i] = pos + vector2;
+            坐标组[i] = pos + 偏移;
         }
-        return array;
+        return 坐标组;
     }
 
     public IEnumerator 生成()
@@ -166,8 +166,8 @@ public class 敌人刷新_生成 : MonoBehaviour
         Vector3[] 坐标 = 计算坐标();
         for (int i = 0; i < 坐标.Length; i++)
         {
-            Transform obj = Object.Instantiate(敌人, 坐标[i], Quaternion.identity);
-            obj.SetParent(敌人组);
+            Transform 敌人实例 = Object.Instantiate(敌人, 坐标[i], Quaternion.identity);
+            敌人实例.SetParent(敌人组);
             yield return new WaitForSeconds(0.1f * (1f + Random.Range(-0.1f, 0.1f)));
         }
         yield return null;
@@ -187,9 +187,9 @@ public class 敌人刷新_生成 : MonoBehaviour
             Vector3[] 坐标 = 计算坐标();
             for (int i = 0; i < 坐标.Length; i++)
             {
-                Transform transform = Object.Instantiate(敌人, 坐标[i], Quaternion.identity);
-                transform.SetParent(敌人组);
-                transform.gameObject.SetActive(value: true);
+                Transform 敌人实例 = Object.Instantiate(敌人, 坐标[i], Quaternion.identity);
+                敌人实例.SetParent(敌人组);
+                敌人实例.gameObject.SetActive(value: true);
                 yield return new WaitForSeconds(0.1f * (1f + Random.Range(-0.1f, 0.1f)));
             }
             刷新次数--;
@@ -199,9 +199,9 @@ public class 敌人刷新_生成 : MonoBehaviour
         yield return null;
     }
 
-    public IEnumerator I刷怪一波_随机(Transform item, int 数量)
+    public IEnumerator I刷怪一波_随机(Transform 刷新目标, int 数量)
     {
-        if (数量 <= 0 || item == null)
+        if (数量 <= 0 || 刷新目标 == null)
         {
             yield break;
         }
@@ -210,9 +210,9 @@ public class 敌人刷新_生成 : MonoBehaviour
         Vector3[] 坐标 = 计算坐标();
         for (int i = 0; i < 数量; i++)
         {
-            Transform transform = Object.Instantiate(item, 坐标[i], Quaternion.identity);
-            transform.SetParent(敌人组);
-            transform.gameObject.SetActive(value: true);
+            Transform 敌人实例 = Object.Instantiate(刷新目标, 坐标[i], Quaternion.identity);
+            敌人实例.SetParent(敌人组);
+            敌人实例.gameObject.SetActive(value: true);
             yield return new WaitForSeconds(0.1f * (1f + Random.Range(-0.1f, 0.1f)));
         }
         yield return null;
@@ -225,9 +225,9 @@ public class 敌人刷新_生成 : MonoBehaviour
             Vector3[] 生成坐标 = 计算坐标();
             for (int i = 0; i < 生成坐标.Length; i++)
             {
-                Transform transform = Object.Instantiate(敌人, 生成坐标[i], Quaternion.identity);
-                transform.SetParent(敌人组);
-                transform.gameObject.SetActive(value: true);
+                Transform 敌人实例 = Object.Instantiate(敌人, 生成坐标[i], Quaternion.identity);
+                敌人实例.SetParent(敌人组);
+                敌人实例.gameObject.SetActive(value: true);
                 yield return new WaitForSeconds(0.1f * (1f + Random.Range(-0.1f, 0.1f)));
             }
             yield return new WaitForSeconds(1f + 刷新频率 * (1f + Random.Range(-0.3f, 0.3f)));
