@@ -1,4 +1,5 @@
 using UnityEngine;
+using Protocol.Code;
 using Protocol.Dto;
 
 /// <summary>
@@ -29,7 +30,7 @@ public class 生物移动 : MonoBehaviour
                 动作.物体ID = 物体.物体ID;
                 动作.物体类型 = 物体.物体类型;
                 动作.动作_移动 = 数据;
-                客户端.NetManager.Instance.Execute(0, new 客户端.SocketMsg(11, 503, 动作));
+                客户端.NetManager.Instance.Execute((int)客户端.Event_Code.SEND_MESSAGE, new 客户端.SocketMsg(OpCode.游戏模块, 物体操作.物体移动, 动作));
             }
         }
     }
