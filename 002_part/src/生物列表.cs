@@ -14,7 +14,7 @@ public class 生物列表 : MonoBehaviour
     private void Awake()
     {
         // The first instance wins: later instances leave 脚本 alone but still run their own Start.
-        if (!!脚本)
+        if (脚本)
         {
             return;
         }
@@ -40,21 +40,21 @@ public class 生物列表 : MonoBehaviour
         脚本.敌人最优先 = this.敌人最优先;
         脚本.友方最优先 = this.友方最优先;
     }
-    public void 添加生物(Transform item)
+    public void 添加生物(Transform 生物)
         {
             // Sorted by tag; any tag other than these four is ignored, and the player's "Player"
             // tag counts as friendly.
-            switch (item.tag)
+            switch (生物.tag)
             {
                 case "敌人":
-                    敌人列表.Add(item);
+                    敌人列表.Add(生物);
                     break;
                 case "Player":
                 case "友方":
-                    友方列表.Add(item);
+                    友方列表.Add(生物);
                     break;
                 case "建筑":
-                    建筑列表.Add(item);
+                    建筑列表.Add(生物);
                     break;
             }
         }

@@ -6,9 +6,9 @@ public class 生物登记表 : MonoBehaviour
     //登记表
     public static Dictionary<生物类型, List<Transform>> 生物表;
     //登记
-    public static void 登记(生物类型 类型, Transform val)
+    public static void 登记(生物类型 类型, Transform 生物)
     {
-        if (val == null)
+        if (生物 == null)
         {
             return;
         }
@@ -19,12 +19,12 @@ public class 生物登记表 : MonoBehaviour
             // that has lost a key.
             生物表.Add(类型, new List<Transform>());
         }
-        生物表[类型].Add(val);
+        生物表[类型].Add(生物);
     }
     //注销
-    public static void 注销(生物类型 类型, Transform val)
+    public static void 注销(生物类型 类型, Transform 生物)
     {
-        if (val == null)
+        if (生物 == null)
         {
             return;
         }
@@ -32,12 +32,12 @@ public class 生物登记表 : MonoBehaviour
         {
             return;
         }
-        if (!生物表[类型].Contains(val))
+        if (!生物表[类型].Contains(生物))
         {
             return;
         }
         // Removes only the first match, so a Transform registered twice stays listed once.
-        生物表[类型].Remove(val);
+        生物表[类型].Remove(生物);
     }
     // 初始化
     public static void 初始化()
