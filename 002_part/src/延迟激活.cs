@@ -16,9 +16,9 @@ public class 延迟激活 : MonoBehaviour
 
     private void 激活()
     {
-        foreach (GameObject item in 激活物体)
+        foreach (GameObject 物体 in 激活物体)
         {
-            item.SetActive(true);
+            物体.SetActive(true);
         }
     }
 

@@ -206,9 +206,9 @@ public class 敌人AI_Boss_死神飞船 : 敌人AI_基础
             技能_旋转射击中 = true;
             for(int i = 0;i<6;i++)
             {
-                foreach (GameObject item in 旋转发射槽)
+                foreach (GameObject 发射槽 in 旋转发射槽)
                 {
-                    item.transform.SendMessage("攻击");
+                    发射槽.transform.SendMessage("攻击");
                     yield return new WaitForSeconds(0.5f);
                 }
                 yield return new WaitForSeconds(1f);

@@ -96,10 +96,10 @@ public class 敌人AI_Boss_航母 : 敌人AI_基础
         // With 4 launchers this fires 12 missiles and spends 1.5 s before the 10 s pause.
         for (int i = 0; i < 发射波次; i++)
         {
-            foreach (var item in 导弹发射器)
+            foreach (var 发射器 in 导弹发射器)
             {
-                伤害参数.发射器 = item;
-                Transform go = Instantiate(导弹, item.position, Quaternion.identity);
+                伤害参数.发射器 = 发射器;
+                Transform go = Instantiate(导弹, 发射器.position, Quaternion.identity);
                 go.gameObject.SetActive(true);
                 go.SendMessage("设置子弹伤害", 伤害参数, SendMessageOptions.DontRequireReceiver);
                 go.GetComponent<子弹_空对地导弹>().目标 = 玩家状态.Player;

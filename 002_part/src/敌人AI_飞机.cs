@@ -88,7 +88,7 @@ public class 敌人AI_飞机 : 敌人AI_基础
         }
     }
 
-    void 移动(Transform item)
+    void 移动(Transform 跟随目标)
     {
     }
 }

@@ -39,18 +39,18 @@ public class 箱子刷新 : MonoBehaviour
         int 数量 = 刷新数量;
         // The weights are rebuilt in array order on every call, so the returned index points back
         // into 宝箱刷新.
-        List<int> ls = new List<int>();
-        foreach(var item in 宝箱刷新)
+        List<int> 概率组 = new List<int>();
+        foreach(var 参数 in 宝箱刷新)
         {
-            ls.Add(item.刷新概率);
+            概率组.Add(参数.刷新概率);
         }
         while(数量 > 0)
         {
             数量--;
-            int index = 工具.计算概率(ls.ToArray());
+            int index = 工具.计算概率(概率组.ToArray());
             var dir = 工具.随机方向();
             Transform go = Instantiate(宝箱刷新[index].宝箱, dir * 范围.玩家范围限制, Quaternion.identity, 父物体);
-            go.transform.gameObject.SetActive(true);
+            go.gameObject.SetActive(true);
         }
     }
 }

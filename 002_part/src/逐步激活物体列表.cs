@@ -22,14 +22,14 @@ public class 逐步激活物体列表 : MonoBehaviour
 
     IEnumerator 逐步激活()
     {
-        foreach(var item in 待激活物体列表)
+        foreach(var 物体 in 待激活物体列表)
         {
-            item.gameObject.SetActive(false);
+            物体.SetActive(false);
         }
         yield return new WaitForSeconds(初始延迟);
-        foreach(var item in 待激活物体列表)
+        foreach(var 物体 in 待激活物体列表)
         {
-            item.gameObject.SetActive(true);
+            物体.SetActive(true);
             // There is also a pause after the last object, but nothing follows it.
             yield return new WaitForSeconds(UnityEngine.Random.Range(激活延迟.x, 激活延迟.y));
         }
