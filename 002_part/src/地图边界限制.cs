@@ -25,25 +25,25 @@ public class 地图边界限制 : MonoBehaviour
     /// <summary>
     /// 255,255 is only a starting value so the first frame never matches and the grid check runs.
     /// </summary>
-    Vector2Int 临时v2 = new Vector2Int(255, 255);
+    Vector2Int 上次区块坐标 = new Vector2Int(255, 255);
 
     /// <summary>
     /// Runs only when the player's zone coordinate changes, then checks a 5x5 grid of zones around
     /// it, offsets -2 to 2 times 区块大小.
     /// </summary>
-    void 临时()
+    void 检测周边区块()
     {
-        if (区块.获取区块坐标(player.position) != 临时v2)
+        if (区块.获取区块坐标(player.position) != 上次区块坐标)
         {
-            临时v2 = 区块.获取区块坐标(player.position);
+            上次区块坐标 = 区块.获取区块坐标(player.position);
 
             for (int i = -2; i < 3; i++)
             {
                 for (int j = -2; j < 3; j++)
                 {
                     区块.检测当前区块(new Vector3(
-                        临时v2.x + i * 游戏设置.区块大小,
-                        临时v2.y +  j * 游戏设置.区块大小,
+                        上次区块坐标.x + i * 游戏设置.区块大小,
+                        上次区块坐标.y +  j * 游戏设置.区块大小,
                         0
                         ));
                 }
@@ -53,7 +53,7 @@ public class 地图边界限制 : MonoBehaviour
 
     void Update()
     {
-        临时();
+        检测周边区块();
 
         var 玩家区块坐标 = 区块.获取区块坐标(player.position);
 

@@ -24,7 +24,7 @@ public class 敌人AI_Boss_冰蛋 : 敌人AI_基础
 
     float t;
     float 当前转向速度;
-    bool b;
+    bool 冲刺中;
     float t1;
     [SerializeField]
     float 保持距离_距离 = 10;
@@ -86,15 +86,15 @@ public class 敌人AI_Boss_冰蛋 : 敌人AI_基础
 
             transform.position += transform.up * 属性.移速 * 0.2f * 0.98f * Time.deltaTime * 游戏设置.标准帧率 * 加速 ;
 
-            if (b)
+            if (冲刺中)
             {
                 执行 = 0;
-                b = false;
+                冲刺中 = false;
             }
         }
         else
         {
-            b = true;
+            冲刺中 = true;
             当前转向速度 = 0;
             transform.position += transform.up * 属性.移速 * 0.4f * 0.98f * Time.deltaTime * 游戏设置.标准帧率 * 加速;
         }

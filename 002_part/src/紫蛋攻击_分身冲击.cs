@@ -30,7 +30,7 @@ public class 紫蛋攻击_分身冲击 : MonoBehaviour
     /// Starting at -1 adds one second to the delay. A 行动延迟 of 0.5 starts movement after 1.5 s.
     /// </summary>
     float time = -1f;
-    bool b = true;
+    bool 待换阴影材质 = true;
 
     // Update is called once per frame
     void Update()
@@ -39,11 +39,11 @@ public class 紫蛋攻击_分身冲击 : MonoBehaviour
         {
             SR.color = SR.color + new Color(0f, 0f, 0f, 0.8f * Time.deltaTime);
         }
-        else if(b)
+        else if(待换阴影材质)
         {
             SR.material = 阴影材质;
             // The flag makes the material swap happen only once.
-            b = false;
+            待换阴影材质 = false;
         }
 
         time += Time.deltaTime;
