@@ -65,17 +65,17 @@ public class 地图区块_宝箱刷新 : MonoBehaviour
         // under par.
         Destroy(gameObject, 0.1f);
     }
-    void 生成宝箱(Vector2 val)
+    void 生成宝箱(Vector2 坐标)
 	{
-		Vector3 刷新坐标 = new Vector3(val.x, val.y, 0);
-		Transform tempt = Object.Instantiate(宝箱);
-		tempt.position = 刷新坐标;
-		宝箱参数类 temp = 字典.宝箱[等级];
-		Sprite v = Resources.Load(temp.图片地址, typeof(Sprite)) as Sprite;
+		Vector3 刷新坐标 = new Vector3(坐标.x, 坐标.y, 0);
+		Transform 新宝箱 = Object.Instantiate(宝箱);
+		新宝箱.position = 刷新坐标;
+		宝箱参数类 宝箱参数 = 字典.宝箱[等级];
+		Sprite 图片 = Resources.Load(宝箱参数.图片地址, typeof(Sprite)) as Sprite;
 
-		tempt.GetComponent<宝箱>().设置属性(v, temp.物品池组, temp.花费材料);
+		新宝箱.GetComponent<宝箱>().设置属性(图片, 宝箱参数.物品池组, 宝箱参数.花费材料);
 
-		tempt.SetParent(par);
+		新宝箱.SetParent(par);
 	}
 
 }

@@ -67,16 +67,16 @@ public class 地图区块_抽奖机刷新 : MonoBehaviour
     }
 
 
-    void 生成抽奖机(Vector2 val)
+    void 生成抽奖机(Vector2 坐标)
     {
-        Vector3 刷新坐标 = new Vector3(val.x, val.y, 0);
-        Transform tempt = Object.Instantiate(抽奖机);
-        tempt.position = 刷新坐标;
+        Vector3 刷新坐标 = new Vector3(坐标.x, 坐标.y, 0);
+        Transform 新抽奖机 = Object.Instantiate(抽奖机);
+        新抽奖机.position = 刷新坐标;
         // 设置属性 runs before reparenting, so the machine is configured from the serialized 物品池
         // first.
-        tempt.GetComponent<抽奖机>().设置属性(物品池);
+        新抽奖机.GetComponent<抽奖机>().设置属性(物品池);
 
-        tempt.SetParent(par);
+        新抽奖机.SetParent(par);
     }
 
 

@@ -25,10 +25,9 @@ public class 敌人AI_移动方式 : MonoBehaviour
         {
             目标 = player;
         }        
-        Vector3 推力;
-        Vector3 角度 = 推力 = (目标.position - 自身.position).normalized;        
+        Vector3 角度 = (目标.position - 自身.position).normalized;        
         // The z part of the direction is removed so the turn stays in the XY plane.
-        自身.rotation = Quaternion.Lerp(自身.rotation, Quaternion.FromToRotation(Vector3.up, 角度 - new Vector3(0, 0, 推力.z)), 旋转速度 * Time.deltaTime);
+        自身.rotation = Quaternion.Lerp(自身.rotation, Quaternion.FromToRotation(Vector3.up, 角度 - new Vector3(0, 0, 角度.z)), 旋转速度 * Time.deltaTime);
     }
     public void 立刻转向(Transform 物体 = null, Transform 目标 = null)
     {

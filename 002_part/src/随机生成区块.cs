@@ -25,23 +25,20 @@ public class 随机生成区块 : MonoBehaviour
     void 计算()
     {
 
-        // The new array is overwritten right away; 排序 sorts 区块划分 in place and returns that same
-        // array.
-        生成区块方式[] temp = new 生成区块方式[区块划分.Length];
-
-        temp = 排序(区块划分);
+        // 排序 sorts 区块划分 in place and returns that same array.
+        生成区块方式[] 排序后 = 排序(区块划分);
 
         // After the descending sort, the first threshold below the peak height wins, so one zone
         // at most is spawned, the one with the highest threshold passed.
-        for (int i = 0; i < temp.Length; i++)
+        for (int i = 0; i < 排序后.Length; i++)
         {
-            if (波峰高度 > temp[i].波峰高度取值)
+            if (波峰高度 > 排序后[i].波峰高度取值)
             {
-                Transform tempt = Object.Instantiate(temp[i].生成区块, transform.position, transform.rotation);
+                Transform 新区块 = Object.Instantiate(排序后[i].生成区块, transform.position, transform.rotation);
                 // The spawned zone is named after its zone coordinate string, which other code
                 // reads back as a key.
-                tempt.name = 区块.获取区块坐标(transform.position).ToString();
-                tempt.SetParent(transform);
+                新区块.name = 区块.获取区块坐标(transform.position).ToString();
+                新区块.SetParent(transform);
                 return;
             }
         }

@@ -95,19 +95,19 @@ public class 随机生成物体 : MonoBehaviour
         }
     }
 
-    private void 生成宝箱(Vector2 val, 物体属性 v)
+    private void 生成宝箱(Vector2 坐标, 物体属性 属性)
     {
-        Vector3 pos = new Vector3(val.x, val.y, 0);
-        Transform newPrefab = Instantiate(v.物体);
+        Vector3 pos = new Vector3(坐标.x, 坐标.y, 0);
+        Transform newPrefab = Instantiate(属性.物体);
         newPrefab.position = pos;
         // A random angle or size is only applied when the range is not empty.
-        if (v.初始旋转.x < v.初始旋转.y)
+        if (属性.初始旋转.x < 属性.初始旋转.y)
         {
-            newPrefab.eulerAngles = new Vector3(0f, 0f, Random.Range(v.初始旋转.x, v.初始旋转.y));
+            newPrefab.eulerAngles = new Vector3(0f, 0f, Random.Range(属性.初始旋转.x, 属性.初始旋转.y));
         }
-        if (v.初始大小.x < v.初始大小.y)
+        if (属性.初始大小.x < 属性.初始大小.y)
         {
-            newPrefab.localScale = Vector3.one * Random.Range(v.初始大小.x, v.初始大小.y);
+            newPrefab.localScale = Vector3.one * Random.Range(属性.初始大小.x, 属性.初始大小.y);
         }
         // Parenting after placing keeps the world position, since SetParent keeps it by default.
         newPrefab.SetParent(par);
