@@ -84,15 +84,15 @@ public class 地图边界限制 : MonoBehaviour
         // 4000 materials.
         if (玩家状态.材料变化(-区块.已解锁区块.Count * 解锁区块价格))
         {
-            var temp = 玩家状态.Player.position;
+            var 玩家坐标 = 玩家状态.Player.position;
 
-            if (区块.已解锁区块.ContainsKey(区块.获取区块坐标(temp)))
+            if (区块.已解锁区块.ContainsKey(区块.获取区块坐标(玩家坐标)))
             {
-                区块.已解锁区块[区块.获取区块坐标(temp)].gameObject.SetActive(true);
+                区块.已解锁区块[区块.获取区块坐标(玩家坐标)].gameObject.SetActive(true);
             }
             else
             {
-                区块.检测当前区块(temp);
+                区块.检测当前区块(玩家坐标);
             }
         }
     }

@@ -139,8 +139,7 @@ public class 敌人AI_Boss_爬行者 : 敌人AI_基础
     }
     IEnumerator 攻击方式2()
     {
-        Transform[] 发射器组 = 发射器组2;
-        if (发射器组.Length == 0)
+        if (发射器组2.Length == 0)
         {
             是否移动 = true;
             yield break;
@@ -148,7 +147,7 @@ public class 敌人AI_Boss_爬行者 : 敌人AI_基础
         yield return new WaitForSeconds(0.5f);
         // Faces the target instantly so the whole group fires along the current heading.
         物体相关处理.立刻转向(transform, 目标.position);
-        发射器组攻击(发射器组);
+        发射器组攻击(发射器组2);
         yield return new WaitForSeconds(5);
         是否移动 = true;
         yield return null;

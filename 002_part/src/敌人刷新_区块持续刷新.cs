@@ -12,11 +12,11 @@ public class 敌人刷新_区块持续刷新 : MonoBehaviour
     private static Dictionary<string, 区块敌人持续刷新刷新[]> 刷新组 = new Dictionary<string, 区块敌人持续刷新刷新[]>();
     private 敌人刷新_生成 生成;
     private static string 当前所在区块名;
-    public static void 添加区块持续刷新敌人(string 区块名, 区块敌人持续刷新刷新[] val)
+    public static void 添加区块持续刷新敌人(string 区块名, 区块敌人持续刷新刷新[] 持续刷新)
     {
         if (!刷新组.ContainsKey(区块名))
         {
-            刷新组.Add(区块名, val);
+            刷新组.Add(区块名, 持续刷新);
         }
     }
 
