@@ -1,4 +1,5 @@
 using UnityEngine;
+using Protocol.Code;
 using 客户端;
 
 /// <summary>
@@ -20,7 +21,7 @@ public class 加载系统不销毁物体 : MonoBehaviour
 	private void 数据长度(object val)
 	{
 		// Encodes the value as message 11/104 only to log the packet length. Nothing is sent.
-		byte[] bytes = EncodeTool.EncodePacket(EncodeTool.EncodeMsg(new SocketMsg(11, 104, val)));
+		byte[] bytes = EncodeTool.EncodePacket(EncodeTool.EncodeMsg(new SocketMsg(OpCode.游戏模块, 玩家操作.物体基础数据同步, val)));
 		Debug.LogError(">>>>>>>>>>发送长度:" + bytes.Length);
 	}
 

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Protocol;
+using Protocol.Code;
 using Protocol.Dto;
 using CodeStage.AntiCheat.ObscuredTypes;
 
@@ -213,7 +214,7 @@ public class 玩家状态 : MonoBehaviour {
 		{
 			困难等级信息 信息 = new 困难等级信息();
 			信息.困难等级 = 困难等级;
-			客户端.NetManager.Instance.Execute(0, new 客户端.SocketMsg(11, 202, 信息));
+			客户端.NetManager.Instance.Execute(0, new 客户端.SocketMsg(OpCode.游戏模块, 玩家操作.困难等级同步, 信息));
 		}
 		// The achievement checks compare for equality, so they fire only when a change lands
 		// exactly on 20 or 37.
@@ -281,14 +282,14 @@ public class 玩家状态 : MonoBehaviour {
         {
             坐标数据 玩家位置 = new 坐标数据(Player.transform.position.x * 100, Player.transform.position.y * 100, Player.transform.position.z * 100);
             伤害显示数据 伤害数据 = new 伤害显示数据();
-            伤害数据.物体类型 = 1;
+            伤害数据.物体类型 = 物体类型.玩家;
             伤害数据.玩家ID = 客户端.多人游戏控制模块.脚本.玩家ID;
             伤害数据.伤害 = -val;
             伤害数据.伤害类型 = 伤害参数类型.无;
             伤害数据.当前生命值 = 生命;
             伤害数据.最大生命值 = 最大生命;
             伤害数据.位置 = 玩家位置;
-            客户端.NetManager.Instance.Execute(0, new 客户端.SocketMsg(11, 109, 伤害数据));
+            客户端.NetManager.Instance.Execute(0, new 客户端.SocketMsg(OpCode.游戏模块, 玩家操作.伤害显示, 伤害数据));
         }
 
     }
@@ -316,7 +317,7 @@ public class 玩家状态 : MonoBehaviour {
         {
             坐标数据 玩家位置 = new 坐标数据(Player.transform.position.x * 100, Player.transform.position.y * 100, Player.transform.position.z * 100);
             伤害显示数据 伤害数据 = new 伤害显示数据();
-            伤害数据.物体类型 = 1;
+            伤害数据.物体类型 = 物体类型.玩家;
             伤害数据.玩家ID = 客户端.多人游戏控制模块.脚本.玩家ID;
             伤害数据.伤害 = 伤害;
             伤害数据.伤害类型 = 类型;
@@ -325,7 +326,7 @@ public class 玩家状态 : MonoBehaviour {
             伤害数据.位置 = 玩家位置;
             Rigidbody 刚体 = Player.transform.GetComponent<Rigidbody>();
             伤害数据.推力 = new 坐标数据(刚体.velocity.x * 100, 刚体.velocity.y * 100, 刚体.velocity.z * 100);
-            客户端.NetManager.Instance.Execute(0, new 客户端.SocketMsg(11, 109, 伤害数据));
+            客户端.NetManager.Instance.Execute(0, new 客户端.SocketMsg(OpCode.游戏模块, 玩家操作.伤害显示, 伤害数据));
         }
         // A negative final damage goes to healing.
         if (伤害 < 0)
