@@ -16,8 +16,8 @@ public class 操作_PC : MonoBehaviour
     [SerializeField] private 操作模式 模式 = 操作模式.键盘_鼠标;
     [SerializeField] private Transform 主摄像机;
     private Transform player;
-    private float x;
-    private float z;
+    private float 朝向角度;
+    private float 前进速度;
 
     // Use this for initialization
     private void Start()
@@ -99,38 +99,38 @@ public class 操作_PC : MonoBehaviour
 
     private void 操作_模式一()
     {
-        player.eulerAngles = new Vector3(0, 0, x);
+        player.eulerAngles = new Vector3(0, 0, 朝向角度);
         if (!Input.GetKey(KeyCode.W) && !Input.GetKey(KeyCode.S))
         {
             // With no throttle, speed decays by its own fraction each frame, giving a smooth coast
             // toward zero.
-            z -= z * Time.deltaTime;
+            前进速度 -= 前进速度 * Time.deltaTime;
         }
 
         if (Input.GetKey(KeyCode.W))
         {
-            z += Time.deltaTime * 玩家状态.移动速度 / 10;
+            前进速度 += Time.deltaTime * 玩家状态.移动速度 / 10;
         }
 
         if (Input.GetKey(KeyCode.S))
         {
-            z -= Time.deltaTime * 玩家状态.移动速度 / 10;
+            前进速度 -= Time.deltaTime * 玩家状态.移动速度 / 10;
         }
 
         if (Input.GetKey(KeyCode.A))
         {
-            x += Time.deltaTime * 角速度;
+            朝向角度 += Time.deltaTime * 角速度;
         }
 
         if (Input.GetKey(KeyCode.D))
         {
-            x -= Time.deltaTime * 角速度;
+            朝向角度 -= Time.deltaTime * 角速度;
         }
 
         // Forward and reverse speed are both clamped to a tenth of 移动速度 per frame.
-        if (z > 玩家状态.移动速度 * 0.1f) z = 玩家状态.移动速度 * 0.1f;
-        if (z < -玩家状态.移动速度 * 0.1f) z = -玩家状态.移动速度 * 0.1f;
-        player.position += player.up * z;
+        if (前进速度 > 玩家状态.移动速度 * 0.1f) 前进速度 = 玩家状态.移动速度 * 0.1f;
+        if (前进速度 < -玩家状态.移动速度 * 0.1f) 前进速度 = -玩家状态.移动速度 * 0.1f;
+        player.position += player.up * 前进速度;
     }
 
     private void 摄像机_模式一()
@@ -139,11 +139,11 @@ public class 操作_PC : MonoBehaviour
 
     private void 摄像机_模式二()
     {
-        var p = 玩家状态.Player.position;
-        var m = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        var 玩家位置 = 玩家状态.Player.position;
+        var 鼠标位置 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         // The camera aims at the midpoint between player and cursor, keeping the main camera's
         // depth.
-        摄像机.摄像机方向 = new Vector3(p.x + m.x, p.y + m.y, 0) / 2 + new Vector3(0, 0, 主摄像机.position.z);
+        摄像机.摄像机方向 = new Vector3(玩家位置.x + 鼠标位置.x, 玩家位置.y + 鼠标位置.y, 0) / 2 + new Vector3(0, 0, 主摄像机.position.z);
     }
 
     private void 摄像机缩放()

@@ -68,17 +68,17 @@ public class 操作_安卓 : MonoBehaviour
             return;
         }
 
-        GameObject tmp = null;
+        GameObject 当前背景 = null;
         右摇杆.gameObject.SetActive(true);
-        foreach (var v in 操作模式对应背景)
+        foreach (var 对应 in 操作模式对应背景)
         {
-            if (v.模式 == 操作.操作_模式)
+            if (对应.模式 == 操作.操作_模式)
             {
-                tmp = v.摇杆背景;
+                当前背景 = 对应.摇杆背景;
             }
             else
             {
-                v.摇杆背景.SetActive(false);
+                对应.摇杆背景.SetActive(false);
             }
         }
 
@@ -88,9 +88,9 @@ public class 操作_安卓 : MonoBehaviour
             右摇杆.gameObject.SetActive(false);
         }
 
-        if (tmp)
+        if (当前背景)
         {
-            tmp.SetActive(true);
+            当前背景.SetActive(true);
         }
     }
 
@@ -161,13 +161,13 @@ public class 操作_安卓 : MonoBehaviour
     {
         for (var i = 0; i < Input.touchCount; i++)
         {
-            var m = Input.touches[i].position;
-            var mm = Camera.main.ScreenToWorldPoint(m);
+            var 触摸位置 = Input.touches[i].position;
+            var 射线起点 = Camera.main.ScreenToWorldPoint(触摸位置);
             // Depth is reset to the camera's own z so that the 20-unit ray along +z reaches the
             // play plane.
-            mm = new Vector3(mm.x, mm.y, Camera.main.transform.position.z);
+            射线起点 = new Vector3(射线起点.x, 射线起点.y, Camera.main.transform.position.z);
             RaycastHit hit;
-            if (Physics.Raycast(mm, Vector3.forward, out hit, 20,
+            if (Physics.Raycast(射线起点, Vector3.forward, out hit, 20,
                 1 << 12))
             {
                 if (hit.transform.tag == "道具箱")
@@ -187,18 +187,18 @@ public class 操作_安卓 : MonoBehaviour
 
     private void 右摇杆事件()
     {
-        var tmp = Vector3.zero;
+        var 方向 = Vector3.zero;
         if (!UI管理.是否打开UI)
         {
-            tmp = 摇杆事件(右摇杆_min, 右摇杆_max, ref 右摇杆触摸ID, ref 右摇杆启动, ref 右摇杆_杆, 右摇杆坐标,
+            方向 = 摇杆事件(右摇杆_min, 右摇杆_max, ref 右摇杆触摸ID, ref 右摇杆启动, ref 右摇杆_杆, 右摇杆坐标,
                 右摇杆_初始大小);
         }
 
         // A zero vector means no touch, so the last facing is kept instead of snapping to an angle
         // of zero.
-        if (tmp != Vector3.zero)
+        if (方向 != Vector3.zero)
         {
-            操作.旋转方向 = 物体相关处理.计算两点角度(Vector3.zero, tmp);
+            操作.旋转方向 = 物体相关处理.计算两点角度(Vector3.zero, 方向);
         }
     }
 
@@ -225,23 +225,23 @@ public class 操作_安卓 : MonoBehaviour
 
         // If the claimed finger is gone, the default Touch has phase Began, so a stale ID can
         // still report as pressed.
-        var t = new Touch();
+        var 触摸 = new Touch();
 
         for (var i = 0; i < Input.touchCount; i++)
         {
             if (Input.GetTouch(i).fingerId == 摇杆触摸ID)
             {
-                t = Input.GetTouch(i);
+                触摸 = Input.GetTouch(i);
             }
         }
 
-        if (t.phase == TouchPhase.Stationary || t.phase == TouchPhase.Moved || t.phase == TouchPhase.Began)
+        if (触摸.phase == TouchPhase.Stationary || 触摸.phase == TouchPhase.Moved || 触摸.phase == TouchPhase.Began)
         {
             if (摇杆启动)
             {
-                var 目标 = (new Vector3(t.position.x, t.position.y, 0) - 摇杆坐标).normalized;
+                var 目标 = (new Vector3(触摸.position.x, 触摸.position.y, 0) - 摇杆坐标).normalized;
                 摇杆UI方向(摇杆_杆, 摇杆坐标, 目标, 摇杆大小,
-                    Vector2.Distance(new Vector2(摇杆坐标.x, 摇杆坐标.y), t.position));
+                    Vector2.Distance(new Vector2(摇杆坐标.x, 摇杆坐标.y), 触摸.position));
                 return 目标;
             }
         }
