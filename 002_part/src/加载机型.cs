@@ -50,39 +50,39 @@ public class 加载机型 : MonoBehaviour
 
         if (加载体.GetComponent<BoxCollider>())
         {
-            var c = transform.gameObject.AddComponent<BoxCollider>();
-            var 碰撞 = 加载体.GetComponent<BoxCollider>().size;
+            var 碰撞体 = transform.gameObject.AddComponent<BoxCollider>();
+            var 尺寸 = 加载体.GetComponent<BoxCollider>().size;
             var 中心 = 加载体.GetComponent<BoxCollider>().center;
             // The box depth is forced to 6 and centered at z 2.5 whatever the prefab's depth, so
             // hits along z are caught on the flat 2D plane.
-            c.size = new Vector3(碰撞.x, 碰撞.y, 6);
-            c.center = new Vector3(中心.x, 中心.y, 2.5f);
-            c.isTrigger = 加载体.GetComponent<BoxCollider>().isTrigger;
+            碰撞体.size = new Vector3(尺寸.x, 尺寸.y, 6);
+            碰撞体.center = new Vector3(中心.x, 中心.y, 2.5f);
+            碰撞体.isTrigger = 加载体.GetComponent<BoxCollider>().isTrigger;
         }
 
         if (加载体.GetComponent<CapsuleCollider>())
         {
-            var c = transform.gameObject.AddComponent<CapsuleCollider>();
-            c.height = 加载体.GetComponent<CapsuleCollider>().height;
-            c.radius = 加载体.GetComponent<CapsuleCollider>().radius;
-            c.isTrigger = 加载体.GetComponent<CapsuleCollider>().isTrigger;
+            var 碰撞体 = transform.gameObject.AddComponent<CapsuleCollider>();
+            碰撞体.height = 加载体.GetComponent<CapsuleCollider>().height;
+            碰撞体.radius = 加载体.GetComponent<CapsuleCollider>().radius;
+            碰撞体.isTrigger = 加载体.GetComponent<CapsuleCollider>().isTrigger;
         }
 
         if (加载体.GetComponent<Rigidbody>())
         {
-            var c = 加载体.GetComponent<Rigidbody>();
-            transform.GetComponent<Rigidbody>().isKinematic = c.isKinematic;
-            transform.GetComponent<Rigidbody>().drag = c.drag;
+            var 刚体 = 加载体.GetComponent<Rigidbody>();
+            transform.GetComponent<Rigidbody>().isKinematic = 刚体.isKinematic;
+            transform.GetComponent<Rigidbody>().drag = 刚体.drag;
         }
 
         // Always takes child 0 because reparenting removes it from the prefab; local position is
         // saved first because SetParent keeps the world position by default.
         while (加载体.childCount > 0)
         {
-            var c = 加载体.GetChild(0);
-            var c1 = c.localPosition;
-            c.SetParent(transform);
-            c.localPosition = c1;
+            var 子物体 = 加载体.GetChild(0);
+            var 本地坐标 = 子物体.localPosition;
+            子物体.SetParent(transform);
+            子物体.localPosition = 本地坐标;
         }
 
         // Only the empty shell is destroyed, after its children have moved.
