@@ -64,18 +64,18 @@ public class 选择机型皮肤 : MonoBehaviour
         for (int i = 选择机型ID; i < 选择机型ID + 100; i++)
         {
             if (!字典.机型.ContainsKey(i)) continue;
-            Transform temp = null;
+            Transform 列表项 = null;
             // Existing rows are reused, and new ones are cloned from the first row only when the
             // list runs short.
             if (个数 >= 列表.childCount)
             {
-                temp = Instantiate(模板);
+                列表项 = Instantiate(模板);
             }
             else
             {
-                temp = 列表.GetChild(个数);
+                列表项 = 列表.GetChild(个数);
             }
-            外观修改(temp, i, 字典.机型[i].解锁);
+            外观修改(列表项, i, 字典.机型[i].解锁);
             个数++;
         }
         // Rows left over from a longer earlier list are hidden, not destroyed.
@@ -155,52 +155,52 @@ public class 选择机型皮肤 : MonoBehaviour
         foreach (Transform child in data.物体.Find("攻击模块"))
         {
             if (!child.gameObject.activeSelf) continue; //跳过未激活的
-            var chu = child.GetComponent<武器槽>();
-            if (!chu) continue; //跳过缺少 武器槽 组件的
-            武器种类数[chu.部位] += new Vector2Int(1, 0); //炮台部位统计
+            var 槽 = child.GetComponent<武器槽>();
+            if (!槽) continue; //跳过缺少 武器槽 组件的
+            武器种类数[槽.部位] += new Vector2Int(1, 0); //炮台部位统计
             if (child.GetComponent<自动寻敌>() && child.GetComponent<自动寻敌>().enabled)
-                武器种类数[chu.部位] += new Vector2Int(0, 1); //跟踪部位统计
+                武器种类数[槽.部位] += new Vector2Int(0, 1); //跟踪部位统计
         }
         int 槽数 = 0;
         foreach (var pair in 武器种类数)
         {
-            Transform temp = null;
+            Transform 炮台项 = null;
             // Fixed-aim slots are x−y. For example, 3 slots with 1 tracking show a "x2" row and a
             // separate auto-aim "x1" row.
             if (pair.Value.x - pair.Value.y > 0)
             {
                 if (槽数 < 炮台列表.childCount)
-                    temp = 炮台列表.GetChild(槽数);
+                    炮台项 = 炮台列表.GetChild(槽数);
                 else
                 {
-                    temp = Instantiate(炮台列表.GetChild(0), 炮台列表);
-                    temp.position = Vector3.zero;
-                    temp.localScale = Vector3.one;
+                    炮台项 = Instantiate(炮台列表.GetChild(0), 炮台列表);
+                    炮台项.position = Vector3.zero;
+                    炮台项.localScale = Vector3.one;
                 }
-                temp.Find("图标").GetComponent<Image>().overrideSprite = 字典.武器槽图标数据[pair.Key].图标;
-                temp.Find("图标").GetComponent<Image>().color = 字典.武器槽图标数据[pair.Key].颜色;
-                temp.Find("名称").GetComponent<Text>().text = "" + pair.Key;
-                temp.Find("数量").GetComponent<Text>().text = "x" + (pair.Value.x - pair.Value.y);
-                temp.Find("自瞄").gameObject.SetActive(false);
-                temp.gameObject.SetActive(true);
+                炮台项.Find("图标").GetComponent<Image>().overrideSprite = 字典.武器槽图标数据[pair.Key].图标;
+                炮台项.Find("图标").GetComponent<Image>().color = 字典.武器槽图标数据[pair.Key].颜色;
+                炮台项.Find("名称").GetComponent<Text>().text = "" + pair.Key;
+                炮台项.Find("数量").GetComponent<Text>().text = "x" + (pair.Value.x - pair.Value.y);
+                炮台项.Find("自瞄").gameObject.SetActive(false);
+                炮台项.gameObject.SetActive(true);
                 槽数++;
             }
             if (pair.Value.y > 0)
             {
                 if (槽数 < 炮台列表.childCount)
-                    temp = 炮台列表.GetChild(槽数);
+                    炮台项 = 炮台列表.GetChild(槽数);
                 else
                 {
-                    temp = Instantiate(炮台列表.GetChild(0), 炮台列表);
-                    temp.position = Vector3.zero;
-                    temp.localScale = Vector3.one;
+                    炮台项 = Instantiate(炮台列表.GetChild(0), 炮台列表);
+                    炮台项.position = Vector3.zero;
+                    炮台项.localScale = Vector3.one;
                 }
-                temp.Find("图标").GetComponent<Image>().overrideSprite = 字典.武器槽图标数据[pair.Key].图标;
-                temp.Find("图标").GetComponent<Image>().color = 字典.武器槽图标数据[pair.Key].颜色;
-                temp.Find("数量").GetComponent<Text>().text = "x" + pair.Value.y;
-                temp.Find("名称").GetComponent<Text>().text = "" + pair.Key;
-                temp.Find("自瞄").gameObject.SetActive(true);
-                temp.gameObject.SetActive(true);
+                炮台项.Find("图标").GetComponent<Image>().overrideSprite = 字典.武器槽图标数据[pair.Key].图标;
+                炮台项.Find("图标").GetComponent<Image>().color = 字典.武器槽图标数据[pair.Key].颜色;
+                炮台项.Find("数量").GetComponent<Text>().text = "x" + pair.Value.y;
+                炮台项.Find("名称").GetComponent<Text>().text = "" + pair.Key;
+                炮台项.Find("自瞄").gameObject.SetActive(true);
+                炮台项.gameObject.SetActive(true);
                 槽数++;
             }
         }
