@@ -42,15 +42,15 @@ public class Buff基础 : MonoBehaviour
     public static void 生成Buff(Transform 目标, Transform buff, int 层数 = 0)
     {
         if (!buff.GetComponent<Buff基础>()) return;
-        var a = 目标.Find(buff.name);
-        if (a)
+        var 已有Buff = 目标.Find(buff.name);
+        if (已有Buff)
         {
-            a.GetComponent<Buff基础>().添加(层数);
+            已有Buff.GetComponent<Buff基础>().添加(层数);
             return;
         }
 
-        var b = Instantiate(buff);
-        b.GetComponent<Buff基础>().初始化(目标, buff.name);
+        var 新Buff = Instantiate(buff);
+        新Buff.GetComponent<Buff基础>().初始化(目标, buff.name);
     }
 
     /// <summary>

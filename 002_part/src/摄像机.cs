@@ -88,13 +88,13 @@ public class 摄像机 : MonoBehaviour
 
         if (摄像机方向 != Vector3.zero)
         {
-            var a = new Vector3(摄像机方向.x, 摄像机方向.y, 摄像机高度);
-            cam.position = Vector3.Lerp(cam.position, a, 摄像机拉长插值 * Time.deltaTime * 游戏设置.标准帧率);
+            var 目标位置 = new Vector3(摄像机方向.x, 摄像机方向.y, 摄像机高度);
+            cam.position = Vector3.Lerp(cam.position, 目标位置, 摄像机拉长插值 * Time.deltaTime * 游戏设置.标准帧率);
         }
         else
         {
-            var a = new Vector3(player.position.x, player.position.y, 摄像机高度);
-            cam.position = Vector3.Lerp(cam.position, a, 摄像机拉长插值 * Time.deltaTime * 游戏设置.标准帧率);
+            var 目标位置 = new Vector3(player.position.x, player.position.y, 摄像机高度);
+            cam.position = Vector3.Lerp(cam.position, 目标位置, 摄像机拉长插值 * Time.deltaTime * 游戏设置.标准帧率);
         }
     }
 

@@ -20,27 +20,27 @@ public class 摄像机_抖动 : MonoBehaviour
     private void Start()
     {
         // Zero tells 摄像机抖动 to skip distance falloff.
-        var tmp = Vector3.zero;
+        var 抖动位置 = Vector3.zero;
         
         if (是否以当前为目标距离)
         {
-            tmp = transform.position;
+            抖动位置 = transform.position;
         }
         
         if (开始自动播放)
-            摄像机.摄像机抖动(振动等级, tmp, 振动时间);
+            摄像机.摄像机抖动(振动等级, 抖动位置, 振动时间);
     }
 
     public void 播放()
     {
-        var tmp = Vector3.zero;
+        var 抖动位置 = Vector3.zero;
         
         if (是否以当前为目标距离)
         {
-            tmp = transform.position;
+            抖动位置 = transform.position;
         }
         
-        摄像机.摄像机抖动(振动等级, tmp, 振动时间);
+        摄像机.摄像机抖动(振动等级, 抖动位置, 振动时间);
     }
 
     // Update is called once per frame

@@ -41,15 +41,15 @@ public class 播放音效 : MonoBehaviour
     {
         // Awake on the spawned copy runs during Instantiate, before the clips are assigned below,
         // so its random check and autoplay use the prefab's own list.
-        Transform transform = (Instantiate(Resources.Load("物体/播放音效")) as GameObject).transform;
-        transform.position = 坐标.position;
+        Transform 音效物体 = (Instantiate(Resources.Load("物体/播放音效")) as GameObject).transform;
+        音效物体.position = 坐标.position;
 
-        播放音效 audioSource = transform.GetComponent<播放音效>();
-        audioSource.音效组 = 音源;
-        audioSource.播放();
+        播放音效 音效脚本 = 音效物体.GetComponent<播放音效>();
+        音效脚本.音效组 = 音源;
+        音效脚本.播放();
         // Guarantees the copy destroys itself once the clip ends, even when the prefab leaves
         // destruction off.
-        audioSource.播放销毁 = true;
+        音效脚本.播放销毁 = true;
     }
 
     #region 函数
