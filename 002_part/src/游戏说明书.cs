@@ -49,13 +49,13 @@ public class 游戏说明书 : MonoBehaviour
 
 
                 // Child 0 is the template. Clones are named by group index, which 选择组 parses back.
-                Transform extra = Instantiate(组列表.GetChild(0));
-                extra.SetParent(组列表);
-                extra.localScale = Vector3.one;
-                extra.position = Vector3.zero;
-                extra.gameObject.SetActive(true);
-                extra.name = i.ToString();
-                extra.Find("Text").GetComponent<Text>().text = 说明书组[i].组名称;
+                Transform 组按钮 = Instantiate(组列表.GetChild(0));
+                组按钮.SetParent(组列表);
+                组按钮.localScale = Vector3.one;
+                组按钮.position = Vector3.zero;
+                组按钮.gameObject.SetActive(true);
+                组按钮.name = i.ToString();
+                组按钮.Find("Text").GetComponent<Text>().text = 说明书组[i].组名称;
             }
 
         }
@@ -93,24 +93,23 @@ public class 游戏说明书 : MonoBehaviour
 
         for (int i = 0; i < 说明书组[当前说明书组编号].图鉴组.Length; i++) {
 
-            Transform extra = null;
+            Transform 图鉴格 = null;
             Sprite 当前图鉴 = 说明书组[当前说明书组编号].图鉴组[i];
 
             // Existing image slots are reused, and new ones are cloned from 图鉴样式 only when more
             // are needed.
             if (i < 图鉴列表.childCount)
             {
-                extra = 图鉴列表.GetChild(i);
+                图鉴格 = 图鉴列表.GetChild(i);
             }
             else {
-                extra = 图鉴样式;
-                extra = Instantiate(extra);
-                extra.SetParent(图鉴列表);
-                extra.localScale = Vector3.one;
-                extra.position = Vector3.zero;
+                图鉴格 = Instantiate(图鉴样式);
+                图鉴格.SetParent(图鉴列表);
+                图鉴格.localScale = Vector3.one;
+                图鉴格.position = Vector3.zero;
             }
-            extra.gameObject.SetActive(true);
-            extra.GetComponent<Image>().overrideSprite = 当前图鉴;
+            图鉴格.gameObject.SetActive(true);
+            图鉴格.GetComponent<Image>().overrideSprite = 当前图鉴;
         }
 
         // Slots beyond the group's count are hidden, not destroyed, so they can be reused later.

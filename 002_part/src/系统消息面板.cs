@@ -39,16 +39,14 @@ public class 系统消息面板 : MonoBehaviour
     {
        if(消息.Count > 0)
         {
-            string str = 消息[0].str;
-
             // Messages are created as clones of 样板 and may overlap within 列表.
-            Transform extra = Instantiate(样板);
-            extra.gameObject.SetActive(true);
-            extra.SetParent(列表);
-            extra.position = Vector3.zero;
-            extra.localScale = Vector3.one;
-            extra.Find("Text").GetComponent<Text>().text = str;
-            Destroy(extra.gameObject, 消息[0].time);
+            Transform 消息物体 = Instantiate(样板);
+            消息物体.gameObject.SetActive(true);
+            消息物体.SetParent(列表);
+            消息物体.position = Vector3.zero;
+            消息物体.localScale = Vector3.one;
+            消息物体.Find("Text").GetComponent<Text>().text = 消息[0].str;
+            Destroy(消息物体.gameObject, 消息[0].time);
             消息.RemoveAt(0);
 
         }
