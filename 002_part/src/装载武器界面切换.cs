@@ -22,7 +22,7 @@ public class 装载武器界面切换 : MonoBehaviour
 
     Dictionary<Transform, Sprite> 物体组;
     List<Transform> 物体目录;
-    int number;
+    int 当前序号;
     Transform 内容;
     public static 装载武器界面切换 武器界面切换;
 
@@ -70,24 +70,24 @@ public class 装载武器界面切换 : MonoBehaviour
         // Iterates over a copy because dead or unregistered entries are removed from the shared
         // table inside the loop.
         List<Transform> 召唤物组 = new List<Transform>(生物登记表.生物表[生物类型.召唤物]);
-        foreach (Transform item in 召唤物组)
+        foreach (Transform 召唤物 in 召唤物组)
         {
 
-            if (item == null || item.GetComponent<生物登记>() == null)
+            if (召唤物 == null || 召唤物.GetComponent<生物登记>() == null)
             {
-                生物登记表.生物表[生物类型.召唤物].Remove(item);
+                生物登记表.生物表[生物类型.召唤物].Remove(召唤物);
                 continue;
             }
-            Sprite 图片 = item.GetComponent<生物登记>().UI展示图片;
-            物体组.Add(item, 图片);
-            物体目录.Add(item);
+            Sprite 图片 = 召唤物.GetComponent<生物登记>().UI展示图片;
+            物体组.Add(召唤物, 图片);
+            物体目录.Add(召唤物);
         }
 
         文本.text = "1/" + 物体组.Count;
         图标.overrideSprite = 物体组[玩家状态.Player];
         if (当前物体) 刷新武器槽UI(当前物体, false);
         当前物体 = 玩家状态.Player;
-        number = 0;
+        当前序号 = 0;
         界面切换();
     }
     /// <summary>
@@ -95,7 +95,7 @@ public class 装载武器界面切换 : MonoBehaviour
     /// </summary>
     public void 按下_左按钮()
     {
-        number--;
+        当前序号--;
         界面切换();
         右按钮.interactable = true;
     }
@@ -104,7 +104,7 @@ public class 装载武器界面切换 : MonoBehaviour
     /// </summary>
     public void 按下_右按钮()
     {
-        number++;
+        当前序号++;
         界面切换();
         左按钮.interactable = true;
     }
@@ -112,19 +112,19 @@ public class 装载武器界面切换 : MonoBehaviour
     {
         // Wraps both ways: with 3 entries, pressing right on 3/3 goes to 1/3 and left on 1/3 goes
         // to 3/3.
-        if (number >= 物体目录.Count)
+        if (当前序号 >= 物体目录.Count)
         {
-            number = 0;
+            当前序号 = 0;
         }
-        if (number < 0)
+        if (当前序号 < 0)
         {
-            number = 物体目录.Count - 1;
+            当前序号 = 物体目录.Count - 1;
         }
 
-        文本.text = (number + 1) + "/" + 物体组.Count;
-        图标.overrideSprite = 物体组[物体目录[number]];
+        文本.text = (当前序号 + 1) + "/" + 物体组.Count;
+        图标.overrideSprite = 物体组[物体目录[当前序号]];
         if (当前物体) 刷新武器槽UI(当前物体, false);
-        当前物体 = 物体目录[number];
+        当前物体 = 物体目录[当前序号];
         刷新武器槽UI(当前物体, true);
         刷新载具状态显示(当前物体);
     }
@@ -132,8 +132,8 @@ public class 装载武器界面切换 : MonoBehaviour
     /// <summary>
     /// 刷新载具状态显示
     /// </summary>
-    /// <param name="item"></param>
-    void 刷新载具状态显示(Transform item)
+    /// <param name="物体"></param>
+    void 刷新载具状态显示(Transform 物体)
     {
         ObscuredInt 生命 = 0;
         ObscuredInt 最大生命 = 0;
@@ -141,20 +141,20 @@ public class 装载武器界面切换 : MonoBehaviour
         ObscuredInt 最大能量 = 0;
         ObscuredInt 能量生成 = 0;
 
-        if (item.transform.tag == "Player")
+        if (物体.transform.tag == "Player")
         {
             生命 = 玩家状态.生命;
             最大生命 = 玩家状态.最大生命;
             能量 = 玩家状态.能量;
             最大能量 = 玩家状态.最大能量;
-            能量生成 = (ObscuredInt)玩家状态.能量生成;
+            能量生成 = 玩家状态.能量生成;
         }
 
         // Only "Player" and "友方" tags fill the values; any other tag leaves them at 0, and 0/0
         // gives a NaN fill amount.
-        if (item.transform.tag == "友方")
+        if (物体.transform.tag == "友方")
         {
-            友方属性 属性 = item.GetComponent<友方属性>();
+            友方属性 属性 = 物体.GetComponent<友方属性>();
             生命 = 属性.生命;
             最大生命 = 属性.最大生命;
             能量 = 属性.能量;
@@ -172,9 +172,9 @@ public class 装载武器界面切换 : MonoBehaviour
         能量条.Find("生成").GetComponent<Text>().text = 能量生成.ToString();
     }
 
-    void 刷新武器槽UI(Transform item, bool 开关)
+    void 刷新武器槽UI(Transform 物体, bool 开关)
     {
-        if (item.transform.tag == "Player")
+        if (物体.transform.tag == "Player")
         {
             foreach (var 武器位 in 武器槽.主武器槽)
             {
@@ -182,10 +182,10 @@ public class 装载武器界面切换 : MonoBehaviour
             }
         }
 
-        if (item.transform.tag == "友方")
+        if (物体.transform.tag == "友方")
         {
 
-            友方属性 属性 = item.GetComponent<友方属性>();
+            友方属性 属性 = 物体.GetComponent<友方属性>();
 
             // Slots without a 武器槽 component are skipped, so a summon may have mixed children under
             // its slot list.

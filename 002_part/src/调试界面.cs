@@ -48,18 +48,18 @@ public class 调试界面 : MonoBehaviour
     {
         for (int i = 0; i < 刷怪.Length; i++)
         {
-            Transform item = null;
+            Transform 怪物行 = null;
             if (i < 怪物列表.childCount)
             {
-                item = 怪物列表.GetChild(i);
+                怪物行 = 怪物列表.GetChild(i);
             }
             else
             {
                 // Extra rows are cloned from the first child, so the list must hold at least one
                 // template row.
-                item = Instantiate(怪物列表.GetChild(0));
-                item.SetParent(怪物列表);
-                item.localScale = Vector3.one;
+                怪物行 = Instantiate(怪物列表.GetChild(0));
+                怪物行.SetParent(怪物列表);
+                怪物行.localScale = Vector3.one;
             }
 
             刷怪内容 刷怪内容 = 刷怪[i];
@@ -68,11 +68,11 @@ public class 调试界面 : MonoBehaviour
             {
                 刷怪内容.新名称 = 刷怪内容.目标.name;
             }
-            item.Find("名称").GetComponent<Text>().text = 刷怪内容.新名称;
-            item.Find("图标").GetComponent<Image>().overrideSprite = 刷怪内容.新图标;
+            怪物行.Find("名称").GetComponent<Text>().text = 刷怪内容.新名称;
+            怪物行.Find("图标").GetComponent<Image>().overrideSprite = 刷怪内容.新图标;
             // The row name is its index in 刷怪, which 按钮_生成怪物 parses back to pick the spawn.
-            item.name = i.ToString();
-            item.gameObject.SetActive(true);
+            怪物行.name = i.ToString();
+            怪物行.gameObject.SetActive(true);
         }
     }
     //加钱
@@ -92,12 +92,12 @@ public class 调试界面 : MonoBehaviour
     {
     }
 
-    public void 按钮_生成怪物(Transform item)
+    public void 按钮_生成怪物(Transform 怪物行)
     {
-        int num = int.Parse(item.name);
-        if (num < 刷怪.Length)
+        int 序号 = int.Parse(怪物行.name);
+        if (序号 < 刷怪.Length)
         {
-            敌人刷新_固定数量刷新.刷新敌人_随机(刷怪[num].目标);
+            敌人刷新_固定数量刷新.刷新敌人_随机(刷怪[序号].目标);
         }
     }
 
