@@ -41,7 +41,7 @@ public class 设置菜单 : MonoBehaviour
         //按钮界面
         if (画质按钮.Length > 0)
         {
-            foreach (var item in 画质按钮)
+            foreach (var 按钮 in 画质按钮)
             {
                 // Levels 0–1 map to "低", 2–3 to "中", 4 and above to "高"; buttons are matched by
                 // GameObject name.
@@ -49,25 +49,25 @@ public class 设置菜单 : MonoBehaviour
 
                 if (画质等级 < 2)
                 {
-                    if (item.name == "低")
+                    if (按钮.name == "低")
                     {
-                        目标图形 = item;
+                        目标图形 = 按钮;
                         break;
                     }
                 }
                 else if (画质等级 < 4)
                 {
-                    if (item.name == "中")
+                    if (按钮.name == "中")
                     {
-                        目标图形 = item;
+                        目标图形 = 按钮;
                         break;
                     }
                 }
                 else
                 {
-                    if (item.name == "高")
+                    if (按钮.name == "高")
                     {
-                        目标图形 = item;
+                        目标图形 = 按钮;
                         break;
                     }
                 }
@@ -77,32 +77,32 @@ public class 设置菜单 : MonoBehaviour
         }
         if (视野按钮.Length > 0)
         {
-            foreach (var item in 视野按钮)
+            foreach (var 按钮 in 视野按钮)
             {
                 // Zoom below 8 is "低", 8 up to under 12 is "中", 12 and above is "高".
                 float 视野 = 摄像机.当前相机缩放;
 
                 if (视野 < 8)
                 {
-                    if (item.name == "低")
+                    if (按钮.name == "低")
                     {
-                        目标图形 = item;
+                        目标图形 = 按钮;
                         break;
                     }
                 }
                 else if (视野 < 12)
                 {
-                    if (item.name == "中")
+                    if (按钮.name == "中")
                     {
-                        目标图形 = item;
+                        目标图形 = 按钮;
                         break;
                     }
                 }
                 else
                 {
-                    if (item.name == "高")
+                    if (按钮.name == "高")
                     {
-                        目标图形 = item;
+                        目标图形 = 按钮;
                         break;
                     }
                 }
@@ -169,11 +169,11 @@ public class 设置菜单 : MonoBehaviour
     /// <summary>
     /// 按钮_修改分辨率
     /// </summary>
-    /// <param name="d"></param>
-    public void 按钮_修改分辨率(Dropdown d)
+    /// <param name="下拉框"></param>
+    public void 按钮_修改分辨率(Dropdown 下拉框)
     {
         // Unlisted dropdown indices are ignored, so added options need a matching case here.
-        switch (d.value)
+        switch (下拉框.value)
         {
             default:
                 return;
@@ -205,12 +205,12 @@ public class 设置菜单 : MonoBehaviour
     /// <summary>
     /// 按钮_画质外观变化
     /// </summary>
-    /// <param name="item"></param>
-    public void 按钮_画质按钮_外观变化(Transform item)
+    /// <param name="按钮"></param>
+    public void 按钮_画质按钮_外观变化(Transform 按钮)
     {
-        if (!item)
+        if (!按钮)
             return;
-        外观变化(item, 画质按钮);
+        外观变化(按钮, 画质按钮);
     }
 
     /// <summary>
@@ -225,30 +225,30 @@ public class 设置菜单 : MonoBehaviour
     /// <summary>
     /// 按钮_视野按钮外观变化
     /// </summary>
-    public void 按钮_视野按钮_改观变化(Transform item)
+    public void 按钮_视野按钮_改观变化(Transform 按钮)
     {
-        if (!item)
+        if (!按钮)
             return;
-        外观变化(item, 视野按钮);
+        外观变化(按钮, 视野按钮);
     }
 
-    void 外观变化(Transform item, Transform[] 按钮组)
+    void 外观变化(Transform 选中按钮, Transform[] 按钮组)
     {
-        foreach (var item2 in 按钮组)
+        foreach (var 按钮 in 按钮组)
         {
-            if (item2 == item)
+            if (按钮 == 选中按钮)
             {
                 // The selected button is disabled so it cannot be pressed again; all others are
                 // re-enabled.
-                item2.GetComponent<Button>().interactable = false;
-                item2.Find("Text").GetComponent<Text>().color = new Color32(255, 110, 110, 255);
-                item2.Find("Image").GetComponent<Image>().color = new Color32(255, 110, 110, 255);
+                按钮.GetComponent<Button>().interactable = false;
+                按钮.Find("Text").GetComponent<Text>().color = new Color32(255, 110, 110, 255);
+                按钮.Find("Image").GetComponent<Image>().color = new Color32(255, 110, 110, 255);
             }
             else
             {
-                item2.GetComponent<Button>().interactable = true;
-                item2.Find("Text").GetComponent<Text>().color = new Color32(255, 255, 255, 255);
-                item2.Find("Image").GetComponent<Image>().color = new Color32(255, 255, 255, 255);
+                按钮.GetComponent<Button>().interactable = true;
+                按钮.Find("Text").GetComponent<Text>().color = new Color32(255, 255, 255, 255);
+                按钮.Find("Image").GetComponent<Image>().color = new Color32(255, 255, 255, 255);
             }
         }
     }
