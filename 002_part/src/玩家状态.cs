@@ -159,9 +159,9 @@ public class 玩家状态 : MonoBehaviour {
 
         // Destroys last match's passive item objects before the tracker is replaced; a destroyed
         // entry would throw here.
-        foreach(KeyValuePair<int, Transform> kcp in 被动道具追踪)
+        foreach(KeyValuePair<int, Transform> 追踪项 in 被动道具追踪)
         {
-            Destroy(kcp.Value.gameObject);
+            Destroy(追踪项.Value.gameObject);
         }
         被动道具追踪 = new  Dictionary<int, Transform>();
         
@@ -192,9 +192,9 @@ public class 玩家状态 : MonoBehaviour {
 	/// Each full 100 of threat moves difficulty by one and keeps the rest: 30 + 85 gives 15 with
 	/// difficulty up 1. A single change of 200 or more still moves only one step.
 	/// </summary>
-	public static void 城市威胁度变化(float val)
+	public static void 城市威胁度变化(float 变化量)
 	{
-		城市威胁度 += val;
+		城市威胁度 += 变化量;
 		if(城市威胁度 >= 100f)
 		{
 			城市威胁度 -= 100f;
@@ -263,28 +263,28 @@ public class 玩家状态 : MonoBehaviour {
         生命 = 最大生命 - 生命差;
         护盾 = 最大护盾 - 护盾差;
     }
-    public static void 回复_生命(int val)
+    public static void 回复_生命(int 回复量)
     {
         // Returns early at full health, so an overheal is neither shown nor synced.
-        if (val <= 0 || 生命 >= 最大生命) { return; }
+        if (回复量 <= 0 || 生命 >= 最大生命) { return; }
         // Healing is scaled by 生命回复率 before clamping; the event and the number shown use the
         // scaled amount, not what was actually gained.
-        val = (int)(生命回复率 * val);
-        生命 += val;
+        回复量 = (int)(生命回复率 * 回复量);
+        生命 += 回复量;
         //触发治疗事件
-        触发事件.执行事件(new 事件_生命回复(val));
+        触发事件.执行事件(new 事件_生命回复(回复量));
         if (生命 > 最大生命)
         {
             生命 = 最大生命;
         }
-        伤害显示_生成.生成(-val, 伤害参数类型.无, 玩家状态.Player.position);
+        伤害显示_生成.生成(-回复量, 伤害参数类型.无, 玩家状态.Player.position);
         if (客户端.多人游戏控制模块.脚本.玩家ID > 0)
         {
             坐标数据 玩家位置 = new 坐标数据(Player.transform.position.x * 100, Player.transform.position.y * 100, Player.transform.position.z * 100);
             伤害显示数据 伤害数据 = new 伤害显示数据();
             伤害数据.物体类型 = 物体类型.玩家;
             伤害数据.玩家ID = 客户端.多人游戏控制模块.脚本.玩家ID;
-            伤害数据.伤害 = -val;
+            伤害数据.伤害 = -回复量;
             伤害数据.伤害类型 = 伤害参数类型.无;
             伤害数据.当前生命值 = 生命;
             伤害数据.最大生命值 = 最大生命;
@@ -294,9 +294,9 @@ public class 玩家状态 : MonoBehaviour {
 
     }
 
-    public static int 生命变化(伤害参数类 val)
+    public static int 生命变化(伤害参数类 参数)
     {
-        伤害参数类 伤害参数 = new 伤害参数类(val);
+        伤害参数类 伤害参数 = new 伤害参数类(参数);
         // Difficulty raises the damage, added to the original: with difficulty 5 and base 100, 100
         // + (int)(100 * 1.5 + 5) = 255.
         伤害参数.伤害 += (int)(伤害参数.伤害 * (1 + 困难等级 * 困难等级 * 0.02f) + 困难等级);
@@ -355,9 +355,9 @@ public class 玩家状态 : MonoBehaviour {
 	    }
     }
 
-    public static void 获得经验(int val)
+    public static void 获得经验(int 经验值)
     {
-        经验 += val;
+        经验 += 经验值;
         Player.SendMessage("检测是否升级");
         
     }
@@ -386,9 +386,9 @@ public class 玩家状态 : MonoBehaviour {
         }
     }
 
-	public static void 能量变化(int val)
+	public static void 能量变化(int 变化量)
 	{
-		能量 += val;
+		能量 += 变化量;
         if (能量 < 0)
         {
             能量 = 0;
