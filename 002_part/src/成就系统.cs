@@ -30,10 +30,10 @@ public class 成就数据类
     {
 
     }
-    public 成就数据类(成就类 val)
+    public 成就数据类(成就类 成就)
     {
-        id = (int)val.成就名称;
-        b = val.完成状态;
+        id = (int)成就.成就名称;
+        b = 成就.完成状态;
     }
 }
 public class 成就系统 : MonoBehaviour
@@ -61,24 +61,24 @@ public class 成就系统 : MonoBehaviour
         载入成就();
     }
 
-    private void 载入脚本(成就类 val)
+    private void 载入脚本(成就类 成就)
     {
         // Names without a case here keep a null 完成事件, so loading a completed save for them throws.
-        switch (val.成就名称)
+        switch (成就.成就名称)
         {
             case 成就类.成就名称类型.老白也无法触及的高度:
                 // The achievement types derive from MonoBehaviour, which are created here with new
                 // and not attached to any object.
-                val.完成事件 = new 成就_老白也触及不到的高度().成就效果;
+                成就.完成事件 = new 成就_老白也触及不到的高度().成就效果;
                 break;
             case 成就类.成就名称类型.我比你更毒呢:
-                val.完成事件 = new 成就_我比你更毒呢().成就效果;
+                成就.完成事件 = new 成就_我比你更毒呢().成就效果;
                 break;
             case 成就类.成就名称类型.冠军:
-                val.完成事件 = new 成就_冠军().成就效果;
+                成就.完成事件 = new 成就_冠军().成就效果;
                 break;
             case 成就类.成就名称类型.成就_奔跑吧风暴雨燕:
-                val.完成事件 = new 成就_奔跑吧风暴雨燕().成就效果;
+                成就.完成事件 = new 成就_奔跑吧风暴雨燕().成就效果;
                 break;
         }
     }
@@ -115,13 +115,13 @@ public class 成就系统 : MonoBehaviour
 
     private void 保存成就()
     {
-        List<成就数据类> 临时表 = new List<成就数据类>();
-        foreach (KeyValuePair<成就类.成就名称类型, 成就类> item in 成就列表)
+        List<成就数据类> 成就数据表 = new List<成就数据类>();
+        foreach (KeyValuePair<成就类.成就名称类型, 成就类> 成就项 in 成就列表)
         {
-            临时表.Add(new 成就数据类(item.Value));
+            成就数据表.Add(new 成就数据类(成就项.Value));
         }
         // The whole list is written each time, including achievements that are not completed.
-        文件保存与读取.保存(JsonMapper.ToJson(临时表.ToArray()), "Save", "成就");
+        文件保存与读取.保存(JsonMapper.ToJson(成就数据表.ToArray()), "Save", "成就");
     }
     private void 载入成就()
     {
@@ -130,17 +130,17 @@ public class 成就系统 : MonoBehaviour
         if (data == null || data == "")
             return;
         成就数据类[] 成就数据列表 = JsonMapper.ToObject<成就数据类[]>(data);
-        foreach (var item in 成就数据列表)
+        foreach (var 成就数据 in 成就数据列表)
         {
             // Ids in the save that are not in the current definitions are skipped.
-            if(成就列表.ContainsKey((成就类.成就名称类型)item.id))
+            if(成就列表.ContainsKey((成就类.成就名称类型)成就数据.id))
             {
-                成就列表[(成就类.成就名称类型)item.id].完成状态 = item.b;
-                if(成就列表[(成就类.成就名称类型)item.id].完成状态)
+                成就列表[(成就类.成就名称类型)成就数据.id].完成状态 = 成就数据.b;
+                if(成就列表[(成就类.成就名称类型)成就数据.id].完成状态)
                 {
                     // Completed achievements rerun their unlock effect on each start, so the
                     // unlock must tolerate being repeated.
-                    成就列表[(成就类.成就名称类型)item.id].完成事件();
+                    成就列表[(成就类.成就名称类型)成就数据.id].完成事件();
                 }
             }
         }
