@@ -23,11 +23,11 @@ public class 事件_敌人死亡类 :事件基础类{
     public Vector3 坐标;
 
     public 伤害参数类 伤害参数;
-    public 事件_敌人死亡类(Transform item ,伤害参数类 参数) {
-        目标 = item;
+    public 事件_敌人死亡类(Transform 目标 ,伤害参数类 参数) {
+        this.目标 = 目标;
         // The position is copied at construction, so it survives the enemy's later destruction.
-        // item must not be null.
-        坐标 = item.position;
+        // 目标 must not be null.
+        坐标 = 目标.position;
         this.伤害参数 = 参数;
     }
 }

@@ -12,9 +12,9 @@ public class 加载系统不销毁物体 : MonoBehaviour
     private void Awake()
     {
         DontDestroyOnLoad(gameObject);
-        foreach (GameObject item in 不销毁物体)
+        foreach (GameObject 物体 in 不销毁物体)
         {
-            DontDestroyOnLoad(item);
+            DontDestroyOnLoad(物体);
         }
     }
 

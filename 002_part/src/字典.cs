@@ -228,14 +228,14 @@ public class 字典 : MonoBehaviour {
     /// needs both ends. Example: 10→11 enters 配件升级 because 11 is 机枪Lv1, but it stays out of 道具升级
     /// because 10 is not an item; 20→21, 40→41 and 60→61 behave the same way.
     /// </summary>
-    void 配置配件升级(配件升级类 val) {
-        if (道具.ContainsKey(val.合成ID)) {
+    void 配置配件升级(配件升级类 升级) {
+        if (道具.ContainsKey(升级.合成ID)) {
             // Each ID is visited at most once across the loops, so Add never sees a duplicate
             // here.
-            配件升级.Add(val.ID, val);
+            配件升级.Add(升级.ID, 升级);
         }
-        if (道具.ContainsKey(val.ID) && 道具.ContainsKey(val.合成ID)) {
-            道具升级.Add(val.ID, val.合成ID);
+        if (道具.ContainsKey(升级.ID) && 道具.ContainsKey(升级.合成ID)) {
+            道具升级.Add(升级.ID, 升级.合成ID);
         }
     }
 
@@ -346,9 +346,9 @@ public class 字典 : MonoBehaviour {
         }
     }
 
-    void 配置道具(配件类 val) {
+    void 配置道具(配件类 配件) {
         // Dictionary.Add throws ArgumentException on an ID that is already present, so every ID
         // may be configured only once per load.
-        道具.Add(val.ID, val);
+        道具.Add(配件.ID, 配件);
     }
 }

@@ -88,9 +88,9 @@ public class 游戏设置 : MonoBehaviour {
     }
 
     //修改分辨率
-    public static void 修改分辨率(int w, int h, bool 全屏 = true)
+    public static void 修改分辨率(int 宽, int 高, bool 全屏 = true)
     {
-        Screen.SetResolution(w, h, 全屏);
+        Screen.SetResolution(宽, 高, 全屏);
     }
 
     //设置音量大小

@@ -12,8 +12,8 @@ public class 被动道具 : 道具基础
     public void 创建道具(int ID)
     {
         this.ID = ID;
-        Transform tf = GameObject.Find("Canvas").transform.Find("UI").Find("界面").Find("道具显示").Find("被动道具");
+        Transform 父物体 = GameObject.Find("Canvas").transform.Find("UI").Find("界面").Find("道具显示").Find("被动道具");
         触发事件.注册道具事件(transform);
-        创建道具(tf);
+        创建道具(父物体);
     }
 }
