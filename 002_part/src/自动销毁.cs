@@ -5,10 +5,10 @@ public class 自动销毁 : MonoBehaviour {
     /// <summary>
     /// Adds the component and schedules a destroy after 生命周期 seconds.
     /// </summary>
-    public static void 添加自动销毁脚本(Transform item,float 生命周期)
+    public static void 添加自动销毁脚本(Transform 物体,float 生命周期)
     {
-        item.gameObject.AddComponent<自动销毁>();
-        item.gameObject.GetComponent<自动销毁>().设置生命周期(生命周期);
+        物体.gameObject.AddComponent<自动销毁>();
+        物体.gameObject.GetComponent<自动销毁>().设置生命周期(生命周期);
     }
 
     public float 生命周期 = 1;
