@@ -51,7 +51,7 @@ public class 子弹飞行_推力 : 子弹飞行基础
         数据.位置 = 基础数据.位置;
         数据.旋转 = 基础数据.旋转;
         数据.推力 = 推力;
-        客户端.NetManager.Instance.Execute(0, new 客户端.SocketMsg(11, 501, 数据));
+        客户端.NetManager.Instance.Execute((int)客户端.Event_Code.SEND_MESSAGE, new 客户端.SocketMsg(Protocol.Code.OpCode.游戏模块, Protocol.Code.物体操作.设置子弹推力, 数据));
     }
 
     /// <summary>

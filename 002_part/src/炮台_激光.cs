@@ -92,8 +92,8 @@ public class 炮台_激光 : 炮台基础
 
                 b = true;
 
-                // The 2 accounts for 准备时间; a 持续时间 of zero means the beam never cools down.
-                if (time - 2 > 持续时间 && 持续时间 != 0)
+                // The charge time 准备时间 is not counted; a 持续时间 of zero means the beam never cools down.
+                if (time - 准备时间 > 持续时间 && 持续时间 != 0)
                 {
                     攻击冷却 = 攻击频率;
                 }
@@ -214,9 +214,9 @@ public class 炮台_激光 : 炮台基础
             Protocol.Dto.激光类攻击数据 消息 = new Protocol.Dto.激光类攻击数据();
             消息.炮台 = 网络.工具_获取物体基础数据();
             消息.目标 = 同步组件.工具_获取物体基础数据();
-            // 11 and 502 are the message codes the receiver matches; keep them in step with the
-            // handler for 激光类攻击数据.
-            客户端.NetManager.Instance.Execute(0, new 客户端.SocketMsg(11, 502, 消息));
+            // The receiver matches these message codes; keep them in step with the handler for
+            // 激光类攻击数据.
+            客户端.NetManager.Instance.Execute((int)客户端.Event_Code.SEND_MESSAGE, new 客户端.SocketMsg(Protocol.Code.OpCode.游戏模块, Protocol.Code.物体操作.炮台攻击, 消息));
         }
     }
     public void 网络_炮台攻击(object o)
