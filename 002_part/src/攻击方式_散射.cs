@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public class 攻击方式_散射 : 攻击方式
 {
-    public 攻击方式_散射(Transform 子弹, int 散射角度, int 弹幕数, float 攻击间隔, 伤害参数类 val, ref bool 启用, ref float 攻击速度, 散射方式类型 散射方式 = 散射方式类型.随机)
+    public 攻击方式_散射(Transform 子弹, int 散射角度, int 弹幕数, float 攻击间隔, 伤害参数类 伤害参数, ref bool 启用, ref float 攻击速度, 散射方式类型 散射方式 = 散射方式类型.随机)
     {
         // 启用 is passed by ref but only its current value is copied here, so later changes on the
         // turret do not reach 持续 unless 自动攻击 is called.
@@ -17,9 +17,9 @@ public class 攻击方式_散射 : 攻击方式
         this.攻击速度 = 攻击速度;
         this.攻击间隔 = 攻击间隔;
         this.子弹 = 子弹;
-        this.阵营 = val.阵营;
+        this.阵营 = 伤害参数.阵营;
 
-        this.伤害参数 = val;
+        this.伤害参数 = 伤害参数;
         this.角度 = 散射角度;
         this.弹幕数 = 弹幕数;
         this.散射方式 = 散射方式;
@@ -122,10 +122,10 @@ public class 攻击方式_散射 : 攻击方式
             }
             // Copies the parameters per bullet so the chip bonus does not compound on the shared
             // 伤害参数.
-            伤害参数类 t = new 伤害参数类(this.伤害参数);
+            伤害参数类 子弹伤害参数 = new 伤害参数类(this.伤害参数);
             // Flat bonus first, then percentage: (10 + 5) * 120 / 100 = 18, truncated to int.
-            t.伤害 = (int)((t.伤害 + 芯片参数.攻击力固定值) * 芯片参数.攻击力百分百 / 100f);
-            子弹.SendMessage("设置子弹伤害", t);
+            子弹伤害参数.伤害 = (int)((子弹伤害参数.伤害 + 芯片参数.攻击力固定值) * 芯片参数.攻击力百分百 / 100f);
+            子弹.SendMessage("设置子弹伤害", 子弹伤害参数);
             
         }
     }

@@ -48,21 +48,21 @@ public class 攻击方式_连射 : 攻击方式
     public 阵营 阵营;
     public 连射_振动方式类型 振动方式;
     public float 最大角度;
-    public 攻击方式_连射(Transform 子弹, float 射击间隔, int 弹幕数, float 攻击间隔, ref bool 启用, ref float 攻击速度, 伤害参数类 val, 连射振动参数 振动参数)
+    public 攻击方式_连射(Transform 子弹, float 射击间隔, int 弹幕数, float 攻击间隔, ref bool 启用, ref float 攻击速度, 伤害参数类 伤害参数, 连射振动参数 振动参数)
     {
         this.持续 = 启用;
         this.攻击速度 = 攻击速度;
         this.子弹 = 子弹;
-        this.阵营 = val.阵营;
+        this.阵营 = 伤害参数.阵营;
         this.射击间隔 = 射击间隔;
         this.弹幕数 = 弹幕数;
         this.攻击间隔 = 攻击间隔;
-        this.伤害参数 = val;
+        this.伤害参数 = 伤害参数;
         this.振动方式 = 振动参数.振动方式;
         this.最大角度 = 振动参数.最大角度;
         // 弹幕数 of zero gives a division by zero: infinity or NaN, since these are floats.
         this.递增量 = this.最大角度 / this.弹幕数;
-        this.发射器 = val.发射器;
+        this.发射器 = 伤害参数.发射器;
         if (this.发射器)
         {
             if (this.发射器.parent)
@@ -75,16 +75,16 @@ public class 攻击方式_连射 : 攻击方式
             }
         }
     }
-    public 攻击方式_连射(Transform 子弹, float 射击间隔, int 弹幕数, float 攻击间隔, ref bool 启用, ref float 攻击速度, 伤害参数类 val)
+    public 攻击方式_连射(Transform 子弹, float 射击间隔, int 弹幕数, float 攻击间隔, ref bool 启用, ref float 攻击速度, 伤害参数类 伤害参数)
     {
         this.持续 = 启用;
         this.攻击速度 = 攻击速度;
         this.子弹 = 子弹;
-        this.阵营 = val.阵营;
+        this.阵营 = 伤害参数.阵营;
         this.射击间隔 = 射击间隔;
         this.弹幕数 = 弹幕数;
         this.攻击间隔 = 攻击间隔;
-        this.伤害参数 = val;
+        this.伤害参数 = 伤害参数;
         this.发射器 = this.伤害参数.发射器;
         if (this.发射器)
         {
@@ -280,8 +280,8 @@ public class 攻击方式_连射 : 攻击方式
         }
 
         // Copied per bullet so chip bonuses are applied once on top of the base damage.
-        伤害参数类 t = new 伤害参数类(this.伤害参数);
-        t.伤害 = (int)((t.伤害 + 芯片参数.攻击力固定值) * 芯片参数.攻击力百分百 / 100f);
-        子弹.SendMessage("设置子弹伤害", t);
+        伤害参数类 子弹伤害参数 = new 伤害参数类(this.伤害参数);
+        子弹伤害参数.伤害 = (int)((子弹伤害参数.伤害 + 芯片参数.攻击力固定值) * 芯片参数.攻击力百分百 / 100f);
+        子弹.SendMessage("设置子弹伤害", 子弹伤害参数);
     }
 }
