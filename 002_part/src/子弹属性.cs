@@ -148,17 +148,17 @@ public class 子弹属性 : MonoBehaviour
 	/// Zero push does nothing. The target is driven away from this object, and only if it has a
 	/// Rigidbody.
 	/// </summary>
-	private void 推力计算(Transform item, float 推力)
+	private void 推力计算(Transform 目标, float 推力)
 	{
 		if (推力 == 0f)
 		{
 			return;
 		}
-		Vector3 normalized = (base.transform.position - item.position).normalized;
-		Rigidbody component = item.GetComponent<Rigidbody>();
-		if (component != null)
+		Vector3 方向 = (base.transform.position - 目标.position).normalized;
+		Rigidbody 刚体 = 目标.GetComponent<Rigidbody>();
+		if (刚体 != null)
 		{
-			component.velocity += -normalized * 推力;
+			刚体.velocity += -方向 * 推力;
 		}
 	}
 }
