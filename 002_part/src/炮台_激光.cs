@@ -70,7 +70,7 @@ public class 炮台_激光 : 炮台基础
     {
         if (启用)
         {
-            bool b = false;
+            bool 可攻击 = false;
 
             
 
@@ -90,7 +90,7 @@ public class 炮台_激光 : 炮台基础
                 // time starts at 0 and only grows: the first 准备时间 seconds charge, then the beam fires.
                 time += Time.deltaTime * 攻击速度;
 
-                b = true;
+                可攻击 = true;
 
                 // The charge time 准备时间 is not counted; a 持续时间 of zero means the beam never cools down.
                 if (time - 准备时间 > 持续时间 && 持续时间 != 0)
@@ -113,17 +113,17 @@ public class 炮台_激光 : 炮台基础
                 else
                 {
                     // 发射
-                    float t = 射线获取长度();
-                    if(当前攻击距离 < t)
+                    float 命中距离 = 射线获取长度();
+                    if(当前攻击距离 < 命中距离)
                     {
                         // Grows the beam toward the hit distance at a rate scaled to 游戏设置.标准帧率, so
                         // it extends at about the same speed at any frame rate; a shorter hit
                         // snaps at once.
-                        当前攻击距离 = Mathf.Lerp(当前攻击距离, t, 0.3f * Time.deltaTime * 游戏设置.标准帧率);
+                        当前攻击距离 = Mathf.Lerp(当前攻击距离, 命中距离, 0.3f * Time.deltaTime * 游戏设置.标准帧率);
                     }
                     else
                     {
-                        当前攻击距离 = t;
+                        当前攻击距离 = 命中距离;
                     }
                     
                     发射();
@@ -137,7 +137,7 @@ public class 炮台_激光 : 炮台基础
 
             // No target, out of range or cooling down: collapse the beam to the muzzle and stop
             // all effects and sounds.
-            if (b == false)
+            if (可攻击 == false)
             {
                 // 无法攻击
                 time = 0;
@@ -169,11 +169,11 @@ public class 炮台_激光 : 炮台基础
     {
         
         
-        Vector3 p = (transform.position + transform.up * 0.2f);
-        Vector3 p2 = (transform.position + transform.up * 当前攻击距离);
+        Vector3 起点 = (transform.position + transform.up * 0.2f);
+        Vector3 终点 = (transform.position + transform.up * 当前攻击距离);
 
-        MylineRenderer.SetPosition(0, p);
-        MylineRenderer.SetPosition(1, p2);
+        MylineRenderer.SetPosition(0, 起点);
+        MylineRenderer.SetPosition(1, 终点);
 
     }
 
