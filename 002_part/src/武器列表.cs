@@ -17,7 +17,7 @@ public class 武器列表 : MonoBehaviour {
 	Transform 触发物体;
 	武器列表用途 用途;
 	bool 打开价格;
-	bool b;
+	bool 已打开;
 
 	void Awake() //自身在赋值，其他武器激活的时候需要通过变量调用自身脚本
 	{
@@ -84,19 +84,18 @@ public class 武器列表 : MonoBehaviour {
             临时道具与炮台.Add(item, 炮台[item]);
         }
 
-        int num = 0;
-        Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt> copy = new Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt>(临时道具与炮台);
-        foreach (int ID in copy.Keys)
+        int 已用行数 = 0;
+        foreach (int ID in 临时道具与炮台.Keys)
         { 
 			Transform 标签;
 			// Rows are reused by index, and extra rows are cloned from the first child, so the
 			// content list must keep at least one template row.
-			if (num >= 内容列表.childCount) {
+			if (已用行数 >= 内容列表.childCount) {
 				标签 = Instantiate (内容列表.GetChild (0));
 				标签.SetParent (内容列表);
 				标签.localScale = Vector3.one;
 			} else {
-				标签 = 内容列表.GetChild (num);
+				标签 = 内容列表.GetChild (已用行数);
 			}
 
             //有这个ID，满足显示条件
@@ -106,7 +105,7 @@ public class 武器列表 : MonoBehaviour {
 				标签.Find ("图标").GetComponent<Image>().overrideSprite = Resources.Load(数据.图片 ,typeof(Sprite)) as Sprite;
 				标签.Find ("名称").GetComponent<Text> ().text = 数据.Name;
 				标签.Find ("描述").GetComponent<Text> ().text = 数据.描述;
-				标签.Find ("数量").GetComponent<Text> ().text = copy [ID].ToString();
+				标签.Find ("数量").GetComponent<Text> ().text = 临时道具与炮台 [ID].ToString();
 				
 				if (打开价格) {
 					标签.Find ("材料").GetComponent<Text> ().text = 数据.所需材料数.ToString ();
@@ -117,13 +116,13 @@ public class 武器列表 : MonoBehaviour {
 
 				标签.gameObject.SetActive (true);
 
-				num++;
+				已用行数++;
 			}
         }
         //关闭不需要的显示
-        for (; num < 内容列表.childCount; num++)
+        for (; 已用行数 < 内容列表.childCount; 已用行数++)
         {
-            内容列表.GetChild(num).gameObject.SetActive(false);
+            内容列表.GetChild(已用行数).gameObject.SetActive(false);
         }
 
         int 武器总数 = 0;
@@ -150,14 +149,14 @@ public class 武器列表 : MonoBehaviour {
 		打开 (transform, 武器列表用途.丢弃	, dic ,玩家状态.最大道具数量 , false);
 	}
 
-	void 开关控制(bool val) //参数为父物体的激活状态
+	void 开关控制(bool 激活) //参数为父物体的激活状态
 	{ 
 		// Reacts only when the state changes, so the animator is not set again every frame.
-		if (val && !b) {
-			b = true;
+		if (激活 && !已打开) {
+			已打开 = true;
 			anim.SetBool ("激活", true);
-		} else if (!val && b) {
-			b = false;
+		} else if (!激活 && 已打开) {
+			已打开 = false;
 			关闭 ();
 		}
 	}
@@ -191,8 +190,7 @@ public class 武器列表 : MonoBehaviour {
         if ((!玩家状态.玩家武器.ContainsKey(丢弃物品ID) && !玩家状态.玩家道具.ContainsKey(丢弃物品ID)) || !字典.道具.ContainsKey(丢弃物品ID))
             return;
 
-        int num = 1;
-        玩家状态.道具数量变化(丢弃物品ID, -num);
+        玩家状态.道具数量变化(丢弃物品ID, -1);
         物品掉落.掉落物品(丢弃物品ID, 玩家状态.Player.position + 玩家状态.Player.up * 1, 20);
         Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt> dic = new Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt>(玩家状态.玩家武器);
         foreach (var item in 玩家状态.玩家道具.Keys)
@@ -208,26 +206,26 @@ public class 武器列表 : MonoBehaviour {
         if ((!玩家状态.玩家武器.ContainsKey(丢弃物品ID) && !玩家状态.玩家道具.ContainsKey(丢弃物品ID)) || !字典.道具.ContainsKey(丢弃物品ID))
             return;
 
-        int num = 0;
+        int 丢弃数量 = 0;
 
         道具种类 种类 = 字典.道具[丢弃物品ID].道具种类;
         // The item kind decides which inventory supplies the count; if the ID is not held in that
-        // inventory, num stays 0 and nothing drops.
+        // inventory, 丢弃数量 stays 0 and nothing drops.
         if (种类 == 道具种类.主动道具 || 种类 == 道具种类.被动道具)
         {
             if (玩家状态.玩家道具.ContainsKey(丢弃物品ID))
-                num = 玩家状态.玩家道具[丢弃物品ID];
+                丢弃数量 = 玩家状态.玩家道具[丢弃物品ID];
         }
         if (种类 == 道具种类.炮台 || 种类 == 道具种类.芯片)
         {
             if (玩家状态.玩家武器.ContainsKey(丢弃物品ID))
-                num = 玩家状态.玩家武器[丢弃物品ID];
+                丢弃数量 = 玩家状态.玩家武器[丢弃物品ID];
         }
 
-        玩家状态.道具数量变化(丢弃物品ID, -num);
+        玩家状态.道具数量变化(丢弃物品ID, -丢弃数量);
 
         // One world drop per unit removed.
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < 丢弃数量; i++)
         {
             物品掉落.掉落物品(丢弃物品ID, 玩家状态.Player.position + 玩家状态.Player.up * 1, 20);
         }
