@@ -12,9 +12,9 @@ public class 武器槽UI显示 : MonoBehaviour {
     Transform UI;
 	Transform 武器槽;
 
-	public void 初始化(Transform item)
+	public void 初始化(Transform 槽物体)
 	{
-		武器槽 = item;
+		武器槽 = 槽物体;
 		槽 = 武器槽.GetComponent<武器槽> ();
 		UI = transform;
 		设置图标();
@@ -35,9 +35,9 @@ public class 武器槽UI显示 : MonoBehaviour {
 
     void 设置图标()
     {
-        Image cs = transform.Find("武器图标").GetComponent<Image>();
-        cs.overrideSprite = 字典.武器槽图标数据[槽.部位].图标;
-        cs.color = 字典.武器槽图标数据[槽.部位].颜色;
+        Image 图标 = transform.Find("武器图标").GetComponent<Image>();
+        图标.overrideSprite = 字典.武器槽图标数据[槽.部位].图标;
+        图标.color = 字典.武器槽图标数据[槽.部位].颜色;
     }
 
     void 显示()
@@ -53,9 +53,9 @@ public class 武器槽UI显示 : MonoBehaviour {
 
         if (UI管理.是否打开UI)
         {
-            if (!b)	
+            if (!已显示)	
             {
-                b = true;
+                已显示 = true;
                 刷新显示();
                 UI.Find("武器图标").gameObject.SetActive(true);
             }
@@ -65,7 +65,7 @@ public class 武器槽UI显示 : MonoBehaviour {
         }
         else
         {
-            b = false;
+            已显示 = false;
             攻击方向.gameObject.SetActive(false);
             UI.Find("武器图标").gameObject.SetActive(false);
         }
@@ -75,11 +75,11 @@ public class 武器槽UI显示 : MonoBehaviour {
     {
         // Reads the current weapon ID, though nothing here changes by ID; it only turns the icon
         // on.
-        int num = 槽.当前武器ID;
+        int 当前武器ID = 槽.当前武器ID;
         UI.Find("武器图标").gameObject.SetActive(true);
     }
 
-    bool b;
+    bool 已显示;
     public void 按下()
     {
         Transform 武器列表物体 = 武器列表.武器列表物体;
