@@ -52,22 +52,22 @@ public class 炮台_修复光线 : 炮台基础
         // Starting at 1 means targets at full health are never chosen.
         float 最低生命值百分比 = 1;
         Transform 最近目标 = null;
-        foreach (var item in 碰撞器)
+        foreach (var 碰撞体 in 碰撞器)
         {
-            if(item.tag == "友方")
+            if(碰撞体.tag == "友方")
             {
-                if(item.transform.GetComponent<友方属性>())
+                if(碰撞体.transform.GetComponent<友方属性>())
                 {
-                    友方属性 属性 = item.transform.GetComponent<友方属性>();
+                    友方属性 属性 = 碰撞体.transform.GetComponent<友方属性>();
                     float 百分比 = (float)(属性.生命) / (属性.最大生命);
                     if(百分比 < 最低生命值百分比)
                     {
-                        最近目标 = item.transform;
+                        最近目标 = 碰撞体.transform;
                         最低生命值百分比 = 百分比;
                     }
                 }
             }
-            else if(item.tag == "Player")
+            else if(碰撞体.tag == "Player")
             {
                 float 百分比 = (float)(int)玩家状态.生命 / (int)玩家状态.最大生命;
                 if (百分比 < 1)
@@ -76,7 +76,7 @@ public class 炮台_修复光线 : 炮台基础
                     // 0.9, but the stored minimum is the unscaled fraction.
                     if(百分比 * 0.9f < 最低生命值百分比)
                     {
-                        最近目标 = item.transform;
+                        最近目标 = 碰撞体.transform;
                         最低生命值百分比 = 百分比;
                     }
                 }
