@@ -25,19 +25,19 @@ public class 子弹阵营颜色修正 : MonoBehaviour
 
 	private void 颜色修正()
 	{
-		Color32 c = 玩家颜色;
+		Color32 颜色 = 玩家颜色;
 		if (base.tag == "友方" || base.tag == "友方子弹")
 		{
-			c = 友方颜色;
+			颜色 = 友方颜色;
 		}
 		if (base.tag == "敌人" || base.tag == "敌人子弹")
 		{
-			c = 敌人颜色;
+			颜色 = 敌人颜色;
 		}
 		// Later checks win; untagged objects keep the player colour.
 		if (base.tag == "Player" || base.tag == "玩家子弹")
 		{
-			c = 玩家颜色;
+			颜色 = 玩家颜色;
 		}
 		// Each renderer drawing with one of these materials is given its own copy to colour, so the shared
 		// asset and the other side's bullets keep theirs.
@@ -45,13 +45,12 @@ public class 子弹阵营颜色修正 : MonoBehaviour
 		{
 			if (System.Array.IndexOf(材质组, renderer.sharedMaterial) >= 0)
 			{
-				renderer.material.color = c;
+				renderer.material.color = 颜色;
 			}
 		}
-		SpriteRenderer[] array2 = 图片组;
-		foreach (SpriteRenderer spriteRenderer in array2)
+		foreach (SpriteRenderer spriteRenderer in 图片组)
 		{
-			spriteRenderer.color = c;
+			spriteRenderer.color = 颜色;
 		}
 	}
 
