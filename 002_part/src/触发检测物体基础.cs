@@ -12,11 +12,11 @@ public class 触发检测物体基础 : MonoBehaviour
     /// Returns true when the item's tag equals one of the listed enum names. A null item or an
     /// empty list gives false.
     /// </summary>
-    public bool 触发判断(Transform item)
+    public bool 触发判断(Transform 物体)
     {
         foreach (var 标签 in 触发标签)
         {
-            if (item != null && 标签.ToString() == item.tag)
+            if (物体 != null && 标签.ToString() == 物体.tag)
             {
                 return true;
             }

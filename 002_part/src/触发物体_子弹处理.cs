@@ -47,9 +47,9 @@ public class 触发物体_子弹处理 : 触发检测物体基础
     /// about Z, a force bullet has its velocity negated, and a homing bullet is reinitialised to
     /// pick a new target.
     /// </summary>
-    void 处理(Transform item)
+    void 处理(Transform 子弹)
     {
-        子弹飞行 子弹机 = item.GetComponent<子弹飞行>();
+        子弹飞行 子弹机 = 子弹.GetComponent<子弹飞行>();
         if (子弹机)
         {
             伤害参数类 伤害参数 = 子弹机.伤害参数;
@@ -57,18 +57,18 @@ public class 触发物体_子弹处理 : 触发检测物体基础
             // so it takes effect.
             伤害参数.阵营 = 阵营.Player;
             子弹机.设置子弹伤害(伤害参数);
-            item.eulerAngles += new Vector3(0, 0, 180);
+            子弹.eulerAngles += new Vector3(0, 0, 180);
         }
-        子弹飞行_推力 推力子弹机 = item.GetComponent<子弹飞行_推力>();
+        子弹飞行_推力 推力子弹机 = 子弹.GetComponent<子弹飞行_推力>();
         if (推力子弹机)
         {
             伤害参数类 伤害参数 = 推力子弹机.伤害参数;
             伤害参数.阵营 = 阵营.Player;
             推力子弹机.设置子弹伤害(伤害参数);
-            item.GetComponent<Rigidbody>().velocity *= -1;
+            子弹.GetComponent<Rigidbody>().velocity *= -1;
 
         }
-        子弹飞行_追踪 追踪子弹机 = item.GetComponent<子弹飞行_追踪>();
+        子弹飞行_追踪 追踪子弹机 = 子弹.GetComponent<子弹飞行_追踪>();
         if (追踪子弹机)
         {
             伤害参数类 伤害参数 = 追踪子弹机.伤害参数;

@@ -47,9 +47,9 @@ public class 触发物体_推力 : 触发检测物体基础
         // Sorts the range so x ≤ y, which Random.Range and the falloff both assume.
         if (推力.y < 推力.x)
         {
-            float i = 推力.y;
+            float 较小值 = 推力.y;
             推力.y = 推力.x;
-            推力.x = i;
+            推力.x = 较小值;
         }
         // A one-shot burst: only objects that enter within 0.1 s are pushed.
         Invoke("关闭触发器", 0.1f);
@@ -65,9 +65,9 @@ public class 触发物体_推力 : 触发检测物体基础
             处理(other.transform);
         }
     }
-    void 处理(Transform item)
+    void 处理(Transform 物体)
     {
-        Rigidbody 本体 = item.GetComponent<Rigidbody>();
+        Rigidbody 本体 = 物体.GetComponent<Rigidbody>();
         if (!本体)
         {
             return;
@@ -80,7 +80,7 @@ public class 触发物体_推力 : 触发检测物体基础
                 break;
             case 推力方式.距离减弱:
                 力 = 推力.y;
-                float 距离 = Vector3.Distance(this.transform.position, item.position);
+                float 距离 = Vector3.Distance(this.transform.position, 物体.position);
                 // Force falls linearly from y at the centre to x at the edge. Example: x=2, y=10,
                 // distance 2 of range 4 gives 6.
                 力 -= (推力.y - 推力.x) * (距离 / 触发范围);
@@ -91,6 +91,6 @@ public class 触发物体_推力 : 触发检测物体基础
         }
         // Pushes outward from the centre and adds to the current velocity rather than replacing
         // it.
-        本体.velocity += (item.position - this.transform.position).normalized * 力;
+        本体.velocity += (物体.position - this.transform.position).normalized * 力;
     }
 }
