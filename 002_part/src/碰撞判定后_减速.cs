@@ -13,16 +13,16 @@ public class 碰撞判定后_减速 : 子弹属性
 
     void OnTriggerEnter(Collider other)
     {
-        Transform a = this.判断攻击(other.transform);
-        if (a != null)
+        Transform 目标 = this.判断攻击(other.transform);
+        if (目标 != null)
         {
-            处理(a);
+            处理(目标);
         }
     }
 
-    void 处理(Transform item)
+    void 处理(Transform 目标)
     {
-        switch (item.tag)
+        switch (目标.tag)
         {
             case "Player":
 
@@ -30,9 +30,9 @@ public class 碰撞判定后_减速 : 子弹属性
 
             case "敌人":
 
-                if (item.GetComponent<敌人AI_基础>())
+                if (目标.GetComponent<敌人AI_基础>())
                 {
-                    item.GetComponent<敌人AI_基础>().被减速(减速幅度, 减速时间);
+                    目标.GetComponent<敌人AI_基础>().被减速(减速幅度, 减速时间);
 
                 }
 
