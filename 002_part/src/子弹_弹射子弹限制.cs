@@ -34,12 +34,12 @@ public class 子弹_弹射子弹限制 : MonoBehaviour
         // the angle from 计算两点角度 plus a random spread, e.g. ±45 degrees for a 90 degree 弹射角度.
         if (Vector3.Distance(transform.position, 初始点) > 弹射范围)
         {
-            float a = Random.Range(-弹射角度 / 2, 弹射角度 / 2);
+            float 偏转 = Random.Range(-弹射角度 / 2, 弹射角度 / 2);
 
-            Vector3 v1 = 物体相关处理.计算两点角度(transform.position, 初始点);
+            Vector3 角度 = 物体相关处理.计算两点角度(transform.position, 初始点);
 
-            v1 = v1 + new Vector3(0, 0, a);
-            transform.eulerAngles = v1;
+            角度 = 角度 + new Vector3(0, 0, 偏转);
+            transform.eulerAngles = 角度;
         }
     }
 }
