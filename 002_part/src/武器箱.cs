@@ -19,19 +19,19 @@ public class 武器箱 : MonoBehaviour
         }
     }
 
-    void 设置武器槽(Transform val)
+    void 设置武器槽(Transform 槽物体)
     {
 
         Transform 武器 = this.transform.GetChild(0);//从武器箱获取一个子物体(主要是ID)
-        if (val.childCount > 0)
+        if (槽物体.childCount > 0)
         {
 
-            Destroy(val.GetChild(0).gameObject);
+            Destroy(槽物体.GetChild(0).gameObject);
         }
         // Cancels the box's uniform scale so the weapon keeps unit scale. Example: box scale 2
         // gives a child scale of 0.5.
         武器.localScale = Vector3.one * 1 / this.transform.localScale.x;
-        武器.SetParent(val);
+        武器.SetParent(槽物体);
         武器.localPosition = Vector3.zero;
         武器.GetComponent<自动寻敌>().enabled = true;
         Destroy(this.gameObject);

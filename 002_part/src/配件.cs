@@ -32,21 +32,21 @@ public class 配件 : MonoBehaviour
         }
     }
 
-    void 设置武器槽(Transform val)
+    void 设置武器槽(Transform 槽物体)
     {
 
         Transform 武器 = Instantiate(Resources.Load(字典.道具[ID].地址, typeof(Transform)) as Transform);
         // The slot's first child is assumed to be the old weapon and is replaced.
-        if (val.childCount > 0)
+        if (槽物体.childCount > 0)
         {
-            Destroy(val.GetChild(0).gameObject);
+            Destroy(槽物体.GetChild(0).gameObject);
         }
         // Preserves the prefab's scale across parenting.
         Vector3 size = 武器.localScale;
-        武器.SetParent(val);
+        武器.SetParent(槽物体);
         武器.localScale = size;
         武器.localPosition = Vector3.zero;
-        武器.eulerAngles = val.eulerAngles;
+        武器.eulerAngles = 槽物体.eulerAngles;
         武器.SendMessage("初始化");
         下道具.已安装();
         Destroy(this.gameObject);
