@@ -32,15 +32,15 @@ public class 技能_召唤无人机 : 技能基础
         // The summon is built before the slot checks, so it exists even when the skill removes
         // itself.
         召唤 = new 攻击方式_召唤(召唤目标, 发射器,this.阵营);
-        var t=transform.parent;
+        var 父物体=transform.parent;
         // The skill only works when mounted directly in a main weapon slot; otherwise only this
         // component is removed.
-        if(!t.GetComponent<武器槽>())
+        if(!父物体.GetComponent<武器槽>())
         {
             取消();
             return;
         }
-        if(t.GetComponent<武器槽>().类型!=武器槽类型.主武器)
+        if(父物体.GetComponent<武器槽>().类型!=武器槽类型.主武器)
         {
             取消();
             return;

@@ -21,13 +21,13 @@ public class 技能_导弹发射器 : 技能基础
     void Start()
     {
         // The parent must be a main weapon slot, or this component removes itself.
-        var t = transform.parent;
-        if (!t.GetComponent<武器槽>())
+        var 父物体 = transform.parent;
+        if (!父物体.GetComponent<武器槽>())
         {
             取消();
             return;
         }
-        if (t.GetComponent<武器槽>().类型 != 武器槽类型.主武器)
+        if (父物体.GetComponent<武器槽>().类型 != 武器槽类型.主武器)
         {
             取消();
             return;

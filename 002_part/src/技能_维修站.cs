@@ -44,20 +44,20 @@ public class 技能_维修站 : 技能基础
         // get the buff.
         检测范围.enabled = true;
         // A new effect is spawned on each use and parented here.
-        Transform T = Instantiate(技能特效.transform);
-        T.SetParent(transform);
-        T.position = transform.position;
-        T.gameObject.SetActive(true);
+        Transform 特效 = Instantiate(技能特效.transform);
+        特效.SetParent(transform);
+        特效.position = transform.position;
+        特效.gameObject.SetActive(true);
         yield return new WaitForSeconds(0.1f);
         检测范围.enabled = false;
         yield return null;
     }
     private void OnTriggerEnter(Collider other)
     {
-        foreach (var item in tag)
+        foreach (var 标签 in tag)
         {
             // Tags are compared to the enum names, so each tag must match a 寻敌标签 name exactly.
-            if (other.tag == item.ToString())
+            if (other.tag == 标签.ToString())
             {
                 生成buff(other.transform);
             }
@@ -65,10 +65,10 @@ public class 技能_维修站 : 技能基础
     }
 
 
-    private void 生成buff(Transform val)
+    private void 生成buff(Transform 目标)
     {
         // The buff is applied with a layer count of 0.
-        Buff基础.生成Buff(val, buff,0);
+        Buff基础.生成Buff(目标, buff,0);
     }
 
 
