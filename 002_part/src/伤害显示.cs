@@ -108,14 +108,14 @@ public class 伤害显示 : MonoBehaviour
         int 长度 = 伤害量.ToString().Length;
         // Font grows with digit count: 7 gives 30, 1234 gives 45.
         t.fontSize = 25 + (长度 * 5);
-        Vector3 p = new Vector3(UnityEngine.Random.Range(-30, 30), UnityEngine.Random.Range(-10, 10), 0);
-        transform.position = Camera.main.WorldToScreenPoint(坐标) + p;
+        Vector3 偏移 = new Vector3(UnityEngine.Random.Range(-30, 30), UnityEngine.Random.Range(-10, 10), 0);
+        transform.position = Camera.main.WorldToScreenPoint(坐标) + 偏移;
         StartCoroutine(动画(坐标));
     }
 
     IEnumerator 动画(Vector3 pos)
     {
-        Vector3 p = new Vector3(UnityEngine.Random.Range(-30, 30), UnityEngine.Random.Range(-10, 10), 0);
+        Vector3 偏移 = new Vector3(UnityEngine.Random.Range(-30, 30), UnityEngine.Random.Range(-10, 10), 0);
         // Rises 120 screen pixels at most, easing toward that height, for 显示的时间 seconds, then
         // returns itself to the pool.
         float 目标 = 120;
@@ -123,7 +123,7 @@ public class 伤害显示 : MonoBehaviour
         for (float time = 0; time < 显示的时间; time += Time.deltaTime)
         {
             当前 = Mathf.Lerp(当前, 目标, 滑动速度 * Time.deltaTime);
-            transform.position = Camera.main.WorldToScreenPoint(pos) + p + new Vector3(0, 当前, 0);
+            transform.position = Camera.main.WorldToScreenPoint(pos) + 偏移 + new Vector3(0, 当前, 0);
             yield return new WaitForSeconds(Time.deltaTime);
         }
 
