@@ -32,12 +32,12 @@ public class 触发事件:MonoBehaviour
         已注册道具 = new List<Transform>();
     }
     //道具创建时判断
-    public static void 注册道具事件(Transform val)
+    public static void 注册道具事件(Transform 道具)
     {
         // Duplicate registrations are ignored, so an item receives each broadcast once.
-        if (!已注册道具.Contains(val))
+        if (!已注册道具.Contains(道具))
         {
-            已注册道具.Add(val);
+            已注册道具.Add(道具);
         }
     }
 
@@ -56,11 +56,11 @@ public class 触发事件:MonoBehaviour
     {
         // The outer keys are read from a copy while the inner dictionaries are edited.
         Dictionary<事件类型, Dictionary<Transform, List<string>>> 临时 = new Dictionary<事件类型, Dictionary<Transform, List<string>>>(事件组);
-        foreach (var item in 临时.Keys)
+        foreach (var 类型 in 临时.Keys)
         {
-            if (事件组[item].ContainsKey(物体))
+            if (事件组[类型].ContainsKey(物体))
             {
-                事件组[item].Remove(物体);
+                事件组[类型].Remove(物体);
             }
         }
     }
