@@ -39,8 +39,7 @@ public class 技能列表 : MonoBehaviour {
 
     void Start ()
     {
-        发布平台 平台 = 游戏设置.平台;
-        switch (平台)
+        switch (游戏设置.平台)
         {
             case 发布平台.PC:
                 列表 = 技能栏.Find("列表_PC");

@@ -24,8 +24,7 @@ public class 炮台名称显示 : MonoBehaviour, IPointerEnterHandler,IPointerEx
         if (字典.道具.ContainsKey(ID))
         {
             物体名称显示UI.position = 当前坐标;
-            string name = 字典.道具[ID].Name;
-            物体名称显示UI.Find("Text").GetComponent<Text>().text = name;
+            物体名称显示UI.Find("Text").GetComponent<Text>().text = 字典.道具[ID].Name;
 
         }
     }
@@ -45,8 +44,7 @@ public class 炮台名称显示 : MonoBehaviour, IPointerEnterHandler,IPointerEx
             if(字典.道具.ContainsKey(ID))
             {
                 名称显示.position = transform.position;
-                string name = 字典.道具[ID].Name;
-                text.text = name;
+                text.text = 字典.道具[ID].Name;
             }
         }
     }

@@ -179,14 +179,14 @@ public class 自动寻敌 : MonoBehaviour
         
         Vector3 自身 = 当前.position;  //计算距离
         float 最近距离 = 半径;
-        foreach (var item in 寻敌Tag)
+        foreach (var 标签 in 寻敌Tag)
         {
             // Default-valued tags are skipped.
-            if (item == default(寻敌标签))
+            if (标签 == default(寻敌标签))
             {
                 continue;
             }
-            switch (item)
+            switch (标签)
             {
                 case 寻敌标签.友方:
                     群体 = 生物列表.脚本.友方列表;
@@ -248,7 +248,6 @@ public class 自动寻敌 : MonoBehaviour
         Vector3 dir = (目标.position - 当前.position).normalized;
         dir = new Vector3(dir.x, dir.y, 0);
 
-        Quaternion quaternion = Quaternion.FromToRotation(Vector3.up, dir - new Vector3(0, 0, dir.z));
-        当前.eulerAngles = quaternion.eulerAngles;
+        当前.eulerAngles = Quaternion.FromToRotation(Vector3.up, dir - new Vector3(0, 0, dir.z)).eulerAngles;
     }
 }
