@@ -95,49 +95,49 @@ public class 子弹属性 : MonoBehaviour
 	public bool 判断攻击(Transform 目标, Vector3 判断点, float 推力 = 0f)
 	{
 		// Each hit gets its own copy, so setting 判断点 leaves the stored data untouched.
-		伤害参数类 伤害参数类 = new 伤害参数类(this.伤害参数);
-		伤害参数类.判断点 = 判断点;
-		if (伤害参数类 == null)
+		伤害参数类 命中伤害参数 = new 伤害参数类(this.伤害参数);
+		命中伤害参数.判断点 = 判断点;
+		if (命中伤害参数 == null)
 		{
 			return false;
 		}
 		if (目标.tag == "建筑")
 		{
-			目标.SendMessage("生命变化", 伤害参数类, SendMessageOptions.DontRequireReceiver);
+			目标.SendMessage("生命变化", 命中伤害参数, SendMessageOptions.DontRequireReceiver);
 			return true;
 		}
-		if (伤害参数类.阵营 == 阵营.Player || 伤害参数类.阵营 == 阵营.友方)
+		if (命中伤害参数.阵营 == 阵营.Player || 命中伤害参数.阵营 == 阵营.友方)
 		{
 			if (目标.tag == "敌人")
 			{
-				目标.SendMessage("生命变化", 伤害参数类, SendMessageOptions.DontRequireReceiver);
+				目标.SendMessage("生命变化", 命中伤害参数, SendMessageOptions.DontRequireReceiver);
 				推力计算(目标, 推力);
 				return true;
 			}
 			if (目标.tag == "敌人护盾")
 			{
-				目标.SendMessage("生命变化", 伤害参数类, SendMessageOptions.DontRequireReceiver);
+				目标.SendMessage("生命变化", 命中伤害参数, SendMessageOptions.DontRequireReceiver);
 				return true;
 			}
 		}
-		if (伤害参数类.阵营 == 阵营.敌人)
+		if (命中伤害参数.阵营 == 阵营.敌人)
 		{
 			if (目标.tag == "Player")
 			{
 				// Player damage goes straight to 玩家状态 instead of a message.
-				玩家状态.生命变化(伤害参数类);
+				玩家状态.生命变化(命中伤害参数);
 				推力计算(目标, 推力);
 				return true;
 			}
 			if (目标.tag == "友方")
 			{
-				目标.SendMessage("生命变化", 伤害参数类, SendMessageOptions.DontRequireReceiver);
+				目标.SendMessage("生命变化", 命中伤害参数, SendMessageOptions.DontRequireReceiver);
 				推力计算(目标, 推力);
 				return true;
 			}
 			if (目标.tag == "友方护盾")
 			{
-				目标.SendMessage("生命变化", 伤害参数类, SendMessageOptions.DontRequireReceiver);
+				目标.SendMessage("生命变化", 命中伤害参数, SendMessageOptions.DontRequireReceiver);
 				return true;
 			}
 		}
