@@ -141,12 +141,12 @@ public class 武器列表 : MonoBehaviour {
 	//使用默认数据刷新列表
 	public void 刷新武器列表_默认数据()
 	{ 
-		Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt> dic = new Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt>(玩家状态.玩家武器);
+		Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt> 全部物品 = new Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt>(玩家状态.玩家武器);
 		foreach (var item in 玩家状态.玩家道具.Keys) {
 			// Add throws if an ID is in both the weapon and the item dictionaries.
-			dic.Add (item, 玩家状态.玩家道具[item]);
+			全部物品.Add (item, 玩家状态.玩家道具[item]);
 		}
-		打开 (transform, 武器列表用途.丢弃	, dic ,玩家状态.最大道具数量 , false);
+		打开 (transform, 武器列表用途.丢弃	, 全部物品 ,玩家状态.最大道具数量 , false);
 	}
 
 	void 开关控制(bool 激活) //参数为父物体的激活状态
@@ -192,12 +192,12 @@ public class 武器列表 : MonoBehaviour {
 
         玩家状态.道具数量变化(丢弃物品ID, -1);
         物品掉落.掉落物品(丢弃物品ID, 玩家状态.Player.position + 玩家状态.Player.up * 1, 20);
-        Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt> dic = new Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt>(玩家状态.玩家武器);
+        Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt> 全部物品 = new Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt>(玩家状态.玩家武器);
         foreach (var item in 玩家状态.玩家道具.Keys)
         {
-            dic.Add(item, 玩家状态.玩家道具[item]);
+            全部物品.Add(item, 玩家状态.玩家道具[item]);
         }
-        刷新显示(dic, 玩家状态.最大道具数量);
+        刷新显示(全部物品, 玩家状态.最大道具数量);
         按钮_取消丢弃();
     }
 
@@ -230,12 +230,12 @@ public class 武器列表 : MonoBehaviour {
             物品掉落.掉落物品(丢弃物品ID, 玩家状态.Player.position + 玩家状态.Player.up * 1, 20);
         }
 
-        Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt> dic = new Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt>(玩家状态.玩家武器);
+        Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt> 全部物品 = new Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt>(玩家状态.玩家武器);
         foreach (var item in 玩家状态.玩家道具.Keys)
         {
-            dic.Add(item, 玩家状态.玩家道具[item]);
+            全部物品.Add(item, 玩家状态.玩家道具[item]);
         }
-        刷新显示(dic, 玩家状态.最大道具数量);
+        刷新显示(全部物品, 玩家状态.最大道具数量);
         按钮_取消丢弃();
     }
 
