@@ -34,9 +34,9 @@ public class 伤害显示 : MonoBehaviour
     {
         // Detaching and reattaching to the same parent moves this object to the last sibling, so
         // it draws on top of earlier numbers.
-        Transform 临时 = transform.parent;
+        Transform 父物体 = transform.parent;
         transform.SetParent(null);
-        transform.SetParent(临时);
+        transform.SetParent(父物体);
     }
 
     public void 显示(int 伤害量, 伤害参数类型 类型, Vector3 坐标)
