@@ -4,6 +4,7 @@
  * codes are dropped. Disconnects reach only the account handler and 玩家处理.
  */
 using BelveVik;
+using Protocol.Code;
 
 namespace GameServer
 {
@@ -24,12 +25,12 @@ namespace GameServer
         {
             switch (msg.OpCode)
             {
-                case 10:
+                case OpCode.账号模块:
                     _账号处理.OnReceive(client, msg.SubCode, msg.Value);
                     break;
-                case 1:
+                case OpCode.USER:
                     break;
-                case 11:
+                case OpCode.游戏模块:
                     _场景处理.OnReceive(client, msg.SubCode, msg.Value);
                     _玩家处理.OnReceive(client, msg.SubCode, msg.Value);
                     break;

@@ -1,6 +1,7 @@
 using BelveVik;
 using System;
 using System.Collections.Generic;
+using Protocol.Code;
 
 namespace GameServer.游戏
 {
@@ -19,7 +20,7 @@ namespace GameServer.游戏
                 BackData.物体类型 = 1;
                 foreach (KeyValuePair<ClientPeer, Protocol.Dto.玩家数据> i in 玩家列表)
                 {
-                    i.Key.Send(11, 106, BackData);
+                    i.Key.Send(OpCode.游戏模块, 玩家操作.删除物体, BackData);
                 }
                 if (D.玩家ID == 1)
                 {
@@ -33,57 +34,57 @@ namespace GameServer.游戏
         {
             switch (subCode)
             {
-                case 101:
+                case 玩家操作.连接服务器:
                     UnityEngine.Debug.Log("服务器接收信息>>>>>>>> 连接服务器");
                     连接服务器(client);
                     break;
 
-                case 102:
+                case 玩家操作.加入游戏:
                     UnityEngine.Debug.Log("服务器接收信息>>>>>>>> 加入游戏");
                     加入游戏(client, value as Protocol.Dto.玩家数据);
                     break;
 
-                case 103:
+                case 玩家操作.获取当前游戏所有数据:
                     UnityEngine.Debug.Log("服务器接收信息>>>>>>>> 获取当前游戏所有数据");
                     获取当前游戏所有数据(value as Protocol.Dto.同步数据包);
                     break;
 
-                case 104:
-                    转发消息(client, 104, value);
+                case 玩家操作.物体基础数据同步:
+                    转发消息(client, 玩家操作.物体基础数据同步, value);
                     break;
 
-                case 105:
-                    转发消息(client, 105, value);
+                case 玩家操作.创建物体:
+                    转发消息(client, 玩家操作.创建物体, value);
                     break;
 
-                case 106:
-                    转发消息(client, 106, value);
+                case 玩家操作.删除物体:
+                    转发消息(client, 玩家操作.删除物体, value);
                     break;
 
-                case 107://调用物体函数
-                    转发消息(client, 107, value);
+                case 玩家操作.调用物体函数:
+                    转发消息(client, 玩家操作.调用物体函数, value);
                     break;
 
-                case 108:
+                case 玩家操作.玩家生命变化:
                     玩家生命变化(client, value as Protocol.Dto.伤害显示数据);
                     break;
 
-                case 109:
-                    转发消息(client, 109, value);
+                case 玩家操作.伤害显示:
+                    转发消息(client, 玩家操作.伤害显示, value);
                     break;
-                case 202:
-                    转发消息(client, 202, value);
+                case 玩家操作.困难等级同步:
+                    转发消息(client, 玩家操作.困难等级同步, value);
                     break;
-                case 501:
-                    转发消息(client, 501, value);
+                case 物体操作.设置子弹推力:
+                    转发消息(client, 物体操作.设置子弹推力, value);
                     break;
-                case 502:
-                    转发消息(client, 502, value);
+                case 物体操作.炮台攻击:
+                    转发消息(client, 物体操作.炮台攻击, value);
                     break;
-                case 503:
-                    转发消息(client, 503, value);
+                case 物体操作.物体移动:
+                    转发消息(client, 物体操作.物体移动, value);
                     break;
-                case 1001:
+                case 系统操作.游戏验证:
                     游戏验证(client, value as Protocol.Dto.游戏验证信息);
                     break;
             }
@@ -100,17 +101,17 @@ namespace GameServer.游戏
                 val.响应 = 0;
                 val.描述 = "当前游戏版本与服务器版本不一致";
                 val.游戏版本 = 游戏设置.当前版本;
-                client.Send(11, 1001, val);
+                client.Send(OpCode.游戏模块, 系统操作.游戏验证, val);
                 return;
             }
-            client.Send(11, 101, null);
+            client.Send(OpCode.游戏模块, 玩家操作.连接服务器, null);
             系统消息面板.脚本.添加消息("服务器消息: 一位玩家连接上服务器", 5f);
         }
 
         private void 连接服务器(ClientPeer client)
         {
             系统消息面板.脚本.添加消息("服务器消息: 一位玩家连接上服务器", 5f);
-            client.Send(11, 101, null);
+            client.Send(OpCode.游戏模块, 玩家操作.连接服务器, null);
         }
 
         private void 加入游戏(ClientPeer client, Protocol.Dto.玩家数据 val)
@@ -131,15 +132,15 @@ namespace GameServer.游戏
                     Protocol.Dto.玩家数据 NewData = new Protocol.Dto.玩家数据();
                     NewData.玩家ID = PlayID;
                     NewData.载具ID = val.载具ID;
-                    client.Send(11, 102, NewData);
+                    client.Send(OpCode.游戏模块, 玩家操作.加入游戏, NewData);
 
                     System.Collections.Generic.List<Protocol.Dto.玩家数据> PlayerList = new System.Collections.Generic.List<Protocol.Dto.玩家数据>();
                     foreach (KeyValuePair<ClientPeer, Protocol.Dto.玩家数据> i in 玩家列表)
                     {
-                        i.Key.Send(11, 201, new Protocol.Dto.玩家数据[1] { NewData });
+                        i.Key.Send(OpCode.游戏模块, 玩家操作.创建其他玩家, new Protocol.Dto.玩家数据[1] { NewData });
                         PlayerList.Add(i.Value);
                     }
-                    client.Send(11, 201, PlayerList.ToArray());
+                    client.Send(OpCode.游戏模块, 玩家操作.创建其他玩家, PlayerList.ToArray());
 
                     //从主机获取玩家数据
                     foreach (KeyValuePair<ClientPeer, Protocol.Dto.玩家数据> i in 玩家列表)
@@ -148,7 +149,7 @@ namespace GameServer.游戏
                         {
                             Protocol.Dto.同步数据包 BackData = new Protocol.Dto.同步数据包();
                             BackData.指定玩家ID = NewData.玩家ID;
-                            i.Key.Send(11, 103, BackData);
+                            i.Key.Send(OpCode.游戏模块, 玩家操作.获取当前游戏所有数据, BackData);
                             break;
                         }
                     }
@@ -168,7 +169,7 @@ namespace GameServer.游戏
                     {
                         foreach (Protocol.Dto.物体创建数据 j in val.数据)
                         {
-                            i.Key.Send(11, 105, j);
+                            i.Key.Send(OpCode.游戏模块, 玩家操作.创建物体, j);
                         }
                         break;
                     }
@@ -184,7 +185,7 @@ namespace GameServer.游戏
                 {
                     if (i.Key != client)
                     {
-                        i.Key.Send(11, 104, val);
+                        i.Key.Send(OpCode.游戏模块, 玩家操作.物体基础数据同步, val);
                     }
                 }
             });
@@ -196,7 +197,7 @@ namespace GameServer.游戏
             {
                 if (i.Key != client)
                 {
-                    i.Key.Send(11, 105, val);
+                    i.Key.Send(OpCode.游戏模块, 玩家操作.创建物体, val);
                 }
             }
         }
@@ -207,7 +208,7 @@ namespace GameServer.游戏
             {
                 if (i.Key != client)
                 {
-                    i.Key.Send(11, 106, val);
+                    i.Key.Send(OpCode.游戏模块, 玩家操作.删除物体, val);
                 }
             }
         }
@@ -218,7 +219,7 @@ namespace GameServer.游戏
             {
                 if (i.Key != client)
                 {
-                    i.Key.Send(11, 107, val);
+                    i.Key.Send(OpCode.游戏模块, 玩家操作.调用物体函数, val);
                 }
             }
         }
@@ -232,7 +233,7 @@ namespace GameServer.游戏
                 {
                     if (i.Value.玩家ID == val.玩家ID)
                     {
-                        i.Key.Send(11, 108, val);
+                        i.Key.Send(OpCode.游戏模块, 玩家操作.玩家生命变化, val);
                         break;
                     }
                 }
@@ -243,7 +244,7 @@ namespace GameServer.游戏
                 {
                     if (i.Value.玩家ID == 1)
                     {
-                        i.Key.Send(11, 108, val);
+                        i.Key.Send(OpCode.游戏模块, 玩家操作.玩家生命变化, val);
                         break;
                     }
                 }
@@ -256,7 +257,7 @@ namespace GameServer.游戏
             {
                 if (i.Key != client)
                 {
-                    i.Key.Send(11, 109, val);
+                    i.Key.Send(OpCode.游戏模块, 玩家操作.伤害显示, val);
                 }
             }
         }
@@ -267,7 +268,7 @@ namespace GameServer.游戏
             {
                 if (i.Key != client)
                 {
-                    i.Key.Send(11, 501, val);
+                    i.Key.Send(OpCode.游戏模块, 物体操作.设置子弹推力, val);
                 }
             }
         }
@@ -278,7 +279,7 @@ namespace GameServer.游戏
             {
                 if (i.Key != client)
                 {
-                    i.Key.Send(11, 502, val);
+                    i.Key.Send(OpCode.游戏模块, 物体操作.炮台攻击, val);
                 }
             }
         }
