@@ -1,4 +1,5 @@
 using UnityEngine;
+using Protocol.Code;
 using UnityEngine.UI;
 
 namespace 客户端
@@ -26,7 +27,7 @@ namespace 客户端
             if (!string.IsNullOrEmpty(inputField.text))//string类中定义的静态方法,判断inputField文本是否为空
             {
                 string sendStr = inputField.text;
-                socketMsg = new SocketMsg(3, 0, sendStr);
+                socketMsg = new SocketMsg(OpCode.CHAT, ChatCode.CREQ, sendStr);
                 NetManager.Instance.Execute(0,socketMsg);
                 inputField.text = "";
             }

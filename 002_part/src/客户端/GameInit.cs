@@ -1,6 +1,7 @@
 using Protocol.Dto;
 using System.Collections.Generic;
 using UnityEngine;
+using Protocol.Code;
 
 namespace 客户端
 {
@@ -19,7 +20,7 @@ namespace 客户端
 
         public void Start()
         {
-            SocketMsg socketMsg = new SocketMsg(1, 0, "");
+            SocketMsg socketMsg = new SocketMsg(OpCode.USER, USERCode.CreatUser, "");
             NetManager.Instance.Execute(0,socketMsg);//发送连接请求
         }
 

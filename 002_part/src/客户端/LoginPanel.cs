@@ -1,4 +1,5 @@
 using UnityEngine;
+using Protocol.Code;
 using Protocol.Dto;
 using UnityEngine.UI;
 using UnityEngine.Video;
@@ -52,7 +53,7 @@ namespace 客户端
             }
 
             AccountDto accountDto = new AccountDto(InputFieldName.text, InputFieldPsd.text);
-            socketMsg = new SocketMsg(0, 0, accountDto);
+            socketMsg = new SocketMsg(OpCode.ACCOUNT, AccountCode.LOGIN, accountDto);
             NetManager.Instance.Execute(0, socketMsg);
         }
        

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Protocol.Code;
 using Protocol.Dto;
 
 namespace 客户端
@@ -37,7 +38,7 @@ namespace 客户端
                 t.Add(selfNmae);
                 t.Add(p);
 
-                SocketMsg socketMsg = new SocketMsg(1, 3, t);
+                SocketMsg socketMsg = new SocketMsg(OpCode.USER, USERCode.MoveUser, t);
                 NetManager.Instance.Execute(0, socketMsg);
             }
         }

@@ -131,11 +131,11 @@ namespace 客户端
         void processSocketMsg(SocketMsg msg)
         {
 
-            // GAMEONE (the user module, op 1), OpCode.账号模块 and OpCode.游戏模块 reach a handler; unknown
+            // OpCode.USER, OpCode.账号模块 and OpCode.游戏模块 reach a handler; unknown
             // codes are taken off the queue and dropped.
             switch (msg.OpCode)
             {
-                case (int)Event_Code.GAMEONE:
+                case OpCode.USER:
                     userHandler.OnReceive(msg.SubCode, msg.Value);//用户模块 (GameInit)
                     break;
                 case OpCode.账号模块:

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Protocol.Code;
 using Protocol.Dto;
 using UnityEngine.UI;
 
@@ -64,7 +65,7 @@ namespace 客户端
             AccountDto accountDto = new AccountDto(InputFieldName.text, InputFieldPsd.text);
             // Sub code 1 separates registration from login (sub code 0), which sends the same
             // account payload.
-            socketMsg = new SocketMsg(0, 1, accountDto);
+            socketMsg = new SocketMsg(OpCode.ACCOUNT, AccountCode.REGIST, accountDto);
             NetManager.Instance.Execute(0, socketMsg);
         }
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Protocol.Dto;
+using Protocol.Code;
 using System.Collections.Generic;
 
 
@@ -39,7 +40,7 @@ namespace 客户端
 
                 // Asks to join with the chosen vehicle. The assigned ID comes back as sub code 102
                 // and is stored by 加入游戏.
-                SocketMsg socketMsg = new SocketMsg(11, 102, 玩家数据);
+                SocketMsg socketMsg = new SocketMsg(OpCode.游戏模块, 玩家操作.加入游戏, 玩家数据);
                 NetManager.Instance.Execute(0, socketMsg);
             }
             else
@@ -102,7 +103,7 @@ namespace 客户端
         }
         
         byte[] data = 物体基础数据.序列化(玩家数据);
-        SocketMsg socketMsg = new SocketMsg(11, 104, data);
+        SocketMsg socketMsg = new SocketMsg(OpCode.游戏模块, 玩家操作.物体基础数据同步, data);
         NetManager.Instance.Execute(0, socketMsg);
     }
 
@@ -246,7 +247,7 @@ namespace 客户端
             }
             val.数据 = 数据列表.ToArray();
 
-            SocketMsg socketMsg = new SocketMsg(11, 103, val);
+            SocketMsg socketMsg = new SocketMsg(OpCode.游戏模块, 玩家操作.获取当前游戏所有数据, val);
             NetManager.Instance.Execute(0, socketMsg);
         }
 

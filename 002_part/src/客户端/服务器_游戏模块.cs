@@ -1,5 +1,6 @@
 using UnityEngine;
 using Protocol.Dto;
+using Protocol.Code;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 namespace 客户端
@@ -14,7 +15,7 @@ namespace 客户端
         {
             switch (subCode)
             {
-                case 101:
+                case 玩家操作.连接服务器:
                     {
                         数据基础 数据 = value as 数据基础;
                         // A reply with no payload is treated as a successful connection.
@@ -44,7 +45,7 @@ namespace 客户端
                     }
                     break;
 
-                case 110:
+                case 玩家操作.创建服务器房间:
                     {
                         服务器房间信息 服务器房间信息 = value as 服务器房间信息;
                         系统消息面板.脚本.添加消息("当前房间号:" + 服务器房间信息.房间号, 99f);
@@ -52,19 +53,19 @@ namespace 客户端
                     break;
 
 
-                case 102:
+                case 玩家操作.加入游戏:
                     {
                         多人游戏控制模块.脚本.加入游戏(value as 玩家数据);
                     }
                     break;
 
-                case 201:
+                case 玩家操作.创建其他玩家:
                     {
                         多人游戏控制模块.脚本.生成其他玩家(value as 玩家数据[]);
                     }
                     break;
 
-                case 104:
+                case 玩家操作.物体基础数据同步:
                     {
                         // Sub code 104 carries raw bytes that are deserialized here. Missing or
                         // undecodable data ends handling with no effect.
@@ -83,7 +84,7 @@ namespace 客户端
                         物体网络同步组件.网络_同步数据(物体);
                     }
                     break;
-                case 105:
+                case 玩家操作.创建物体:
                     {
                         // Sub code 105 may carry an array or a single object. After the array
                         // case, the single-object cast is null, so the method returns.
@@ -106,13 +107,13 @@ namespace 客户端
                     }
                     break;
 
-                case 106:
+                case 玩家操作.删除物体:
                     {
                         物体网络同步组件.网络_销毁物体(value as 物体基础数据);
                     }
                     break;
 
-                case 103:
+                case 玩家操作.获取当前游戏所有数据:
                     {
                         同步数据包 数据 = value as 同步数据包;
                         // Sub code 103 plays two roles. Addressed to this player, it is a snapshot
@@ -134,23 +135,23 @@ namespace 客户端
 
                     }
                     break;
-                case 107:
+                case 玩家操作.调用物体函数:
                     {
                         物体网络同步组件.调用物体函数(value as 物体函数数据);
                     }
                     break;
-                case 108:
+                case 玩家操作.玩家生命变化:
                     {
                         多人游戏控制模块.脚本.玩家生命变化(value as 伤害显示数据);
                     }
                     break;
 
-                case 109:
+                case 玩家操作.伤害显示:
                     {
                         物体网络同步组件.伤害显示(value as 伤害显示数据);
                     }
                     break;
-                case 202:
+                case 玩家操作.困难等级同步:
                     {
                         困难等级信息 玩家数据 = value as 困难等级信息;
                         if (玩家数据 != null)
@@ -160,7 +161,7 @@ namespace 客户端
                     }
                     break;
 
-                case 503:
+                case 物体操作.物体移动:
                     {
                         Transform 物体 = 物体网络同步组件.工具_寻找网络物体(value as 物体信息);
                         生物移动 生物移动 = 物体 != null ? 物体.GetComponent<生物移动>() : null;
@@ -170,7 +171,7 @@ namespace 客户端
                         }
                     }
                     break;
-                case 1001:
+                case 系统操作.游戏验证:
                     {
                         游戏验证信息 验证 = value as 游戏验证信息;
                         // Any response other than 1 means the versions differ: return to the main
@@ -183,7 +184,7 @@ namespace 客户端
                     }
                     break;
 
-                case 501://子弹方向改变
+                case 物体操作.设置子弹推力://子弹方向改变
                     {
                         Transform 物体 = 物体网络同步组件.工具_寻找网络物体(value as 物体基础数据);
                         if (物体 != null)
@@ -193,7 +194,7 @@ namespace 客户端
                     }
                     break;
 
-                case 502://炮台攻击
+                case 物体操作.炮台攻击:
                     {
                         Transform 物体 = 物体网络同步组件.工具_寻找网络物体((value as 激光类攻击数据).炮台);
                         if (物体 != null)
@@ -205,7 +206,7 @@ namespace 客户端
                     }
                     break;
 
-                case 1002:
+                case 系统操作.信息:
                     {
                         数据基础 消息 = value as 数据基础;
                         系统消息面板.脚本.添加消息(消息.描述, 5f);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Protocol.Dto;
+using Protocol.Code;
 
 namespace 客户端
 {
@@ -56,7 +57,7 @@ namespace 客户端
                 数据.玩家ID = 玩家ID;
                 数据.物体ID = 物体ID;
                 数据.物体类型 = 类型;
-                NetManager.Instance.Execute(0, new SocketMsg(11, 106, 数据));
+                NetManager.Instance.Execute(0, new SocketMsg(OpCode.游戏模块, 玩家操作.删除物体, 数据));
             }
         }
 
@@ -127,7 +128,7 @@ namespace 客户端
             if (玩家ID == 本方 && 物体ID > 0 && !string.IsNullOrEmpty(路径) && NetManager.Instance != null)
             {
                 已通知创建 = true;
-                NetManager.Instance.Execute(0, new SocketMsg(11, 105, 工具_获取物体创建数据()));
+                NetManager.Instance.Execute(0, new SocketMsg(OpCode.游戏模块, 玩家操作.创建物体, 工具_获取物体创建数据()));
             }
         }
 
@@ -145,7 +146,7 @@ namespace 客户端
                 数据.物体类型 = 类型;
                 数据.伤害 = 参数.伤害;
                 数据.伤害类型 = 参数.类型;
-                NetManager.Instance.Execute(0, new SocketMsg(11, 108, 数据));
+                NetManager.Instance.Execute(0, new SocketMsg(OpCode.游戏模块, 玩家操作.玩家生命变化, 数据));
             }
         }
 
