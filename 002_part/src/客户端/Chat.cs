@@ -28,7 +28,7 @@ namespace 客户端
             {
                 string sendStr = inputField.text;
                 socketMsg = new SocketMsg(OpCode.CHAT, ChatCode.CREQ, sendStr);
-                NetManager.Instance.Execute(0,socketMsg);
+                NetManager.Instance.Execute((int)Event_Code.SEND_MESSAGE, socketMsg);
                 inputField.text = "";
             }
             else

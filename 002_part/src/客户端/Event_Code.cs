@@ -5,7 +5,7 @@ namespace 客户端
     /// </summary>
     public enum Event_Code
     {
-        SEND_MESSAGE = 0,   //发送网络消息: 各处以 Execute(0, SocketMsg) 调用
+        SEND_MESSAGE = 0,   //发送网络消息: Execute(SEND_MESSAGE, SocketMsg)
         GAMEONE = 1,
     }
 }

@@ -21,7 +21,7 @@ namespace 客户端
         public void Start()
         {
             SocketMsg socketMsg = new SocketMsg(OpCode.USER, USERCode.CreatUser, "");
-            NetManager.Instance.Execute(0,socketMsg);//发送连接请求
+            NetManager.Instance.Execute((int)Event_Code.SEND_MESSAGE, socketMsg);//发送连接请求
         }
 
         //拿到自己的名字方法

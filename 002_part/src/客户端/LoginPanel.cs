@@ -54,7 +54,7 @@ namespace 客户端
 
             AccountDto accountDto = new AccountDto(InputFieldName.text, InputFieldPsd.text);
             socketMsg = new SocketMsg(OpCode.ACCOUNT, AccountCode.LOGIN, accountDto);
-            NetManager.Instance.Execute(0, socketMsg);
+            NetManager.Instance.Execute((int)Event_Code.SEND_MESSAGE, socketMsg);
         }
        
     }

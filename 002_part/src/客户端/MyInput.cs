@@ -39,7 +39,7 @@ namespace 客户端
                 t.Add(p);
 
                 SocketMsg socketMsg = new SocketMsg(OpCode.USER, USERCode.MoveUser, t);
-                NetManager.Instance.Execute(0, socketMsg);
+                NetManager.Instance.Execute((int)Event_Code.SEND_MESSAGE, socketMsg);
             }
         }
     }

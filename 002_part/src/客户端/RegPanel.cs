@@ -66,7 +66,7 @@ namespace 客户端
             // Sub code 1 separates registration from login (sub code 0), which sends the same
             // account payload.
             socketMsg = new SocketMsg(OpCode.ACCOUNT, AccountCode.REGIST, accountDto);
-            NetManager.Instance.Execute(0, socketMsg);
+            NetManager.Instance.Execute((int)Event_Code.SEND_MESSAGE, socketMsg);
         }
 
       

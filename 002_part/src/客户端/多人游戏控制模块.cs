@@ -41,7 +41,7 @@ namespace 客户端
                 // Asks to join with the chosen vehicle. The assigned ID comes back as sub code 102
                 // and is stored by 加入游戏.
                 SocketMsg socketMsg = new SocketMsg(OpCode.游戏模块, 玩家操作.加入游戏, 玩家数据);
-                NetManager.Instance.Execute(0, socketMsg);
+                NetManager.Instance.Execute((int)Event_Code.SEND_MESSAGE, socketMsg);
             }
             else
             {
@@ -104,7 +104,7 @@ namespace 客户端
         
         byte[] data = 物体基础数据.序列化(玩家数据);
         SocketMsg socketMsg = new SocketMsg(OpCode.游戏模块, 玩家操作.物体基础数据同步, data);
-        NetManager.Instance.Execute(0, socketMsg);
+        NetManager.Instance.Execute((int)Event_Code.SEND_MESSAGE, socketMsg);
     }
 
         //加入游戏
@@ -248,7 +248,7 @@ namespace 客户端
             val.数据 = 数据列表.ToArray();
 
             SocketMsg socketMsg = new SocketMsg(OpCode.游戏模块, 玩家操作.获取当前游戏所有数据, val);
-            NetManager.Instance.Execute(0, socketMsg);
+            NetManager.Instance.Execute((int)Event_Code.SEND_MESSAGE, socketMsg);
         }
 
         //玩家生命变化

@@ -57,7 +57,7 @@ namespace 客户端
                 数据.玩家ID = 玩家ID;
                 数据.物体ID = 物体ID;
                 数据.物体类型 = 类型;
-                NetManager.Instance.Execute(0, new SocketMsg(OpCode.游戏模块, 玩家操作.删除物体, 数据));
+                NetManager.Instance.Execute((int)Event_Code.SEND_MESSAGE, new SocketMsg(OpCode.游戏模块, 玩家操作.删除物体, 数据));
             }
         }
 
@@ -128,7 +128,7 @@ namespace 客户端
             if (玩家ID == 本方 && 物体ID > 0 && !string.IsNullOrEmpty(路径) && NetManager.Instance != null)
             {
                 已通知创建 = true;
-                NetManager.Instance.Execute(0, new SocketMsg(OpCode.游戏模块, 玩家操作.创建物体, 工具_获取物体创建数据()));
+                NetManager.Instance.Execute((int)Event_Code.SEND_MESSAGE, new SocketMsg(OpCode.游戏模块, 玩家操作.创建物体, 工具_获取物体创建数据()));
             }
         }
 
@@ -146,7 +146,7 @@ namespace 客户端
                 数据.物体类型 = 类型;
                 数据.伤害 = 参数.伤害;
                 数据.伤害类型 = 参数.类型;
-                NetManager.Instance.Execute(0, new SocketMsg(OpCode.游戏模块, 玩家操作.玩家生命变化, 数据));
+                NetManager.Instance.Execute((int)Event_Code.SEND_MESSAGE, new SocketMsg(OpCode.游戏模块, 玩家操作.玩家生命变化, 数据));
             }
         }
 
