@@ -7,7 +7,7 @@ namespace BelveVik
     {
         //1.声明 关键字
         private static SingleExecute instance = null;
-        private static object o = 1;
+        private static object instanceLock = 1;
 
         public Mutex mutex;
 
@@ -15,7 +15,7 @@ namespace BelveVik
         {
             get
             {
-                lock (o)
+                lock (instanceLock)
                 {
                     if (instance == null)
                     {

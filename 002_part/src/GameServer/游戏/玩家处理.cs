@@ -13,16 +13,16 @@ namespace GameServer.游戏
         {
             if (玩家列表.ContainsKey(client))
             {
-                Protocol.Dto.玩家数据 D = 玩家列表[client];
+                Protocol.Dto.玩家数据 离开的玩家 = 玩家列表[client];
                 玩家列表.Remove(client);
                 Protocol.Dto.物体基础数据 BackData = new Protocol.Dto.物体基础数据();
-                BackData.玩家ID = D.玩家ID;
+                BackData.玩家ID = 离开的玩家.玩家ID;
                 BackData.物体类型 = 1;
                 foreach (KeyValuePair<ClientPeer, Protocol.Dto.玩家数据> i in 玩家列表)
                 {
                     i.Key.Send(OpCode.游戏模块, 玩家操作.删除物体, BackData);
                 }
-                if (D.玩家ID == 1)
+                if (离开的玩家.玩家ID == 1)
                 {
                     Program.关闭服务端();
                 }
@@ -226,8 +226,7 @@ namespace GameServer.游戏
 
         private void 玩家生命变化(ClientPeer client, Protocol.Dto.伤害显示数据 val)
         {
-            short t = val.物体类型;
-            if (t == 1)//载具
+            if (val.物体类型 == 1)//载具
             {
                 foreach (KeyValuePair<ClientPeer, Protocol.Dto.玩家数据> i in 玩家列表)
                 {
