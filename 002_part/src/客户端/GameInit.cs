@@ -47,9 +47,9 @@ namespace 客户端
                     localDic[name] = entityGameObject.transform;
                     if (name == SelfName)//添加控制脚本，控制游戏对象移动
                     {
-                        var s = entityGameObject.AddComponent<MyInput>();
-                        s.selfNmae = SelfName;
-                        s.selfTransform = entityGameObject.transform;
+                        var myInput = entityGameObject.AddComponent<MyInput>();
+                        myInput.selfNmae = SelfName;
+                        myInput.selfTransform = entityGameObject.transform;
                     }
                 }
                 else

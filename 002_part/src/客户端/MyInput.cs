@@ -25,20 +25,20 @@ namespace 客户端
             // traffic.
             if (horizontal != 0 || vertical != 0)
             {
-                RoleTransformDto p = new RoleTransformDto();
+                RoleTransformDto roleTransform = new RoleTransformDto();
                 // The next position is computed from the axes, but the local transform is not
                 // moved here. Height is carried over unchanged.
                 Vector3 nextPos = new Vector3(selfTransform.position.x + horizontal * MoveSpeed * Time.deltaTime, selfTransform.position.y, selfTransform.position.z + vertical * MoveSpeed * Time.deltaTime);
-                p.X = nextPos.x;
-                p.Y = nextPos.y;
-                p.Z = nextPos.z;
+                roleTransform.X = nextPos.x;
+                roleTransform.Y = nextPos.y;
+                roleTransform.Z = nextPos.z;
 
                 // The receiver reads this list by position: name first, then the position.
-                List<object> t = new List<object>();
-                t.Add(selfNmae);
-                t.Add(p);
+                List<object> moveData = new List<object>();
+                moveData.Add(selfNmae);
+                moveData.Add(roleTransform);
 
-                SocketMsg socketMsg = new SocketMsg(OpCode.USER, USERCode.MoveUser, t);
+                SocketMsg socketMsg = new SocketMsg(OpCode.USER, USERCode.MoveUser, moveData);
                 NetManager.Instance.Execute((int)Event_Code.SEND_MESSAGE, socketMsg);
             }
         }

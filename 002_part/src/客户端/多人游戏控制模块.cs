@@ -184,27 +184,27 @@ namespace 客户端
             List<物体创建数据> 数据列表 = new List<物体创建数据>();
 
             //全局进入到每一个网络对象
-            foreach (KeyValuePair<int, Dictionary<short, Dictionary<int, Transform>>> doc_1 in 网络物体组)
+            foreach (KeyValuePair<int, Dictionary<short, Dictionary<int, Transform>>> 玩家物体 in 网络物体组)
             {
-                foreach (KeyValuePair<short, Dictionary<int, Transform>> doc_2 in doc_1.Value)
+                foreach (KeyValuePair<short, Dictionary<int, Transform>> 物体组 in 玩家物体.Value)
                 {
-                    foreach (KeyValuePair<int, Transform> doc in doc_2.Value)
+                    foreach (KeyValuePair<int, Transform> 物体 in 物体组.Value)
                     {
                         // Unity's overloaded bool check skips transforms that were destroyed but
                         // are still held in the table.
-                        if (doc.Value)
+                        if (物体.Value)
                         {
                             // A failure on one object is logged and the rest are still packed.
                             try
                             {
 
-                                物体网络同步组件 网络物体 = doc.Value.GetComponent<物体网络同步组件>();
+                                物体网络同步组件 网络物体 = 物体.Value.GetComponent<物体网络同步组件>();
                                 if (网络物体 != null)
                                 {
                                     物体创建数据 数据 = 网络物体.工具_获取物体创建数据();
                                     //寻找这个对象是否是父物体下的子物体，如果是的话，添加父物体
                                     //（用于子物体保存父物体相对位置的情况）
-                                    Transform 父物体 = doc.Value.parent;
+                                    Transform 父物体 = 物体.Value.parent;
                                     // Walks up to the nearest ancestor that has a sync component.
                                     // It is recorded as the parent only when its 玩家ID is above 0;
                                     // otherwise no parent is set.
