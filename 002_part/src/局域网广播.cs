@@ -82,13 +82,13 @@ public class 局域网广播 : MonoBehaviour
                 Thread.Sleep(100);//作为主机时不接收: 等待而不空转
         }
     }
-    void SendMsg(IPAddress ip, string _msg)
+    void SendMsg(IPAddress ip, string msg)
     {
         IPEndPoint realEndPoint = new IPEndPoint(ip, port);
 
-        if (_msg != null)
+        if (msg != null)
         {
-            byte[] sendbuf = System.Text.Encoding.Default.GetBytes(_msg);
+            byte[] sendbuf = System.Text.Encoding.Default.GetBytes(msg);
             UdpClient udpc = new UdpClient();
             udpc.Send(sendbuf, sendbuf.Length, realEndPoint);
             udpc.Close();
@@ -104,10 +104,10 @@ public class 局域网广播 : MonoBehaviour
             //只取ipv4地址.因为广播地址为ipv4
             if (ip.AddressFamily == AddressFamily.InterNetwork)
             {
-                string iP = ip.ToString();
-                int index = iP.LastIndexOf('.');
-                iP = iP.Remove(index + 1);
-                ipList.Add(iP);
+                string address = ip.ToString();
+                int index = address.LastIndexOf('.');
+                address = address.Remove(index + 1);
+                ipList.Add(address);
             }
         }
         for (int i = 0; i < ipList.Count; i++)
@@ -178,9 +178,9 @@ public class 局域网广播 : MonoBehaviour
         }
         // Returns the last matching address of all interfaces, or empty when none match.
         string output = "";
-        foreach (NetworkInterface item in NetworkInterface.GetAllNetworkInterfaces())
+        foreach (NetworkInterface adapter in NetworkInterface.GetAllNetworkInterfaces())
         {
-            foreach (UnicastIPAddressInformation ip in item.GetIPProperties().UnicastAddresses)
+            foreach (UnicastIPAddressInformation ip in adapter.GetIPProperties().UnicastAddresses)
             {
                 //IPv4
                 if (Addfam == ADDRESSFAM.IPv4)
@@ -210,13 +210,11 @@ public class 局域网广播 : MonoBehaviour
     public string GetIP()
     {
         string output = "";
-        foreach (NetworkInterface item in NetworkInterface.GetAllNetworkInterfaces())
+        foreach (NetworkInterface adapter in NetworkInterface.GetAllNetworkInterfaces())
         {
-            NetworkInterfaceType _type = NetworkInterfaceType.Wireless80211;
-
-            if (item.NetworkInterfaceType == _type && item.OperationalStatus == OperationalStatus.Up)
+            if (adapter.NetworkInterfaceType == NetworkInterfaceType.Wireless80211 && adapter.OperationalStatus == OperationalStatus.Up)
             {
-                foreach (UnicastIPAddressInformation ip in item.GetIPProperties().UnicastAddresses)
+                foreach (UnicastIPAddressInformation ip in adapter.GetIPProperties().UnicastAddresses)
                 {
                     //IPv4
                     if (ip.Address.AddressFamily == AddressFamily.InterNetwork)

@@ -17,14 +17,14 @@ public class 本机IP : MonoBehaviour
     {
         // Returns the first IPv4 address of the first interface that has one, which can be
         // loopback depending on interface order; null when none exists.
-        foreach (NetworkInterface item in NetworkInterface.GetAllNetworkInterfaces())
+        foreach (NetworkInterface adapter in NetworkInterface.GetAllNetworkInterfaces())
         {
-            if (item.Supports(NetworkInterfaceComponent.IPv4))
+            if (adapter.Supports(NetworkInterfaceComponent.IPv4))
             {
-                UnicastIPAddressInformationCollection ip = item.GetIPProperties().UnicastAddresses;
-                if (ip.Count > 0)
+                UnicastIPAddressInformationCollection addresses = adapter.GetIPProperties().UnicastAddresses;
+                if (addresses.Count > 0)
                 {
-                    foreach (IPAddressInformation IPInformation in ip)
+                    foreach (IPAddressInformation IPInformation in addresses)
                     {
                         if (IPInformation.Address.AddressFamily == AddressFamily.InterNetwork)
                         {
