@@ -154,26 +154,26 @@ public class 提交战绩 : MonoBehaviour
                 return;
             }
             bmobBrick = new List<Bmob数据表>(resp.results);
-            Bmob数据表 b = new Bmob数据表();
-            b.分数 = (int)((int)玩家状态.困难等级 * 100 + (float)玩家状态.城市威胁度) + (int)玩家状态.材料 / 10000;
-            b.playerName = name;
-            b.版本 = 游戏设置.当前版本;
-            b.平台 = 游戏设置.平台.ToString();
-            b.载具 = 加载机型.加载机型ID;
-            b.IP = 本机IP.GetIP();
-            b.材料 = (int)玩家状态.材料;
-            b.困难 = (int)玩家状态.困难等级;
-            b.威胁 = (int)(float)玩家状态.城市威胁度;
+            Bmob数据表 新记录 = new Bmob数据表();
+            新记录.分数 = (int)((int)玩家状态.困难等级 * 100 + (float)玩家状态.城市威胁度) + (int)玩家状态.材料 / 10000;
+            新记录.playerName = name;
+            新记录.版本 = 游戏设置.当前版本;
+            新记录.平台 = 游戏设置.平台.ToString();
+            新记录.载具 = 加载机型.加载机型ID;
+            新记录.IP = 本机IP.GetIP();
+            新记录.材料 = (int)玩家状态.材料;
+            新记录.困难 = (int)玩家状态.困难等级;
+            新记录.威胁 = (int)(float)玩家状态.城市威胁度;
             float 计时 = gameTime;
             int 时 = (int)(计时 / 3600f);
             计时 %= 3600f;
             int 分 = (int)(计时 / 60f);
             计时 %= 60f;
             int 秒 = (int)计时;
-            b.游戏时间 = (时 < 10 ? "0" : "") + 时 + ":" + (分 < 10 ? "0" : "") + 分 + ":" + (秒 < 10 ? "0" : "") + 秒;
+            新记录.游戏时间 = (时 < 10 ? "0" : "") + 时 + ":" + (分 < 10 ? "0" : "") + 分 + ":" + (秒 < 10 ? "0" : "") + 秒;
 
-            b.被动道具 = new Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt>(玩家状态.玩家道具);
-            b.武器 = new List<int>();
+            新记录.被动道具 = new Dictionary<int, CodeStage.AntiCheat.ObscuredTypes.ObscuredInt>(玩家状态.玩家道具);
+            新记录.武器 = new List<int>();
             foreach (var item in 武器槽.主武器槽)
             {
                 if (item != null && item.当前武器 != null)
@@ -181,11 +181,11 @@ public class 提交战绩 : MonoBehaviour
                     int 武器ID = int.Parse(item.当前武器.name);
                     if (字典.道具.ContainsKey(武器ID))
                     {
-                        b.武器.Add(武器ID);
+                        新记录.武器.Add(武器ID);
                     }
                 }
             }
-            b.僚机武器 = new List<int>();
+            新记录.僚机武器 = new List<int>();
             foreach (var item in 武器槽.僚机武器槽)
             {
                 if (item != null && item.当前武器 != null)
@@ -193,13 +193,13 @@ public class 提交战绩 : MonoBehaviour
                     int 武器ID = int.Parse(item.当前武器.name);
                     if (字典.道具.ContainsKey(武器ID))
                     {
-                        b.僚机武器.Add(武器ID);
+                        新记录.僚机武器.Add(武器ID);
                     }
                 }
             }
 
             int 记录最高 = 0;
-            int nowScore = b.分数;
+            int nowScore = 新记录.分数;
             foreach (var item in bmobBrick)
             {
                 if (int.Parse(item.分数.ToString()) > 记录最高)
@@ -215,7 +215,7 @@ public class 提交战绩 : MonoBehaviour
 
             if (bmobBrick.Count < 50)//未满50条写新纪录
             {
-                Bmob.Create(榜单, b, (resp1, exception1) =>
+                Bmob.Create(榜单, 新记录, (resp1, exception1) =>
                 {
                     if (exception1 != null)
                     {
@@ -248,7 +248,7 @@ public class 提交战绩 : MonoBehaviour
                 int 最低分 = int.Parse(最低.分数.ToString());
                 if (最低分 < nowScore)
                 {
-                    Bmob.Update(榜单, 最低.objectId, b, (resp1, exception1) =>
+                    Bmob.Update(榜单, 最低.objectId, 新记录, (resp1, exception1) =>
                     {
                         if (exception1 != null)
                         {
