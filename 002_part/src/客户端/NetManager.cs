@@ -53,12 +53,12 @@ namespace 客户端
             Add((int)Event_Code.SEND_MESSAGE, this);
             client.Connect();
             //验证游戏版本是否一致
-            Protocol.Dto.游戏验证信息 破色豆 = new Protocol.Dto.游戏验证信息();
-            破色豆.游戏版本 = 游戏设置.当前版本;
-            SocketMsg 色豆 = new SocketMsg(OpCode.游戏模块, 系统操作.游戏验证, 破色豆);
+            Protocol.Dto.游戏验证信息 验证信息 = new Protocol.Dto.游戏验证信息();
+            验证信息.游戏版本 = 游戏设置.当前版本;
+            SocketMsg 验证消息 = new SocketMsg(OpCode.游戏模块, 系统操作.游戏验证, 验证信息);
             // The version check goes out right after Connect, so it is always the first message
             // this method sends.
-            Instance.Execute((int)Event_Code.SEND_MESSAGE, 色豆);
+            Instance.Execute((int)Event_Code.SEND_MESSAGE, 验证消息);
         }
 
         public void 连接服务器(string IP)
@@ -86,10 +86,10 @@ namespace 客户端
             Add((int)Event_Code.SEND_MESSAGE, this);
             client.Connect();
             //验证游戏版本是否一致
-            Protocol.Dto.游戏验证信息 b = new Protocol.Dto.游戏验证信息();
-            b.游戏版本 = 游戏设置.当前版本;
-            SocketMsg 帐号验证信息 = new SocketMsg(OpCode.游戏模块, 系统操作.游戏验证, b);
-            Instance.Execute((int)Event_Code.SEND_MESSAGE, 帐号验证信息);
+            Protocol.Dto.游戏验证信息 验证信息 = new Protocol.Dto.游戏验证信息();
+            验证信息.游戏版本 = 游戏设置.当前版本;
+            SocketMsg 验证消息 = new SocketMsg(OpCode.游戏模块, 系统操作.游戏验证, 验证信息);
+            Instance.Execute((int)Event_Code.SEND_MESSAGE, 验证消息);
             // The room request has no payload and is sent after the version check, so the server
             // receives them in that order.
             SocketMsg 创建房间信息 = new SocketMsg(OpCode.游戏模块, 玩家操作.创建服务器房间, null);
