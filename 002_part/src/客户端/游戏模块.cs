@@ -15,19 +15,19 @@ namespace 客户端
             switch(SubCode)
             {
                 case 1007:
-                    游戏信息 __游戏信息 = value as 游戏信息;
+                    游戏信息 信息 = value as 游戏信息;
                     // A null or wrongly typed payload returns without changing any settings.
-                    if (__游戏信息 == null) return;
-                    游戏设置.最新版本 = __游戏信息.游戏版本;
+                    if (信息 == null) return;
+                    游戏设置.最新版本 = 信息.游戏版本;
                     // The connection flags are set before the scene load begins.
                     连接服务器初始化.连接中 = false;
                     游戏设置.连接状态 = true;
                     主菜单.载入场景(1);
                     break;
                 case 1003:
-                    公告 __公告 = value as 公告;
-                    if (__公告 == null) return;
-                    游戏设置.公告 = __公告.内容;
+                    公告 公告信息 = value as 公告;
+                    if (公告信息 == null) return;
+                    游戏设置.公告 = 公告信息.内容;
                     break;
                 case 1004:
                     排行榜.脚本.响应服务器_获取排行榜数据(value);

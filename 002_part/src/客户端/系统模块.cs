@@ -24,17 +24,17 @@ namespace 客户端
 
         void 系统消息(System.Object value)
         {
-            服务器返回信息 __服务器返回信息 = value as 服务器返回信息;
+            服务器返回信息 返回信息 = value as 服务器返回信息;
             // A payload that is not 服务器返回信息 is dropped silently.
-            if (__服务器返回信息 == null) return;
-            确认面板.打开(__服务器返回信息.标题, __服务器返回信息.信息, 确认面板.面板类型.确认, null, null);
+            if (返回信息 == null) return;
+            确认面板.打开(返回信息.标题, 返回信息.信息, 确认面板.面板类型.确认, null, null);
         }
 
         void 服务器消息(System.Object value)
         {
-            服务器返回信息 __服务器返回信息 = value as 服务器返回信息;
-            if (__服务器返回信息 == null) return;
-            系统消息面板.脚本.添加消息(__服务器返回信息.信息, __服务器返回信息.响应代码);
+            服务器返回信息 返回信息 = value as 服务器返回信息;
+            if (返回信息 == null) return;
+            系统消息面板.脚本.添加消息(返回信息.信息, 返回信息.响应代码);
         }
     }
 }
