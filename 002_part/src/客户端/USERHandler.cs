@@ -30,21 +30,21 @@ namespace 客户端
             }
         }
 
-        private void CreatUser(string  s)
+        private void CreatUser(string  name)
         {
-            GameInit.Instance.SetSelfName(s); 
+            GameInit.Instance.SetSelfName(name); 
         }
-        private void GetUser(Dictionary<string, Protocol.Dto.RoleTransformDto> v)
+        private void GetUser(Dictionary<string, Protocol.Dto.RoleTransformDto> roleTransforms)
         {
-            GameInit.Instance.InstantiateUser(v);
+            GameInit.Instance.InstantiateUser(roleTransforms);
         }
         private void MoveUser(List<object> list)
         {
             // The list must hold the user name at index 0 and the transform DTO at index 1; a
             // shorter list throws.
             string name = (string)list[0];
-            Protocol.Dto.RoleTransformDto v = ((Protocol.Dto.RoleTransformDto)list[1]);
-            GameInit.Instance.MoveUser(name,v);
+            Protocol.Dto.RoleTransformDto roleTransform = ((Protocol.Dto.RoleTransformDto)list[1]);
+            GameInit.Instance.MoveUser(name,roleTransform);
         }
     }
 }
