@@ -167,9 +167,9 @@ namespace GameServer.游戏
                 {
                     if (i.Value.玩家ID == val.指定玩家ID)
                     {
-                        foreach (Protocol.Dto.物体创建数据 j in val.数据)
+                        foreach (Protocol.Dto.物体创建数据 物体 in val.数据)
                         {
-                            i.Key.Send(OpCode.游戏模块, 玩家操作.创建物体, j);
+                            i.Key.Send(OpCode.游戏模块, 玩家操作.创建物体, 物体);
                         }
                         break;
                     }
