@@ -1,4 +1,5 @@
 using UnityEngine;
+using Protocol.Code;
 using UnityEngine.UI;
 
 namespace 客户端
@@ -26,8 +27,8 @@ namespace 客户端
             if (!string.IsNullOrEmpty(inputField.text))//string类中定义的静态方法,判断inputField文本是否为空
             {
                 string sendStr = inputField.text;
-                socketMsg = new SocketMsg(3, 0, sendStr);
-                NetManager.Instance.Execute(0,socketMsg);
+                socketMsg = new SocketMsg(OpCode.CHAT, ChatCode.CREQ, sendStr);
+                NetManager.Instance.Execute((int)Event_Code.SEND_MESSAGE, socketMsg);
                 inputField.text = "";
             }
             else

@@ -1,6 +1,7 @@
 using Protocol.Dto;
 using System.Collections.Generic;
 using UnityEngine;
+using Protocol.Code;
 
 namespace 客户端
 {
@@ -19,8 +20,8 @@ namespace 客户端
 
         public void Start()
         {
-            SocketMsg socketMsg = new SocketMsg(1, 0, "");
-            NetManager.Instance.Execute(0,socketMsg);//发送连接请求
+            SocketMsg socketMsg = new SocketMsg(OpCode.USER, USERCode.CreatUser, "");
+            NetManager.Instance.Execute((int)Event_Code.SEND_MESSAGE, socketMsg);//发送连接请求
         }
 
         //拿到自己的名字方法
@@ -46,9 +47,9 @@ namespace 客户端
                     localDic[name] = entityGameObject.transform;
                     if (name == SelfName)//添加控制脚本，控制游戏对象移动
                     {
-                        var s = entityGameObject.AddComponent<MyInput>();
-                        s.selfNmae = SelfName;
-                        s.selfTransform = entityGameObject.transform;
+                        var myInput = entityGameObject.AddComponent<MyInput>();
+                        myInput.selfNmae = SelfName;
+                        myInput.selfTransform = entityGameObject.transform;
                     }
                 }
                 else
