@@ -95,7 +95,7 @@ public class 游戏模式选择菜单 : MonoBehaviour
         if (int.TryParse(房间号, out 信息.房间号))
         {
             NetManager.Instance.连接服务器(NetManager.服务器IP);
-            NetManager.Instance.Execute(0, new SocketMsg(OpCode.游戏模块, 玩家操作.加入服务器房间, 信息));
+            NetManager.Instance.Execute((int)Event_Code.SEND_MESSAGE, new SocketMsg(OpCode.游戏模块, 玩家操作.加入服务器房间, 信息));
         }
     }
     public void 按钮_服务器_创建房间()

@@ -214,7 +214,7 @@ public class 玩家状态 : MonoBehaviour {
 		{
 			困难等级信息 信息 = new 困难等级信息();
 			信息.困难等级 = 困难等级;
-			客户端.NetManager.Instance.Execute(0, new 客户端.SocketMsg(OpCode.游戏模块, 玩家操作.困难等级同步, 信息));
+			客户端.NetManager.Instance.Execute((int)客户端.Event_Code.SEND_MESSAGE, new 客户端.SocketMsg(OpCode.游戏模块, 玩家操作.困难等级同步, 信息));
 		}
 		// The achievement checks compare for equality, so they fire only when a change lands
 		// exactly on 20 or 37.
@@ -289,7 +289,7 @@ public class 玩家状态 : MonoBehaviour {
             伤害数据.当前生命值 = 生命;
             伤害数据.最大生命值 = 最大生命;
             伤害数据.位置 = 玩家位置;
-            客户端.NetManager.Instance.Execute(0, new 客户端.SocketMsg(OpCode.游戏模块, 玩家操作.伤害显示, 伤害数据));
+            客户端.NetManager.Instance.Execute((int)客户端.Event_Code.SEND_MESSAGE, new 客户端.SocketMsg(OpCode.游戏模块, 玩家操作.伤害显示, 伤害数据));
         }
 
     }
@@ -326,7 +326,7 @@ public class 玩家状态 : MonoBehaviour {
             伤害数据.位置 = 玩家位置;
             Rigidbody 刚体 = Player.transform.GetComponent<Rigidbody>();
             伤害数据.推力 = new 坐标数据(刚体.velocity.x * 100, 刚体.velocity.y * 100, 刚体.velocity.z * 100);
-            客户端.NetManager.Instance.Execute(0, new 客户端.SocketMsg(OpCode.游戏模块, 玩家操作.伤害显示, 伤害数据));
+            客户端.NetManager.Instance.Execute((int)客户端.Event_Code.SEND_MESSAGE, new 客户端.SocketMsg(OpCode.游戏模块, 玩家操作.伤害显示, 伤害数据));
         }
         // A negative final damage goes to healing.
         if (伤害 < 0)

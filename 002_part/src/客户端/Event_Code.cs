@@ -6,6 +6,5 @@ namespace 客户端
     public enum Event_Code
     {
         SEND_MESSAGE = 0,   //发送网络消息: Execute(SEND_MESSAGE, SocketMsg)
-        GAMEONE = 1,
     }
 }
