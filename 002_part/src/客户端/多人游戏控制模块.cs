@@ -81,7 +81,7 @@ namespace 客户端
 
 
         玩家数据.玩家ID = 玩家ID;
-        玩家数据.物体类型 = 1;
+        玩家数据.物体类型 = 物体类型.玩家;
         Transform 玩家 = 玩家状态.Player;
         // With no player transform, the packet still goes out without position or rotation.
         if (玩家 != null)
@@ -256,7 +256,7 @@ namespace 客户端
         {
             // Only type 1 (a vehicle) changes the local player's health. The damage is attributed
             // to the enemy faction.
-            if (val.物体类型 == 1)
+            if (val.物体类型 == 物体类型.玩家)
             {
                 玩家状态.生命变化(new 伤害参数类(val.伤害, val.伤害类型, null, null, null, 阵营.敌人));
             }

@@ -306,7 +306,7 @@ namespace 客户端
                 Destroy(物体.gameObject);
             }
             Dictionary<short, Dictionary<int, Transform>> 玩家物体;
-            if (数据.物体类型 == 1 && 多人游戏控制模块.网络物体组.TryGetValue(数据.玩家ID, out 玩家物体))
+            if (数据.物体类型 == 物体类型.玩家 && 多人游戏控制模块.网络物体组.TryGetValue(数据.玩家ID, out 玩家物体))
             {
                 foreach (Dictionary<int, Transform> 物体组 in 玩家物体.Values)
                 {

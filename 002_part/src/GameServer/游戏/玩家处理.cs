@@ -17,7 +17,7 @@ namespace GameServer.游戏
                 玩家列表.Remove(client);
                 Protocol.Dto.物体基础数据 BackData = new Protocol.Dto.物体基础数据();
                 BackData.玩家ID = 离开的玩家.玩家ID;
-                BackData.物体类型 = 1;
+                BackData.物体类型 = Protocol.Dto.物体类型.玩家;
                 foreach (KeyValuePair<ClientPeer, Protocol.Dto.玩家数据> i in 玩家列表)
                 {
                     i.Key.Send(OpCode.游戏模块, 玩家操作.删除物体, BackData);
@@ -226,7 +226,7 @@ namespace GameServer.游戏
 
         private void 玩家生命变化(ClientPeer client, Protocol.Dto.伤害显示数据 val)
         {
-            if (val.物体类型 == 1)//载具
+            if (val.物体类型 == Protocol.Dto.物体类型.玩家)//载具
             {
                 foreach (KeyValuePair<ClientPeer, Protocol.Dto.玩家数据> i in 玩家列表)
                 {
